@@ -1,0 +1,239 @@
+#region Using Statements
+using System;
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Input.Touch;
+#endregion
+
+namespace AlsaNor
+{
+    /// <summary>
+    /// This is a game component that implements IUpdateable.
+    /// </summary>
+    class Button : DrawableGameComponent
+    {
+        #region Fields
+
+        Texture2D unpressedDesign;
+        Texture2D pressedDesign;
+
+        SpriteFont font;
+
+        Rectangle size;
+
+        string text;
+
+        string unpressedImage;
+        string pressedImage;
+
+        bool wasPressed = false;
+        bool isPressed = false;
+        internal event EventHandler click;
+
+        InputState input;
+        InputHelper ih;
+        SpriteBatch sb;
+
+        MouseState prevMstate;
+        MouseState mstate;
+        #endregion
+
+        #region Properties
+
+        internal Texture2D UnpressedDesign
+        {
+            get { return unpressedDesign; }
+            set { unpressedDesign = value; }
+        }
+        internal Texture2D PressedDesign
+        {
+            get { return pressedDesign; }
+            set { pressedDesign = value; }
+        }
+        internal SpriteFont Font
+        {
+            get { return font; }
+            set { font = value; }
+        }
+        internal Rectangle Size
+        {
+            get { return size; }
+            set { size = value; }
+        }
+
+        internal string Text
+        {
+            get { return text; }
+            set { text = value; }
+        }
+        #endregion
+        #region Constructor
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="unpressedImage">Button image unpressed</param>
+        /// <param name="pressedImage">Button image pressed</param>
+        /// <param name="input">Input state</param>
+        /// <param name="game">game</param>
+        internal Button(string unpressedImage, string pressedImage, InputState input, Game game)
+            : base(game)
+        {
+            this.unpressedImage = unpressedImage;
+            this.pressedImage = pressedImage;
+            this.input = input;
+            sb = (SpriteBatch)game.Services.GetService(typeof(SpriteBatch));
+            this.Initialize();
+        }
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Allows the game component to perform any initialization it needs to before starting
+        /// to run.  This is where it can query for any required services and load content.
+        /// </summary>
+        public override void Initialize()
+        {
+            TouchPanel.EnabledGestures = GestureType.Tap;
+            ih = null;
+
+            //Find input helper in game components
+            for (int i = 0; i < Game.Components.Count; ++i)
+            {
+                if (Game.Components[i] is InputHelper)
+                {
+                    ih = (InputHelper)Game.Components[i];
+                    break;
+                }
+            }
+            base.Initialize();
+        }
+
+        /// <summary>
+        /// Allows the game component to load needed content.
+        /// Load your graphics content here.
+        /// </summary>
+        protected override void LoadContent()
+        {
+            if (unpressedImage != null)
+                unpressedDesign = Game.Content.Load<Texture2D>("Graphics/" + unpressedImage);
+            if (pressedImage != null)
+                pressedDesign = Game.Content.Load<Texture2D>("Graphics/" + pressedImage);
+            base.LoadContent();
+        }
+
+
+
+        /// <summary>
+        /// Allows the game component to update itself.
+        /// </summary>
+        /// <param name="gameTime">Provides a snapshot of timing values.</param>
+        public override void Update(GameTime gameTime)
+        {
+            //Update states
+            if (UnpressedDesign != null)
+            {
+                prevMstate = mstate;
+                mstate = Mouse.GetState();
+
+                ButtonAction();
+            }
+            base.Update(gameTime);
+
+        }
+        private void ButtonAction()
+        {
+            GestureSample gs;
+            bool haveGesture = false;
+            Vector2 pos = Vector2.Zero;
+            // Check if button was tapped
+            if (input.Gestures.Count > 0 && input.Gestures[0].GestureType == GestureType.Tap)
+            {
+                haveGesture = true;
+                gs = input.Gestures[0];
+                pos = gs.Position;
+            }
+            if (mstate.LeftButton == ButtonState.Released && prevMstate.LeftButton == ButtonState.Pressed)
+            {
+                haveGesture = true;
+                pos = new Vector2(prevMstate.X, prevMstate.Y);
+                wasPressed = false;
+            }
+            else if (ih.IsPressedKey)
+            {
+                haveGesture = true;
+                pos = ih.KeyboardPresCoord;
+            }
+            else
+            {
+                if (isPressed)
+                {
+                    if (Contains(new Vector2(prevMstate.X, prevMstate.Y)) ||
+                        Contains(ih.KeyboardPresCoord))
+                        PressAction();
+                    isPressed = false;
+                }
+                wasPressed = false;
+            }
+            if (!haveGesture)
+            {
+                wasPressed = false;
+                return;
+            }
+            if (wasPressed)
+                return;
+            if (Contains(pos))
+            {
+                isPressed = true;
+                PressAction();
+                isPressed = false;
+            }
+            wasPressed = true;
+        }
+
+        private bool Contains(Vector2 pos)
+        {
+            Rectangle cursor = new Rectangle((int)pos.X - 1, (int)pos.Y - 1, 2, 2);
+            return Size.Intersects(cursor);
+        }
+        internal void PressAction()
+        {
+            EventHandler localClick = this.click;
+            if (localClick != null)
+                localClick(this, EventArgs.Empty);
+        }
+        /// <summary>
+        /// draw the button
+        /// This is called when the game component should draw itself.
+        /// </summary>
+        /// <param name="gameTime">Provides a snapshot of timing values.</param>
+        public override void Draw(GameTime gameTime)
+        {
+            Vector2 tdim = new Vector2();
+            sb.Draw(isPressed ? PressedDesign : UnpressedDesign, Size, Color.White);
+            if (Font != null)
+            {
+                tdim = Font.MeasureString(text);
+                tdim = new Vector2(Size.Width - tdim.X * AlsaNor.ScaleX, Size.Height - tdim.Y * AlsaNor.ScaleY);
+                tdim /= 2;
+                tdim.X += Size.X;
+                tdim.Y += Size.Y;
+                sb.DrawString(Font, text, tdim, Color.White, 0f, Vector2.Zero, AlsaNor.ScaleX, SpriteEffects.None, 0f);
+            }
+            base.Draw(gameTime);
+        }
+        #endregion
+        protected override void Dispose(bool disposing)
+        {
+            this.click = null;
+            base.Dispose(disposing);
+        }
+
+    }
+
+}

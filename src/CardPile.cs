@@ -1,0 +1,180 @@
+using Microsoft.Xna.Framework.Input;
+using System;
+using System.Collections.Generic;
+
+namespace AlsaNor
+{
+    class CardPile
+    {
+        protected int maxCards;
+        protected int pos = 0;
+        protected List<Card> cards = new List<Card>();
+        protected List<Card> buffCards = new List<Card>();
+
+        internal CardPile(int mc)
+        {
+            maxCards = mc;
+        }
+
+        internal virtual void Shuffle()
+        {
+            Draw();
+        }
+
+        internal virtual int Count()
+        {
+            int ret = 0;
+            ret = cards.Count;
+            return ret;
+        }
+
+        internal virtual void Add(Card c) 
+        {
+            if ( cards.Count >= maxCards )
+            {
+                return;
+            }
+
+            cards.Add(c);
+        }
+
+        internal virtual void Add(Card c, bool startup)
+        {
+            if ( cards.Count >= maxCards )
+            {
+                return;
+            }
+
+            cards.Add(c);
+            if ( cards.Count > 1 )
+            {
+                if ( startup == true )
+                {
+                    cards.Sort(CompareNum);
+                }
+            }
+        }
+
+        internal virtual void AddBack(Card c)
+        {
+            if ( buffCards.Count >= maxCards )
+            {
+                return;
+            }
+
+            buffCards.Add(c);
+        }
+
+        internal virtual void FillDeck(ref DeckPile deck, int deckCount)
+        {
+            for ( int d = 1; d <= deckCount; d++ )
+            {
+                for ( int suit = 1; suit <= 4; suit++ )
+                {
+                    for ( int number = 1; number <= 13; number++ )
+                    {
+                        deck.Add(new Card(suit, number, 1));
+                    }
+                }
+            }
+        }
+
+        internal void Draw()
+        {
+            buffCards.Clear();
+            cards.Clear();
+        }
+
+        internal void SortCards()
+        {
+            cards.Sort(CompareNum);
+            for ( int index = 0; index < cards.Count; index++ )
+            {
+                if ( (cards[index].GetFlags() & 8L) == 0L )
+                {
+                    cards[index].Flip();
+                }
+            }
+        }
+
+        internal Card GetCard(int index)
+        {
+            Card c = cards[index];
+            return c;
+        }
+
+        internal void SetCard(int index, int offset)
+        {
+            cards[index].SetXOffset(offset);
+        }
+
+        internal int BuffStackCount()
+        {
+            int ret = 0;
+            ret = buffCards.Count;
+            return ret;
+        }
+
+        internal void ActiveCardReset()
+        {
+            for(int index = 0; index < cards.Count; index++ )
+            {
+                cards[index].ResetCardTempNumber();
+            }
+        }
+
+        internal int UpdateFirst(ref int x, ref int y, ref int z)
+        {
+            if ( cards.Count == 0 )
+            {
+                return 0;
+            }
+
+            pos = 0;
+            cards[0].Update(ref x, ref y, ref z);
+            return cards.Count;
+        }
+
+        internal int UpdateNext(ref int x, ref int y, ref int z)
+        {
+            if ( pos < cards.Count - 1 )
+            {
+                pos++;
+                cards[pos].Update(ref x, ref y, ref z);
+                return 1;
+            }
+
+            return 0;
+        }
+
+        internal int UpdateLast(ref int x, ref int y, ref int z)
+        {
+            if ( cards.Count == 0 )
+            {
+                return 0;
+            }
+
+            cards[cards.Count -1].Update(ref x, ref y, ref z);
+            return cards.Count;
+        }
+
+        internal Card Fetch()
+        {
+            Card c = null;
+
+            if ( cards.Count > 0 )
+            {
+                c = cards[pos];
+                cards.RemoveAt(pos);
+                pos--;
+            }
+
+            return c;
+        }
+
+        protected int CompareNum(Card x, Card y)
+        {
+            return x.CardNumber().CompareTo(y.CardNumber());
+        }
+    }
+}

@@ -1,0 +1,689 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.Tracing;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Media;
+
+namespace AlsaNor
+{
+	class GameBetComponent : DrawableGameComponent
+	{
+		#region Initiate Components
+
+		Game game;
+
+		#endregion Initiate Components
+
+		#region Initiate Variable
+
+		int alpha;
+
+		int lastSoundPlayer;
+
+		internal static int mindOfPosition = 13;
+		int oldPlayer;
+
+		int player;
+		int playerToShow;
+		int ycoorHuman;
+		string sayWhat;
+		List<Vector2> textPosList;
+		List<string> textToSay;
+		List<string> textmanual;
+		List<int> textTypes;
+		Vector2 textVector;
+		Random textrand;
+		SpriteBatch textshow;
+		bool textsayed;
+		bool voicesOn;
+		int selectedPlayer;
+
+		#endregion Initiate Variable
+
+		#region Advanced Getter Setter Methods
+
+		internal int XcoorHuman
+		{
+			get { return playerToShow; }
+			set { playerToShow = value; }
+		}
+
+		internal int YcoorHuman
+		{
+			get { return ycoorHuman; }
+			set { ycoorHuman = value; }
+		}
+
+		internal void SetCoors(int x, int y)
+		{
+			playerToShow = x;
+			ycoorHuman = y;
+
+		}
+
+		#endregion Advanced Getter Setter Methods
+
+		#region Dispose
+
+		protected override void Dispose(bool disposing)
+		{
+			base.Dispose(disposing);
+		}
+
+		#endregion Dispose
+
+		#region Important methods
+
+		/// <summary>
+		/// Empties all per-seat lists. SetText must rebuild one entry per seat before a caption or
+		/// Draw indexes them again.
+		/// </summary>
+		internal void DrawResume()
+		{
+			textPosList.Clear();
+			textmanual.Clear();
+			textToSay.Clear();
+			textTypes.Clear();
+			textsayed = false;
+		}
+
+		/// <summary>
+		/// Stores the quote for the parent's seat. A null quote keeps the previous one, and the
+		/// seat index must already exist in textToSay.
+		/// </summary>
+		internal void ClassSetup(Player parent, GameBetComponent game, string say)
+		{
+			if (say == null) return;
+			textToSay[parent.Player] = say;
+		}
+
+		public override void Draw(GameTime gameTime)
+		{
+			if (!AlsaNor.isLoaded || AlsaNor.isPaused) return;
+			if (AlsaNor.menuVisible) return;
+			try
+			{
+				// Captions draw while textsayed is set, or while alpha is still inside the fade
+				// window. The window is textDuration/4 in fast mode and textDuration*2 otherwise.
+				// For example, textDuration 100 gives a window of 25 or 200 frames.
+				if (textsayed || (alpha > 0 && alpha < (AlsaNor.fastMode ? AlsaNor.textDuration >> 2 : AlsaNor.textDuration << 1)))
+				{
+					if (textPosList[player].Y > 0f)
+					{
+						// alpha counts drawn frames and is incremented after the compare, so a
+						// caption lives textDuration*2 frames. Once it passes that, the else
+						// branch clears alpha and textsayed.
+						if (alpha++ < AlsaNor.textDuration << 1)
+						{
+							textVector.X = textPosList[player].X;
+							textVector.Y = textPosList[player].Y;
+							textshow.DrawString(AlsaNor.instance.font, textmanual[player], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.scaleX * 1.015f, SpriteEffects.None, 0);
+							// Each string is drawn twice: first black at a slightly larger scale,
+							// then yellow one pixel higher. The result is an outlined caption.
+							textVector.Y--;
+							textshow.DrawString(AlsaNor.instance.font, textmanual[player], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.scaleX, SpriteEffects.None, 0);
+							if (AlsaNor.gameMode == GameModes.ignition && AlsaNor.showQuotes && textToSay[player].Length > 0)
+							{
+								textVector.X++;
+								textVector.Y = textVector.Y + 18f * AlsaNor.scaleY + 2f;
+								Vector2 offset = AlsaNor.instance.font.MeasureString(textToSay[player]);
+								// Keeps the quote's right edge 10 pixels inside the viewport by
+								// shifting it left by the overflow. For example, X 700 with a
+								// width of 150 on an 800-wide screen moves to X 640.
+								if (textVector.X + offset.X > game.GraphicsDevice.Viewport.Width - 10)
+								{
+									textVector.X -= textVector.X + offset.X - (game.GraphicsDevice.Viewport.Width - 10);
+								}
+
+								textshow.DrawString(AlsaNor.instance.font, "\"" + textToSay[player] + "\"", textVector, Color.Black, 0, Vector2.Zero, AlsaNor.scaleX * 1.015f, SpriteEffects.None, 0);
+								textVector.Y--;
+
+								textshow.DrawString(AlsaNor.instance.font, "\"" + textToSay[player] + "\"", textVector, Color.Yellow, 0, Vector2.Zero, AlsaNor.scaleX, SpriteEffects.None, 0);
+							}
+							// Voice plays only on the first frame of a caption (alpha == 1 after
+							// the increment). It is skipped when the same seat spoke last, in
+							// DoubleBoard, in fast mode, or when the media player is stopped.
+							if (alpha == 1 && voicesOn && AlsaNor.currentGame != Games.DoubleBoard && !AlsaNor.fastMode && MediaPlayer.State != MediaState.Stopped && lastSoundPlayer != player)
+							{
+								// Seeded from the current millisecond, so two captions within the
+								// same millisecond pick the same clip.
+								textrand = new Random(DateTime.Now.Millisecond);
+								switch (player)
+								{
+									case 4:
+										switch (textTypes[player])
+										{
+											case 20:
+												AudioManager.sfx(Sounds.f3);
+												break;
+
+											case 1:
+												AudioManager.sfx(Sounds.f3);
+												break;
+
+											case 2:
+												AudioManager.sfx(Sounds.f3);
+												break;
+
+											case 3:
+												AudioManager.sfx(Sounds.f3);
+												break;
+
+											case 4:
+												AudioManager.sfx(Sounds.f2);
+												break;
+
+											case 5:
+												AudioManager.sfx(Sounds.j4);
+												break;
+
+										}
+										break;
+
+									case 1:
+										switch (textTypes[player])
+										{
+											case 20:
+												AudioManager.sfx(Sounds.j11);
+												break;
+
+											case 1:
+												// Next(0, 4) yields 0 to 3, and every case plays a
+												// clip.
+												switch (textrand.Next(0, 4))
+												{
+													case 0:
+													case 1:
+														if (AlsaNor.instance.settings.checkBoxesValue() > 100)
+														{
+															AudioManager.sfx(Sounds.j2);
+														}
+														else
+														{
+															AudioManager.sfx(Sounds.j2);
+														}
+
+														break;
+
+													case 2:
+														AudioManager.sfx(Sounds.f7);
+														break;
+
+													case 3:
+														AudioManager.sfx(Sounds.j2);
+														break;
+												}
+												break;
+
+											case 2:
+												AudioManager.sfx(Sounds.f2);
+												break;
+
+											case 3:
+												AudioManager.sfx(Sounds.j6);
+												break;
+
+											case 4:
+												AudioManager.sfx(Sounds.j12);
+												break;
+
+											case 5:
+												AudioManager.sfx(Sounds.j4);
+												break;
+										}
+										break;
+
+									case 2:
+										switch (textTypes[player])
+										{
+											case 20:
+												AudioManager.sfx(Sounds.j30);
+												break;
+
+											case 1:
+												switch (textrand.Next(0, 4))
+												{
+													case 0:
+														AudioManager.sfx(Sounds.j5);
+														break;
+
+													case 1:
+														AudioManager.sfx(Sounds.f3);
+														break;
+
+													case 2:
+														AudioManager.sfx(Sounds.j13);
+														break;
+
+													case 3:
+														AudioManager.sfx(Sounds.j5);
+														break;
+												}
+												break;
+
+											case 2:
+												AudioManager.sfx(Sounds.f5);
+												break;
+
+											case 3:
+												AudioManager.sfx(Sounds.j6);
+												break;
+
+											case 4:
+												AudioManager.sfx(Sounds.j7);
+												break;
+
+											case 5:
+												AudioManager.sfx(Sounds.j10);
+												break;
+										}
+										break;
+
+									case 5:
+										switch (textTypes[player])
+										{
+											case 20:
+												AudioManager.sfx(Sounds.f4);
+												break;
+
+											case 1:
+												if (AlsaNor.instance.settings.checkBoxesValue() > 100)
+												{
+													AudioManager.sfx(Sounds.j3);
+												}
+												else
+												{
+													AudioManager.sfx(Sounds.j8);
+												}
+												break;
+
+											case 2:
+												AudioManager.sfx(Sounds.j14);
+												break;
+
+											case 3:
+												AudioManager.sfx(Sounds.j17);
+												break;
+
+											case 4:
+												AudioManager.sfx(Sounds.j18);
+												break;
+
+											case 5:
+												AudioManager.sfx(Sounds.j21);
+												break;
+										}
+										break;
+
+									case 3:
+										switch (textTypes[player])
+										{
+											case 1:
+												// Next(0, 15) yields 0 to 14, but only 0 to 6 play
+												// anything. This seat therefore stays silent on most
+												// checks.
+												switch (textrand.Next(0, 15))
+												{
+													case 0:
+														AudioManager.sfx(Sounds.g8);
+														break;
+
+													case 1:
+														AudioManager.sfx(Sounds.g9);
+														break;
+
+													case 2:
+														AudioManager.sfx(Sounds.g10);
+														break;
+
+													case 3:
+														AudioManager.sfx(Sounds.g12);
+														break;
+
+													case 4:
+														AudioManager.sfx(Sounds.g13);
+														break;
+
+													case 5:
+														AudioManager.sfx(Sounds.g15);
+														break;
+
+													case 6:
+														AudioManager.sfx(Sounds.g3);
+														break;
+												}
+												break;
+
+											case 4:
+												// Only 9 of the 20 outcomes play a clip.
+												switch (textrand.Next(0, 20))
+												{
+													case 0:
+														AudioManager.sfx(Sounds.g5);
+														break;
+
+													case 1:
+														AudioManager.sfx(Sounds.g7);
+														break;
+
+													case 2:
+														AudioManager.sfx(Sounds.g2);
+														break;
+
+													case 3:
+														AudioManager.sfx(Sounds.g14);
+														break;
+
+													case 4:
+														AudioManager.sfx(Sounds.g11);
+														break;
+
+													case 5:
+														AudioManager.sfx(Sounds.g17);
+														break;
+
+													case 6:
+														AudioManager.sfx(Sounds.g4);
+														break;
+
+													case 7:
+														AudioManager.sfx(Sounds.g16);
+														break;
+
+													case 8:
+														AudioManager.sfx(Sounds.g3);
+														break;
+												}
+												break;
+
+											case 5:
+												// This branch starts music tracks rather than sound
+												// effects. Only 5 of the 15 outcomes do so.
+												switch (textrand.Next(0, 15))
+												{
+													case 0:
+														AudioManager.mus(Musics.g20);
+														break;
+
+													case 1:
+														AudioManager.mus(Musics.g21);
+														break;
+
+													case 2:
+														AudioManager.mus(Musics.g18);
+														break;
+
+													case 3:
+														AudioManager.mus(Musics.g10);
+														break;
+
+													case 4:
+														AudioManager.mus(Musics.g19);
+														break;
+												}
+												break;
+										}
+										break;
+								}
+							}
+							else
+							{
+								// Reached on every caption frame after the first, so
+								// lastSoundPlayer catches up to the showing seat. The next caption
+								// from that same seat is then silent.
+								lastSoundPlayer = player;
+							}
+						}
+						else
+						{
+							alpha = 0;
+							textsayed = false;
+						}
+					}
+				}
+
+				if (AlsaNor.showPlayerTexts)
+				{
+					// DoubleBoard shows twice the seat count. Seat data arrays are indexed with i
+					// % 6, so both boards share the same six seats.
+					int numPlayers = AlsaNor.currentGame == Games.DoubleBoard ? AlsaNor.instance.numberOfPlayers() * 2 : AlsaNor.instance.numberOfPlayers();
+					for (int i = 0; i < numPlayers; i++)
+					{
+						sayWhat = "";
+						if (AlsaNor.playerSeated[i % 6] && AlsaNor.playerActive[i % 6])
+						{
+							// A negative stored x coordinate means the seat has no caption
+							// position, so a fixed board-centre point scaled to the screen is used
+							// instead.
+							if (AlsaNor.playerCoors[i % 6, 4] < 0)
+							{
+								if (AlsaNor.currentGame == Games.DoubleBoard)
+								{
+									textVector.X = 374f * AlsaNor.scaleX;
+									textVector.Y = 348f * AlsaNor.scaleY;
+								}
+								else
+								{
+									textVector.X = 354f * AlsaNor.scaleX;
+									textVector.Y = 324f * AlsaNor.scaleY;
+								}
+							}
+							else
+							{
+								textVector.X = AlsaNor.playerCoors[i % 6, 4];
+								textVector.Y = AlsaNor.playerCoors[i % 6, 5];
+							}
+
+							if (i == AlsaNor.offsetPlayer || i == AlsaNor.offsetPlayer2)
+							{
+								sayWhat = CSStrings.marker;
+								textshow.DrawString(AlsaNor.instance.font, sayWhat, textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.scaleX * 1.015f, SpriteEffects.None, 0);
+								textVector.Y--;
+								textshow.DrawString(AlsaNor.instance.font, sayWhat, textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.scaleX, SpriteEffects.None, 0);
+
+							}
+							// The condition tests the current speaker's text, but the drawn text
+							// is textToSay[i]. The whole loop therefore depends on the shown
+							// player having a non-empty quote.
+							if (AlsaNor.currentGame != Games.DoubleBoard && textToSay[player].Length > 0)
+							{
+								textVector.X++;
+								textVector.Y += 20f * AlsaNor.scaleY + 2f;
+								Vector2 offset = AlsaNor.instance.font.MeasureString(textToSay[i]);
+								float right = textVector.X + offset.X;
+								if (right > game.GraphicsDevice.Viewport.Width - 10)
+								{
+									textVector.X -= right - (game.GraphicsDevice.Viewport.Width - 10);
+								}
+								textshow.DrawString(AlsaNor.instance.font, textToSay[i], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.scaleX * 1.015f, SpriteEffects.None, 0);
+								textVector.Y--;
+								textshow.DrawString(AlsaNor.instance.font, textToSay[i], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.scaleX, SpriteEffects.None, 0);
+							}
+						}
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				// Any drawing error, such as an index past the end of the per-seat lists, is
+				// logged and that frame's text is dropped. base.Draw still runs.
+				Trace.Debug(EventLevel.Error, CSStrings.bau + e.ToString());
+			}
+			base.Draw(gameTime);
+		}
+
+		#endregion Important methods
+
+		#region Shadow methods
+
+		/// <summary>
+		/// Adds a blank entry to all four parallel lists when the socket's position is not already
+		/// present, which keeps the lists the same length. When the position is found, it is
+		/// rewritten with the same coordinates.
+		/// </summary>
+		internal void SetText(GameBetComponent betSocket)
+		{
+			int place = 0;
+			float placeFloatA, placeFloatB;
+			placeFloatA = betSocket.XcoorHuman;
+			placeFloatB = betSocket.YcoorHuman;
+			Vector2 nextNumber = new Vector2(placeFloatA, placeFloatB);
+			if ((place = textPosList.IndexOf(nextNumber)) == -1)
+			{
+				textPosList.Add(Vector2.Zero);
+				textTypes.Add(0);
+				textToSay.Add(string.Empty);
+				textmanual.Add(string.Empty);
+			}
+			else
+			{
+				Vector2 value = textPosList[place];
+				value.X = betSocket.XcoorHuman;
+				value.Y = betSocket.YcoorHuman;
+				textPosList[place] = value;
+			}
+		}
+
+		/// <summary>
+		/// Picks which seat's caption Draw shows and reads the voice rule at that moment.
+		/// </summary>
+		internal void SetPlayer(int index)
+		{
+			selectedPlayer = index;
+			player = selectedPlayer;
+			voicesOn = AlsaNor.instance.isRuleOn(RULES.PlayerVoices);
+		}
+
+		/// <summary>
+		/// Turns an action code into caption text for a non-human seat and marks it for display.
+		/// Codes 7, 9, 10 and 11 show nothing. Unknown codes are formatted through storedText.
+		/// </summary>
+		internal void staticTextVari(Player parent, GameBetComponent bet_STATE, int textToSet, int betValue)
+		{
+			// Resetting alpha before the human check makes even an ignored human action cut off
+			// the current caption's fade.
+			alpha = 0;
+			oldPlayer = parent.Player;
+			if (oldPlayer == AlsaNor.humanPlayer) return;
+			// Negative amounts are shown as 0. For codes 2 and 4, that selects the no-amount
+			// wording.
+			if (betValue < 0)
+			{
+				betValue = 0;
+			}
+			string textValue;
+
+			switch (textToSet)
+			{
+				case 13:
+					textValue = CSStrings.check;
+					break;
+
+				case 14:
+					textValue = CSStrings.no;
+					break;
+
+				case 18:
+					textValue = CSStrings.small;
+					break;
+
+				case 22:
+					textValue = CSStrings.start;
+					break;
+
+				case 15:
+					textValue = CSStrings.bet;
+					break;
+
+				case 16:
+					textValue = CSStrings.up;
+					break;
+
+				case 17:
+					textValue = CSStrings.all_in;
+					break;
+
+				case 19:
+					textValue = CSStrings.towPair;
+					break;
+
+				case 20:
+					textValue = CSStrings.fold;
+					break;
+
+				case 23:
+					textValue = string.Format(CSStrings.oldCallValue, betValue);
+					break;
+
+				case 1:
+					textValue = CSStrings.ante;
+					break;
+
+				case 2:
+					if (betValue != 0)
+					{
+						textValue = string.Format(CSStrings.oldCallValue, betValue);
+					}
+					else
+					{
+						textValue = CSStrings.briag;
+					}
+
+					break;
+
+				case 3:
+					textValue = CSStrings.call;
+					break;
+
+				case 4:
+					if (betValue != 0)
+					{
+						textValue = string.Format(CSStrings.bigAmount, betValue);
+					}
+					else
+					{
+						textValue = CSStrings.pic;
+					}
+
+					break;
+
+				case 5:
+					textValue = string.Format(CSStrings.overBet, betValue);
+					break;
+
+				case 9:
+					return;
+
+				case 8:
+					textValue = string.Format(CSStrings.poorDislay, betValue);
+					break;
+
+				case 7:
+					return;
+
+				case 10:
+					return;
+
+				case 11:
+					return;
+
+				default:
+					textValue = string.Format(CSStrings.storedText, textToSet);
+					break;
+			}
+
+			// oldPlayer must be a valid index into the lists built by SetText.
+			Vector2 nextNumber2 = textPosList[oldPlayer];
+			nextNumber2.X = bet_STATE.XcoorHuman;
+			nextNumber2.Y = bet_STATE.YcoorHuman;
+			textPosList[oldPlayer] = nextNumber2;
+			textmanual[oldPlayer] = textValue;
+			textTypes[oldPlayer] = textToSet;
+			player = oldPlayer;
+			textsayed = true;
+		}
+
+		#endregion Shadow methods
+	}
+}

@@ -1,0 +1,612 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input.Touch;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using System.Diagnostics.Tracing;
+
+namespace AlsaNor
+{
+    /// <summary>
+    /// Draws one deal across all seats. The lists gameDealComponents, cardPiles and players run in
+    /// parallel: entry i in each belongs to the same seat, so every method that adds, replaces or
+    /// clears must touch all three together.
+    /// </summary>
+    class GameDealComponent : DrawableGameComponent
+    {
+        #region members
+
+        private Dictionary<String, Button> buttons = new Dictionary<string, Button>();
+        private SpriteBatch spriteBatch;
+        private List<GameDealComponent> gameDealComponents = new List<GameDealComponent>();
+        private List<CardPile> cardPiles = new List<CardPile>();
+        private List<Player> players = new List<Player>();
+        private List<int> playersIndex = new List<int>();
+        private static Random r;
+        private Rectangle mouseArea = new Rectangle();
+        private Rectangle rect = new Rectangle();
+        private Vector2 displayPos = Vector2.Zero;
+        private Vector2 message = Vector2.Zero;
+        private bool focused;
+        private Texture2D[] colors = new Texture2D[7];
+        private int image = 0;
+        private int rank = 0;
+        private int suite = 0;
+        private bool dealing = false;
+        private int startPos = 0;
+        private Game game;
+        private int bufferX;
+        private int bufferY;
+
+        #endregion
+        #region properties
+        internal int BufferX
+        {
+            get { return bufferX; }
+            set { bufferX = value; }
+        }
+
+        internal int BufferY
+        {
+            get { return bufferY; }
+            set { bufferY = value; }
+        }
+        #endregion
+        #region fields
+
+        private static string[] tensPlace = new string[]
+        {
+            "Ace",
+            "Two",
+            "Three",
+            "Four",
+            "Five",
+            "Six",
+            "Seven",
+            "Eight",
+            "Nine",
+            "Ten",
+            "Jack",
+            "Queen",
+            "King"
+        };
+
+        private static string[] onesPlace = new string[]
+        {
+            "Clubs",
+            "Diamonds",
+            "Hearts",
+            "Spades"
+        };
+
+        internal void SetPlace(int X, int Y)
+        {
+            BufferX = X;
+            BufferY = Y;
+        }
+
+        internal static Angles[] angles = new Angles[]
+        {
+            Angles.TOP_BOTTOM_UPSIDE_HALF,
+            Angles.LEFT_RIGHT_TOP,
+            Angles.RIGHT_LEFT,
+            Angles.TOP_BOTTOM_UPSIDE_HALF,
+            Angles.LEFT_RIGHT_TOP,
+            Angles.LEFT_RIGHT_TOP,
+            Angles.ZERO,
+            Angles.LEFT_RIGHT_TOP,
+            Angles.RIGHT_LEFT,
+            Angles.TOP_BOTTOM_UPSIDE_HALF,
+            Angles.LEFT_RIGHT_TOP,
+            Angles.LEFT_RIGHT_TOP,
+            Angles.TOP_BOTTOM_UPSIDE_HALF,
+            Angles.TOP_BOTTOM_UPSIDE_HALF
+        };
+
+        internal static double[] rotations = new double[]
+        {
+            0.66, 0.66, 0.75, 1.0, 0.75, 0.66, 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 0.9, 0.9
+        };
+
+        internal static int[] offsets = new int[]
+        {
+            12, 12, 14, 18, 14, 12, 0, 12, 14, 18, 14, 12, 17, 17
+        };
+
+        internal static float[] playerOffsets = new float[]
+        {
+            0f, 3.15f, 1.8375f, 1.575f, 1.3125f, 1.05f, 0f, 3.15f, 1.8375f, 1.575f, 1.3125f, 1.05f
+        };
+
+        internal static float[] angleOffsets = new float[]
+        {
+            0f,
+            0.2625f,
+            0.525f,
+            0.7875f,
+            1.05f,
+            1.3125f,
+            1.575f,
+            1.8375f,
+            2.1f,
+            2.3625f,
+            2.625f,
+            2.8875f,
+            3.15f,
+            3.4125f
+        };
+
+        #endregion
+        #region methods
+
+        /// <summary>
+        /// Moves (x, y) from a seat's base point to the spot of card number offset in that seat's
+        /// hand, and sets rotation from the seat's angle. Card 0 stays on the base point. The step
+        /// per card is offsets[player]. For example, LEFT_RIGHT_TOP with temp 12 and offset 2 adds
+        /// 24 to both x and y, and TOP_BOTTOM_UPSIDE_HALF with the same values adds 2 * 13 = 26 to
+        /// x only.
+        /// </summary>
+        internal static void Convert(int player, int offset, ref int x, ref int y, ref float rotation)
+        {
+            int temp = offsets[player];
+            Angles offset1 = angles[player];
+
+            // In the tournament-style modes, seat AlsaNor.da takes its spacing from AlsaNor.de
+            // scaled by AlsaNor.fl, plus 4, instead of the table entry.
+            if (player == AlsaNor.da &&
+                (AlsaNor.cu == Games.SPEEDTOURNAMENT ||
+                 AlsaNor.cu == Games.TOURNAMENT ||
+                 AlsaNor.cu == Games.FREEZEOUT ||
+                 AlsaNor.cu == Games.SATELLITE ||
+                 AlsaNor.cu == Games.SHOOTOUT))
+            {
+                temp = (int)(AlsaNor.de * AlsaNor.fl) + 4;
+            }
+
+            // Seat 12 skips the angle table and always lays out flat along x.
+            if (player == 12)
+            {
+                x += (offset * temp);
+                rotation = angleOffsets[0];
+            }
+
+            else
+            {
+                rotation = (int)angleOffsets[(int)offset1];
+
+                switch (offset1)
+                {
+                    case Angles.BOTTOM_TOP:
+                        y -= (offset * temp);
+                        break;
+                    case Angles.TOP_BOTTOM:
+                        x += (offset * temp);
+                        y -= (offset * temp) * 4;
+                        break;
+                    case Angles.LEFT_RIGHT:
+                        x += (offset * temp) - 4 * offset;
+                        y -= (offset * temp * 2 - 4 * offset);
+                        break;
+                    case Angles.RIGHT_LEFT:
+                        x += (offset * temp);
+                        y -= (offset * temp);
+                        break;
+                    case Angles.RIGHT_LEFT_TOP:
+                        x += (offset * temp);
+                        y -= (offset * temp) / 2;
+                        break;
+                    case Angles.TOP_BOTTOM_UPSIDE:
+                        x += (offset * temp);
+                        y -= (offset * temp) / 4 + 2 * offset;
+                        break;
+                    case Angles.TOP_BOTTOM_UPSIDE_HALF:
+                        x += offset * (temp + 1);
+                        break;
+                    case Angles.RIGHT_LEFT_BOTTOM:
+                        x += (offset * temp);
+                        y += (offset * temp) / 4 + 2 * offset;
+                        break;
+                    case Angles.LEFT_RIGHT_BOTTOM:
+                        x += (offset * temp);
+                        y += (offset * temp) / 2;
+                        break;
+                    case Angles.LEFT_RIGHT_TOP:
+                        x += (offset * temp);
+                        y += (offset * temp);
+                        break;
+                    case Angles.TOP_BOTTOM_UPSIDE_ONEQUARTER:
+                        x += (offset * temp) - 4 * offset;
+                        y += (offset * temp * 2 - 4 * offset);
+                        break;
+                    case Angles.TOP_BOTTOM_UPSIDE_ONEQUARTER_PRIME:
+                        x += (offset * temp);
+                        y += (offset * temp) * 4;
+                        break;
+                    case Angles.RIGHT_LEFT_TOP_HALF:
+                        y += (offset * temp);
+                        break;
+                    default:
+                        x += offset * (temp + 1);
+                        break;
+                }
+            }
+        }
+
+        internal GameDealComponent(Game game) : base(game)
+        {
+            spriteBatch = (SpriteBatch)game.Services.GetService(
+                typeof(SpriteBatch));
+            this.game = game;
+            for (int i = 0; i < 7; i++)
+            {
+                colors[i] = new Texture2D(game.GraphicsDevice, 1, 1);
+            }
+            bufferX = 0;
+            bufferY = 0;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                playersIndex.Clear();
+            }
+            base.Dispose(disposing);
+        }
+
+        internal void ClearDeal()
+        {
+            // The lists are emptied before dealing is cleared.
+            TransferPiles();
+            playersIndex.Clear();
+            dealing = false;
+        }
+
+        public override void Initialize()
+        {
+            // The generator is static and is seeded from the current second only, so instances
+            // created within the same second get the same sequence.
+            r = new Random(DateTime.Now.Second);
+            base.Initialize();
+        }
+
+        protected override void LoadContent()
+        {
+            #region PositionFixes
+
+            // These tables are static, so every instance shares them. Each entry is set from its
+            // base number times AlsaNor.fl, not multiplied in place, so loading content again does
+            // not compound the scale.
+            rotations[0] =
+                rotations[1] =
+                rotations[5] = 0.66 * AlsaNor.fl;
+
+            rotations[2] =
+                rotations[4] = 0.75 * AlsaNor.fl;
+
+            rotations[3] =
+                rotations[6] =
+                rotations[7] =
+                rotations[8] =
+                rotations[9] =
+                rotations[10] =
+                rotations[11] =
+                rotations[12] =
+                rotations[13] = 1.0 * AlsaNor.fl;
+
+            offsets[0] = offsets[1] = offsets[5] = offsets[7] = offsets[11] = (int)(12f * AlsaNor.fl);
+            offsets[2] = offsets[4] = offsets[8] = offsets[10] = (int)(14f * AlsaNor.fl);
+            offsets[3] = offsets[9] = (int)(18f * AlsaNor.fl);
+            offsets[12] = offsets[13] = (int)(18f * AlsaNor.fl);
+
+            base.LoadContent();
+            #endregion
+        }
+
+        /// <summary>
+        /// Changes the static angles as well as the scales. LoadContent resets only rotations and
+        /// offsets, so after this call seats 2, 4, 8 and 10 keep their compact angles.
+        /// </summary>
+        internal void ApplyCompactLayout()
+        {
+            rotations[0] =
+                rotations[1] =
+                rotations[5] =
+                rotations[6] =
+                rotations[7] =
+                rotations[11] = 0.58f * AlsaNor.fl;
+
+            rotations[2] =
+                rotations[4] =
+                rotations[8] =
+                rotations[10] = 0.63 * AlsaNor.fl;
+
+            rotations[3] =
+                rotations[9] =
+                rotations[12] =
+                rotations[13] = 0.95 * AlsaNor.fl;
+
+            angles[2] = angles[8] = Angles.LEFT_RIGHT_TOP;
+            angles[4] = angles[10] = Angles.TOP_BOTTOM_UPSIDE_HALF;
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            if (!AlsaNor.ct || AlsaNor.eo) return;
+            if (AlsaNor.ed) return;
+
+            try
+            {
+                if (dealing)
+                {
+                    int playersCalculated = 0;
+                    int pos = 0;
+                    int flags = 0;
+                    float angle = 0f;
+                    int max = AlsaNor.fd.PlayerIDsToDrawCount();
+
+                    // Runs max * 2 + 1 passes starting at seat startPos and wraps i back to 0.
+                    // Seats are therefore visited in order from the focused seat, and a seat can
+                    // be drawn twice in one frame.
+                    for (int i = startPos; playersCalculated <= max * 2; playersCalculated++)
+                    {
+                        image = players[i].PlayerID;
+                        // rotations is indexed by PlayerID and used as the sprite scale, while the
+                        // lists are indexed by i.
+                        float newScale = (float)rotations[image];
+
+                        if (players[i].Folded)
+                        {
+                            // A positive value in column 8 marks a stored folded position, with X
+                            // in column 8 and Y in column 9. A seat without one draws nothing when
+                            // folded.
+                            if (AlsaNor.cj[i, 8] > 0)
+                            {
+                                displayPos.X = AlsaNor.cj[i, 8];
+                                displayPos.Y = AlsaNor.cj[i, 9];
+                                // A null pile counts as 0 cards, so only the modes that check for
+                                // 5 or more cards are affected.
+                                int handCardCount = (cardPiles[i] == null) ? 0 : cardPiles[i].Count;
+
+                                if (AlsaNor.cu == Games.TOURNAMENT
+                                    || (AlsaNor.cu == Games.TOURNAMENT2 && handCardCount >= 5)
+                                    || (AlsaNor.cu == Games.CASINO && handCardCount >= 5))
+                                    spriteBatch.Draw(AlsaNor.fd.hw["78"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
+                                else
+                                    spriteBatch.Draw(AlsaNor.fd.hw["77"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
+                            }
+                        }
+
+                        else
+                        {
+                            if (cardPiles[i] != null)
+                            {
+                                for (int j = 0; j < cardPiles[i].Count; j++)
+                                {
+                                    Card t = cardPiles[i].ReturnIndex(j);
+                                    t.GetProperties(ref rank, ref suite, ref flags);
+
+                                    mouseArea.X = gameDealComponents[i].BufferX;
+                                    mouseArea.Y = gameDealComponents[i].BufferY;
+
+                                    Convert(image, j, ref mouseArea.X, ref mouseArea.Y, ref angle);
+                                    displayPos.X = mouseArea.X;
+                                    displayPos.Y = mouseArea.Y;
+
+                                    // Flag bit 1 or bit 8 draws the card back for every seat
+                                    // except AlsaNor.da. That seat always sees its face, with a
+                                    // highlight behind it where needed.
+                                    if (((flags & 1) > 0 || (flags & 8) > 0) && image != AlsaNor.da)
+                                    {
+                                        // The layer depth (j + 1) * 0.1 puts later cards above
+                                        // earlier ones. SpriteBatch depth must stay within 0 to 1,
+                                        // so the overlay at (j + 2) * 0.1 fits only up to j = 8.
+                                        spriteBatch.Draw(AlsaNor.fd.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                    }
+                                    else
+                                    {
+                                        if (image == AlsaNor.da)
+                                        {
+                                            // The highlight is 2 pixels larger than the scaled
+                                            // card on every side, which is why 4 is added to the
+                                            // width and height.
+                                            rect.X = (int)displayPos.X - 2;
+                                            rect.Y = (int)displayPos.Y - 2;
+                                            rect.Width = (int)(AlsaNor.fd.hw["73"].Width * newScale + 4f);
+                                            rect.Height = (int)(AlsaNor.fd.hw["73"].Height * newScale + 4f);
+
+                                            if ((flags & 8) > 0)
+                                            {
+                                                // Bit 8 on the local seat takes the red highlight
+                                                // over the PaleGreen one.
+                                                DrawBlocker(j, rect, Color.Red);
+                                            }
+                                            else if (AlsaNor.eq)
+                                            {
+                                                DrawBlocker(j, rect, Color.PaleGreen);
+                                            }
+                                        }
+
+                                        spriteBatch.Draw(AlsaNor.fd.hw[ConvertToString(suite, rank)], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                    }
+
+                                    // Texture "79" is laid over the card: for other seats on bit
+                                    // 4, for seat AlsaNor.da on bit 8.
+                                    if (((flags & 4) > 0 && image != AlsaNor.da) || ((flags & 8) > 0 && image == AlsaNor.da))
+                                    {
+                                        spriteBatch.Draw(AlsaNor.fd.hw["79"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 2) * 0.1f);
+                                    }
+
+                                    if (AlsaNor.cu != Games.RANDOM_DEAL)
+                                    {
+                                        pos = cardPiles[i].PileGetCount();
+                                        displayPos.X = 210f * AlsaNor.fl;
+                                        message = displayPos;
+                                        message.X += 13f * AlsaNor.fl + 4;
+                                        message.Y += 32f * AlsaNor.fl + 8;
+
+                                        // Draws one card back per card in the pile, each shifted 1
+                                        // pixel down and right, so the pile shows as a diagonal
+                                        // stack. The message position moves the same way.
+                                        while (pos-- > 0)
+                                        {
+                                            spriteBatch.Draw(AlsaNor.fd.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                            displayPos.X += 1;
+                                            message.X += 1;
+                                            displayPos.Y += 1;
+                                            message.Y += 1;
+                                            spriteBatch.DrawString(AlsaNor.fd.bsf, "", message, Color.Orange, 0f, Vector2.Zero, AlsaNor.fl, SpriteEffects.None, 0f);
+                                        }
+                                    }
+                                }
+                            }
+                        }
+
+                        // TOURNAMENT, RANDOM_DEAL, CASINO and TOURNAMENT2 wrap one seat earlier
+                        // than the other modes.
+                        if (!(AlsaNor.cu != Games.TOURNAMENT && AlsaNor.cu != Games.RANDOM_DEAL && AlsaNor.cu != Games.CASINO) ||
+                            AlsaNor.cu == Games.TOURNAMENT2)
+                        {
+                            i = i < max * 2 - 1 ? ++i : 0;
+                        }
+
+                        else
+                        {
+                            i = i < max * 2 ? ++i : 0;
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Trace.Log(EventLevel.Error, "There was an error getting in GameDealComponent; the error was " + e.ToString());
+            }
+            base.Draw(gameTime);
+        }
+
+        /// <summary>
+        /// The index must be below 7, the length of colors. Each call rewrites that 1x1 texture
+        /// with the colour given.
+        /// </summary>
+        void DrawBlocker(int index, Rectangle r, Color c)
+        {
+            colors[index].SetData(new[] { c });
+            spriteBatch.Draw(colors[index], r, c);
+        }
+
+        /// <summary>
+        /// Replaces a component already in the list at its own index, otherwise appends it. In both
+        /// cases the pile starts as null and is filled in later.
+        /// </summary>
+        internal void AddThingsToGDCMethod(GameDealComponent gdc, Player player)
+        {
+            int i;
+            if((i = gameDealComponents.IndexOf(gdc)) == -1)
+            {
+                gameDealComponents.Add(gdc);
+                cardPiles.Add(null);
+                players.Add(player);
+            }
+            else
+            {
+                gameDealComponents[i] = gdc;
+                cardPiles[i] = null;
+                players[i] = player;
+            }
+        }
+
+        internal void GameDealComponentAttacher(Player p, GameDealComponent temp, CardPile c)
+        {
+            // Lists are indexed by PlayerID here, unlike AddThingsToGDCMethod, which uses each
+            // component's position in its list.
+            image = p.PlayerID;
+
+            if (players.Count < image)
+            {
+                players.Add(p);
+                gameDealComponents.Add(temp);
+                cardPiles.Add(c);
+            }
+            else
+            {
+                gameDealComponents[image] = temp;
+                cardPiles[image] = c;
+                players[image] = p;
+            }
+
+            // Setting dealing turns on drawing even when no sound plays.
+            dealing = true;
+            if (!focused || AlsaNor.eh) return;
+            // r.Next(1, 5) returns 1 to 4, so one of "wood1" to "wood4" is played.
+            AudioManager.ay("wood" + r.Next(1, 5));
+        }
+
+        internal void NextGameDealComponents(Player p, ref GameDealComponent temp, ref PlayerPile piles, int x, int maxPlayers)
+        {
+            Rectangle r = new Rectangle();
+            Rectangle area = new Rectangle();
+            float sizing = 0f;
+            int id = p.PlayerID;
+
+            r.X = temp.BufferX;
+            r.Y = temp.BufferY;
+
+            int remaining = maxPlayers;
+            int index = remaining - 1;
+            x = maxPlayers - x;
+
+            while (remaining > x)
+            {
+                area.X = r.Left;
+                area.Y = r.Top;
+                Convert(id, index, ref area.X, ref area.Y, ref sizing);
+                index--;
+                remaining--;
+            }
+        }
+
+        /// <summary>
+        /// Only the pile of the first matching player is cleared. The seat stays in players and
+        /// gameDealComponents.
+        /// </summary>
+        internal void DetachPile(Player p, GameDealComponent temp, CardPile c)
+        {
+            for (int i = 0; i < players.Count; i++)
+            {
+                if (players[i].Equals(p))
+                {
+                    cardPiles[i] = null;
+                    return;
+                }
+            }
+        }
+
+        internal static string ConvertToString(int s, int r)
+        {
+            string Final = String.Format("{0} of {1}; two games wild", onesPlace[s - 1], tensPlace[r - 1]);
+            return Final;
+        }
+
+        /// <summary>
+        /// Reads the deal-sound rule once here. GameDealComponentAttacher plays a sound only when
+        /// this was true and AlsaNor.eh is false.
+        /// </summary>
+        internal void ShiftFocus(int Player)
+        {
+            focused = AlsaNor.fd.io(RULES.DEAL_SOUNDS);
+            startPos = Player;
+        }
+
+        /// <summary>
+        /// Clears all three parallel lists together so their indices stay aligned.
+        /// </summary>
+        internal void TransferPiles()
+        {
+            gameDealComponents.Clear();
+            cardPiles.Clear();
+            players.Clear();       
+        }
+        #endregion
+    }
+}

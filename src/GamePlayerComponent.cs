@@ -1,0 +1,227 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace AlsaNor
+{
+	internal class GamePlayerComponent : DrawableGameComponent
+	{
+		private Rectangle rect;
+		private Vector2 pos;
+		private Vector2 strPos;
+		private int statusTimer;
+		private SpriteBatch spriteBatch;
+		private string statusText;
+		private string allInText;
+		private bool display;
+		private Game game;
+		private int targetX;
+		private int targetY;
+
+		internal GamePlayerComponent(Game game, SpriteBatch spriteBatch)
+			: base(game)
+		{
+			this.game = game;
+			this.spriteBatch = spriteBatch;
+		}
+
+		private int EventId { get; set; }
+
+		private Player Owner { get; set; }
+
+		private GamePlayerComponent Partner { get; set; }
+
+		/// <summary>
+		/// Position where another component draws this one's highlighted labels when it is that
+		/// component's Partner.
+		/// </summary>
+		internal int TextX
+		{
+			get
+			{
+				return targetX;
+			}
+			set
+			{
+				targetX = value;
+			}
+		}
+
+		internal int TextY
+		{
+			get
+			{
+				return targetY;
+			}
+			set
+			{
+				targetY = value;
+			}
+		}
+
+		internal void Setup(int x, int y)
+		{
+			targetX = x;
+			targetY = y;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			base.Dispose(disposing);
+		}
+
+		internal void Hide()
+		{
+			display = false;
+		}
+
+		internal void Execute()
+		{
+			if (AlsaNor.currentGame == Games.Rummy500)
+			{
+				rect.X = (int)(500f * AlsaNor.xRatio);
+			}
+			else
+			{
+				rect.X = (int)(345f * AlsaNor.xRatio);
+			}
+			// Draw uses rect, so Execute must run first or the panel has zero size.
+			rect.Y = (int)(8f * AlsaNor.yRatio);
+			rect.Width = (int)(120f * AlsaNor.xRatio);
+			rect.Height = (int)(81f * AlsaNor.yRatio);
+		}
+
+		public override void Draw(GameTime gameTime)
+		{
+			if (!AlsaNor.gameRunning || AlsaNor.paused)
+			{
+				return;
+			}
+			if (AlsaNor.dialogOpen)
+			{
+				return;
+			}
+			// With display false, labels keep drawing only while statusTimer is inside a window:
+			// e.g. GPWaitInteract = 20 gives ticks 1..4 on large screens and 1..39 otherwise. A
+			// timer of 0 never restarts on its own.
+			if (display || (statusTimer > 0 && statusTimer < (AlsaNor.isLargeScreen ? (AlsaNor.GPWaitInteract >> 2) : (AlsaNor.GPWaitInteract << 1))))
+			{
+				// Post-increment: the timer counts up every drawn frame and drops back to 0 once
+				// it reaches GPWaitInteract * 2 (40 when that is 20), ending the window.
+				if (statusTimer++ < AlsaNor.GPWaitInteract << 1)
+				{
+					switch (EventId)
+					{
+					// Events 10, 2 and 3 read Partner, and events 10 and 0 read Owner, so Init
+					// must have set both first.
+					case 10:
+						pos.X = Partner.TextX;
+						pos.Y = Partner.TextY;
+						spriteBatch.DrawString(AlsaNor.assets.regularFont, CSStrings.ni, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						if (AlsaNor.focusX != 3 && AlsaNor.focusX != -1 && AlsaNor.focusY != 3 && AlsaNor.focusY != -1 && !Owner.isAllIn)
+						{
+							pos.X = AlsaNor.layoutPositions[3, 6];
+							pos.Y = AlsaNor.layoutPositions[3, 7];
+							spriteBatch.DrawString(AlsaNor.assets.regularFont, CSStrings.nj, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						}
+						break;
+					case 2:
+						pos.X = Partner.TextX;
+						pos.Y = Partner.TextY;
+						spriteBatch.DrawString(AlsaNor.assets.regularFont, CSStrings.np, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						break;
+					case 3:
+						pos.X = Partner.TextX;
+						pos.Y = Partner.TextY;
+						spriteBatch.DrawString(AlsaNor.assets.regularFont, CSStrings.nu, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						break;
+					case 1:
+						statusText = CSStrings.ng;
+						allInText = null;
+						break;
+					case 0:
+						if (Owner.GetPlayPosition() == AlsaNor.curPlayer)
+						{
+							if (AlsaNor.assets.IsRuleOn(RULES.GroupPlay))
+							{
+								Owner.GetStatusText(ref statusText, ref allInText);
+							}
+						}
+						break;
+					}
+				}
+				else
+				{
+					statusTimer = 0;
+				}
+			}
+			// The panel background draws whenever GroupPlay is on, even when hidden; only the text
+			// depends on display.
+			if (AlsaNor.assets.IsRuleOn(RULES.GroupPlay) && !AlsaNor.paused && AlsaNor.currentGame > 0)
+			{
+				spriteBatch.Draw(AlsaNor.assets.assetObjects[StringTable.Get(10925)], rect, Color.White);
+				if (display)
+				{
+					if (AlsaNor.playFortune)
+					{
+						// With playFortune on, these texts replace whatever an event set, on every
+						// frame.
+						statusText = StringTable.Get(10934);
+						allInText = StringTable.Get(10929);
+					}
+					if (Owner.GetPlayPosition() == AlsaNor.curPlayer)
+					{
+						pos.X = rect.X;
+						pos.Y = rect.Y;
+						if (statusText != null)
+						{
+							Vector2 stringSize = AlsaNor.assets.regularFont.MeasureString(statusText);
+							if (AlsaNor.currentGame == Games.Rummy500)
+							{
+								// The text is drawn scaled by xRatio, so its measured width is
+								// scaled too before halving; this centres it on base x 558.
+								strPos.X = 558f * AlsaNor.xRatio - stringSize.X * AlsaNor.xRatio / 2f;
+								strPos.Y = 50f * AlsaNor.yRatio - stringSize.Y * AlsaNor.yRatio / 2f;
+							}
+							else
+							{
+								strPos.X = 406f * AlsaNor.xRatio - stringSize.X * AlsaNor.xRatio / 2f;
+								strPos.Y = 47f * AlsaNor.yRatio - stringSize.Y * AlsaNor.yRatio / 2f;
+							}
+							spriteBatch.DrawString(AlsaNor.assets.regularFont, statusText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						}
+						if (allInText != null)
+						{
+							Vector2 stringSize = AlsaNor.assets.regularFont.MeasureString(allInText);
+							if (AlsaNor.currentGame == Games.Rummy500)
+							{
+								strPos.X = 558f * AlsaNor.xRatio - stringSize.X * AlsaNor.xRatio / 2f;
+								// Same centre as the status line, shifted 17 base units down so
+								// the two lines stack.
+								strPos.Y = 50f * AlsaNor.yRatio - stringSize.Y * AlsaNor.yRatio / 2f + 17f * AlsaNor.yRatio;
+							}
+							else
+							{
+								strPos.X = 406f * AlsaNor.xRatio - stringSize.X * AlsaNor.xRatio / 2f;
+								strPos.Y = 47f * AlsaNor.yRatio - stringSize.Y * AlsaNor.yRatio / 2f + 17f * AlsaNor.yRatio;
+							}
+							spriteBatch.DrawString(AlsaNor.assets.regularFont, allInText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						}
+					}
+				}
+			}
+			base.Draw(gameTime);
+		}
+
+		internal void Init(Player aplayer, GamePlayerComponent agpc, int aeventID)
+		{
+			EventId = aeventID;
+			Owner = aplayer;
+			Partner = agpc;
+			display = true;
+		}
+
+		internal void Prepare(Player aplayer, GamePlayerComponent agpc, int aeventID)
+		{
+		}
+	}
+}

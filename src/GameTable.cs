@@ -1,0 +1,97 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace AlsaNor
+{
+    internal class GameTable : DrawableGameComponent
+    {
+        internal string Graphic { get; private set; }
+
+
+        internal Texture2D Texture { get; private set; }
+
+
+        internal Texture2D Corners { get; private set; }
+        internal Vector2 Center { get; private set; }
+
+
+        protected SpriteBatch _spriteBatch;
+
+
+        internal Rectangle Ditch { get; private set; }
+
+
+        internal int Dealer { get; private set; }
+
+
+        [System.Runtime.CompilerServices.IndexerName("Seat")]
+        internal Vector2 this[int index]
+        {
+            get
+            {
+                // The index is ignored, so every seat returns the top-left corner of Ditch.
+                return new Vector2((float)this.Ditch.Left, (float)this.Ditch.Top);
+            }
+        }
+
+
+        internal GameTable(Rectangle D, Vector2 P, int d, string g, Game G) : base(G)
+        {
+            this.Graphic = g;
+            this.Ditch = D;
+            this.Dealer = d;
+            // P is relative to Ditch, so a P of (10, 20) inside a Ditch at (100, 50) gives a
+            // Center of (110, 70).
+            this.Center = P + new Vector2((float)D.Left, (float)D.Top);
+        }
+
+
+        internal GameTable(Rectangle D, string g, Game G) : base(G)
+        {
+            this.Ditch = D;
+            this.Graphic = g;
+        }
+
+
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+
+
+        internal void Reset()
+        {
+            // The viewport replaces Ditch, but Center keeps its old value.
+            this.Ditch = base.GraphicsDevice.Viewport.Bounds;
+        }
+
+
+        internal void Load()
+        {
+            this.Corners = AlsaNor.Graphs.Textures["card_holder"];
+        }
+
+
+        protected override void LoadContent()
+        {
+            this.Load();
+            // The sprite batch comes from the game's services, so it must be registered there
+            // before this component loads content.
+            this._spriteBatch = (SpriteBatch)base.Game.Services.GetService(typeof(SpriteBatch));
+            base.LoadContent();
+        }
+
+
+        public override void Draw(GameTime gameTime)
+        {
+            // Corners stays null until LoadContent runs, so the null check keeps Draw from passing
+            // a null texture to the sprite batch, and nothing is drawn in the _SpadeFive game.
+            if (this.Corners != null && AlsaNor.CurrentGame != Games._SpadeFive)
+            {
+                this._spriteBatch.Draw(this.Corners, this.Ditch, Color.White);
+            }
+
+            base.Draw(gameTime);
+        }
+    }
+}

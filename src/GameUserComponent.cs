@@ -1,0 +1,1493 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Input.Touch;
+
+namespace AlsaNor
+{
+    class GameUserComponent : DrawableGameComponent
+    {
+        internal Button b_stats;
+        internal Button b_leave;
+        internal Button b_hint;
+        internal Button b_menu;
+
+        Game game;
+        InputHelper input;
+        bool soundOn;
+
+        int actionX0;
+        int actionX1;
+        int actionX2;
+        int actionX3;
+        int actionX4;
+
+        int value1;
+        int value2;
+        int value3;
+        int value4;
+
+        Dictionary<string, Button> panels = new Dictionary<string, Button>();
+        Dictionary<string, Button> offscreens = new Dictionary<string, Button>();
+
+        int state = 0;
+
+        bool pointerDown = false;
+        bool dialogCOpen = false;
+        bool dialogAOpen = false;
+        bool dialogAFixed = false;
+        bool dialogAltOpen = false;
+        bool dialogBOpen = false;
+
+        internal bool dialogCAnswered = false;
+        internal bool dialogAAnswered = false;
+        internal bool dialogAltAnswered = false;
+        internal bool dialogBAnswered = false;
+
+        int choice = 0;
+        int amount1 = 0;
+        int amount2 = 0;
+        int amount3 = 0;
+        int baseAmount = 0;
+
+        static string KeyChoice1 { get { return StringTable.Get(4006); } }
+        static string KeyChoice3 { get { return StringTable.Get(4012); } }
+        static string KeyChoice4 { get { return StringTable.Get(5493); } }
+        static string KeyChoice5 { get { return StringTable.Get(4022); } }
+        static string KeyAmount1 { get { return StringTable.Get(11535); } }
+        static string KeyAmount2 { get { return StringTable.Get(11558); } }
+        static string KeyAmount3 { get { return StringTable.Get(11536); } }
+        static string KeyAction0 { get { return StringTable.Get(11542); } }
+        static string KeyAction1 { get { return StringTable.Get(11547); } }
+        static string KeyAction2 { get { return StringTable.Get(11553); } }
+        static string KeyAction3 { get { return StringTable.Get(11525); } }
+        static string KeyAction4 { get { return StringTable.Get(11520); } }
+        static string KeyConfirm { get { return StringTable.Get(11541); } }
+
+        internal int Value3
+        {
+            get { return value3; }
+            set { value3 = value; }
+        }
+
+        internal int Value4
+        {
+            get { return value4; }
+            set { value4 = value; }
+        }
+
+        internal int Value1
+        {
+            get { return value1; }
+            set { value1 = value; }
+        }
+
+        internal int Value2
+        {
+            get { return value2; }
+            set { value2 = value; }
+        }
+
+        internal void SetValues(int first, int second, int third, int fourth)
+        {
+            value1 = first;
+            value2 = second;
+            value3 = third;
+            value4 = fourth;
+        }
+
+        internal GameUserComponent(Game game)
+            : base(game)
+        {
+            value1 = 0;
+            value2 = 0;
+            value3 = 0;
+            value4 = 0;
+            this.game = game;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            panels.Clear();
+
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// This hides and disables every panel and side button, clears all open and answered flags,
+        /// and sets state to 0, so Draw shows no dialog panels until a ShowDialog method runs
+        /// again. b_menu is hidden too, but Draw shows it again on the next in-game frame.
+        /// </summary>
+        internal void HidePanels()
+        {
+            panels[KeyChoice3].Visible = false;
+            panels[KeyChoice3].Enabled = false;
+            panels[KeyChoice4].Visible = false;
+            panels[KeyChoice4].Enabled = false;
+            panels[KeyAmount1].Visible = false;
+            panels[KeyAmount1].Enabled = false;
+            panels[KeyAmount2].Visible = false;
+            panels[KeyAmount2].Enabled = false;
+            panels[KeyAmount3].Visible = false;
+            panels[KeyAmount3].Enabled = false;
+            panels[KeyChoice5].Visible = false;
+            panels[KeyChoice5].Enabled = false;
+            panels[KeyChoice1].Visible = false;
+            panels[KeyChoice1].Enabled = false;
+
+            panels[KeyAction0].Visible = false;
+            panels[KeyAction0].Enabled = false;
+            panels[KeyAction1].Visible = false;
+            panels[KeyAction1].Enabled = false;
+            panels[KeyAction2].Visible = false;
+            panels[KeyAction2].Enabled = false;
+            panels[KeyAction3].Visible = false;
+            panels[KeyAction3].Enabled = false;
+            panels[KeyAction4].Visible = false;
+            panels[KeyAction4].Enabled = false;
+            panels[KeyConfirm].Enabled = false;
+            panels[KeyConfirm].Visible = false;
+
+            b_leave.Visible = false;
+            b_leave.Enabled = false;
+            b_stats.Visible = false;
+            b_stats.Enabled = false;
+            b_hint.Visible = false;
+            b_hint.Enabled = false;
+
+            dialogAltOpen = false;
+            dialogAOpen = false;
+            dialogCOpen = false;
+            dialogAFixed = false;
+            dialogBOpen = false;
+
+            dialogAltAnswered = false;
+            dialogAAnswered = false;
+            dialogCAnswered = false;
+            dialogBAnswered = false;
+
+            b_menu.Visible = false;
+            b_menu.Enabled = false;
+
+            state = 0;
+        }
+
+        public override void Initialize()
+        {
+            // Setting this replaces any gestures enabled elsewhere with Tap only.
+            TouchPanel.EnabledGestures = GestureType.Tap;
+
+            input = null;
+            // This takes the first InputHelper registered in Game.Components. If none is
+            // registered before Initialize, input stays null and HandleMouse returns straight away
+            // on every frame.
+            for (int i = 0; i < Game.Components.Count; i++)
+                if (Game.Components[i] is InputHelper)
+                {
+                    input = (InputHelper)Game.Components[i];
+                    break;
+                }
+
+            // Prepare runs before base.Initialize so the buttons are already in Game.Components
+            // when the framework initializes them.
+            Prepare();
+
+            base.Initialize();
+        }
+
+        protected override void LoadContent()
+        {
+            base.LoadContent();
+        }
+
+        internal void Prepare()
+        {
+            // keys and names must keep the same length and order, because each name is paired with
+            // its key by index. Every key has to be distinct, since Dictionary.Add throws on a
+            // duplicate.
+            string[] keys = { KeyChoice3, KeyChoice4, KeyAmount1, KeyAmount2, KeyAmount3, KeyChoice5, KeyChoice1 };
+            string[] names = { StringTable.Get(11564), StringTable.Get(11564), StringTable.Get(11582), StringTable.Get(11588), StringTable.Get(11595), StringTable.Get(11615), StringTable.Get(11616) };
+
+            int offwidth = (int)(112f * AlsaNor.rw);
+            int offheight = (int)(45f * AlsaNor.rh);
+            int offwidth2 = (int)(230f * AlsaNor.rw);
+            int hintwidth = (int)(170f * AlsaNor.rh);
+            int statswidth = (int)(170f * AlsaNor.rh);
+            int menuwidth = (int)(170f * AlsaNor.rw);
+
+            string buttonName = StringTable.Get(11564);
+            string frame = StringTable.Get(11637);
+
+            for (int i = 0; i < keys.Length; i++)
+            {
+                Button offB = new Button(names[i], frame, AlsaNor.factorysprite.fancyfont, game);
+                offB.Text = keys[i];
+
+                // Each panel is offset by its index times offwidth along the bottom edge, so with
+                // rw 1 the seventh (i = 6) starts 10 + 672 px from the left.
+                offB.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Left + (int)(10f * AlsaNor.rw) + i * offwidth, AlsaNor.factorysprite.screenbounds.Bottom - offheight, offwidth, offheight);
+                offB.Skin = AlsaNor.factorysprite.actionskin;
+
+                offB.Visible = false;
+                offB.Enabled = false;
+
+                // Draw orders run from −251 to −245 in creation order, so later panels draw above
+                // earlier ones.
+                offB.DrawOrder = -251 + i;
+
+                panels.Add(keys[i], offB);
+
+                Game.Components.Add(offB);
+            }
+
+            panels[KeyChoice3].MouseClick += new EventHandler(Choice3_MouseClick);
+            panels[KeyChoice4].MouseClick += new EventHandler(Choice4_MouseClick);
+            panels[KeyAmount1].MouseClick += new EventHandler(Amount1_MouseClick);
+            panels[KeyAmount2].MouseClick += new EventHandler(Amount2_MouseClick);
+            panels[KeyAmount3].MouseClick += new EventHandler(Amount3_MouseClick);
+            panels[KeyChoice5].MouseClick += new EventHandler(Choice5_MouseClick);
+            panels[KeyChoice1].MouseClick += new EventHandler(Choice1_MouseClick);
+
+            b_leave = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+            b_leave.Text = StringTable.Get(4284);
+            b_leave.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Left, AlsaNor.factorysprite.screenbounds.Bottom - offheight, offwidth2, offheight);
+            b_leave.Skin = AlsaNor.factorysprite.menuskin;
+            b_leave.Visible = false;
+            b_leave.Enabled = false;
+
+            b_leave.MouseClick += new EventHandler(Leave_MouseClick);
+            b_leave.DrawOrder = -250;
+
+            Game.Components.Add(b_leave);
+
+            b_hint = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+            b_hint.Text = StringTable.Get(5570);
+            b_hint.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Left + 5, AlsaNor.factorysprite.screenbounds.Top + 5, hintwidth, offheight);
+            b_hint.Skin = AlsaNor.factorysprite.menuskin;
+            b_hint.Visible = false;
+            b_hint.Enabled = false;
+
+            b_hint.MouseClick += new EventHandler(Hint_MouseClick);
+            b_hint.DrawOrder = -250;
+
+            Game.Components.Add(b_hint);
+
+            b_menu = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+            b_menu.Text = StringTable.Get(11672);
+            b_menu.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Right - menuwidth - 3, AlsaNor.factorysprite.screenbounds.Top + 3, menuwidth, offheight);
+            b_menu.Skin = AlsaNor.factorysprite.menuskin;
+            b_menu.Visible = false;
+            b_menu.Enabled = false;
+
+            b_menu.MouseClick += new EventHandler(Menu_MouseClick);
+            b_menu.DrawOrder = -250;
+
+            Game.Components.Add(b_menu);
+
+            b_stats = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+            b_stats.Text = StringTable.Get(11655);
+            b_stats.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Right - statswidth - 3, AlsaNor.factorysprite.screenbounds.Bottom - offheight, statswidth, offheight);
+            b_stats.Skin = AlsaNor.factorysprite.menuskin;
+            b_stats.Visible = false;
+            b_stats.Enabled = false;
+
+            b_stats.MouseClick += new EventHandler(Stats_MouseClick);
+            b_stats.DrawOrder = -250;
+
+            Game.Components.Add(b_stats);
+
+            // From here the width and height are rescaled for the action buttons. offwidth2 keeps
+            // its earlier value and is reused as the confirm button's width.
+            offwidth = (int)(AlsaNor.actionwidth * AlsaNor.rw);
+            offheight = (int)(AlsaNor.actionheight * AlsaNor.rh);
+
+            {
+                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                off.Text = KeyAction0;
+                // The five action buttons sit in one row with a 4-pixel gap, starting one button
+                // width plus 4 left of cp[3,0]. Button n sits at cp[3,0] plus (n − 1) × (width +
+                // 4).
+                off.Position = new Rectangle(AlsaNor.cp[3, 0] - (offwidth + 4), AlsaNor.cp[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Visible = false;
+                off.Enabled = false;
+
+                // The X values saved at creation are the base that ArrangeActionButtons shifts, so
+                // the row can be moved again without the shifts piling up.
+                actionX0 = off.Position.X;
+
+                off.DrawOrder = -1000;
+                panels.Add(KeyAction0, off);
+                Game.Components.Add(off);
+            }
+
+            panels[KeyAction0].MouseClick += new EventHandler(Action0_MouseClick);
+
+            {
+                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                off.Text = KeyAction1;
+                off.Position = new Rectangle(AlsaNor.cp[3, 0], AlsaNor.cp[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Visible = false;
+                off.Enabled = false;
+
+                actionX1 = off.Position.X;
+
+                off.DrawOrder = -1000;
+                panels.Add(KeyAction1, off);
+                Game.Components.Add(off);
+            }
+
+            panels[KeyAction1].MouseClick += new EventHandler(Action1_MouseClick);
+
+            {
+                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                off.Text = KeyAction2;
+                off.Position = new Rectangle(AlsaNor.cp[3, 0] + offwidth + 4, AlsaNor.cp[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Visible = false;
+                off.Enabled = false;
+
+                actionX2 = off.Position.X;
+
+                off.DrawOrder = -1000;
+                panels.Add(KeyAction2, off);
+                Game.Components.Add(off);
+            }
+
+            panels[KeyAction2].MouseClick += new EventHandler(Action2_MouseClick);
+
+            {
+                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                off.Text = KeyAction3;
+                off.Position = new Rectangle(AlsaNor.cp[3, 0] + offwidth * 2 + 8, AlsaNor.cp[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Visible = false;
+                off.Enabled = false;
+
+                actionX3 = off.Position.X;
+
+                off.DrawOrder = -1000;
+                panels.Add(KeyAction3, off);
+                Game.Components.Add(off);
+            }
+
+            panels[KeyAction3].MouseClick += new EventHandler(Action3_MouseClick);
+
+            {
+                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                off.Text = KeyAction4;
+                off.Position = new Rectangle(AlsaNor.cp[3, 0] + offwidth * 3 + 12, AlsaNor.cp[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Visible = false;
+                off.Enabled = false;
+
+                actionX4 = off.Position.X;
+
+                off.DrawOrder = -1000;
+                panels.Add(KeyAction4, off);
+                Game.Components.Add(off);
+            }
+
+            panels[KeyAction4].MouseClick += new EventHandler(Action4_MouseClick);
+
+            {
+                int confirmheight = (int)(45f * AlsaNor.rh);
+
+                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                off.Text = StringTable.Get(11658);
+                off.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Left + 10, AlsaNor.factorysprite.screenbounds.Bottom - confirmheight, offwidth2, confirmheight);
+                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Visible = false;
+                off.Enabled = false;
+
+                off.DrawOrder = -1000;
+                panels.Add(KeyConfirm, off);
+                Game.Components.Add(off);
+            }
+
+            panels[KeyConfirm].MouseClick += new EventHandler(Confirm_MouseClick);
+
+            Game.IsMouseVisible = true;
+
+            soundOn = AlsaNor.engine.RuleEnabled(RULES.Rule22);
+
+            // When no dialog is showing, Prepare returns here. The dialogButton built below is
+            // never added to Game.Components or stored.
+            if (!AlsaNor.DialogShowing())
+                return;
+
+            Viewport viewport = GraphicsDevice.Viewport;
+            int x = (viewport.Bounds.Width - 300) / 2 + 10;
+            int y = 0;
+
+            Button dialogButton = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+            dialogButton.Text = "";
+            dialogButton.Position = new Rectangle(x, y, 300, 50);
+            dialogButton.Visible = false;
+            dialogButton.Enabled = false;
+        }
+
+        internal void ArrangeActionButtons()
+        {
+            int shift = 0;
+            int width = (int)(AlsaNor.actionwidth * AlsaNor.rw);
+            int height = (int)(AlsaNor.actionheight * AlsaNor.rh);
+            Games current = AlsaNor.currentgame;
+
+            // The shift is measured from KeyAction0's current X but applied to the X values saved
+            // in Prepare. For games outside these ranges the method returns, leaving the buttons
+            // wherever they were placed last.
+            if (current >= Games.Game6 && current <= Games.Game9)
+            {
+                shift = AlsaNor.cp[3, 0] - (width + 4) - panels[KeyAction0].Position.X;
+            }
+            else if (current == Games.Game15 || current == Games.Game34)
+            {
+                // For Game15 and Game34 the row starts 2 × width minus 44 scaled units left of the
+                // anchor. With width 100 and rw 1, that puts KeyAction0 at cp[3,0] minus 56.
+                shift = AlsaNor.cp[3, 0] - (width * 2 - (int)(44f * AlsaNor.rw)) - panels[KeyAction0].Position.X;
+            }
+            else
+                return;
+
+            panels[KeyAction0].Position = new Rectangle(actionX0 + shift, AlsaNor.cp[3, 1], width, height);
+            panels[KeyAction1].Position = new Rectangle(actionX1 + shift, AlsaNor.cp[3, 1], width, height);
+            panels[KeyAction2].Position = new Rectangle(actionX2 + shift, AlsaNor.cp[3, 1], width, height);
+            panels[KeyAction3].Position = new Rectangle(actionX3 + shift, AlsaNor.cp[3, 1], width, height);
+            panels[KeyAction4].Position = new Rectangle(actionX4 + shift, AlsaNor.cp[3, 1], width, height);
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            if (AlsaNor.mouseinput)
+                HandleMouse(Mouse.GetState());
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            if (!AlsaNor.ingame || AlsaNor.busy)
+                return;
+
+            if (AlsaNor.hideui)
+                return;
+
+            b_menu.Visible = true;
+            b_menu.Enabled = true;
+
+            // The hint button is hidden while any choice dialog is open. Otherwise it is shown
+            // only in Mode1 and only while the leave button is hidden.
+            if (!(dialogBOpen || dialogCOpen || dialogAOpen || dialogAltOpen))
+            {
+                if (AlsaNor.gamemode == GameModes.Mode1 && !b_leave.Visible)
+                {
+                    b_hint.Visible = true;
+                    b_hint.Enabled = true;
+                }
+            }
+            else
+            {
+                b_hint.Visible = false;
+                b_hint.Enabled = false;
+            }
+
+            if (AlsaNor.awaitingaction)
+            {
+                if (AlsaNor.DialogShowing())
+                    AlsaNor.CloseDialog(false);
+
+                panels[KeyAction0].Enabled = true;
+                panels[KeyAction1].Enabled = true;
+                panels[KeyAction2].Enabled = true;
+
+                // The inner check for Game13 can never be true inside this branch, because the
+                // outer condition admits only Game6 and Game15.
+                if (AlsaNor.currentgame == Games.Game6 || AlsaNor.currentgame == Games.Game15)
+                {
+                    panels[KeyAction3].Enabled = true;
+
+                    if (AlsaNor.currentgame == Games.Game6)
+                    {
+                        panels[KeyConfirm].Text = StringTable.Get(11685);
+                    }
+                    else if (AlsaNor.currentgame == Games.Game13)
+                    {
+                        panels[KeyConfirm].Text = StringTable.Get(11701);
+                    }
+                    else if (AlsaNor.currentgame == Games.Game15)
+                    {
+                        panels[KeyAction4].Enabled = true;
+                        panels[KeyConfirm].Text = StringTable.Get(11713);
+                    }
+                }
+                else
+                {
+                    if (AlsaNor.currentgame == Games.Game7 || AlsaNor.currentgame == Games.Game10 || AlsaNor.currentgame == Games.Game8)
+                    {
+                        panels[KeyConfirm].Text = StringTable.Get(11741);
+                    }
+                    else if (AlsaNor.currentgame == Games.Game9)
+                    {
+                        panels[KeyConfirm].Text = StringTable.Get(11756);
+                    }
+                }
+
+                panels[KeyConfirm].Enabled = true;
+                panels[KeyConfirm].Visible = true;
+
+                if (AlsaNor.gamemode == GameModes.Mode1)
+                {
+                    b_hint.Visible = true;
+                    b_hint.Enabled = true;
+                }
+            }
+
+            // Each case draws only while its dialog flag is set. State stays at its value after
+            // TakeResult clears the flag, so the case then does nothing until a ShowDialog method
+            // or HidePanels changes it.
+            switch (state)
+            {
+                case 1:
+                    if (dialogBOpen)
+                    {
+                        if (AlsaNor.DialogShowing())
+                            AlsaNor.CloseDialog(false);
+
+                        if (AlsaNor.currentgame != Games.Game35)
+                        {
+                            panels[KeyChoice1].Text = KeyChoice1;
+                            panels[KeyChoice1].Visible = true;
+                            panels[KeyChoice1].Enabled = true;
+                        }
+
+                        if (AlsaNor.dialogtype != DialogType.Type6)
+                        {
+                            if (AlsaNor.dialogtype == DialogType.Type4)
+                            {
+                                // With a base amount, the Choice4 panel shows it and the amount
+                                // labels use format 11021. Without one, they use format 7861.
+                                // Amount panels with a value of 0 or less are never shown.
+                                if (baseAmount > 0)
+                                {
+                                    panels[KeyChoice4].Text = string.Format(StringTable.Get(11015), baseAmount);
+                                    panels[KeyChoice4].Enabled = true;
+                                    panels[KeyChoice4].Visible = true;
+
+                                    panels[KeyAmount1].Text = string.Format(StringTable.Get(11021), amount1);
+                                    panels[KeyAmount2].Text = string.Format(StringTable.Get(11021), amount2);
+                                    panels[KeyAmount3].Text = string.Format(StringTable.Get(11021), amount3);
+                                }
+                                else
+                                {
+                                    panels[KeyAmount1].Text = string.Format(StringTable.Get(7861), amount1);
+                                    panels[KeyAmount2].Text = string.Format(StringTable.Get(7861), amount2);
+                                    panels[KeyAmount3].Text = string.Format(StringTable.Get(7861), amount3);
+                                }
+
+                                if (amount1 > 0)
+                                {
+                                    panels[KeyAmount1].Enabled = true;
+                                    panels[KeyAmount1].Visible = true;
+                                }
+                                if (amount2 > 0)
+                                {
+                                    panels[KeyAmount2].Enabled = true;
+                                    panels[KeyAmount2].Visible = true;
+                                }
+                                if (amount3 > 0)
+                                {
+                                    panels[KeyAmount3].Enabled = true;
+                                    panels[KeyAmount3].Visible = true;
+                                }
+                            }
+                            else
+                            {
+                                if (baseAmount > 0)
+                                {
+                                    panels[KeyChoice4].Text = string.Format(StringTable.Get(11015), baseAmount);
+                                    panels[KeyChoice4].Enabled = true;
+                                    panels[KeyChoice4].Visible = true;
+                                }
+                                else
+                                {
+                                    panels[KeyChoice3].Text = KeyChoice3;
+                                    panels[KeyChoice3].Enabled = true;
+                                    panels[KeyChoice3].Visible = true;
+                                }
+                            }
+                        }
+                    }
+                    break;
+                case 3:
+                    if (dialogCOpen)
+                    {
+                        if (AlsaNor.DialogShowing())
+                            AlsaNor.CloseDialog(false);
+
+                        // The label format is chosen the other way round from state 1: a zero base
+                        // uses 11021 and a nonzero base uses 7861.
+                        if (baseAmount == 0)
+                        {
+                            panels[KeyChoice3].Text = KeyChoice3;
+                            panels[KeyChoice3].Enabled = true;
+                            panels[KeyChoice3].Visible = true;
+
+                            panels[KeyAmount1].Text = string.Format(StringTable.Get(11021), amount1);
+                            panels[KeyAmount2].Text = string.Format(StringTable.Get(11021), amount2);
+                            panels[KeyAmount3].Text = string.Format(StringTable.Get(11021), amount3);
+                        }
+                        else
+                        {
+                            panels[KeyChoice4].Text = KeyChoice4;
+                            panels[KeyChoice4].Enabled = true;
+                            panels[KeyChoice4].Visible = true;
+
+                            panels[KeyAmount1].Text = string.Format(StringTable.Get(7861), amount1);
+                            panels[KeyAmount2].Text = string.Format(StringTable.Get(7861), amount2);
+                            panels[KeyAmount3].Text = string.Format(StringTable.Get(7861), amount3);
+                        }
+
+                        if (amount1 > 0)
+                        {
+                            panels[KeyAmount1].Enabled = true;
+                            panels[KeyAmount1].Visible = true;
+                        }
+                        if (amount2 > 0)
+                        {
+                            panels[KeyAmount2].Enabled = true;
+                            panels[KeyAmount2].Visible = true;
+                        }
+                        if (amount3 > 0)
+                        {
+                            panels[KeyAmount3].Enabled = true;
+                            panels[KeyAmount3].Visible = true;
+                        }
+
+                        panels[KeyChoice1].Text = KeyChoice1;
+                        panels[KeyChoice1].Visible = true;
+                        panels[KeyChoice1].Enabled = true;
+                    }
+                    break;
+                case 5:
+                    if (dialogAOpen)
+                    {
+                        if (AlsaNor.DialogShowing())
+                            AlsaNor.CloseDialog(false);
+
+                        panels[KeyChoice1].Text = KeyChoice1;
+                        panels[KeyChoice1].Visible = true;
+                        panels[KeyChoice1].Enabled = true;
+
+                        if (AlsaNor.dialogtype != DialogType.Type6)
+                        {
+                            if (!dialogAFixed)
+                            {
+                                panels[KeyChoice3].Text = KeyChoice3;
+                                panels[KeyChoice3].Enabled = true;
+                                panels[KeyChoice3].Visible = true;
+
+                                panels[KeyChoice1].Text = KeyChoice1;
+                                panels[KeyChoice1].Visible = true;
+                                panels[KeyChoice1].Enabled = true;
+
+                                if (amount3 > 0)
+                                {
+                                    panels[KeyAmount3].Text = string.Format(StringTable.Get(7861), amount3);
+                                    panels[KeyAmount3].Enabled = true;
+                                    panels[KeyAmount3].Visible = true;
+                                }
+                            }
+
+                            if (amount1 > 0)
+                            {
+                                panels[KeyAmount1].Text = string.Format(StringTable.Get(7861), amount1);
+                                panels[KeyAmount1].Enabled = true;
+                                panels[KeyAmount1].Visible = true;
+                            }
+
+                            if (amount2 > 0)
+                            {
+                                panels[KeyAmount2].Text = string.Format(StringTable.Get(7861), amount2);
+                                panels[KeyAmount2].Enabled = true;
+                                panels[KeyAmount2].Visible = true;
+                            }
+                        }
+                    }
+                    break;
+                default:
+                    break;
+            }
+
+            base.Draw(gameTime);
+        }
+
+        internal void Refresh(GameUserComponent owner, string text, int value)
+        {
+        }
+
+        private void HandleMouse(MouseState mouse)
+        {
+            // This tracks only whether the pointer is down from one frame to the next. Clicks
+            // themselves reach the buttons through their MouseClick events.
+            if (input == null)
+                return;
+
+            bool down = false;
+
+            if (mouse.LeftButton == ButtonState.Pressed)
+                down = true;
+            else if (input.IsTouching)
+                down = true;
+
+            if (!down)
+            {
+                pointerDown = false;
+                return;
+            }
+
+            if (!pointerDown)
+                pointerDown = true;
+        }
+
+        private void Action0_MouseClick(object sender, EventArgs e)
+        {
+            ToggleAction(0);
+        }
+
+        private void Action1_MouseClick(object sender, EventArgs e)
+        {
+            ToggleAction(1);
+        }
+
+        private void Action2_MouseClick(object sender, EventArgs e)
+        {
+            ToggleAction(2);
+        }
+
+        private void Action3_MouseClick(object sender, EventArgs e)
+        {
+            ToggleAction(3);
+        }
+
+        private void Action4_MouseClick(object sender, EventArgs e)
+        {
+            ToggleAction(4);
+        }
+
+        private void ToggleAction(int index)
+        {
+            int flags = 0;
+            int limit = 0;
+
+            switch (AlsaNor.currentgame)
+            {
+                case Games.Game6:
+                case Games.Game9:
+                    limit = 2;
+                    break;
+                case Games.Game7:
+                case Games.Game8:
+                    limit = 1;
+                    break;
+                case Games.Game15:
+                    limit = 4;
+                    break;
+            }
+
+            // When the engine is busy the click is refused with the error sound and the action
+            // flags stay unchanged.
+            if (AlsaNor.busy)
+            {
+                if (soundOn)
+                    AudioManager.Play(StringTable.Get(5235));
+                return;
+            }
+
+            flags = AlsaNor.engine.table.GetActionFlags(AlsaNor.currentid, index);
+
+            // Once the number of selected actions equals the game's limit, only a click on an
+            // already selected action (bit 8 set) is allowed through, so the player can deselect
+            // but never select past the limit. A limit of 0, for games not listed, means no cap.
+            if (limit > 0 && AlsaNor.engine.table.CountActions(AlsaNor.currentid) == limit && (flags & 8) == 0)
+            {
+                if (soundOn)
+                    AudioManager.Play(StringTable.Get(5235));
+                return;
+            }
+
+            if (soundOn)
+                AudioManager.Play(StringTable.Get(5225));
+
+            // Bit 8 marks an action as selected. Subtracting 8 clears it only because the branch
+            // has already checked that the bit is set, and the OR sets it otherwise, so a second
+            // click on the same action undoes the first.
+            flags = (flags & 8) > 0 ? flags - 8 : flags | 8;
+
+            AlsaNor.engine.table.SetActionFlags(AlsaNor.currentid, index, flags);
+        }
+
+        private void Confirm_MouseClick(object sender, EventArgs e)
+        {
+            int required = 0;
+            int count = 0;
+
+            switch (AlsaNor.currentgame)
+            {
+                case Games.Game6:
+                    required = 2;
+                    count = 4;
+                    break;
+                case Games.Game7:
+                    required = 1;
+                    count = 3;
+                    break;
+                case Games.Game9:
+                case Games.Game10:
+                case Games.Game13:
+                    required = 1;
+                    break;
+            }
+
+            if (AlsaNor.busy)
+            {
+                if (soundOn)
+                    AudioManager.Play(StringTable.Get(5235));
+                return;
+            }
+
+            // Confirm is refused with the error sound until at least the game's required number of
+            // actions is selected. For games not listed, required stays 0 and any count passes.
+            if (AlsaNor.engine.table.CountActions(AlsaNor.currentid) < required)
+            {
+                if (soundOn)
+                    AudioManager.Play(StringTable.Get(5235));
+                return;
+            }
+
+            // The open dialog is closed with true here, which the cancel paths elsewhere pass as
+            // false.
+            if (AlsaNor.DialogShowing())
+                AlsaNor.CloseDialog(true);
+
+            panels[KeyAction0].Enabled = false;
+            panels[KeyAction1].Enabled = false;
+            panels[KeyAction2].Enabled = false;
+            panels[KeyAction3].Enabled = false;
+            panels[KeyAction4].Enabled = false;
+            panels[KeyConfirm].Enabled = false;
+            panels[KeyConfirm].Visible = false;
+
+            // These flags hand the selection back to the game loop. The selected flags stay in the
+            // table for the engine to read.
+            AlsaNor.awaitingaction = false;
+            AlsaNor.actionchosen = true;
+
+            // Only the first count action slots are scanned, and count is 0 for every game except
+            // Game6 (4) and Game7 (3), so for other games no selected action button is hidden
+            // here. Slot 4 has no case in the switch below, so it is never hidden by this loop.
+            for (int i = 0; i < count; i++)
+            {
+                int flags = AlsaNor.engine.table.GetActionFlags(AlsaNor.currentid, i);
+
+                if ((flags & 8) > 0)
+                {
+                    switch (i)
+                    {
+                        case 0:
+                            panels[KeyAction0].Visible = false;
+                            break;
+                        case 1:
+                            panels[KeyAction1].Visible = false;
+                            break;
+                        case 2:
+                            panels[KeyAction2].Visible = false;
+                            break;
+                        case 3:
+                            panels[KeyAction3].Visible = false;
+                            break;
+                    }
+                }
+            }
+
+            if (soundOn)
+                AudioManager.Play(StringTable.Get(5225));
+        }
+
+        private void Leave_MouseClick(object sender, EventArgs e)
+        {
+            if (AlsaNor.busy)
+                return;
+
+            // The player array is read before StopGame so the acted flags can be cleared
+            // afterwards.
+            Player[] players = AlsaNor.engine.table.GetPlayers();
+
+            AlsaNor.playing = false;
+            AlsaNor.engine.StopGame();
+            AlsaNor.previousgame = AlsaNor.currentgame;
+            AlsaNor.screenstate = 5;
+            AlsaNor.tableview.Reset();
+            AlsaNor.cardview.Reset();
+
+            // This assumes the player array covers indexes from firstseat up to seatend minus 1.
+            for (int i = AlsaNor.firstseat; i < AlsaNor.seatend; i++)
+                players[i].acted = false;
+
+            if (soundOn)
+                AudioManager.Play(StringTable.Get(5225));
+
+            // When phase 3 has a dialog open, the game is ended in place and a left-table message
+            // is shown instead of running the per-game exit.
+            if (AlsaNor.engine.phase == 3 && AlsaNor.DialogShowing())
+            {
+                AlsaNor.engine.phase = 0;
+                AlsaNor.currentgame = Games.None;
+                AlsaNor.awaitingaction = false;
+                AlsaNor.engine.Quit_MouseClick(sender, e);
+                AlsaNor.messages.Clear();
+
+                AlsaNor.messages.Insert(0, CSStrings.LeftTable);
+                AlsaNor.ShowDialog(DialogType.Type2);
+            }
+            else
+            {
+                switch (AlsaNor.currentgame)
+                {
+                    case Games.Game6:
+                        AlsaNor.ExitGame6();
+                        break;
+                    case Games.Game7:
+                        AlsaNor.ExitGame7();
+                        break;
+                    case Games.Game8:
+                        AlsaNor.ExitGame8();
+                        break;
+                    case Games.Game9:
+                        AlsaNor.ExitGame9();
+                        break;
+                    case Games.Game10:
+                        AlsaNor.ExitGame10();
+                        break;
+                    case Games.Game13:
+                        AlsaNor.ExitGame13();
+                        break;
+                    default:
+                        AlsaNor.ExitToMenu();
+                        break;
+                }
+            }
+
+            b_leave.Enabled = false;
+            b_leave.Visible = false;
+            b_stats.Enabled = false;
+            b_stats.Visible = false;
+
+            panels[KeyAction0].Enabled = false;
+            panels[KeyAction1].Enabled = false;
+            panels[KeyAction2].Enabled = false;
+            panels[KeyAction3].Enabled = false;
+            panels[KeyAction4].Enabled = false;
+            panels[KeyConfirm].Enabled = false;
+
+            AlsaNor.quietmode = AlsaNor.passed = false;
+
+            if (AlsaNor.DialogShowing())
+                AlsaNor.CloseDialog(true);
+        }
+
+        private void Hint_MouseClick(object sender, EventArgs e)
+        {
+            int round = 0;
+
+            if (AlsaNor.busy)
+            {
+                if (soundOn)
+                    AudioManager.Play(StringTable.Get(5235));
+                return;
+            }
+
+            if (soundOn)
+                AudioManager.Play(StringTable.Get(5225));
+
+            // The round offset depends on the game: none for Game1, Game15 and Game33, minus 1 for
+            // Game7 to Game10, and minus 2 for Game6 and Game13. Game15 and Game33 get a round but
+            // are not in the next switch, so no hint is shown for them.
+            switch (AlsaNor.currentgame)
+            {
+                case Games.Game1:
+                case Games.Game15:
+                case Games.Game33:
+                    round = PokerManager.round[3];
+                    break;
+                case Games.Game7:
+                case Games.Game8:
+                case Games.Game9:
+                case Games.Game10:
+                    round = PokerManager.round[3] - 1;
+                    break;
+                case Games.Game6:
+                case Games.Game13:
+                    round = PokerManager.round[3] - 2;
+                    break;
+            }
+
+            switch (AlsaNor.currentgame)
+            {
+                case Games.Game1:
+                case Games.Game6:
+                case Games.Game7:
+                case Games.Game8:
+                case Games.Game9:
+                case Games.Game10:
+                case Games.Game13:
+                    AlsaNorStrategy.ShowHint(round);
+                    break;
+            }
+
+            AlsaNor.ShowDialog(DialogType.None);
+
+            b_hint.Visible = false;
+            b_hint.Enabled = false;
+        }
+
+        private void Stats_MouseClick(object sender, EventArgs e)
+        {
+            if (AlsaNor.busy)
+            {
+                if (soundOn)
+                    AudioManager.Play(StringTable.Get(5235));
+                return;
+            }
+
+            StringBuilder text = new StringBuilder(160);
+            Player[] players = AlsaNor.engine.table.GetPlayers();
+            Player player = players[AlsaNor.currentid];
+
+            int played = player.handswon + player.handslost;
+            // This guards against dividing by zero: with no hands played the win rate is 0. For
+            // example, 3 wins out of 4 hands gives 0.75, shown as 75.
+            float winrate = played > 0 ? (float)player.handswon / (float)played : 0f;
+
+            if (soundOn)
+                AudioManager.Play(StringTable.Get(5225));
+
+            AlsaNor.messages.Clear();
+
+            // The messages are inserted at indexes 0 and 1 after Clear, so the counts line comes
+            // first in the dialog.
+            text.AppendFormat(StringTable.Get(11771), Convert.ToString(played), Convert.ToString(player.handswon), Convert.ToString(player.handslost));
+            AlsaNor.messages.Insert(0, text.ToString());
+
+            text.Clear();
+            text.AppendFormat(StringTable.Get(11331), Convert.ToString(player.bestpot), Convert.ToString(winrate * 100d), Convert.ToString(player.BestHand()));
+            AlsaNor.messages.Insert(1, text.ToString());
+
+            AlsaNor.ShowDialog(DialogType.Type3);
+        }
+
+        private void Menu_MouseClick(object sender, EventArgs e)
+        {
+            b_menu.Visible = false;
+            b_menu.Enabled = false;
+
+            if (AlsaNor.DialogShowing())
+                AlsaNor.CloseDialog(false);
+
+            switch (AlsaNor.currentgame)
+            {
+                case Games.Game1:
+                case Games.Game6:
+                case Games.Game7:
+                case Games.Game8:
+                case Games.Game9:
+                case Games.Game10:
+                case Games.Game13:
+                    GameplayScreenTH.instance.ShowMenu();
+                    break;
+                default:
+                    return;
+            }
+        }
+
+        private static bool OneInFive()
+        {
+            // A new Random is seeded from the current millisecond (0 to 999) on every call, so
+            // calls made within the same millisecond give the same result. The test succeeds when
+            // Next returns 0 out of 0 to 4.
+            return new Random(DateTime.Now.Millisecond).Next(0, 5) == 0;
+        }
+
+        private void MarkAnswered()
+        {
+            if (dialogCOpen)
+                dialogCAnswered = true;
+            if (dialogAOpen)
+                dialogAAnswered = true;
+        }
+
+        private void Choice3_MouseClick(object sender, EventArgs e)
+        {
+            MarkAnswered();
+            if (dialogBOpen)
+                dialogBAnswered = true;
+            if (dialogAltOpen)
+                dialogAltAnswered = true;
+
+            // Each choice handler stores a separate code for Game35, and that code is what the
+            // TakeResult methods later switch on.
+            choice = AlsaNor.currentgame == Games.Game35 ? 14 : 3;
+
+            if (soundOn && OneInFive())
+                AudioManager.Play(StringTable.Get(5225));
+        }
+
+        private void Choice4_MouseClick(object sender, EventArgs e)
+        {
+            MarkAnswered();
+            if (dialogBOpen)
+                dialogBAnswered = true;
+            if (dialogAltOpen)
+                dialogAltAnswered = true;
+
+            choice = AlsaNor.currentgame == Games.Game35 ? 13 : 4;
+
+            if (soundOn && OneInFive())
+                AudioManager.Play(StringTable.Get(5225));
+        }
+
+        private void Amount1_MouseClick(object sender, EventArgs e)
+        {
+            MarkAnswered();
+            // In a fixed dialog A, only Amount1 and Amount2 are offered, so only these two
+            // handlers mark it answered on dialogAFixed alone.
+            if (dialogAFixed)
+                dialogAAnswered = true;
+            if (dialogBOpen)
+                dialogBAnswered = true;
+            if (dialogAltOpen)
+                dialogAltAnswered = true;
+
+            choice = AlsaNor.currentgame == Games.Game35 ? 15 : 26;
+
+            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.Play(StringTable.Get(5225));
+        }
+
+        private void Amount2_MouseClick(object sender, EventArgs e)
+        {
+            MarkAnswered();
+            if (dialogAFixed)
+                dialogAAnswered = true;
+            if (dialogBOpen)
+                dialogBAnswered = true;
+            if (dialogAltOpen)
+                dialogAltAnswered = true;
+
+            choice = AlsaNor.currentgame == Games.Game35 ? 17 : 27;
+
+            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.Play(StringTable.Get(5225));
+        }
+
+        private void Amount3_MouseClick(object sender, EventArgs e)
+        {
+            MarkAnswered();
+            if (dialogBOpen)
+                dialogBAnswered = true;
+            if (dialogAltOpen)
+                dialogAltAnswered = true;
+
+            choice = AlsaNor.currentgame == Games.Game35 ? 16 : 28;
+
+            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.Play(StringTable.Get(5225));
+        }
+
+        private void Choice5_MouseClick(object sender, EventArgs e)
+        {
+            MarkAnswered();
+            if (dialogBOpen)
+                dialogBAnswered = true;
+            if (dialogAltOpen)
+                dialogAltAnswered = true;
+
+            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.Play(StringTable.Get(5225));
+
+            choice = AlsaNor.currentgame == Games.Game35 ? 25 : 5;
+        }
+
+        private void Choice1_MouseClick(object sender, EventArgs e)
+        {
+            MarkAnswered();
+            if (dialogBOpen)
+                dialogBAnswered = true;
+            if (dialogAltOpen)
+                dialogAltAnswered = true;
+
+            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.Play(StringTable.Get(5225));
+
+            // Choosing Choice1 also sets the global passed flag. Leave_MouseClick resets it.
+            AlsaNor.passed = true;
+
+            choice = AlsaNor.currentgame == Games.Game35 ? 24 : 1;
+        }
+
+        internal void ShowDialogA(int first, int second, int third)
+        {
+            amount1 = first;
+            amount2 = second;
+            amount3 = third;
+
+            // Game35 only sets state 7, and Draw has no case for it, so no panels are shown from
+            // here in that game.
+            if (AlsaNor.currentgame == Games.Game35)
+            {
+                dialogAltOpen = true;
+                state = 7;
+                return;
+            }
+
+            // In these two game and round combinations the amounts are forced to 1 and 5 and the
+            // dialog is marked fixed, which makes Draw skip Choice3 and Amount3. The third amount
+            // passed in is still stored, but it is never shown.
+            if ((AlsaNor.currentgame == Games.Game34 && PokerManager.round[3] == 3) || (AlsaNor.currentgame == Games.Game33 && PokerManager.round[3] == 2))
+            {
+                dialogAFixed = true;
+                amount1 = 1;
+                amount2 = 5;
+                dialogAOpen = true;
+                state = 5;
+                return;
+            }
+
+            dialogAOpen = true;
+            state = 5;
+
+            // quietmode suppresses the random prompt sound. The fixed-amount and Game35 paths
+            // return before this check and never play it.
+            if (soundOn && !AlsaNor.quietmode && OneInFive())
+                AudioManager.Play(StringTable.Get(5235));
+        }
+
+        internal int TakeResultA(ref int kind)
+        {
+            if (AlsaNor.DialogShowing())
+                AlsaNor.CloseDialog(true);
+
+            if (AlsaNor.currentgame == Games.Game35)
+            {
+                // The offscreens dictionary is never filled in this class, so these lookups only
+                // succeed if entries are added elsewhere under these keys.
+                offscreens[StringTable.Get(7696)].Enabled = false;
+                offscreens[StringTable.Get(7696)].Visible = false;
+                offscreens[StringTable.Get(4016)].Enabled = false;
+                offscreens[StringTable.Get(4016)].Visible = false;
+                offscreens[StringTable.Get(4028)].Enabled = false;
+                offscreens[StringTable.Get(4028)].Visible = false;
+                offscreens[StringTable.Get(5062)].Enabled = false;
+                offscreens[StringTable.Get(5062)].Visible = false;
+                offscreens[StringTable.Get(4039)].Enabled = false;
+                offscreens[StringTable.Get(4039)].Visible = false;
+            }
+            else
+            {
+                panels[KeyChoice4].Enabled = false;
+                panels[KeyChoice4].Visible = false;
+                panels[KeyAmount1].Enabled = false;
+                panels[KeyAmount1].Visible = false;
+                panels[KeyAmount2].Enabled = false;
+                panels[KeyAmount2].Visible = false;
+                panels[KeyAmount3].Enabled = false;
+                panels[KeyAmount3].Visible = false;
+                panels[KeyChoice1].Visible = false;
+                panels[KeyChoice1].Enabled = false;
+                panels[KeyChoice3].Enabled = false;
+                panels[KeyChoice3].Visible = false;
+            }
+
+            dialogAOpen = false;
+            dialogAAnswered = false;
+            dialogAltOpen = false;
+            dialogAltAnswered = false;
+            dialogAFixed = false;
+
+            // The choice codes the panel clicks set are mapped here to a kind and an amount: 1
+            // gives kind 1 with 0, 26, 27 and 28 give kind 2 with amount1, amount2 or amount3, 13
+            // to 17 pass through as the kind with 0, and anything else, including a stale or unset
+            // choice, falls to kind 3 with 0.
+            switch (choice)
+            {
+                case 1:
+                    kind = 1;
+                    return 0;
+                case 26:
+                    kind = 2;
+                    return amount1;
+                case 27:
+                    kind = 2;
+                    return amount2;
+                case 28:
+                    kind = 2;
+                    return amount3;
+                case 13:
+                case 14:
+                case 15:
+                case 16:
+                case 17:
+                    kind = choice;
+                    return 0;
+                default:
+                    kind = 3;
+                    return 0;
+            }
+        }
+
+        internal void ShowDialogB(int baseValue, int first, int second, int third)
+        {
+            amount1 = first;
+            amount2 = second;
+            amount3 = third;
+            // The base amount is kept for TakeResultB, which adds it to any chosen amount.
+            baseAmount = baseValue;
+            dialogBOpen = true;
+            state = 1;
+
+            if (AlsaNor.currentgame == Games.Game35)
+                return;
+
+            if (soundOn && !AlsaNor.quietmode && OneInFive())
+                AudioManager.Play(StringTable.Get(5235));
+        }
+
+        internal int TakeResultB(ref int kind)
+        {
+            if (AlsaNor.DialogShowing())
+                AlsaNor.CloseDialog(true);
+
+            panels[KeyChoice4].Enabled = false;
+            panels[KeyChoice4].Visible = false;
+            panels[KeyChoice3].Enabled = false;
+            panels[KeyChoice3].Visible = false;
+            panels[KeyAmount1].Enabled = false;
+            panels[KeyAmount1].Visible = false;
+            panels[KeyAmount2].Enabled = false;
+            panels[KeyAmount2].Visible = false;
+            panels[KeyAmount3].Enabled = false;
+            panels[KeyAmount3].Visible = false;
+            panels[KeyChoice1].Visible = false;
+            panels[KeyChoice1].Enabled = false;
+
+            dialogBOpen = false;
+            dialogBAnswered = false;
+
+            // The same choice codes map differently here than in TakeResultA: an amount pick
+            // returns baseAmount plus that amount as kind 5, so with baseAmount 20 and amount2 40
+            // a choice of 27 returns 60. Choice codes 15 to 17 come back as kinds 26, 28 and 27,
+            // and note that 16 maps to amount3 and 17 to amount2.
+            switch (choice)
+            {
+                case 3:
+                    kind = 3;
+                    return baseAmount;
+                case 4:
+                    kind = 4;
+                    return baseAmount;
+                case 15:
+                    kind = 26;
+                    return amount1;
+                case 16:
+                    kind = 28;
+                    return amount3;
+                case 17:
+                    kind = 27;
+                    return amount2;
+                case 26:
+                    kind = 5;
+                    return baseAmount + amount1;
+                case 27:
+                    kind = 5;
+                    return baseAmount + amount2;
+                case 28:
+                    kind = 5;
+                    return baseAmount + amount3;
+                default:
+                    kind = 1;
+                    return 0;
+            }
+        }
+
+        internal void ShowDialogC(int first, int second, int third, int baseValue)
+        {
+            // A first amount of 0 leaves the dialog closed and keeps all earlier amounts and state
+            // unchanged.
+            if (first == 0)
+                return;
+
+            amount1 = first;
+            amount2 = second;
+            amount3 = third;
+            baseAmount = baseValue;
+            dialogCOpen = true;
+            state = 3;
+
+            if (soundOn && !AlsaNor.quietmode && OneInFive())
+                AudioManager.Play(StringTable.Get(5235));
+        }
+
+        internal int TakeResultC(ref int kind)
+        {
+            if (AlsaNor.DialogShowing())
+                AlsaNor.CloseDialog(true);
+
+            panels[KeyChoice4].Enabled = false;
+            panels[KeyChoice4].Visible = false;
+            panels[KeyChoice3].Enabled = false;
+            panels[KeyChoice3].Visible = false;
+            panels[KeyAmount1].Enabled = false;
+            panels[KeyAmount1].Visible = false;
+            panels[KeyAmount2].Enabled = false;
+            panels[KeyAmount2].Visible = false;
+            panels[KeyAmount3].Enabled = false;
+            panels[KeyAmount3].Visible = false;
+            panels[KeyChoice1].Visible = false;
+            panels[KeyChoice1].Enabled = false;
+
+            dialogCOpen = false;
+            dialogCAnswered = false;
+
+            // An amount pick here returns only the amount as kind 5, without baseAmount added,
+            // unlike TakeResultB. An unmatched choice, including 3, falls to kind 3 with 0.
+            switch (choice)
+            {
+                case 1:
+                    kind = 1;
+                    return 0;
+                case 4:
+                    kind = 4;
+                    return baseAmount;
+                case 26:
+                    kind = 5;
+                    return amount1;
+                case 27:
+                    kind = 5;
+                    return amount2;
+                case 28:
+                    kind = 5;
+                    return amount3;
+                default:
+                    kind = 3;
+                    return 0;
+            }
+        }
+
+        internal int Evaluate(ref PlayerPile pile)
+        {
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,310 @@
+namespace AlsaNor
+{
+    partial class HandValue
+    {
+        /// <summary>
+        /// Returns 1 when some suit holds 10 through ace, all passing the mask test, and returns 0
+        /// otherwise. Lower category values mean stronger hands.
+        /// </summary>
+        internal int CheckRoyalFlush(ref RANK_INFO rs, uint mask)
+        {
+            for (int suitI = 1; suitI <= 4; suitI++)
+            {
+                // Row 0 plus row 15 of awg gives the card count for each suit. Fewer than five
+                // cards in a suit cannot make a flush, so the rank checks are skipped.
+                if (awg[0, suitI] + awg[15, suitI] >= 5)
+                {
+                    // In the challenge game, four or more row-15 cards of this suit reject the
+                    // hand outright, and no other suit is tried.
+                    if (AlsaNor.cu == Games.HOLDEM_CHALLENGE && awg[15, suitI] >= 4)
+                    {
+                        return 0;
+                    }
+
+                    if (awg[10, suitI] != 0 && (awg[10, suitI] & mask) > 0 &&
+                        awg[11, suitI] != 0 && (awg[11, suitI] & mask) > 0 &&
+                        awg[12, suitI] != 0 && (awg[12, suitI] & mask) > 0 &&
+                        awg[13, suitI] != 0 && (awg[13, suitI] & mask) > 0 &&
+                        awg[14, suitI] != 0 && (awg[14, suitI] & mask) != 0)
+                    {
+                        awo(10, 14, suitI, suitI);
+                        rs.aot = 1;
+                        rs.aow = suitI;
+                        return rs.aot;
+                    }
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Scans each suit from the highest top rank down, so the first run found is the best
+        /// straight flush in that suit. Ace-high runs are left to CheckRoyalFlush.
+        /// </summary>
+        internal int CheckStraightFlush(ref RANK_INFO rs, uint mask)
+        {
+            for (int suitI = 1; suitI <= 4; suitI++)
+            {
+                if (awg[0, suitI] + awg[15, suitI] >= 5)
+                {
+                    for (int i = 13; i >= 5; --i)
+                    {
+                        if (awg[i - 4, suitI] != 0 && (awg[i - 4, suitI] & mask) > 0 &&
+                            awg[i - 3, suitI] != 0 && (awg[i - 3, suitI] & mask) > 0 &&
+                            awg[i - 2, suitI] != 0 && (awg[i - 2, suitI] & mask) > 0 &&
+                            awg[i - 1, suitI] != 0 && (awg[i - 1, suitI] & mask) > 0 &&
+                            awg[i, suitI] != 0 && (awg[i, suitI] & mask) != 0)
+                        {
+                            if (AlsaNor.cu == Games.HOLDEM_CHALLENGE && awg[15, suitI] > 3)
+                            {
+                                return 0;
+                            }
+
+                            awo(i - 4, i, suitI, suitI);
+                            // Gives 15 minus the top rank. A king-high run scores 2, just below
+                            // the royal flush's 1, and a five-high run scores 10.
+                            rs.aot = 10 - i + 5;
+                            rs.aou = i;
+                            rs.aov = i - 4;
+                            rs.aow = suitI;
+                            awo(ref rs);
+                            return rs.aot;
+                        }
+                    }
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Sets apc to 4 for an open four-card run and apb to 4 for a run with a gap. ape and apf
+        /// mark the ranks involved. Returns 1 when either is set.
+        /// </summary>
+        internal int CheckStraightFlushDraw(ref RANK_INFO rs, uint mask)
+        {
+            int count;
+
+            rs.apc = 0;
+            rs.apb = 0;
+
+            for (int suitI = 1; suitI <= 4; suitI++)
+            {
+                // A mask of 4 counts only row 15 of the suit and ignores row 0.
+                if (mask == 4)
+                {
+                    count = (int)awg[15, suitI];
+                }
+                else
+                {
+                    count = (int)(awg[0, suitI] + awg[15, suitI]);
+                }
+
+                if (count >= 3)
+                {
+                    for (int i = 14; i >= 5; --i)
+                    {
+                        if (awg[i - 2, suitI] != 0 && awg[i - 1, suitI] != 0 && awg[i, suitI] != 0)
+                        {
+                            if (awg[i - 3, suitI] != 0)
+                            {
+                                rs.apc = 4;
+                                rs.ape = i - 4;
+                                if (i != 14)
+                                {
+                                    // Above an ace there is no rank, so apf stays unchanged when i
+                                    // is 14.
+                                    rs.apf = i + 1;
+                                }
+                                rs.apd = suitI;
+                                // This break leaves only the rank loop. Later suits are still
+                                // scanned and may overwrite the result.
+                                break;
+                            }
+
+                            if (i <= 12 && awg[i + 2, suitI] != 0)
+                            {
+                                rs.apb = 4;
+                                rs.ape = i + 1;
+                                rs.apf = 0;
+                                rs.apd = suitI;
+                                break;
+                            }
+
+                            if (i >= 5 && awg[i - 4, suitI] != 0)
+                            {
+                                rs.apb = 4;
+                                rs.ape = i - 3;
+                                rs.apf = 0;
+                                rs.apd = suitI;
+                                break;
+                            }
+
+                            // Three suited cards in a row are recorded only when no four-card draw
+                            // has been found yet.
+                            if (rs.apc == 0 && rs.apb == 0)
+                            {
+                                rs.apc = 3;
+                            }
+                        }
+                    }
+                }
+            }
+
+            // A four-card draw takes priority and skips the split two-plus-two pattern search
+            // below.
+            if (rs.apc == 4 || rs.apb != 0)
+            {
+                return 1;
+            }
+
+            for (int suitI = 1; suitI <= 4; suitI++)
+            {
+                if (mask == 4)
+                {
+                    count = (int)awg[15, suitI];
+                }
+                else
+                {
+                    count = (int)(awg[0, suitI] + awg[15, suitI]);
+                }
+
+                if (count >= 4)
+                {
+                    for (int i = 14; i >= 5; --i)
+                    {
+                        if (awg[i, suitI] != 0 && awg[i - 1, suitI] != 0)
+                        {
+                            // Matches ranks i, i-1, i-3 and i-4, with the gap at i-2. ape records
+                            // that missing rank.
+                            if (i >= 5 && awg[i - 3, suitI] != 0 && awg[i - 4, suitI] != 0)
+                            {
+                                rs.apb = 4;
+                                rs.ape = i - 2;
+                                rs.apf = 0;
+                                rs.apd = suitI;
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (rs.apc != 0 || rs.apb != 0)
+            {
+                return 1;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Returns the first rank from 2 upward whose count is exactly 4. A mask of 4 counts only
+        /// column 5.
+        /// </summary>
+        internal int CheckFourOfAKind(ref RANK_INFO rs, uint mask)
+        {
+            int count;
+
+            for (int rank = 2; rank <= 14; rank++)
+            {
+                if (mask == 4)
+                {
+                    count = (int)awg[rank, 5];
+                }
+                else
+                {
+                    count = (int)(awg[rank, 0] + awg[rank, 5]);
+                }
+
+                if (count == 4)
+                {
+                    if (AlsaNor.cu == Games.HOLDEM_CHALLENGE && awg[rank, 5] >= 4)
+                    {
+                        return 0;
+                    }
+
+                    awo(rank, rank, 1, 4);
+                    // Gives 25 minus the rank. Four aces score 11, directly after the weakest
+                    // straight flush's 10, and four twos score 23.
+                    rs.aot = 23 - rank + 2;
+                    int quadRank = rank;
+                    int kicker = 0;
+                    awo(1, ref quadRank, ref kicker, mask);
+                    rs.aou = quadRank;
+                    awo(ref rs);
+                    return rs.aot;
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Takes the highest rank with exactly three cards, then the highest other rank with
+        /// exactly two. A second set of three is not used as the pair.
+        /// </summary>
+        internal int CheckFullHouse(ref RANK_INFO rs, uint mask)
+        {
+            int tripsRank = 0;
+            int count = 0;
+
+            for (int rank = 14; rank >= 2; rank--)
+            {
+                if (mask == 4)
+                {
+                    count = (int)awg[rank, 5];
+                }
+                else
+                {
+                    count = (int)(awg[rank, 0] + awg[rank, 5]);
+                }
+
+                if (count == 3)
+                {
+                    tripsRank = rank;
+                    break;
+                }
+            }
+
+            if (tripsRank == 0)
+            {
+                return 0;
+            }
+
+            count = 0;
+            for (int rank = 14; rank >= 2; rank--)
+            {
+                if (rank == tripsRank)
+                {
+                    continue;
+                }
+
+                if (mask == 4)
+                {
+                    count = (int)awg[rank, 5];
+                }
+                else
+                {
+                    count = (int)(awg[rank, 0] + awg[rank, 5]);
+                }
+
+                if (count == 2)
+                {
+                    // In the challenge game, if column 5 supplies four or more of the five cards,
+                    // the hand is rejected.
+                    if (AlsaNor.cu == Games.HOLDEM_CHALLENGE && awg[tripsRank, 5] + awg[rank, 5] >= 4)
+                    {
+                        return 0;
+                    }
+
+                    awo(rank, rank, 1, 4);
+                    awo(tripsRank, tripsRank, 1, 4);
+                    // Gives 38 minus the trips rank. Aces full scores 24, right after four twos at
+                    // 23, and twos full scores 36.
+                    rs.aot = 36 - tripsRank + 2;
+                    rs.aou = rank;
+                    awo(ref rs);
+                    return rs.aot;
+                }
+            }
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,208 @@
+namespace AlsaNor
+{
+	internal partial class HandValue
+	{
+		internal int flushStraight(ref RANK_INFO ds, uint suitGame)
+		{
+			int fsHighCard = 0;
+			int fsCount;
+
+			for (int bFlushStraight = 2; bFlushStraight <= 14; bFlushStraight++)
+			{
+				if (suitGame == 4)
+					fsCount = (int) awg[bFlushStraight, 5];
+				else
+					fsCount = (int) (awg[bFlushStraight, 0] + awg[bFlushStraight, 5]);
+
+				if (fsCount == 2)
+				{
+					// The first (lowest) rank reaching a count of exactly two wins; the search
+					// stops there.
+					cBest(bFlushStraight, bFlushStraight, 1, 4);
+					// The kicker falls as the rank rises, e.g. rank 2 gives 92 and rank 14 gives
+					// 80.
+					ds.fsKick = 94 - bFlushStraight;
+					ds.fsRun = bFlushStraight;
+					cBest(14, 1, ref ds, suitGame);
+					findHighCards(ref ds);
+					fsHighCard = ds.fsKick;
+					return fsHighCard;
+				}
+			}
+			return fsHighCard;
+		}
+
+		internal void findRank(ref RANK_INFO ds, uint suitGame)
+		{
+			// Reset before any rank test runs; 101 is above every value flushStraight can produce
+			// (80 to 92).
+			ds.fsKick		= 101;
+			ds.strFlush		= 0;
+			cBest(14, 1, ref ds, suitGame);
+			// The run starts at the top card of the best five, or 0 when no card is held.
+			ds.fsRun		= ds.best[0];
+
+			ds.poker		= 0; 
+			ds.trips		= 0; 
+			ds.straight		= 0; 
+			ds.flush		= 0; 
+			ds.pairJ		= 0; 
+			ds.twoPairTop	= 0; 
+			ds.twoPairBot	= 0; 
+			ds.hasAce		= 0; 
+			ds.hasKing		= 0; 
+			ds.top			= 0; 
+			ds.trisJ		= 0; 
+			ds.pokJ			= 0; 
+			ds.flushJ		= 0;
+
+			// Groups and sequences are ranked only when HandFlush returns 0.
+			bool rank_This = HandFlush(ref ds, suitGame) == 0;
+			if (rank_This)
+			{
+				rankGroups(ref ds, suitGame);
+				rankSequences(ref ds, suitGame);
+			}
+			findHighCards(ref ds);
+		}
+
+		// Highest face card held and whether an ace or king is held
+		void findHighCards(ref RANK_INFO ds)
+		{
+			if (awg[14, 0] != 0)
+			{
+				ds.hasAce = 1;
+				ds.twoPairTop = 14;
+			}
+
+			if (awg[13, 0] != 0)
+			{
+				ds.hasKing = 1;
+				if (ds.twoPairTop < 13) ds.twoPairTop = 13;
+			}
+
+			if (awg[12, 0] != 0)
+			{
+				if (ds.twoPairTop < 12) ds.twoPairTop = 12;
+			}
+
+			if (awg[11, 0] != 0)
+			{
+				if (ds.twoPairTop < 11) ds.twoPairTop = 11;
+			}
+
+			for (int i = 2; i <= 14; i++)
+			{
+				int uCardCount = (int) awg[i, 0];
+				// twoPairBot is reset to 0 in findRank, so after that reset this test never
+				// passes.
+				if (uCardCount != 0
+					&& uCardCount < ds.twoPairBot
+					&& uCardCount != ds.twoPairTop
+					)
+				{
+					ds.twoPairBot = i;
+				}
+			}
+		}
+
+		internal void cBest(int cByte, int hSuit, ref RANK_INFO ds, uint cSuit)
+		{
+			int cBestStep;
+			int cBestEnd;
+			if (hSuit != 0)
+			{
+				cBestStep = -1;
+				cBestEnd = 2;
+			}
+			else
+			{
+				cBestStep = 1;
+				cBestEnd = 14;
+			}
+
+			// Clearing first leaves unused slots at 0 when fewer than five cards are found.
+			for (int i = 0; i < 5; i++) ds.best[i] = 0;
+			int items = 0;
+			// The end rank itself is never scanned, so a downward search skips rank 2 and an
+			// upward one skips rank 14.
+			while (cByte > 0 && cByte != cBestEnd && items < 5)
+			{
+				for (int j = 1; j <= 4; j++)
+				{
+					if (awg[cByte, j] != 0 && items < 5)
+					{
+						ds.best[items] = cByte;
+						items++;
+					}
+				}
+				cByte += cBestStep;
+			}
+		}
+
+		internal int cBest(int iSuitNot, ref int cByte, ref int bOffset, uint cSuit)
+		{
+			int items = 0;
+			for (int rank = 14; rank >= 2; rank--)
+			{
+				// The rank in cByte is skipped so the card already chosen is not picked again.
+				if (awg[rank, 0] == 0 || rank == cByte) continue;
+
+				for (int j = 1; j <= 4; j++)
+				{
+					if (awg[rank, 0] != 0
+						&& j != bOffset
+						&& (awg[rank, j] & cSuit) != 0)
+					{
+						items++;
+						// iSuitNot picks the n-th match in descending order (1 = highest); cByte
+						// and bOffset are updated only on success.
+						if (iSuitNot == items)
+						{
+							cByte = rank;
+							bOffset = j;
+							return 1;
+						}
+					}
+				}
+			}
+			return 0;
+		}
+
+		// Highest rank held, counting down from the given rank
+		internal int findSameHand(int byte1)
+		{
+			for (int fsRun = byte1; fsRun >= 2; fsRun--)
+			{
+				if (awg[fsRun, 0] != 0)
+					return fsRun;
+			}
+
+			// Not found! 
+			return 0;
+		}
+
+		// Highest rank with a wild card, counting down from the given rank
+		internal int findFlushPlayerSuit(int pSuit)
+		{
+			for (int fsRun = pSuit; fsRun >= 2; fsRun--)
+			{
+				if (awg[fsRun, 5] != 0)
+					return fsRun;
+			}
+			return 0;
+		}
+
+		// Lowest rank with a wild card, counting up from the given rank
+		internal int findFlushJoker(int jValue)
+		{
+			// Rank 14 is never tested; 14 is also the value returned when nothing is found.
+			for (int fsRun = jValue; fsRun < 14; fsRun++)
+			{
+				if (awg[fsRun, 5] != 0)
+					return fsRun;
+			}
+			return 14;
+		}
+	}
+}

@@ -1,0 +1,385 @@
+using System;
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input.Touch;
+
+using AlsaNor;
+
+
+namespace AlsaNor {
+    /// <summary>
+    /// The first instruction screen shows a scrollable instruction
+    /// page together with buttons to scroll it, go back or open
+    /// the offer dialog.
+    /// </summary>
+    internal class InstructionScreenTH1 : MenuScreen {
+        #region Fields
+
+        Texture2D dabutton;
+        Texture2D menutexture;
+        Texture2D upperbutton;
+        Texture2D downbutton;
+
+        Vector2 origin;                  // Origin of texture
+
+        Rectangle size;                  // Rectangle that defines the visible
+        // region of the instruction texture
+
+        Rectangle position;              // Rectangle where the instruction
+        // texture is drawn
+
+        Rectangle downbuttonPosition;    // Rectangle where the down button is drawn
+
+        Point pageswipe = new Point(0);      // How much the page has moved during a gesture
+
+        double inshelper;                // Helper number
+
+
+        int ScrollUpDown;              // Which way we are scrolling
+
+        Vector2 activescroll = new Vector2(0, 0);
+        Vector2 scrollItUp = new Vector2(0, 0);
+
+        #endregion
+
+        #region Initialization
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        internal InstructionScreenTH1()
+            : base("") {
+            EnabledGestures = GestureType.Tap | GestureType.VerticalDrag;
+
+            TransitionOnTime = TimeSpan.FromSeconds(0.5);
+            TransitionOffTime = TimeSpan.FromSeconds(0.5);
+        }
+
+        /// <summary>
+        /// Load graphics content for the screen.
+        /// </summary>
+        internal override void LoadContent() {
+            bool isHere = AlsaNor.buz();
+
+            if (isHere)
+                AlsaNor.fq(false);
+
+            // A missing texture is swallowed here, but menutexture is dereferenced below, so the
+            // lookup still has to succeed.
+            try {
+                menutexture = AlsaNor.fd.hy[v.bpr(5709)];
+            }
+
+            catch (Exception) {
+            }
+
+
+            upperbutton = AlsaNor.fd.hy[v.bpr(5515)];
+
+            downbutton = AlsaNor.fd.hy[v.bpr(5734)];
+
+            dabutton = AlsaNor.fd.hy[v.bpr(5523)];
+
+            downbuttonPosition = new Rectangle((int)(550 * AlsaNor.fl),
+                                            (int)(380 * AlsaNor.fk),
+                                            (int)(downbutton.Width * AlsaNor.fl),
+                                            (int)(downbutton.Height * AlsaNor.fk));
+
+
+
+            bool freeHTC = AlsaNor.eb;
+
+            float scale;
+
+            if (freeHTC) {
+                Viewport viewpoints = ScreenManager.GraphicsDevice.Viewport;
+
+                // Available height is the screen height minus the bottom button strip and a
+                // 64-unit top margin scaled by fk; it sets both the visible slice and the swipe
+                // area.
+                inshelper = viewpoints.Height - AlsaNor.cp.Height - 64 * AlsaNor.fk;
+
+                // The heights are relative to a 480-pixel reference, so a 960-pixel screen gives
+                // scale 2 and a slice of half the available height in texture pixels.
+                scale = viewpoints.Height / 480f;
+            } else {
+                inshelper = AlsaNor.fm.Height - AlsaNor.cp.Height - 64 * AlsaNor.fk;
+
+                scale = AlsaNor.fm.Height / 480f;
+            }
+
+            // The origin is in texture pixels; x at half the width centres the page on the screen
+            // midpoint, and y is the 32-unit offset divided back by scale.
+            origin = new Vector2(
+                 menutexture.Width / 2 - 8,
+                 (32 * AlsaNor.fk) / scale);
+
+            size =
+                new Rectangle(0,
+                0,
+                menutexture.Width,
+                (int)(inshelper / scale));
+
+            if (freeHTC) {
+                position =
+                    new Rectangle(ScreenManager.GraphicsDevice.Viewport.Width / 2,
+                    (int)(64 * AlsaNor.fk),
+                    (int)(menutexture.Width * AlsaNor.fl),
+                    (int)inshelper);
+            } else {
+                position =
+                    new Rectangle(AlsaNor.fm.Width / 2,
+                    (int)(64 * AlsaNor.fk),
+                    (int)(menutexture.Width * AlsaNor.fl),
+                    (int)inshelper);
+            }
+
+            MenuEntry backMenuItem = new MenuEntry(v.bpr(5529));
+            backMenuItem.Selected += OnCancel;
+
+            // The entries are inserted at fixed indices 0 to 4, matching the TH1 enum order; Draw
+            // reads TheEntries[2] and [3] by index, so this order must not change.
+            TheEntries.Insert(0, backMenuItem);
+
+            TheEntries[0].SelectButton = AlsaNor.co;
+
+
+            MenuEntry adMenuItem = new MenuEntry(v.bpr(5728));
+            adMenuItem.Selected += DownButtonSelected;
+
+            TheEntries.Insert(1, adMenuItem);
+
+            TheEntries[1].SelectButton = AlsaNor.cp;
+
+
+            MenuEntry scrollUpItem = new MenuEntry(v.bpr(5538));
+            scrollUpItem.Selected += DoubleTapSelected;
+            TheEntries.Insert(2, scrollUpItem);
+
+
+            if (freeHTC) {
+                TheEntries[2].SelectButton =
+                    new Rectangle((ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - upperbutton.Width / 2),
+                    (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.cp.Height - upperbutton.Height),
+                   upperbutton.Width,
+                   upperbutton.Height);
+            } else {
+                TheEntries[2].SelectButton =
+                    new Rectangle((AlsaNor.fm.Width / 2 - upperbutton.Width / 2),
+                    (AlsaNor.fm.Height - AlsaNor.cp.Height - upperbutton.Height),
+                   upperbutton.Width,
+                   upperbutton.Height);
+            }
+
+
+            MenuEntry scrollDownItem = new MenuEntry(v.bpr(5537));
+            scrollDownItem.Selected += FlickHorizontalSelected;
+            TheEntries.Insert(3, scrollDownItem);
+
+            if (freeHTC) {
+                TheEntries[3].SelectButton =
+                    new Rectangle((ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - dabutton.Width / 2),
+                    (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.cp.Height + 6),
+                    dabutton.Width,
+                    dabutton.Height);
+            } else {
+                TheEntries[3].SelectButton =
+                    new Rectangle((AlsaNor.fm.Width / 2 - dabutton.Width / 2),
+                    (AlsaNor.fm.Height - AlsaNor.cp.Height + 6),
+                    dabutton.Width,
+                    dabutton.Height);
+            }
+
+
+            // The swipe entry covers the whole page area above the button strip, so a vertical
+            // drag there scrolls the page by its delta.
+            MenuEntry swipeItem = new MenuEntry(v.bpr(5546));
+            swipeItem.Selected += UpperButtonSelected;
+            TheEntries.Insert(4, swipeItem);
+
+            if (freeHTC) {
+                TheEntries[4].SelectButton =
+                    new Rectangle(0,
+                    0,
+                    ScreenManager.GraphicsDevice.Viewport.Bounds.Width,
+                    (int)inshelper);
+            } else {
+                TheEntries[4].SelectButton =
+                    new Rectangle(0,
+                    0,
+                    AlsaNor.fm.Width,
+                    (int)inshelper);
+            }
+
+            base.LoadContent();
+        }
+
+        /// <summary>
+        /// The scroll up button is pressed
+        /// </summary>
+        void DoubleTapSelected(object sender, PlayerIndexEventArgs
+            e) {
+            // One press of the up button scrolls by 8, and the sign selects the direction in
+            // UpperButtonSelected.
+            pageswipe.Y = 8;
+
+
+            UpperButtonSelected(sender,
+                    new PlayerIndexEventArgs(PlayerIndex.One,
+                    pageswipe));
+        }
+
+        /// <summary>
+        /// The scroll down button is pressed
+        /// </summary>
+        void FlickHorizontalSelected(object sender, PlayerIndexEventArgs
+            e) {
+            pageswipe.Y = -8;
+
+
+            UpperButtonSelected(sender,
+                    new PlayerIndexEventArgs(PlayerIndex.One,
+                    pageswipe));
+        }
+
+        /// <summary>
+        /// The page is scrolled by the swipe of the event
+        /// </summary>
+        void UpperButtonSelected(object sender, PlayerIndexEventArgs
+            e) {
+            // Positive Y scrolls toward the top and negative Y toward the bottom; taps pass ±8 per
+            // press, while drags pass the gesture delta.
+            ScrollUpDown = e.SwipeDelta.Y;
+
+            if (ScrollUpDown > 0) {
+                // Scrolling up only moves while the offset is above zero, then clamps at zero, so
+                // an overshoot such as 5 - 8 = -3 becomes 0.
+                scrollItUp.Y -= scrollItUp.Y > 0 ? ScrollUpDown : 0;
+                if (scrollItUp.Y < 0) {
+                    scrollItUp.Y = 0;
+                }
+            } else {
+                // Scrolling down stops once the offset reaches the texture height minus half the
+                // visible height, which leaves the last half page on screen; because the check
+                // runs before the step, one step can overshoot by up to one delta.
+                scrollItUp.Y -= scrollItUp.Y < menutexture.Height - (int)inshelper / 2 ? ScrollUpDown : 0;
+                if (scrollItUp.Y < 0)
+                    scrollItUp.Y = 0;
+            }
+        }
+
+        /// <summary>
+        /// The advertisement button is pressed
+        /// </summary>
+        void DownButtonSelected(object sender, System.EventArgs
+    e) {
+            bool isHere = AlsaNor.buz();
+
+            if (isHere) {
+                AlsaNor.dv.Clear();
+
+                AlsaNor.dv.Insert(0, CSStrings.od);
+                AlsaNor.fq(DialogType.Ads1);
+            }
+
+
+            // The pending swipe is reset before the next page is pushed, so a stale delta is not
+            // reused when this screen returns.
+            pageswipe.X = pageswipe.Y = 0;
+
+
+            ScreenManager.AddScreen(new InstructionScreenTH2(), new PlayerIndex?());
+        }
+
+
+        /// <summary>
+        /// Responds to user back input by closing the screen.
+        /// </summary>
+        protected override void OnCancel(PlayerIndex playerIndex) {
+            bool isHere = AlsaNor.buz();
+
+            // The flag is only passed on when nothing is counted in cu.
+            bool mustHave = isHere && AlsaNor.cu == 0;
+
+            if (mustHave)
+                AlsaNor.fq(true);
+
+            ExitScreen();
+        }
+
+        #endregion
+
+        #region Update and Draw
+
+        internal override void UpdateMenuEntryLocations(GameTime gametime, bool otherScreenHasFocus,
+                                                       bool coveredByOtherScreen) {
+            // Each update moves the drawn offset 80% of the way toward the target, so a jump from
+            // 0 to 8 is drawn as 6.4, then 7.68, then about 7.94.
+            activescroll = Vector2.Lerp(activescroll, scrollItUp, 0.8f);
+
+            // Once the gap is under 0.05 the offset snaps to the target, so the lerp does not keep
+            // creeping in ever smaller steps.
+            bool closeEnough = Vector2.Distance(activescroll, scrollItUp) < 0.05f;
+            if (closeEnough)
+                activescroll = scrollItUp;
+
+            base.UpdateMenuEntryLocations(gametime, otherScreenHasFocus, coveredByOtherScreen);
+        }
+
+
+        /// <summary>
+        /// Draws the instruction screen.
+        /// </summary>
+        internal override void Draw(GameTime gametime) {
+            bool freeHTC = AlsaNor.eb;
+
+            if (freeHTC) {
+                ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
+            } else {
+                ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.fm, Color.White);
+            }
+
+            // The scroll offset becomes the top row of the source rectangle, so scrolling picks a
+            // different slice of the instruction texture rather than moving the destination.
+            size.Y = (int)activescroll.Y;
+
+            // The up button is only drawn when there is content above the visible slice, but its
+            // entry stays in the list, so it can still be tapped while hidden.
+            if (size.Y > 0) {
+                ScreenManager.SpriteBatch.Draw(upperbutton,
+                    TheEntries[2].SelectButton, Color.White);
+            }
+
+            // The down button is drawn while unseen rows remain below; this compares against the
+            // destination height, not the source height in texture pixels.
+            if (size.Y < menutexture.Bounds.Height -
+                        position.Height) {
+                ScreenManager.SpriteBatch.Draw(dabutton, TheEntries[3].SelectButton, Color.White);
+            }
+
+            ScreenManager.SpriteBatch.Draw(menutexture,
+                                                        position, size,
+                                                        Color.White, 0,
+                                                        origin, SpriteEffects.None, 0);
+
+            ScreenManager.SpriteBatch.Draw(downbutton,
+                                                        downbuttonPosition, Color.White);
+             base.Draw(gametime);
+        }
+
+        #endregion
+
+        #region Page navigator
+
+        enum TH1 {
+            Back,
+            Ads,
+            ScrollUp,
+            ScrollDown,
+            Swipe
+        }
+
+        #endregion
+    }
+}

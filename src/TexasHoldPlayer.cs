@@ -1,0 +1,68 @@
+using System;
+
+namespace AlsaNor
+{
+    class TexasHoldPlayer : Player
+    {
+        internal TexasHoldPlayer(string xName, PokerManager xManager, int xBankroll) : base(xName, xManager, xBankroll)
+        { }
+
+        internal TexasHoldPlayer(PokerManager xManager, ref Player xOldPlayer) : base(xManager, ref xOldPlayer)
+        { }
+
+        internal void Deal()
+        { }
+
+        /// <summary>
+        /// Clears both outputs first, so a caller always gets null for any action code without a
+        /// case here, including 0.
+        /// </summary>
+        internal override void GetActionText(ref string xAction, ref string xBetAdd)
+        {
+            xAction = null;
+            xBetAdd = null;
+            if (LastAction == 0) return;
+            switch (LastAction)
+            {
+                case 1:
+                    xAction = manager.Guide[41];
+                    break;
+                case 2:
+                    xAction = manager.Guide[42];
+                    // Only bet-type actions (codes 2, 4 and 5) fill the amount text, formatting
+                    // BetAdd through the same template entry.
+                    xBetAdd = string.Format(manager.Guide[56], BetAdd);
+                    break;
+                case 3:
+                    xAction = manager.Guide[43];
+                    break;
+                case 4:
+                    xAction = manager.Guide[44];
+                    xBetAdd = string.Format(manager.Guide[56], BetAdd);
+                    break;
+                case 5:
+                    xAction = manager.Guide[45];
+                    xBetAdd = string.Format(manager.Guide[56], BetAdd);
+                    break;
+                case 12:
+                    xAction = manager.Guide[46];
+                    break;
+            }
+        }
+
+        internal override void SetAction(int value)
+        {
+            // The state that is being replaced gets its AfterDeal step before the new state takes
+            // over. On the first call there is no state yet, so this is skipped.
+            if (handState != null)
+            {
+                handState.AfterDeal();
+            }
+            Action = value;
+            // Each action starts over with a fresh TexasHoldState, so nothing carries over from
+            // the state before except what AfterDeal handled.
+            handState = new TexasHoldState(manager, this);
+        }
+
+    }
+}

@@ -1,0 +1,35 @@
+#region Using Statements
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+#endregion
+
+namespace AlsaNor
+{
+    //this state is called once the showdown is over.
+    class TexasHoldShowDown : TexasHoldState
+    {
+        /// <summary>
+        /// Showdown adds nothing on entry beyond the base state; all of its behavior comes from
+        /// ExitLogic returning itself.
+        /// </summary>
+        public TexasHoldShowDown(ref PokerManager parent,ref Player play) : base(ref parent, ref play) { }
+
+        public override void StateEntry()
+        {
+            base.StateEntry();
+        }
+        /// <summary>
+        /// Returns itself for every action, and betpot is ignored, so this state never leads to
+        /// another one.
+        /// </summary>
+        public override HandState ExitLogic(int action, int betpot = 0)
+        {
+            return this;
+        }
+    }
+}
