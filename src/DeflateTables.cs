@@ -594,3 +594,51 @@ internal sealed class DeflateTables
         internal ushort Symbol;
     }
 }
+
+/// <summary>
+/// A Huffman code: its bits (bqr) and its bit length (bqs).
+/// </summary>
+internal struct ad
+{
+    internal int bqr;
+    internal int bqs;
+}
+
+/// <summary>
+/// A node of a decode tree: a leaf (bqt) holds its symbol (bqu); an inner node has a 0-branch
+/// (bqv) and a 1-branch (bqw).
+/// </summary>
+internal sealed class ae
+{
+    internal bool bqt;
+    internal int bqu;
+    internal ae bqv;
+    internal ae bqw;
+}
+
+/// <summary>
+/// The literal/length decode tree (bqx) and the distance decode tree (bqy).
+/// </summary>
+internal sealed class af
+{
+    internal ae bqx;
+    internal ae bqy;
+}
+
+/// <summary>
+/// A growing list of ints: bqq(int) appends, bqq() returns the values as an array.
+/// </summary>
+internal sealed class ac
+{
+    private readonly System.Collections.Generic.List<int> values = new System.Collections.Generic.List<int>();
+
+    internal void bqq(int value)
+    {
+        values.Add(value);
+    }
+
+    internal int[] bqq()
+    {
+        return values.ToArray();
+    }
+}

@@ -6,6 +6,7 @@ namespace AlsaNor
 {
     internal static partial class Trace
     {
+        private const string _Name = "AlsaNor";
 
         internal static void WriteLine(string message)
         {
