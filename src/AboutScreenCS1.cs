@@ -48,71 +48,71 @@ namespace AlsaNor
         internal override void LoadContent()
         {
             // The banner is hidden while this screen is open. OnCancel shows it again.
-            if (AlsaNor.IsDemo())
+            if (AlsaNor.IsFree())
                 AlsaNor.ShowAds(false);
 
-            aboutScreen = AlsaNor.resources.textures["AboutScreen"];
-            scrollUpTexture = AlsaNor.resources.textures["sndButton"];
-            scrollDownTexture = AlsaNor.resources.textures["soundButton"];
+            aboutScreen = AlsaNor.gameManager.hy["AboutScreen"];
+            scrollUpTexture = AlsaNor.gameManager.hy["sndButton"];
+            scrollDownTexture = AlsaNor.gameManager.hy["soundButton"];
             float ratio;
-            if (AlsaNor.isPortrait)
+            if (AlsaNor.FullScreen)
             {
-                textBottom = ScreenManager.GraphicsDevice.Viewport.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.normalFontSize;
+                textBottom = ScreenManager.GraphicsDevice.Viewport.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.screenScaleFactorY;
                 // Scale from the picture's 480-pixel design height to the screen. With a screen
                 // height of 960 the ratio is 2, so a textBottom of 800 reads 400 source rows,
                 // stretched to fill 800 screen rows.
                 ratio = ScreenManager.GraphicsDevice.Viewport.Height / 480f;
                 textWindowSrc = new Rectangle(0, 0, aboutScreen.Width,
                     (int)(textBottom / ratio));
-                textWindowDst = new Rectangle(ScreenManager.GraphicsDevice.Viewport.Width / 2, (int)(64 * AlsaNor.normalFontSize),
-                    (int)(aboutScreen.Width * AlsaNor.myFontSize), (int)textBottom);
+                textWindowDst = new Rectangle(ScreenManager.GraphicsDevice.Viewport.Width / 2, (int)(64 * AlsaNor.screenScaleFactorY),
+                    (int)(aboutScreen.Width * AlsaNor.screenScaleFactorX), (int)textBottom);
             }
             else
             {
-                textBottom = AlsaNor.fullScreen.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.normalFontSize;
-                ratio = AlsaNor.fullScreen.Height / 480f;
+                textBottom = AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.screenScaleFactorY;
+                ratio = AlsaNor.ScreenBounds.Height / 480f;
                 textWindowSrc = new Rectangle(0, 0, aboutScreen.Width,
                     (int)(textBottom / ratio));
-                textWindowDst = new Rectangle(AlsaNor.fullScreen.Width / 2, (int)(64 * AlsaNor.normalFontSize),
-                    (int)(aboutScreen.Width * AlsaNor.myFontSize), (int)textBottom);
+                textWindowDst = new Rectangle(AlsaNor.ScreenBounds.Width / 2, (int)(64 * AlsaNor.screenScaleFactorY),
+                    (int)(aboutScreen.Width * AlsaNor.screenScaleFactorX), (int)textBottom);
             }
 
             // The origin is measured in source pixels. It pulls the picture left by about half its
             // width, so it sits roughly centred on the destination X, which is the middle of the
             // screen.
-            textPosition = new Vector2(aboutScreen.Width / 2 - 8, 32 * AlsaNor.normalFontSize / ratio);
+            textPosition = new Vector2(aboutScreen.Width / 2 - 8, 32 * AlsaNor.screenScaleFactorY / ratio);
 
             MenuEntry ok = new MenuEntry("ok");
             ok.Selected += OnCancel;
             // Each entry must end up at its About1Options index, because the code below and Draw
             // look entries up by that enum.
-            menuEntries.Insert(0, ok);
-            menuEntries[(int)About1Options.Ok].TouchArea = AlsaNor.okButtonArea;
+            MenuEntries.Insert(0, ok);
+            MenuEntries[(int)About1Options.Ok].Layout = AlsaNor.DoneButtonBounds;
             MenuEntry scrollUp = new MenuEntry("soundButton");
             scrollUp.Selected += OnScrollUpTouched;
-            menuEntries.Insert((int)About1Options.ScrollUp, scrollUp);
-            if (AlsaNor.isPortrait)
-                menuEntries[(int)About1Options.ScrollUp].TouchArea = new Rectangle(ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollUpTexture.Width / 2, ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height - scrollUpTexture.Height, scrollUpTexture.Width, scrollUpTexture.Height);
+            MenuEntries.Insert((int)About1Options.ScrollUp, scrollUp);
+            if (AlsaNor.FullScreen)
+                MenuEntries[(int)About1Options.ScrollUp].Layout = new Rectangle(ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollUpTexture.Width / 2, ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height - scrollUpTexture.Height, scrollUpTexture.Width, scrollUpTexture.Height);
             else
-                menuEntries[(int)About1Options.ScrollUp].TouchArea = new Rectangle(AlsaNor.fullScreen.Width / 2 - scrollUpTexture.Width / 2, AlsaNor.fullScreen.Height - AlsaNor.bottomPanel.Height - scrollUpTexture.Height, scrollUpTexture.Width, scrollUpTexture.Height);
+                MenuEntries[(int)About1Options.ScrollUp].Layout = new Rectangle(AlsaNor.ScreenBounds.Width / 2 - scrollUpTexture.Width / 2, AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - scrollUpTexture.Height, scrollUpTexture.Width, scrollUpTexture.Height);
             // The down button sits 6 pixels into the bottom panel. The up button sits directly
             // above the panel's top edge.
             MenuEntry scrollDown = new MenuEntry("sndButton");
             scrollDown.Selected += OnScrollDownTouched;
-            menuEntries.Insert((int)About1Options.ScrollDown, scrollDown);
-            if (AlsaNor.isPortrait)
-                menuEntries[(int)About1Options.ScrollDown].TouchArea = new Rectangle(ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollDownTexture.Width / 2, ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height + 6, scrollDownTexture.Width, scrollDownTexture.Height);
+            MenuEntries.Insert((int)About1Options.ScrollDown, scrollDown);
+            if (AlsaNor.FullScreen)
+                MenuEntries[(int)About1Options.ScrollDown].Layout = new Rectangle(ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollDownTexture.Width / 2, ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height + 6, scrollDownTexture.Width, scrollDownTexture.Height);
             else
-                menuEntries[(int)About1Options.ScrollDown].TouchArea = new Rectangle(AlsaNor.fullScreen.Width / 2 - scrollDownTexture.Width / 2, AlsaNor.fullScreen.Height - AlsaNor.bottomPanel.Height + 6, scrollDownTexture.Width, scrollDownTexture.Height);
+                MenuEntries[(int)About1Options.ScrollDown].Layout = new Rectangle(AlsaNor.ScreenBounds.Width / 2 - scrollDownTexture.Width / 2, AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height + 6, scrollDownTexture.Width, scrollDownTexture.Height);
             // This entry covers the whole text window, so a tap anywhere in it goes to
             // OnScrollTouched.
             MenuEntry textArea = new MenuEntry("noads");
             textArea.Selected += OnScrollTouched;
-            menuEntries.Insert((int)About1Options.Text, textArea);
-            if (AlsaNor.isPortrait)
-                menuEntries[(int)About1Options.Text].TouchArea = new Rectangle(0, 0, ScreenManager.GraphicsDevice.Viewport.Bounds.Width, (int)textBottom);
+            MenuEntries.Insert((int)About1Options.Text, textArea);
+            if (AlsaNor.FullScreen)
+                MenuEntries[(int)About1Options.Text].Layout = new Rectangle(0, 0, ScreenManager.GraphicsDevice.Viewport.Bounds.Width, (int)textBottom);
             else
-                menuEntries[(int)About1Options.Text].TouchArea = new Rectangle(0, 0, AlsaNor.fullScreen.Width, (int)textBottom);
+                MenuEntries[(int)About1Options.Text].Layout = new Rectangle(0, 0, AlsaNor.ScreenBounds.Width, (int)textBottom);
 
             base.LoadContent();
         }
@@ -155,7 +155,7 @@ namespace AlsaNor
         protected override void OnCancel(PlayerIndex playerIndex)
         {
             // The banner comes back only when no game is running.
-            if (AlsaNor.IsDemo() && AlsaNor.game == Games.None)
+            if (AlsaNor.IsFree() && AlsaNor.CurrentGame == Games.None)
                 AlsaNor.ShowAds(true);
 
             ExitScreen();
@@ -190,29 +190,29 @@ namespace AlsaNor
         #region Handle Draw
         internal override void Draw(GameTime gameTime)
         {
-            if (AlsaNor.isPortrait)
+            if (AlsaNor.FullScreen)
             {
                 ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
                 // this is a portrait text window
                 textWindowSrc.Y = (int)currentVelocity.Y;
                 // Each arrow is drawn only when there is more picture in its direction.
                 if (textWindowSrc.Y > 0)
-                    ScreenManager.SpriteBatch.Draw(scrollUpTexture, menuEntries[(int)About1Options.ScrollUp].TouchArea,
+                    ScreenManager.SpriteBatch.Draw(scrollUpTexture, MenuEntries[(int)About1Options.ScrollUp].Layout,
                         Color.White);
                 if (textWindowSrc.Y < aboutScreen.Bounds.Height - textWindowDst.Height)
-                    ScreenManager.SpriteBatch.Draw(scrollDownTexture, menuEntries[(int)About1Options.ScrollDown].TouchArea,
+                    ScreenManager.SpriteBatch.Draw(scrollDownTexture, MenuEntries[(int)About1Options.ScrollDown].Layout,
                         Color.White);
             }
             else
             {
-                ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.fullScreen, Color.White);
+                ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
                 // this is a landscape window
                 textWindowSrc.Y = (int)currentVelocity.Y;
                 if (textWindowSrc.Y > 0)
-                    ScreenManager.SpriteBatch.Draw(scrollUpTexture, menuEntries[(int)About1Options.ScrollUp].TouchArea,
+                    ScreenManager.SpriteBatch.Draw(scrollUpTexture, MenuEntries[(int)About1Options.ScrollUp].Layout,
                         Color.White);
                 if (textWindowSrc.Y < aboutScreen.Bounds.Height - textWindowDst.Height)
-                    ScreenManager.SpriteBatch.Draw(scrollDownTexture, menuEntries[(int)About1Options.ScrollDown].TouchArea,
+                    ScreenManager.SpriteBatch.Draw(scrollDownTexture, MenuEntries[(int)About1Options.ScrollDown].Layout,
                         Color.White);
 
             }

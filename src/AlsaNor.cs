@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Diagnostics.Tracing;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -6,13 +8,94 @@ namespace AlsaNor
 {
     /// <summary>
     /// The game class that Activity1 builds and runs: the 800x480 landscape screen, the shared
-    /// SpriteBatch service and the statics that the rest of the program reads as AlsaNor.x.
+    /// SpriteBatch service, the game loop and the statics that the rest of the program reads as
+    /// AlsaNor.x, one name each.
     /// </summary>
     internal partial class AlsaNor : Game
     {
         internal static EventLevel Level = EventLevel.Informational;
 
         internal static AndroidProgrammaticAd AdProvider;
+
+        // Managers and the shared drawers.
+        internal static GameManager gameManager;
+        internal static ScreenManager screenManager;
+        internal static GameChipComponent cc;
+        internal static GameDealComponent cd;
+        internal static GameBetComponent ce;
+        internal static GamePlayerComponent cg;
+        internal static GameUserComponent gameUserComponent;
+        internal static Button DealButton, CheckButton, FoldButton, CallButton, RaiseButton;
+
+        // The game being played.
+        internal static Games CurrentGame;
+        internal static Games previousgame;
+        internal static GameModes CurrentGameMode;
+
+        // Seats.
+        internal static int humanSeat = 3;
+        internal static int currentPlayerIndex;
+        internal static int initialPlayerIndex;
+        internal static int PlayerCount = 6;
+        internal static int cx = 3;
+        internal static int dx, dy;
+        internal static bool[] ActivePlayers = new bool[14];
+        internal static bool[] playerActive = new bool[14];
+        internal static int[] playerMoney = new int[14];
+        internal static int[] dr = new int[14];
+        internal static int[] SeatMinimums = new int[14];
+        internal static int[,] layoutPositions = new int[14, 10];
+
+        // Cards and textures.
+        internal static int dw;
+        internal static int de, df, dg, dh;
+
+        // Dialogs, advice and hints.
+        internal static List<string> DialogText = new List<string>();
+        internal static DialogType dialogType;
+        internal static Responses GameResponeByPlayer;
+        internal static bool popupShowing;
+        internal static string adviceText = "";
+        internal static List<string> GeneralTips = new List<string>();
+        internal static List<string> Possibilities = new List<string>();
+        internal static List<string> History = new List<string>();
+
+        // Geometry, for the 800x480 base screen.
+        internal static float screenScaleFactorX = 1f, screenScaleFactorY = 1f;
+        internal static Rectangle ScreenBounds;
+        internal static bool FullScreen;
+        internal static Rectangle DoneButtonBounds, bottomPanel, resumeRect, quitRect, TwoReserved;
+        internal static bool isLargeScreen;
+
+        // Game state flags.
+        internal static bool isGameRunning;
+        internal static bool isPauseScreenActive;
+
+        // Settings.
+        internal static int rgbalpha, rgbblue, rgbgreen, rgbred = 15;
+        internal static bool vibration;
+
+        // Flags and counters, under the single names the code reads.
+        internal static bool cr, ei, eq, er, es, ep, eu, eh;
+        internal static int GPWaitInteract, textDuration, stepDelay, focusX, focusY, communityCardSlot;
+        internal static int offsetPlayer, offsetPlayer2, highestCombination, numberOfCombinations, screenstate;
+        internal static bool fastMode, showQuotes, showPlayerTexts, playFortune, isInputEnabled, isMenu, mouseinput;
+        internal static bool awaitingaction, actionchosen, passed, handInProgress, waitingForUser, skipWaiting, resultsShown;
+        internal static bool PlayersLocked, colorenabled, tabletlayout, keepalive, ffa, grandFinalSet, AlternateSuits;
+        internal static bool quietmode, soundOn, silent, busy;
+        internal static float actionwidth, actionheight;
+        internal static string[] ImageNames = new string[6];
+
+        // Added by the area helpers: statics that a single file reads under one name.
+        // TexasHold: the cards handed out one per seat (deck), and the quit and play-again buttons shown with the results.
+        internal static Card[] cards = new Card[52];
+        internal static Button quitButton, playAgainButton;
+
+        // GameUserComponent: the tint of its action/dialog panels and of its menu buttons (Button.Skin).
+        internal static Color actionskin = Color.White, menuskin = Color.White;
+
+        // The activity label marks the free edition: no rewarded video has been watched.
+        private static bool rewarded;
 
         private readonly GraphicsDeviceManager graphics;
 
@@ -28,17 +111,203 @@ namespace AlsaNor
             Android.App.Activity.Finishing = Exit;
         }
 
+        /// <summary>
+        /// Sets up in the order each part needs: the SpriteBatch service, the screen geometry, the
+        /// input helper (the buttons look it up), sound, the screen manager, the game manager and
+        /// the shared drawers.
+        /// </summary>
         protected override void Initialize()
         {
             spriteBatch = new SpriteBatch(GraphicsDevice);
             Services.AddService(typeof(SpriteBatch), spriteBatch);
+            SetGeometry(GraphicsDevice.Viewport.Bounds);
+            Components.Add(new InputHelper(this));
+            AudioManager.Initialize(this);
+            screenManager = new ScreenManager(this);
+            // The screens (menus, pause, dialogs) draw over the table and its drawers.
+            screenManager.DrawOrder = 1000;
+            Components.Add(screenManager);
+            gameManager = new GameManager(PlayerCount, this);
+            cc = new GameChipComponent(this);
+            cd = new GameDealComponent(this);
+            ce = new GameBetComponent(this);
+            cg = new GamePlayerComponent(this);
+            Components.Add(cc);
+            Components.Add(cd);
+            Components.Add(ce);
+            Components.Add(cg);
+            // The table, the seat holders, the art, fonts and sounds; the user's buttons need the
+            // fonts, and all of these components are then set up by base.Initialize.
+            gameManager.io();
+            gameManager.jg();
+            gameUserComponent = new GameUserComponent(this);
+            Components.Add(gameUserComponent);
+            screenManager.AddScreen(new BackgroundScreen(), null);
+            screenManager.AddScreen(new MainMenuScreen(), null);
             base.Initialize();
         }
 
+        /// <summary>
+        /// Scales from the 800x480 base screen and places the seats around the table: columns 0-1
+        /// deal, 2-3 chips, 4-5 bet, 6-7 player panel, 8-9 folded cards.
+        /// </summary>
+        private static void SetGeometry(Rectangle bounds)
+        {
+            screenScaleFactorX = bounds.Width / 800f;
+            screenScaleFactorY = bounds.Height / 480f;
+            ScreenBounds = bounds;
+            DoneButtonBounds = Scaled(700, 400, 84, 64);
+            bottomPanel = Scaled(0, 400, 800, 80);
+            TwoReserved = Scaled(580, 400, 110, 64);
+            resumeRect = Scaled(250, 320, 140, 60);
+            quitRect = Scaled(410, 320, 140, 60);
+            int[,] seats = { { 400, 60 }, { 640, 90 }, { 690, 250 }, { 400, 330 }, { 110, 250 }, { 160, 90 }, { 400, 170 } };
+            for (int seat = 0; seat < 14; seat++)
+            {
+                int place = seat == 12 ? 6 : seat % 6;
+                int x = (int)(seats[place, 0] * screenScaleFactorX);
+                int y = (int)(seats[place, 1] * screenScaleFactorY);
+                int towardCenterY = (int)((240 - seats[place, 1]) * 0.35f * screenScaleFactorY);
+                int[] columns = { x - 40, y - 30, x, y + towardCenterY, x + 40, y + towardCenterY, x - 60, y + 40, x - 40, y - 30 };
+                for (int column = 0; column < 10; column++)
+                {
+                    layoutPositions[seat, column] = columns[column];
+                }
+            }
+        }
+
+        private static Rectangle Scaled(int x, int y, int width, int height)
+        {
+            return new Rectangle((int)(x * screenScaleFactorX), (int)(y * screenScaleFactorY), (int)(width * screenScaleFactorX), (int)(height * screenScaleFactorY));
+        }
+
+        /// <summary>
+        /// The drawers and screens draw on the shared SpriteBatch without a Begin of their own, so
+        /// the whole frame is one batch.
+        /// </summary>
         protected override void Draw(GameTime gameTime)
         {
             GraphicsDevice.Clear(Color.Black);
+            spriteBatch.Begin();
             base.Draw(gameTime);
+            spriteBatch.End();
+        }
+
+        /// <summary>
+        /// Opens the message box of this kind over the current screen; the game waits on
+        /// GameResponeByPlayer until it is answered.
+        /// </summary>
+        internal static void ShowDialog(DialogType type)
+        {
+            dialogType = type;
+            GameResponeByPlayer = Responses.None;
+            popupShowing = true;
+            screenManager.AddScreen(new MessageBoxScreenYes(type), null);
+        }
+
+        /// <summary>
+        /// Closes the open message box with the answer given.
+        /// </summary>
+        internal static void CloseDialog(bool confirmed)
+        {
+            foreach (GameScreen screen in screenManager.GetScreens())
+            {
+                if (screen is MessageBoxScreenYes)
+                {
+                    screen.ExitScreen();
+                }
+            }
+            popupShowing = false;
+            GameResponeByPlayer = confirmed ? Responses.Yes : Responses.No;
+        }
+
+        internal static bool DialogShowing()
+        {
+            return popupShowing;
+        }
+
+        internal static void ShowAds(bool visible)
+        {
+            AdProvider?.SetVisibleAd(visible);
+        }
+
+        internal static bool IsFree()
+        {
+            return true;
+        }
+
+        internal static bool IsRewarded()
+        {
+            return rewarded;
+        }
+
+        internal static void SetRewarded(bool value)
+        {
+            rewarded = value;
+        }
+
+        internal static bool IsTiltEnabled()
+        {
+            return false;
+        }
+
+        internal static void SetTilt(bool enabled)
+        {
+        }
+
+        internal static void SetVibrationManager(bool enabled)
+        {
+        }
+
+        internal static bool KeepOriginalColors()
+        {
+            return false;
+        }
+
+        internal static bool isTestMode()
+        {
+            return false;
+        }
+
+        internal static void NewGame()
+        {
+        }
+
+        internal static void StartTexasHoldem()
+        {
+        }
+
+        internal static void StartChallenge()
+        {
+        }
+
+        internal static void StartHeadsUp()
+        {
+        }
+
+        internal static void StartTournament()
+        {
+        }
+
+        internal static void StartPractice()
+        {
+        }
+
+        internal static void StartSitAndGo()
+        {
+        }
+
+        internal static void StartTutorial()
+        {
+        }
+
+        internal static void SetBettingControls(bool visible)
+        {
+        }
+
+        internal static void ExitToMenu()
+        {
+            gameManager.ReturnToMainMenu(null, EventArgs.Empty);
         }
     }
 }

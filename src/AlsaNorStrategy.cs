@@ -11,20 +11,22 @@ namespace AlsaNor
 {
     class AlsaNorStrategy
     {
+        private static Random random = new Random();
+
         /// <summary>
         /// Entries are looked up by position below, up to index 73 of these 74 entries, so
         /// inserting or reordering one shifts which tip each stage shows.
         /// </summary>
         internal static string[] Hints = new string[]
         {
-            StringPool.Get(126), StringPool.Get(188), StringPool.Get(226), StringPool.Get(796), StringPool.Get(833), StringPool.Get(885), StringPool.Get(913), StringPool.Get(972), StringPool.Get(1010), StringPool.Get(539),
-            StringPool.Get(596), StringPool.Get(655), StringPool.Get(697), StringPool.Get(762), StringPool.Get(1321), StringPool.Get(1375), StringPool.Get(1412), StringPool.Get(1465), StringPool.Get(1528), StringPool.Get(1077),
-            StringPool.Get(1134), StringPool.Get(1177), StringPool.Get(1235), StringPool.Get(1272), StringPool.Get(1838), StringPool.Get(1878), StringPool.Get(1917), StringPool.Get(1980), StringPool.Get(2016), StringPool.Get(1557),
-            StringPool.Get(1633), StringPool.Get(1694), StringPool.Get(1739), StringPool.Get(14599), StringPool.Get(14655), StringPool.Get(14710), StringPool.Get(14749), StringPool.Get(14794), StringPool.Get(14841), StringPool.Get(14391),
-            StringPool.Get(14431), StringPool.Get(14469), StringPool.Get(14506), StringPool.Get(14558), StringPool.Get(15104), StringPool.Get(15157), StringPool.Get(15188), StringPool.Get(15224), StringPool.Get(15279), StringPool.Get(15305),
-            StringPool.Get(15344), StringPool.Get(14885), StringPool.Get(14946), StringPool.Get(15000), StringPool.Get(15057), StringPool.Get(15625), StringPool.Get(15674), StringPool.Get(15726), StringPool.Get(15527), StringPool.Get(16272),
-            StringPool.Get(16073), StringPool.Get(12710), StringPool.Get(12458), StringPool.Get(13161), StringPool.Get(12844), StringPool.Get(12997), StringPool.Get(13700), StringPool.Get(13322), StringPool.Get(13537), StringPool.Get(14182),
-            StringPool.Get(14299), StringPool.Get(13896), StringPool.Get(14062), StringPool.Get(10577)
+            v.bpr(126), v.bpr(188), v.bpr(226), v.bpr(796), v.bpr(833), v.bpr(885), v.bpr(913), v.bpr(972), v.bpr(1010), v.bpr(539),
+            v.bpr(596), v.bpr(655), v.bpr(697), v.bpr(762), v.bpr(1321), v.bpr(1375), v.bpr(1412), v.bpr(1465), v.bpr(1528), v.bpr(1077),
+            v.bpr(1134), v.bpr(1177), v.bpr(1235), v.bpr(1272), v.bpr(1838), v.bpr(1878), v.bpr(1917), v.bpr(1980), v.bpr(2016), v.bpr(1557),
+            v.bpr(1633), v.bpr(1694), v.bpr(1739), v.bpr(14599), v.bpr(14655), v.bpr(14710), v.bpr(14749), v.bpr(14794), v.bpr(14841), v.bpr(14391),
+            v.bpr(14431), v.bpr(14469), v.bpr(14506), v.bpr(14558), v.bpr(15104), v.bpr(15157), v.bpr(15188), v.bpr(15224), v.bpr(15279), v.bpr(15305),
+            v.bpr(15344), v.bpr(14885), v.bpr(14946), v.bpr(15000), v.bpr(15057), v.bpr(15625), v.bpr(15674), v.bpr(15726), v.bpr(15527), v.bpr(16272),
+            v.bpr(16073), v.bpr(12710), v.bpr(12458), v.bpr(13161), v.bpr(12844), v.bpr(12997), v.bpr(13700), v.bpr(13322), v.bpr(13537), v.bpr(14182),
+            v.bpr(14299), v.bpr(13896), v.bpr(14062), v.bpr(10577)
         };
 
         /// <summary>
@@ -41,9 +43,9 @@ namespace AlsaNor
                 AlsaNor.Possibilities.Insert(i, AlsaNor.GeneralTips[i]);
             // With no situation the list holds only the general tips, and no stage tip is added,
             // whatever the ID.
-            if (AlsaNor.Situation == null)
+            if (AlsaNor.adviceText == null)
                 return;
-            AlsaNor.Possibilities.Add(AlsaNor.Situation);
+            AlsaNor.Possibilities.Add(AlsaNor.adviceText);
 
             // Any exception thrown while picking a stage tip is swallowed, so the general tips and
             // the situation stay in the list and only the stage tip is lost.
@@ -54,11 +56,11 @@ namespace AlsaNor
                 switch (ID)
                 {
                     case 2:
-                        if (AlsaNor.Situation.Contains(StringPool.Get(0x47)))
+                        if (AlsaNor.adviceText.Contains(v.bpr(0x47)))
                         {
                             // The draw gives 0, 1 or 2. Each case adds exactly one tip, so one
                             // draw yields one entry.
-                            switch (AlsaNor.Game.Randomizer.Next(AlsaNor.Game.Randomizer.Seed(), 3))
+                            switch (random.Next(0, 3))
                             {
                                 case 0:
                                     AlsaNor.Possibilities.Add(Hints[58]);
@@ -71,19 +73,19 @@ namespace AlsaNor
                                     break;
                             }
                         }
-                        else if (AlsaNor.Situation.Contains(StringPool.Get(0x40)))
+                        else if (AlsaNor.adviceText.Contains(v.bpr(0x40)))
                             AlsaNor.Possibilities.Add(Hints[62]);
-                        else if (AlsaNor.Situation.Contains(StringPool.Get(0x53)))
+                        else if (AlsaNor.adviceText.Contains(v.bpr(0x53)))
                             AlsaNor.Possibilities.Add(Hints[63]);
-                        else if (AlsaNor.Situation.Contains(StringPool.Get(0x58)))
+                        else if (AlsaNor.adviceText.Contains(v.bpr(0x58)))
                             AlsaNor.Possibilities.Add(Hints[64]);
-                        else if (AlsaNor.Situation.Contains(StringPool.Get(0x6e)))
+                        else if (AlsaNor.adviceText.Contains(v.bpr(0x6e)))
                             AlsaNor.Possibilities.Add(Hints[57]);
                         else
                         {
                             // Fallback when none of the named checks match: one of three phrasings
                             // is picked at random.
-                            switch (AlsaNor.Game.Randomizer.Next(AlsaNor.Game.Randomizer.Seed(), 3))
+                            switch (random.Next(0, 3))
                             {
                                 case 0:
                                     AlsaNor.Possibilities.Add(Hints[58]);
@@ -98,11 +100,11 @@ namespace AlsaNor
                         }
                         break;
                     case 5:
-                        if (AlsaNor.Situation.Contains(StringPool.Get(0x47)))
+                        if (AlsaNor.adviceText.Contains(v.bpr(0x47)))
                         {
                             // Two of the three draws lead to Hints[65], so it comes up about twice
                             // as often as Hints[66].
-                            switch (AlsaNor.Game.Randomizer.Next(AlsaNor.Game.Randomizer.Seed(), 3))
+                            switch (random.Next(0, 3))
                             {
                                 case 0:
                                 case 1:
@@ -115,11 +117,11 @@ namespace AlsaNor
                         }
                         break;
                     case 6:
-                        if (AlsaNor.Situation.Contains(StringPool.Get(0x47)))
+                        if (AlsaNor.adviceText.Contains(v.bpr(0x47)))
                         {
                             // As in stage 5, draws 0 and 1 share one tip, which gives a two-to-one
                             // weighting toward Hints[67].
-                            switch (AlsaNor.Game.Randomizer.Next(AlsaNor.Game.Randomizer.Seed(), 3))
+                            switch (random.Next(0, 3))
                             {
                                 case 0:
                                 case 1:
@@ -132,19 +134,19 @@ namespace AlsaNor
                         }
                         // This check is separate from the one above, so stage 6 can add two tips
                         // when the situation matches both.
-                        if (AlsaNor.Situation.Contains(StringPool.Get(0x58)))
+                        if (AlsaNor.adviceText.Contains(v.bpr(0x58)))
                             AlsaNor.Possibilities.Add(Hints[70]);
                         break;
                     // In stage 7 only the first matching check adds a tip, and there is no random
                     // choice.
                     case 7:
-                        if (AlsaNor.Situation.Contains(StringPool.Get(0x47)))
+                        if (AlsaNor.adviceText.Contains(v.bpr(0x47)))
                         {
                             AlsaNor.Possibilities.Add(Hints[72]);
-                        } else if (AlsaNor.Situation.Contains(StringPool.Get(0x6a)))
+                        } else if (AlsaNor.adviceText.Contains(v.bpr(0x6a)))
                         {
                             AlsaNor.Possibilities.Add(Hints[71]);
-                        } else if (AlsaNor.Situation.Contains(StringPool.Get(0x74)))
+                        } else if (AlsaNor.adviceText.Contains(v.bpr(0x74)))
                         {
                             AlsaNor.Possibilities.Add(Hints[73]);
                         }

@@ -48,12 +48,13 @@ namespace AlsaNor {
                     instance.sounds.Add (caPath, se);
                 }
             } catch (Exception ex) {
-                Trace.bod ("Exception in LoadSound (" + caName + "), (" + caPath + "): " + ex.Message);
+                Trace.WriteLine ("Exception in LoadSound (" + caName + "), (" + caPath + "): " + ex.Message);
             }
         }
 
         internal static void LoadSong (string caName, string caPath) {
             song = instance.Game.Content.Load <Song> (caName);
+            instance.songs [caPath] = song;
         }
 
         internal static void LoadAllSounds () {
@@ -77,7 +78,7 @@ namespace AlsaNor {
 
         internal static void PlaySound (string caName) {
             // Only primary sounds honour the sound setting. PlaySecondarySound skips this check.
-            if (AlsaNor.fd.io (RULES.SND) == false) return;
+            if (AlsaNor.gameManager.IsRuleEnabled(RULES.SOUNDON) == false) return;
             // When the game does not control the media player, no sound effects play at all.
             if (MediaPlayer.GameHasControl == false) return;
             try {
@@ -90,7 +91,7 @@ namespace AlsaNor {
                     instance.sounds [caName].Play ();
                 }
             } catch (Exception ex) {
-                Trace.bod (EventLevel.Error, "Exception thrown playing " + ex.ToString () + " " + caName);
+                Trace.WriteLine (EventLevel.Error, "Exception thrown playing " + ex.ToString () + " " + caName);
             }
         }
 
@@ -104,7 +105,7 @@ namespace AlsaNor {
                     instance.sounds [caSoundName].Play ();
                 }
             } catch (Exception ex) {
-                Trace.bod (EventLevel.Error, "Exception thrown playing " + ex.ToString () + " " + caSoundName);
+                Trace.WriteLine (EventLevel.Error, "Exception thrown playing " + ex.ToString () + " " + caSoundName);
             }
         }
 
@@ -166,7 +167,7 @@ namespace AlsaNor {
             // Cleared before the settings check, so even a call that plays nothing re-enables the
             // automatic restart in OnMediaStateChanged.
             musicStopped = false;
-            if (AlsaNor.fd == null || AlsaNor.fd.io (RULES.MSC) == false) return;
+            if (AlsaNor.gameManager == null || AlsaNor.gameManager.IsRuleEnabled(RULES.MSC) == false) return;
             try { MediaPlayer.Play (song); } catch (Exception) {}
 
             // Cycles 0, 1, 2, 0 even though the same song is played each time.
@@ -175,9 +176,9 @@ namespace AlsaNor {
 
         internal static void PlaySong (string caName) {
             musicStopped = false;
-            if (AlsaNor.fd.io (RULES.MSC) == false) return;
-            // Playback depends on the name being in songs, yet it is the single loaded song that
-            // gets played.
+            if (AlsaNor.gameManager.IsRuleEnabled(RULES.MSC) == false) return;
+            // Playback depends on the name being in songs (LoadSong keys it by its second
+            // argument), yet it is the single loaded song that gets played.
             if (instance.songs.ContainsKey (caName)) {
                 if (MediaPlayer.State != MediaState.Stopped)
                     MediaPlayer.Stop ();
@@ -187,10 +188,28 @@ namespace AlsaNor {
                     MediaPlayer.IsRepeating = true;
                     MediaPlayer.Play (song);
                 } catch (Exception ex) {
-                    Trace.bod (EventLevel.Error, "Exception thrown playing " + ex.ToString ());
+                    Trace.WriteLine (EventLevel.Error, "Exception thrown playing " + ex.ToString ());
                 }
             }
             trackIndex = 1;
+        }
+
+        /// <summary>
+        /// A voice clip named after the Sounds value.
+        /// </summary>
+        internal static void sfx (Sounds caSound) {
+            PlaySecondarySound (caSound.ToString ());
+        }
+
+        /// <summary>
+        /// A song named after the Musics value.
+        /// </summary>
+        internal static void mus (Musics caMusic) {
+            PlaySong (caMusic.ToString ());
+        }
+
+        internal static bool IsMuted () {
+            return AlsaNor.gameManager.IsRuleEnabled (RULES.SOUNDON) == false;
         }
 
         internal static MediaState GetMusicState () {
@@ -198,7 +217,7 @@ namespace AlsaNor {
         }
 
         internal static void ToggleMusic (bool caToggle) {
-            if (caToggle == true && AlsaNor.fd.io (RULES.MSC) == true) MediaPlayer.Resume ();
+            if (caToggle == true && AlsaNor.gameManager.IsRuleEnabled(RULES.MSC) == true) MediaPlayer.Resume ();
             else MediaPlayer.Pause ();
         }
 
@@ -215,19 +234,19 @@ namespace AlsaNor {
             // Slider value x maps as log(x+1)/log(101), so 0..100 becomes 0..1, and the volume is
             // 1 minus that. For example, 0 gives 0.9999 after the clamp, 9 gives about 0.50, and
             // 100 gives 0.
-            var spr = Math.Log ((AlsaNor.dj + 1.0f)) / Math.Log (101);
+            var spr = Math.Log ((AlsaNor.rgbalpha + 1.0f)) / Math.Log (101);
             MediaPlayer.Volume = 1 - MathHelper.Clamp ((float) spr, 0.0001f, 1f);
         }
 
         internal static void ApplySoundVolume () {
-            var spr = Math.Log ((AlsaNor.dk + 1.0f)) / Math.Log (101);
+            var spr = Math.Log ((AlsaNor.rgbblue + 1.0f)) / Math.Log (101);
             // SoundEffect.MasterVolume is global, so this and ApplySecondaryVolume overwrite each
             // other. Whichever ran last sets the level for every sound effect.
             SoundEffect.MasterVolume = 1 - MathHelper.Clamp ((float) spr, 0.0001f, 1f);
         }
 
         internal static void ApplySecondaryVolume () {
-            var spr = Math.Log ((AlsaNor.dl + 1.0f)) / Math.Log (101);
+            var spr = Math.Log ((AlsaNor.rgbgreen + 1.0f)) / Math.Log (101);
             // Same curve as ApplySoundVolume, but driven by a separate slider value.
             SoundEffect.MasterVolume = 1 - MathHelper.Clamp ((float) spr, 0.0001f, 1f);
         }

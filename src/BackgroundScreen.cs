@@ -45,7 +45,7 @@ namespace AlsaNor
             try{
               // Looked up by key from the shared collection rather than loaded here; a missing key
               // throws and is traced instead of ending loading.
-              backgroundTexture = GameAssets.dreamTextures["backgroundTexture"];
+              backgroundTexture = AlsaNor.gameManager.hy["backgroundTexture"];
             }
             catch(Exception ex)
             {
@@ -86,8 +86,8 @@ namespace AlsaNor
             {
               // Stretched to the full viewport, and multiplied by TransitionAlpha so it fades in
               // and out with the screen.
-              Blackjack.SpriteBatch.Draw(backgroundTexture, 
-                                           Blackjack.Instance.GraphicsDevice.Viewport.Bounds,
+              ScreenManager.SpriteBatch.Draw(backgroundTexture, 
+                                           ScreenManager.GraphicsDevice.Viewport.Bounds,
                                            Color.White * TransitionAlpha);
             }
             base.Draw(gameTime);

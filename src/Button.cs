@@ -32,7 +32,7 @@ namespace AlsaNor
 
         bool wasPressed = false;
         bool isPressed = false;
-        internal event EventHandler click;
+        internal event EventHandler MouseClick;
 
         InputState input;
         InputHelper ih;
@@ -59,7 +59,7 @@ namespace AlsaNor
             get { return font; }
             set { font = value; }
         }
-        internal Rectangle Size
+        internal Rectangle Position
         {
             get { return size; }
             set { size = value; }
@@ -70,6 +70,11 @@ namespace AlsaNor
             get { return text; }
             set { text = value; }
         }
+
+        /// <summary>
+        /// Tint of the button's design; white draws it as it is.
+        /// </summary>
+        internal Color Skin { get; set; } = Color.White;
         #endregion
         #region Constructor
 
@@ -78,14 +83,16 @@ namespace AlsaNor
         /// </summary>
         /// <param name="unpressedImage">Button image unpressed</param>
         /// <param name="pressedImage">Button image pressed</param>
-        /// <param name="input">Input state</param>
+        /// <param name="font">Label font</param>
         /// <param name="game">game</param>
-        internal Button(string unpressedImage, string pressedImage, InputState input, Game game)
+        internal Button(string unpressedImage, string pressedImage, SpriteFont font, Game game)
             : base(game)
         {
             this.unpressedImage = unpressedImage;
             this.pressedImage = pressedImage;
-            this.input = input;
+            this.font = font;
+            // The screen manager's single input state, so the taps are not read twice.
+            this.input = AlsaNor.screenManager.input;
             sb = (SpriteBatch)game.Services.GetService(typeof(SpriteBatch));
             this.Initialize();
         }
@@ -164,17 +171,17 @@ namespace AlsaNor
                 pos = new Vector2(prevMstate.X, prevMstate.Y);
                 wasPressed = false;
             }
-            else if (ih.IsPressedKey)
+            else if (ih != null && ih.IsPressedKey)
             {
                 haveGesture = true;
-                pos = ih.KeyboardPresCoord;
+                pos = ih.VirtualMousePosition;
             }
             else
             {
                 if (isPressed)
                 {
                     if (Contains(new Vector2(prevMstate.X, prevMstate.Y)) ||
-                        Contains(ih.KeyboardPresCoord))
+                        Contains(ih.VirtualMousePosition))
                         PressAction();
                     isPressed = false;
                 }
@@ -199,11 +206,11 @@ namespace AlsaNor
         private bool Contains(Vector2 pos)
         {
             Rectangle cursor = new Rectangle((int)pos.X - 1, (int)pos.Y - 1, 2, 2);
-            return Size.Intersects(cursor);
+            return Position.Intersects(cursor);
         }
         internal void PressAction()
         {
-            EventHandler localClick = this.click;
+            EventHandler localClick = this.MouseClick;
             if (localClick != null)
                 localClick(this, EventArgs.Empty);
         }
@@ -215,22 +222,22 @@ namespace AlsaNor
         public override void Draw(GameTime gameTime)
         {
             Vector2 tdim = new Vector2();
-            sb.Draw(isPressed ? PressedDesign : UnpressedDesign, Size, Color.White);
+            sb.Draw(isPressed ? PressedDesign : UnpressedDesign, Position, Skin);
             if (Font != null)
             {
                 tdim = Font.MeasureString(text);
-                tdim = new Vector2(Size.Width - tdim.X * AlsaNor.ScaleX, Size.Height - tdim.Y * AlsaNor.ScaleY);
+                tdim = new Vector2(Position.Width - tdim.X * AlsaNor.screenScaleFactorX, Position.Height - tdim.Y * AlsaNor.screenScaleFactorY);
                 tdim /= 2;
-                tdim.X += Size.X;
-                tdim.Y += Size.Y;
-                sb.DrawString(Font, text, tdim, Color.White, 0f, Vector2.Zero, AlsaNor.ScaleX, SpriteEffects.None, 0f);
+                tdim.X += Position.X;
+                tdim.Y += Position.Y;
+                sb.DrawString(Font, text, tdim, Color.White, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
             }
             base.Draw(gameTime);
         }
         #endregion
         protected override void Dispose(bool disposing)
         {
-            this.click = null;
+            this.MouseClick = null;
             base.Dispose(disposing);
         }
 

@@ -90,9 +90,9 @@ namespace AlsaNor
             cards.Sort(CompareNum);
             for ( int index = 0; index < cards.Count; index++ )
             {
-                if ( (cards[index].GetFlags() & 8L) == 0L )
+                if ( (cards[index].GetColor() & 8L) == 0L )
                 {
-                    cards[index].Flip();
+                    cards[index].SetBlackUnlessRed();
                 }
             }
         }
@@ -105,7 +105,7 @@ namespace AlsaNor
 
         internal void SetCard(int index, int offset)
         {
-            cards[index].SetXOffset(offset);
+            cards[index].SetColor(offset);
         }
 
         internal int BuffStackCount()
@@ -119,7 +119,7 @@ namespace AlsaNor
         {
             for(int index = 0; index < cards.Count; index++ )
             {
-                cards[index].ResetCardTempNumber();
+                cards[index].SetBlack();
             }
         }
 
@@ -131,7 +131,7 @@ namespace AlsaNor
             }
 
             pos = 0;
-            cards[0].Update(ref x, ref y, ref z);
+            cards[0].GetCardProperties(ref x, ref y, ref z);
             return cards.Count;
         }
 
@@ -140,7 +140,7 @@ namespace AlsaNor
             if ( pos < cards.Count - 1 )
             {
                 pos++;
-                cards[pos].Update(ref x, ref y, ref z);
+                cards[pos].GetCardProperties(ref x, ref y, ref z);
                 return 1;
             }
 
@@ -154,7 +154,7 @@ namespace AlsaNor
                 return 0;
             }
 
-            cards[cards.Count -1].Update(ref x, ref y, ref z);
+            cards[cards.Count -1].GetCardProperties(ref x, ref y, ref z);
             return cards.Count;
         }
 
@@ -174,7 +174,7 @@ namespace AlsaNor
 
         protected int CompareNum(Card x, Card y)
         {
-            return x.CardNumber().CompareTo(y.CardNumber());
+            return x.GetIntValue().CompareTo(y.GetIntValue());
         }
     }
 }

@@ -52,166 +52,166 @@ namespace AlsaNor
         /// <summary>
         /// Constructs the options screen.
         /// </summary>
-        internal override void CSMenuInit()
+        internal override void LoadContent()
         {
             // In the free edition the ad banner is hidden while this screen is open.
-            // DoCancelonMenuEntry brings it back.
+            // OnCancel brings it back.
             if (AlsaNor.IsFree())
             {
                 AlsaNor.ShowAds(false);
             }
 
-            top = AlsaNor.gm.Content[image.top];
-            topup = AlsaNor.gm.Content[image.onbrn];
-            topdown = AlsaNor.gm.Content[image.offbrn];
-            bottom = AlsaNor.gm.Content[image.bottom];
+            top = AlsaNor.gameManager.hy[image.top];
+            topup = AlsaNor.gameManager.hy[image.onbrn];
+            topdown = AlsaNor.gameManager.hy[image.offbrn];
+            bottom = AlsaNor.gameManager.hy[image.bottom];
 
-            // Entries are inserted at fixed indices. The layout code and CSMenuDraw address them
+            // Entries are inserted at fixed indices. The layout code and Draw address them
             // by index, so reordering needs all three kept in step.
             MenuEntry soundMenuEntry = new MenuEntry(text.buttonsingleplayer);
             soundMenuEntry.Selected += SoundClick;
-            menuEntries.Insert(0, soundMenuEntry);
+            MenuEntries.Insert(0, soundMenuEntry);
 
             MenuEntry gameModeMenuEntry = new MenuEntry(text.buttonwifi);
             gameModeMenuEntry.Selected += GameModeClick;
-            menuEntries.Insert(1, gameModeMenuEntry);
+            MenuEntries.Insert(1, gameModeMenuEntry);
 
             MenuEntry keepAliveMenuEntry = new MenuEntry(text.buttongametwoc);
             keepAliveMenuEntry.Selected += KeepAliveClick;
-            menuEntries.Insert(2, keepAliveMenuEntry);
+            MenuEntries.Insert(2, keepAliveMenuEntry);
 
             MenuEntry botMenuEntry = new MenuEntry(text.turnonsound);
             botMenuEntry.Selected += BottomClick;
-            menuEntries.Insert(3, botMenuEntry);
+            MenuEntries.Insert(3, botMenuEntry);
 
             MenuEntry tutorialMenuEntry = new MenuEntry(text.buttonimpressive);
             tutorialMenuEntry.Selected += TutorialClick;
-            menuEntries.Insert(4, tutorialMenuEntry);
+            MenuEntries.Insert(4, tutorialMenuEntry);
 
             MenuEntry topMenuEntry = new MenuEntry(text.buttonmusic);
             topMenuEntry.Selected += TopClick;
-            menuEntries.Insert(5, topMenuEntry);
+            MenuEntries.Insert(5, topMenuEntry);
 
             MenuEntry backMenuEntry = new MenuEntry(text.buttonroundtrip);
             backMenuEntry.Selected += OnCancel;
-            menuEntries.Insert(6, backMenuEntry);
+            MenuEntries.Insert(6, backMenuEntry);
 
             MenuEntry playersMenuEntry = new MenuEntry(text.buttonfour);
             playersMenuEntry.Selected += PlayersClick;
-            menuEntries.Insert(7, playersMenuEntry);
+            MenuEntries.Insert(7, playersMenuEntry);
 
             MenuEntry ffaMenuEntry = new MenuEntry(text.buttonffa);
             ffaMenuEntry.Selected += FFAClick;
-            menuEntries.Insert(8, ffaMenuEntry);
+            MenuEntries.Insert(8, ffaMenuEntry);
 
             MenuEntry vibrationMenuEntry = new MenuEntry(text.buttonedit);
             vibrationMenuEntry.Selected += VibrationClick;
-            menuEntries.Insert(9, vibrationMenuEntry);
+            MenuEntries.Insert(9, vibrationMenuEntry);
 
             MenuEntry blueMenuEntry = new MenuEntry(text.buttonfreebruh);
             blueMenuEntry.Selected += BlueClick;
-            menuEntries.Insert(10, blueMenuEntry);
+            MenuEntries.Insert(10, blueMenuEntry);
 
             MenuEntry greenMenuEntry = new MenuEntry(text.buttongamewifi);
             greenMenuEntry.Selected += GreenClick;
-            menuEntries.Insert(11, greenMenuEntry);
+            MenuEntries.Insert(11, greenMenuEntry);
 
             MenuEntry alphaMenuEntry = new MenuEntry(text.buttongameholdem);
             alphaMenuEntry.Selected += AlphaClick;
-            menuEntries.Insert(12, alphaMenuEntry);
+            MenuEntries.Insert(12, alphaMenuEntry);
 
             MenuEntry redMenuEntry = new MenuEntry(text.buttongame);
             redMenuEntry.Selected += RedClick;
-            menuEntries.Insert(13, redMenuEntry);
+            MenuEntries.Insert(13, redMenuEntry);
 
             MenuEntry colorMenuEntry = new MenuEntry(text.buttongame);
             colorMenuEntry.Selected += ColorClick;
-            menuEntries.Insert(14, colorMenuEntry);
+            MenuEntries.Insert(14, colorMenuEntry);
 
             MenuEntry tabletMenuEntry = new MenuEntry(text.buttongamefreebruh);
             tabletMenuEntry.Selected += TabletClick;
-            menuEntries.Insert(15, tabletMenuEntry);
+            MenuEntries.Insert(15, tabletMenuEntry);
 
             // The knob starts at 592 + (100 - value), so 100 is the left end and 0 is the right
             // end. This matches the mapping used in AlphaClick, BlueClick and GreenClick.
-            topbg.X = (int)((592 + (100 - AlsaNor.rgbalpha)) * AlsaNor.scaleX);
-            topbg.Y = (int)(210 * AlsaNor.scaleY);
-            topbg.Width = (int)(bottom.Bounds.Width * AlsaNor.scaleX);
-            topbg.Height = (int)(bottom.Bounds.Height * AlsaNor.scaleY);
+            topbg.X = (int)((592 + (100 - AlsaNor.rgbalpha)) * AlsaNor.screenScaleFactorX);
+            topbg.Y = (int)(210 * AlsaNor.screenScaleFactorY);
+            topbg.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
+            topbg.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
 
-            botbg.X = (int)((592 + (100 - AlsaNor.rgbblue)) * AlsaNor.scaleX);
-            botbg.Y = (int)(94 * AlsaNor.scaleY);
-            botbg.Width = (int)(bottom.Bounds.Width * AlsaNor.scaleX);
-            botbg.Height = (int)(bottom.Bounds.Height * AlsaNor.scaleY);
+            botbg.X = (int)((592 + (100 - AlsaNor.rgbblue)) * AlsaNor.screenScaleFactorX);
+            botbg.Y = (int)(94 * AlsaNor.screenScaleFactorY);
+            botbg.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
+            botbg.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
 
-            jesistopup.X = (int)((592 + (100 - AlsaNor.rgbgreen)) * AlsaNor.scaleX);
-            jesistopup.Y = (int)(152 * AlsaNor.scaleY);
-            jesistopup.Width = (int)(bottom.Bounds.Width * AlsaNor.scaleX);
-            jesistopup.Height = (int)(bottom.Bounds.Height * AlsaNor.scaleY);
+            jesistopup.X = (int)((592 + (100 - AlsaNor.rgbgreen)) * AlsaNor.screenScaleFactorX);
+            jesistopup.Y = (int)(152 * AlsaNor.screenScaleFactorY);
+            jesistopup.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
+            jesistopup.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
 
             // Placement is the reverse of RedClick. A value of 30 puts the knob at 592 + 10, and
             // smaller values move it right. It is not clamped here, so a value of 1 places it at
             // 689.
-            jesisbotup.X = (int)((592 + (100 - AlsaNor.rgbred * 3)) * AlsaNor.scaleX);
-            jesisbotup.Y = (int)(266 * AlsaNor.scaleY);
-            jesisbotup.Width = (int)(bottom.Bounds.Width * AlsaNor.scaleX);
-            jesisbotup.Height = (int)(bottom.Bounds.Height * AlsaNor.scaleY);
+            jesisbotup.X = (int)((592 + (100 - AlsaNor.rgbred * 3)) * AlsaNor.screenScaleFactorX);
+            jesisbotup.Y = (int)(266 * AlsaNor.screenScaleFactorY);
+            jesisbotup.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
+            jesisbotup.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
 
             // Hit areas are placed in a 800x480-style layout and scaled per axis. The indices must
             // match the Insert order above.
-            menuEntries[0].drawbuttons = new Rectangle((int)(58 * AlsaNor.scaleX), (int)(96 * AlsaNor.scaleY),
-                                        (int)(152 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
-            menuEntries[1].drawbuttons = new Rectangle((int)(58 * AlsaNor.scaleX), (int)(154 * AlsaNor.scaleY),
-                                        (int)(201 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
-            menuEntries[2].drawbuttons = new Rectangle((int)(58 * AlsaNor.scaleX), (int)(212 * AlsaNor.scaleY),
-                                        (int)(232 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
-            menuEntries[3].drawbuttons = new Rectangle((int)(410 * AlsaNor.scaleX), (int)(96 * AlsaNor.scaleY),
-                                        (int)(150 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
-            menuEntries[4].drawbuttons = new Rectangle((int)(410 * AlsaNor.scaleX), (int)(154 * AlsaNor.scaleY),
-                                        (int)(150 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
-            menuEntries[5].drawbuttons = new Rectangle((int)(410 * AlsaNor.scaleX), (int)(212 * AlsaNor.scaleY),
-                                        (int)(150 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
+            MenuEntries[0].Layout = new Rectangle((int)(58 * AlsaNor.screenScaleFactorX), (int)(96 * AlsaNor.screenScaleFactorY),
+                                        (int)(152 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
+            MenuEntries[1].Layout = new Rectangle((int)(58 * AlsaNor.screenScaleFactorX), (int)(154 * AlsaNor.screenScaleFactorY),
+                                        (int)(201 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
+            MenuEntries[2].Layout = new Rectangle((int)(58 * AlsaNor.screenScaleFactorX), (int)(212 * AlsaNor.screenScaleFactorY),
+                                        (int)(232 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
+            MenuEntries[3].Layout = new Rectangle((int)(410 * AlsaNor.screenScaleFactorX), (int)(96 * AlsaNor.screenScaleFactorY),
+                                        (int)(150 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
+            MenuEntries[4].Layout = new Rectangle((int)(410 * AlsaNor.screenScaleFactorX), (int)(154 * AlsaNor.screenScaleFactorY),
+                                        (int)(150 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
+            MenuEntries[5].Layout = new Rectangle((int)(410 * AlsaNor.screenScaleFactorX), (int)(212 * AlsaNor.screenScaleFactorY),
+                                        (int)(150 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
             // Index 6 is the back entry and index 7 opens player selection. They use shared
             // reserved areas, not areas laid out here.
-            menuEntries[6].drawbuttons = AlsaNor.OneReserved;
-            menuEntries[7].drawbuttons = AlsaNor.TwoReserved;
-            menuEntries[8].drawbuttons = new Rectangle((int)(58 * AlsaNor.scaleX), (int)(270 * AlsaNor.scaleY),
-                                        (int)(257 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
-            menuEntries[9].drawbuttons = new Rectangle((int)(58 * AlsaNor.scaleX), (int)(328 * AlsaNor.scaleY),
-                                        (int)(257 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
-            // Indices 10..13 are the slider rows. CSMenuDraw draws the on/off toggle images into
+            MenuEntries[6].Layout = AlsaNor.DoneButtonBounds;
+            MenuEntries[7].Layout = AlsaNor.TwoReserved;
+            MenuEntries[8].Layout = new Rectangle((int)(58 * AlsaNor.screenScaleFactorX), (int)(270 * AlsaNor.screenScaleFactorY),
+                                        (int)(257 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
+            MenuEntries[9].Layout = new Rectangle((int)(58 * AlsaNor.screenScaleFactorX), (int)(328 * AlsaNor.screenScaleFactorY),
+                                        (int)(257 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
+            // Indices 10..13 are the slider rows. Draw draws the on/off toggle images into
             // these same rectangles.
-            menuEntries[10].drawbuttons = new Rectangle((int)(580 * AlsaNor.scaleX), (int)(90 * AlsaNor.scaleY),
-                                        (int)(135 * AlsaNor.scaleX), (int)(48 * AlsaNor.scaleY));
-            menuEntries[11].drawbuttons = new Rectangle((int)(580 * AlsaNor.scaleX), (int)(148 * AlsaNor.scaleY),
-                                        (int)(135 * AlsaNor.scaleX), (int)(48 * AlsaNor.scaleY));
-            menuEntries[12].drawbuttons = new Rectangle((int)(580 * AlsaNor.scaleX), (int)(206 * AlsaNor.scaleY),
-                                        (int)(135 * AlsaNor.scaleX), (int)(48 * AlsaNor.scaleY));
-            menuEntries[13].drawbuttons = new Rectangle((int)(580 * AlsaNor.scaleX), (int)(264 * AlsaNor.scaleY),
-                                        (int)(135 * AlsaNor.scaleX), (int)(48 * AlsaNor.scaleY));
-            menuEntries[14].drawbuttons = new Rectangle((int)(410 * AlsaNor.scaleX), (int)(270 * AlsaNor.scaleY),
-                                        (int)(150 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
-            menuEntries[15].drawbuttons = new Rectangle((int)(410 * AlsaNor.scaleX), (int)(328 * AlsaNor.scaleY),
-                                        (int)(257 * AlsaNor.scaleX), (int)(39 * AlsaNor.scaleY));
+            MenuEntries[10].Layout = new Rectangle((int)(580 * AlsaNor.screenScaleFactorX), (int)(90 * AlsaNor.screenScaleFactorY),
+                                        (int)(135 * AlsaNor.screenScaleFactorX), (int)(48 * AlsaNor.screenScaleFactorY));
+            MenuEntries[11].Layout = new Rectangle((int)(580 * AlsaNor.screenScaleFactorX), (int)(148 * AlsaNor.screenScaleFactorY),
+                                        (int)(135 * AlsaNor.screenScaleFactorX), (int)(48 * AlsaNor.screenScaleFactorY));
+            MenuEntries[12].Layout = new Rectangle((int)(580 * AlsaNor.screenScaleFactorX), (int)(206 * AlsaNor.screenScaleFactorY),
+                                        (int)(135 * AlsaNor.screenScaleFactorX), (int)(48 * AlsaNor.screenScaleFactorY));
+            MenuEntries[13].Layout = new Rectangle((int)(580 * AlsaNor.screenScaleFactorX), (int)(264 * AlsaNor.screenScaleFactorY),
+                                        (int)(135 * AlsaNor.screenScaleFactorX), (int)(48 * AlsaNor.screenScaleFactorY));
+            MenuEntries[14].Layout = new Rectangle((int)(410 * AlsaNor.screenScaleFactorX), (int)(270 * AlsaNor.screenScaleFactorY),
+                                        (int)(150 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
+            MenuEntries[15].Layout = new Rectangle((int)(410 * AlsaNor.screenScaleFactorX), (int)(328 * AlsaNor.screenScaleFactorY),
+                                        (int)(257 * AlsaNor.screenScaleFactorX), (int)(39 * AlsaNor.screenScaleFactorY));
 
             // The toggles are static, so they keep their last values between openings. Here they
             // are reloaded from stored options each time the screen opens.
-            sound = AlsaNor.gm.GetOptions(RULES.SOUNDON);
-            jesistop = AlsaNor.gm.GetOptions(RULES.TOP);
-            jesisbot = AlsaNor.gm.GetOptions(RULES.BOT);
-            tutorial = AlsaNor.gm.GetOptions(RULES.TUTORIAL);
-            base.CSMenuInit();
+            sound = AlsaNor.gameManager.IsRuleEnabled(RULES.SOUNDON);
+            jesistop = AlsaNor.gameManager.IsRuleEnabled(RULES.MSC);
+            jesisbot = AlsaNor.gameManager.IsRuleEnabled(RULES.SoundEffects);
+            tutorial = AlsaNor.gameManager.IsRuleEnabled(RULES.TUTORIAL);
+            base.LoadContent();
         }
 
         private void SoundClick(object sender, EventArgs e)
         {
             sound = !sound;
-            AlsaNor.gm.SetOptions(RULES.SOUNDON, sound);
+            AlsaNor.gameManager.SetOptions(RULES.SOUNDON, sound);
             // Click feedback plays only when the BOT option is on. The same gate is used in every
             // handler.
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
@@ -219,19 +219,19 @@ namespace AlsaNor
         {
             // The game mode cannot change while a game is running. The click gets an invalid sound
             // unless silent mode is set.
-            if (AlsaNor.gameinprogress)
+            if (AlsaNor.isGameRunning)
             {
                 if (jesisbot && !AlsaNor.silent)
                 {
-                    AudioManager.Play("sound_menu_invalid");
+                    AudioManager.PlaySound("sound_menu_invalid");
                 }
                 return;
             }
             // Switches between TCP client and AI. Any other mode also becomes TCP client.
-            AlsaNor.gametype = AlsaNor.gametype == GameModes.GAME_TCPCLIENT ? GameModes.GAME_AI : GameModes.GAME_TCPCLIENT;
+            AlsaNor.CurrentGameMode = AlsaNor.CurrentGameMode == GameModes.GAME_TCPCLIENT ? GameModes.GAME_AI : GameModes.GAME_TCPCLIENT;
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
@@ -240,56 +240,56 @@ namespace AlsaNor
             bool free = AlsaNor.IsFree();
             // The keep-alive setting toggles only in the full version and only outside a game.
             // Otherwise a message explains which of the two blocked it.
-            if (!AlsaNor.gameinprogress && !free)
+            if (!AlsaNor.isGameRunning && !free)
             {
                 AlsaNor.keepalive = !AlsaNor.keepalive;
                 if (jesisbot)
                 {
-                    AudioManager.Play("sound_menu_back");
+                    AudioManager.PlaySound("sound_menu_back");
                 }
                 return;
             }
             // The dialog queue is cleared so only this message is shown.
-            AlsaNor.dialogs.Clear();
+            AlsaNor.DialogText.Clear();
             if (free)
             {
-                AlsaNor.dialogs.Insert(0, CSStrings.fullversiononly);
-                AlsaNor.CreateDialog(DialogType.DIALOG_MESSAGE);
+                AlsaNor.DialogText.Insert(0, CSStrings.fullversiononly);
+                AlsaNor.ShowDialog(DialogType.Message);
             }
             else
             {
-                AlsaNor.dialogs.Insert(0, CSStrings.notduringgame);
-                AlsaNor.CreateDialog(DialogType.DIALOG_MESSAGE);
+                AlsaNor.DialogText.Insert(0, CSStrings.notduringgame);
+                AlsaNor.ShowDialog(DialogType.Message);
             }
         }
 
         private void BottomClick(object sender, EventArgs e)
         {
             jesisbot = !jesisbot;
-            AlsaNor.gm.SetOptions(RULES.BOT, jesisbot);
+            AlsaNor.gameManager.SetOptions(RULES.SoundEffects, jesisbot);
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
         private void TopClick(object sender, EventArgs e)
         {
             jesistop = !jesistop;
-            AlsaNor.gm.SetOptions(RULES.TOP, jesistop);
+            AlsaNor.gameManager.SetOptions(RULES.MSC, jesistop);
             // If music is stopped it is started; otherwise only its enabled flag follows the
             // toggle. Starting music this way happens even when the toggle was just turned off.
-            if (AudioManager.GetMediaState() == MediaState.Stopped)
+            if (AudioManager.GetMusicState() == MediaState.Stopped)
             {
                 AudioManager.PlayMusic();
             }
             else
             {
-                AudioManager.SetMusicEnabled(jesistop);
+                AudioManager.ToggleMusic(jesistop);
             }
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
@@ -298,71 +298,71 @@ namespace AlsaNor
             AlsaNor.colorenabled = !AlsaNor.colorenabled;
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
         private void TabletClick(object sender, EventArgs e)
         {
             // This toggle does nothing on non-tablet devices.
-            if (!AlsaNor.tablet)
+            if (!AlsaNor.FullScreen)
             {
                 return;
             }
             AlsaNor.tabletlayout = !AlsaNor.tabletlayout;
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
         private void TutorialClick(object sender, EventArgs e)
         {
             tutorial = !tutorial;
-            AlsaNor.gm.SetOptions(RULES.TUTORIAL, tutorial);
+            AlsaNor.gameManager.SetOptions(RULES.TUTORIAL, tutorial);
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
         private void AlphaClick(object sender, PlayerIndexEventArgs e)
         {
-            // The knob moves only while its toggle is on. This matches CSMenuDraw, which draws the
+            // The knob moves only while its toggle is on. This matches Draw, which draws the
             // knob only in that state.
             if (!jesistop)
             {
                 return;
             }
             // The knob follows the touch X and is then clamped to the scaled track, 592..692.
-            topbg.X = e.Position.X;
-            if (topbg.X > (int)(692f * AlsaNor.scaleX))
+            topbg.X = e.TouchPoint.X;
+            if (topbg.X > (int)(692f * AlsaNor.screenScaleFactorX))
             {
-                topbg.X = (int)(692f * AlsaNor.scaleX);
+                topbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
             }
-            if (topbg.X < (int)(592f * AlsaNor.scaleX))
+            if (topbg.X < (int)(592f * AlsaNor.screenScaleFactorX))
             {
-                topbg.X = (int)(592f * AlsaNor.scaleX);
+                topbg.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
             // Maps the knob X back to a 0..100 value: the right end (692 scaled) gives 0 and the
-            // left end (592 scaled) gives 100 times scaleX. At scaleX 1, X 642 gives 100 - 50 =
+            // left end (592 scaled) gives 100 times screenScaleFactorX. At screenScaleFactorX 1, X 642 gives 100 - 50 =
             // 50. The & 65535 keeps only the low 16 bits, so a negative result wraps to a large
             // positive number.
-            AlsaNor.rgbalpha = ((int)(100f * AlsaNor.scaleX) - (topbg.X - (int)(592f * AlsaNor.scaleX))) & 65535;
+            AlsaNor.rgbalpha = ((int)(100f * AlsaNor.screenScaleFactorX) - (topbg.X - (int)(592f * AlsaNor.screenScaleFactorX))) & 65535;
             // A result of -1 wraps to exactly 65535. That case is forced to 0 and the knob is
             // pinned to the right end.
             if (AlsaNor.rgbalpha == 65535)
             {
-                topbg.X = (int)(692f * AlsaNor.scaleX);
+                topbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
                 AlsaNor.rgbalpha = 0;
             }
-            // With scaleX above 1 the raw value can pass 100, so it is capped here.
+            // With screenScaleFactorX above 1 the raw value can pass 100, so it is capped here.
             if (AlsaNor.rgbalpha > 100)
             {
                 AlsaNor.rgbalpha = 100;
             }
             // The new level is applied straight away, so the music volume changes while dragging.
-            AudioManager.RefreshMusicVolume();
+            AudioManager.ApplyMusicVolume();
         }
 
         private void BlueClick(object sender, PlayerIndexEventArgs e)
@@ -371,31 +371,31 @@ namespace AlsaNor
             {
                 return;
             }
-            botbg.X = e.Position.X;
-            if (botbg.X > (int)(692f * AlsaNor.scaleX))
+            botbg.X = e.TouchPoint.X;
+            if (botbg.X > (int)(692f * AlsaNor.screenScaleFactorX))
             {
-                botbg.X = (int)(692f * AlsaNor.scaleX);
+                botbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
             }
-            if (botbg.X < (int)(592f * AlsaNor.scaleX))
+            if (botbg.X < (int)(592f * AlsaNor.screenScaleFactorX))
             {
-                botbg.X = (int)(592f * AlsaNor.scaleX);
+                botbg.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
             // Same mapping as the alpha slider. Right end gives 0, left end gives up to 100 times
-            // scaleX, and a negative result wraps through the 16-bit mask.
-            AlsaNor.rgbblue = ((int)(100f * AlsaNor.scaleX) - (botbg.X - (int)(592f * AlsaNor.scaleX))) & 65535;
+            // screenScaleFactorX, and a negative result wraps through the 16-bit mask.
+            AlsaNor.rgbblue = ((int)(100f * AlsaNor.screenScaleFactorX) - (botbg.X - (int)(592f * AlsaNor.screenScaleFactorX))) & 65535;
             // Only a wrapped -1 is caught here. It becomes 0 with the knob at the right end.
             if (AlsaNor.rgbblue == 65535)
             {
-                botbg.X = (int)(692f * AlsaNor.scaleX);
+                botbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
                 AlsaNor.rgbblue = 0;
             }
-            // Caps the value at 100 when scaleX makes the raw value larger.
+            // Caps the value at 100 when screenScaleFactorX makes the raw value larger.
             if (AlsaNor.rgbblue > 100)
             {
                 AlsaNor.rgbblue = 100;
             }
             // The new level is applied straight away to sound effects.
-            AudioManager.RefreshSoundVolume();
+            AudioManager.ApplySoundVolume();
         }
 
         private void GreenClick(object sender, PlayerIndexEventArgs e)
@@ -404,21 +404,21 @@ namespace AlsaNor
             {
                 return;
             }
-            jesistopup.X = e.Position.X;
-            if (jesistopup.X > (int)(692f * AlsaNor.scaleX))
+            jesistopup.X = e.TouchPoint.X;
+            if (jesistopup.X > (int)(692f * AlsaNor.screenScaleFactorX))
             {
-                jesistopup.X = (int)(692f * AlsaNor.scaleX);
+                jesistopup.X = (int)(692f * AlsaNor.screenScaleFactorX);
             }
-            if (jesistopup.X < (int)(592f * AlsaNor.scaleX))
+            if (jesistopup.X < (int)(592f * AlsaNor.screenScaleFactorX))
             {
-                jesistopup.X = (int)(592f * AlsaNor.scaleX);
+                jesistopup.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
             // Same right-to-left mapping as the other 0..100 sliders. The 16-bit mask turns a
             // negative result into a large positive one.
-            AlsaNor.rgbgreen = ((int)(100f * AlsaNor.scaleX) - (jesistopup.X - (int)(592f * AlsaNor.scaleX))) & 65535;
+            AlsaNor.rgbgreen = ((int)(100f * AlsaNor.screenScaleFactorX) - (jesistopup.X - (int)(592f * AlsaNor.screenScaleFactorX))) & 65535;
             if (AlsaNor.rgbgreen == 65535)
             {
-                jesistopup.X = (int)(692f * AlsaNor.scaleX);
+                jesistopup.X = (int)(692f * AlsaNor.screenScaleFactorX);
                 AlsaNor.rgbgreen = 0;
             }
             if (AlsaNor.rgbgreen > 100)
@@ -426,7 +426,7 @@ namespace AlsaNor
                 AlsaNor.rgbgreen = 100;
             }
             // The new level is applied straight away to voice.
-            AudioManager.RefreshVoiceVolume();
+            AudioManager.ApplySecondaryVolume();
         }
 
         private void RedClick(object sender, PlayerIndexEventArgs e)
@@ -435,18 +435,18 @@ namespace AlsaNor
             {
                 return;
             }
-            jesisbotup.X = e.Position.X;
-            if (jesisbotup.X > (int)(692f * AlsaNor.scaleX))
+            jesisbotup.X = e.TouchPoint.X;
+            if (jesisbotup.X > (int)(692f * AlsaNor.screenScaleFactorX))
             {
-                jesisbotup.X = (int)(692f * AlsaNor.scaleX);
+                jesisbotup.X = (int)(692f * AlsaNor.screenScaleFactorX);
             }
-            if (jesisbotup.X < (int)(592f * AlsaNor.scaleX))
+            if (jesisbotup.X < (int)(592f * AlsaNor.screenScaleFactorX))
             {
-                jesisbotup.X = (int)(592f * AlsaNor.scaleX);
+                jesisbotup.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
             // Fraction of the track from the left end: 0 at 592 scaled and 1 at 692 scaled.
             // Dividing by the scaled width keeps it independent of screen size.
-            float fraction = (jesisbotup.X - 592f * AlsaNor.scaleX) / (692f * AlsaNor.scaleX - 592f * AlsaNor.scaleX);
+            float fraction = (jesisbotup.X - 592f * AlsaNor.screenScaleFactorX) / (692f * AlsaNor.screenScaleFactorX - 592f * AlsaNor.screenScaleFactorX);
             // Left end gives 30 and right end gives 0. For example, fraction 0.5 gives 15.
             AlsaNor.rgbred = (int)(30f - 30f * fraction);
             // The value is kept within 1..30, so the right end yields 1, not 0.
@@ -465,7 +465,7 @@ namespace AlsaNor
             AlsaNor.vibration = !AlsaNor.vibration;
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
@@ -474,7 +474,7 @@ namespace AlsaNor
             AlsaNor.ffa = !AlsaNor.ffa;
             if (jesisbot)
             {
-                AudioManager.Play("sound_menu_back");
+                AudioManager.PlaySound("sound_menu_back");
             }
         }
 
@@ -484,9 +484,9 @@ namespace AlsaNor
             // of opening the screen.
             if (AlsaNor.IsFree())
             {
-                AlsaNor.dialogs.Clear();
-                AlsaNor.dialogs.Insert(0, CSStrings.fullversionplayers);
-                AlsaNor.CreateDialog(DialogType.DIALOG_MESSAGE);
+                AlsaNor.DialogText.Clear();
+                AlsaNor.DialogText.Insert(0, CSStrings.fullversionplayers);
+                AlsaNor.ShowDialog(DialogType.Message);
                 return;
             }
             ScreenManager.AddScreen(new ChoosePlayersScreen(), null);
@@ -495,11 +495,11 @@ namespace AlsaNor
         /// <summary>
         /// Restores the banner in the free version, applies the vibration setting and closes the screen.
         /// </summary>
-        protected override void DoCancelonMenuEntry(PlayerIndex pExitPlayer)
+        protected override void OnCancel(PlayerIndex pExitPlayer)
         {
             // The banner comes back only when no game is active, so it is not shown over a game in
             // progress.
-            if (AlsaNor.IsFree() && AlsaNor.currentgame == Games.GS_NONE)
+            if (AlsaNor.IsFree() && AlsaNor.CurrentGame == Games.None)
             {
                 AlsaNor.ShowAds(true);
             }
@@ -512,73 +512,73 @@ namespace AlsaNor
         /// <summary>
         /// Draws the options, their check marks and the slider knobs.
         /// </summary>
-        internal override void CSMenuDraw(GameTime gameTime)
+        internal override void Draw(GameTime gameTime)
         {
             SpriteBatch gfx = ScreenManager.SpriteBatch;
 
             // Tablets fill the whole viewport; other devices use the game's screen area.
-            if (AlsaNor.tablet)
+            if (AlsaNor.FullScreen)
             {
                 gfx.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
             }
             else
             {
-                gfx.Draw(whitebackground, AlsaNor.screenarea, Color.White);
+                gfx.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
             }
 
-            if (AlsaNor.tablet)
+            if (AlsaNor.FullScreen)
             {
                 gfx.Draw(top, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
             }
             else
             {
-                gfx.Draw(top, AlsaNor.screenarea, Color.White * TransitionAlpha);
+                gfx.Draw(top, AlsaNor.ScreenBounds, Color.White * TransitionAlpha);
             }
 
             // The left column of check marks sits at X 58. Rows are spaced 58 units apart,
             // starting at Y 84.
-            location.X = (int)(58 * AlsaNor.scaleX);
+            location.X = (int)(58 * AlsaNor.screenScaleFactorX);
             if (sound)
             {
-                location.Y = (int)(84 * AlsaNor.scaleY);
+                location.Y = (int)(84 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
-            if (AlsaNor.gametype == GameModes.GAME_TCPCLIENT)
+            if (AlsaNor.CurrentGameMode == GameModes.GAME_TCPCLIENT)
             {
-                location.Y = (int)(142 * AlsaNor.scaleY);
+                location.Y = (int)(142 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
             if (AlsaNor.keepalive && !AlsaNor.IsFree())
             {
-                location.Y = (int)(200 * AlsaNor.scaleY);
+                location.Y = (int)(200 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
             if (AlsaNor.ffa)
             {
-                location.Y = (int)(258 * AlsaNor.scaleY);
+                location.Y = (int)(258 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
             if (AlsaNor.vibration)
             {
-                location.Y = (int)(316 * AlsaNor.scaleY);
+                location.Y = (int)(316 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
 
             // Each toggle image reflects its flag, and the knob is drawn only when the slider is
             // active.
-            gfx.Draw((jesisbot ? topup : topdown), menuEntries[10].drawbuttons, Color.White);
+            gfx.Draw((jesisbot ? topup : topdown), MenuEntries[10].Layout, Color.White);
             if (jesisbot)
             {
                 gfx.Draw(bottom, botbg, Color.White);
             }
 
-            gfx.Draw((tutorial ? topup : topdown), menuEntries[11].drawbuttons, Color.White);
+            gfx.Draw((tutorial ? topup : topdown), MenuEntries[11].Layout, Color.White);
             if (tutorial)
             {
                 gfx.Draw(bottom, jesistopup, Color.White);
             }
 
-            gfx.Draw((jesistop ? topup : topdown), menuEntries[12].drawbuttons, Color.White);
+            gfx.Draw((jesistop ? topup : topdown), MenuEntries[12].Layout, Color.White);
             if (jesistop)
             {
                 gfx.Draw(bottom, topbg, Color.White);
@@ -587,45 +587,45 @@ namespace AlsaNor
             {
                 // When this toggle is off, the off image is drawn a second time over the same
                 // rectangle.
-                gfx.Draw(topdown, menuEntries[12].drawbuttons, Color.White);
+                gfx.Draw(topdown, MenuEntries[12].Layout, Color.White);
             }
 
-            gfx.Draw((AlsaNor.colorenabled ? topup : topdown), menuEntries[13].drawbuttons, Color.White);
+            gfx.Draw((AlsaNor.colorenabled ? topup : topdown), MenuEntries[13].Layout, Color.White);
             if (AlsaNor.colorenabled)
             {
                 gfx.Draw(bottom, jesisbotup, Color.White);
             }
 
             // The right column of check marks uses the same row spacing at X 412.
-            location.X = (int)(412 * AlsaNor.scaleX);
+            location.X = (int)(412 * AlsaNor.screenScaleFactorX);
             if (jesisbot)
             {
-                location.Y = (int)(84 * AlsaNor.scaleY);
+                location.Y = (int)(84 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
             if (tutorial)
             {
-                location.Y = (int)(142 * AlsaNor.scaleY);
+                location.Y = (int)(142 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
             if (jesistop)
             {
-                location.Y = (int)(200 * AlsaNor.scaleY);
+                location.Y = (int)(200 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
             if (AlsaNor.colorenabled)
             {
-                location.Y = (int)(258 * AlsaNor.scaleY);
+                location.Y = (int)(258 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
             if (AlsaNor.tabletlayout)
             {
-                location.Y = (int)(316 * AlsaNor.scaleY);
+                location.Y = (int)(316 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
 
             // The base draw runs last, so entries draw on top of the backgrounds and marks.
-            base.CSMenuDraw(gameTime);
+            base.Draw(gameTime);
         }
 
         #endregion

@@ -34,31 +34,31 @@ namespace AlsaNor
 
         internal override void LoadContent()
         {
-            // Entries are inserted at fixed indexes 0 to 5. The Bounds assignments below rely on
+            // Entries are inserted at fixed indexes 0 to 5. The Layout assignments below rely on
             // index n being seat n, with 0 as Done.
-            MenuEntry doneEntry = new MenuEntry(StringTable.Get(5529));
+            MenuEntry doneEntry = new MenuEntry(v.bpr(5529));
             doneEntry.Selected += new EventHandler<PlayerIndexEventArgs>(OnCancel);
             base.MenuEntries.Insert(0, doneEntry);
 
-            background = AlsaNor.GameInstance.Textures[StringTable.Get(5240)];
+            background = AlsaNor.gameManager.hy[v.bpr(5240)];
 
-            MenuEntry player1Entry = new MenuEntry(StringTable.Get(6260));
+            MenuEntry player1Entry = new MenuEntry(v.bpr(6260));
             player1Entry.Selected += new EventHandler<PlayerIndexEventArgs>(Player1Selected);
             base.MenuEntries.Insert(1, player1Entry);
 
-            MenuEntry player2Entry = new MenuEntry(StringTable.Get(6270));
+            MenuEntry player2Entry = new MenuEntry(v.bpr(6270));
             player2Entry.Selected += new EventHandler<PlayerIndexEventArgs>(Player2Selected);
             base.MenuEntries.Insert(2, player2Entry);
 
-            MenuEntry player3Entry = new MenuEntry(StringTable.Get(6196));
+            MenuEntry player3Entry = new MenuEntry(v.bpr(6196));
             player3Entry.Selected += new EventHandler<PlayerIndexEventArgs>(Player3Selected);
             base.MenuEntries.Insert(3, player3Entry);
 
-            MenuEntry player4Entry = new MenuEntry(StringTable.Get(6278));
+            MenuEntry player4Entry = new MenuEntry(v.bpr(6278));
             player4Entry.Selected += new EventHandler<PlayerIndexEventArgs>(Player4Selected);
             base.MenuEntries.Insert(4, player4Entry);
 
-            MenuEntry player5Entry = new MenuEntry(StringTable.Get(6272));
+            MenuEntry player5Entry = new MenuEntry(v.bpr(6272));
             player5Entry.Selected += new EventHandler<PlayerIndexEventArgs>(Player5Selected);
             base.MenuEntries.Insert(5, player5Entry);
 
@@ -82,12 +82,12 @@ namespace AlsaNor
                 AlsaNor.PlayerCount++;
 
             // Row rectangles are laid out in a base coordinate space and multiplied by
-            // ScaleX/ScaleY for the actual screen.
-            base.MenuEntries[0].Bounds = AlsaNor.DoneButtonBounds;
-            base.MenuEntries[1].Bounds = new Microsoft.Xna.Framework.Rectangle((int)(218f * AlsaNor.ScaleX), (int)(104f * AlsaNor.ScaleY), (int)(202f * AlsaNor.ScaleX), (int)(48f * AlsaNor.ScaleY));
-            base.MenuEntries[2].Bounds = new Microsoft.Xna.Framework.Rectangle((int)(218f * AlsaNor.ScaleX), (int)(162f * AlsaNor.ScaleY), (int)(202f * AlsaNor.ScaleX), (int)(48f * AlsaNor.ScaleY));
-            base.MenuEntries[4].Bounds = new Microsoft.Xna.Framework.Rectangle((int)(218f * AlsaNor.ScaleX), (int)(220f * AlsaNor.ScaleY), (int)(202f * AlsaNor.ScaleX), (int)(48f * AlsaNor.ScaleY));
-            base.MenuEntries[5].Bounds = new Microsoft.Xna.Framework.Rectangle((int)(218f * AlsaNor.ScaleX), (int)(275f * AlsaNor.ScaleY), (int)(202f * AlsaNor.ScaleX), (int)(48f * AlsaNor.ScaleY));
+            // screenScaleFactorX/Y for the actual screen.
+            base.MenuEntries[0].Layout = AlsaNor.DoneButtonBounds;
+            base.MenuEntries[1].Layout = new Microsoft.Xna.Framework.Rectangle((int)(218f * AlsaNor.screenScaleFactorX), (int)(104f * AlsaNor.screenScaleFactorY), (int)(202f * AlsaNor.screenScaleFactorX), (int)(48f * AlsaNor.screenScaleFactorY));
+            base.MenuEntries[2].Layout = new Microsoft.Xna.Framework.Rectangle((int)(218f * AlsaNor.screenScaleFactorX), (int)(162f * AlsaNor.screenScaleFactorY), (int)(202f * AlsaNor.screenScaleFactorX), (int)(48f * AlsaNor.screenScaleFactorY));
+            base.MenuEntries[4].Layout = new Microsoft.Xna.Framework.Rectangle((int)(218f * AlsaNor.screenScaleFactorX), (int)(220f * AlsaNor.screenScaleFactorY), (int)(202f * AlsaNor.screenScaleFactorX), (int)(48f * AlsaNor.screenScaleFactorY));
+            base.MenuEntries[5].Layout = new Microsoft.Xna.Framework.Rectangle((int)(218f * AlsaNor.screenScaleFactorX), (int)(275f * AlsaNor.screenScaleFactorY), (int)(202f * AlsaNor.screenScaleFactorX), (int)(48f * AlsaNor.screenScaleFactorY));
 
             base.LoadContent();
         }
@@ -166,13 +166,13 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Runs after the caller has already flipped ActivePlayers[seat]. With a bankroll at or
-        /// above the seat minimum, the flip stands and PlayerCount is left untouched. Only a
-        /// bankroll below the minimum leads to the count and table-size check.
+        /// Runs after the caller has already flipped ActivePlayers[seat]. With a bankroll below
+        /// the seat minimum, the flip stands and PlayerCount is left untouched. A bankroll at or
+        /// above the minimum leads to the count and table-size check.
         /// </summary>
         internal void TogglePlayer(int seat, int id)
         {
-            if (AlsaNor.GameInstance.GetBankroll() >= AlsaNor.SeatMinimums[seat])
+            if (AlsaNor.gameManager.GetBankroll() < AlsaNor.SeatMinimums[seat])
                 return;
 
             // Brings PlayerCount in line with the flip: +1 if the seat was just turned on, -1 if
@@ -183,8 +183,8 @@ namespace AlsaNor
             // SoundWarnings rule is set.
             if (AlsaNor.PlayerCount >= 3)
             {
-                if (AlsaNor.GameInstance.IsRuleSet(RULES.SoundWarnings))
-                    AudioManager.PlaySound(StringTable.Get(5225));
+                if (AlsaNor.gameManager.IsRuleEnabled(RULES.SoundWarnings))
+                    AudioManager.PlaySound(v.bpr(5225));
 
                 return;
             }
@@ -198,7 +198,7 @@ namespace AlsaNor
                 AlsaNor.ActivePlayers[seat] = true;
             }
 
-            AudioManager.PlaySound(StringTable.Get(5235));
+            AudioManager.PlaySound(v.bpr(5235));
         }
 
         /// <summary>
@@ -233,8 +233,8 @@ namespace AlsaNor
             if (changed)
             {
                 // Players are reset before saving, so the saved settings follow the reset.
-                AlsaNor.GameInstance.ResetPlayers();
-                AlsaNor.GameInstance.SaveSettings();
+                AlsaNor.gameManager.ResetPlayers();
+                AlsaNor.gameManager.SaveSettings();
             }
 
             ExitScreen();
@@ -256,22 +256,22 @@ namespace AlsaNor
 
             // Every check shares one X position. Each Y is placed just above its entry's row, in
             // the same scaled coordinates.
-            location.X = (int)(332f * AlsaNor.ScaleX);
+            location.X = (int)(332f * AlsaNor.screenScaleFactorX);
             if (AlsaNor.ActivePlayers[5])
             {
-                location.Y = (int)(270f * AlsaNor.ScaleY); base.ScreenManager.SpriteBatch.Draw(check, location, Color.White);
+                location.Y = (int)(270f * AlsaNor.screenScaleFactorY); base.ScreenManager.SpriteBatch.Draw(check, location, Color.White);
             }
             if (AlsaNor.ActivePlayers[4])
             {
-                location.Y = (int)(214f * AlsaNor.ScaleY); base.ScreenManager.SpriteBatch.Draw(check, location, Color.White);
+                location.Y = (int)(214f * AlsaNor.screenScaleFactorY); base.ScreenManager.SpriteBatch.Draw(check, location, Color.White);
             }
             if (AlsaNor.ActivePlayers[2])
             {
-                location.Y = (int)(156f * AlsaNor.ScaleY); base.ScreenManager.SpriteBatch.Draw(check, location, Color.White);
+                location.Y = (int)(156f * AlsaNor.screenScaleFactorY); base.ScreenManager.SpriteBatch.Draw(check, location, Color.White);
             }
             if (AlsaNor.ActivePlayers[1])
             {
-                location.Y = (int)(98f * AlsaNor.ScaleY); base.ScreenManager.SpriteBatch.Draw(check, location, Color.White);
+                location.Y = (int)(98f * AlsaNor.screenScaleFactorY); base.ScreenManager.SpriteBatch.Draw(check, location, Color.White);
             }
 
             base.Draw(gameTime);

@@ -32,61 +32,61 @@ namespace AlsaNor
 
 		private bool featureEnabled;
 
-		internal override void __naa52cd823b66ae2f51565341()
+		internal override void LoadContent()
 		{
-			// fq(false) runs before the screen is built and fq(true) on back only for game am, so
+			// ShowAds(false) runs before the screen is built and ShowAds(true) on back only for Games.None, so
 			// the setting may stay off after leaving for other games.
-			if (AlsaNor.buz())
+			if (AlsaNor.IsFree())
 			{
-				AlsaNor.fq(false);
+				AlsaNor.ShowAds(false);
 			}
-			backgroundTexture = AlsaNor.fd.hy["control"];
-			logoTexture = AlsaNor.fd.hy["logowhite"];
+			backgroundTexture = AlsaNor.gameManager.hy["control"];
+			logoTexture = AlsaNor.gameManager.hy["logowhite"];
 			MenuEntry item = new MenuEntry(CSStrings.ox);
-			item.bts += bmn;
+			item.Selected += OnCancel;
 			// Entries are inserted at fixed indices 0 to 5 and then addressed by those indices, so
-			// the insertion order must match the btp assignments that follow.
-			btt.Insert(0, item);
-			btt[0].btp = AlsaNor.co;
+			// the insertion order must match the Layout assignments that follow.
+			MenuEntries.Insert(0, item);
+			MenuEntries[0].Layout = AlsaNor.DoneButtonBounds;
 			MenuEntry item2 = new MenuEntry(CSStrings.om);
-			item2.bts += OnFirstLinkSelected;
-			btt.Insert(1, item2);
-			// Rectangles are authored in base coordinates and scaled per axis: fl for X and width,
-			// fk for Y and height. With fl = 1.5, the X of 312 becomes 468.
-			btt[1].btp = new Rectangle((int)(312f * AlsaNor.fl), (int)(136f * AlsaNor.fk), (int)(384f * AlsaNor.fl), (int)(30f * AlsaNor.fk));
+			item2.Selected += OnFirstLinkSelected;
+			MenuEntries.Insert(1, item2);
+			// Rectangles are authored in base coordinates and scaled per axis: screenScaleFactorX for X and width,
+			// screenScaleFactorY for Y and height. With screenScaleFactorX = 1.5, the X of 312 becomes 468.
+			MenuEntries[1].Layout = new Rectangle((int)(312f * AlsaNor.screenScaleFactorX), (int)(136f * AlsaNor.screenScaleFactorY), (int)(384f * AlsaNor.screenScaleFactorX), (int)(30f * AlsaNor.screenScaleFactorY));
 			MenuEntry menuEntry2 = new MenuEntry(CSStrings.oq);
-			menuEntry2.bts += OnTrackedLinkSelected;
-			btt.Insert(2, menuEntry2);
-			btt[2].btp = new Rectangle((int)(118f * AlsaNor.fl), (int)(270f * AlsaNor.fk), (int)(332f * AlsaNor.fl), (int)(30f * AlsaNor.fk));
+			menuEntry2.Selected += OnTrackedLinkSelected;
+			MenuEntries.Insert(2, menuEntry2);
+			MenuEntries[2].Layout = new Rectangle((int)(118f * AlsaNor.screenScaleFactorX), (int)(270f * AlsaNor.screenScaleFactorY), (int)(332f * AlsaNor.screenScaleFactorX), (int)(30f * AlsaNor.screenScaleFactorY));
 			MenuEntry menuEntry = new MenuEntry(CSStrings.ou);
-			menuEntry.bts += OnSecondLinkSelected;
-			btt.Insert(3, menuEntry);
-			btt[3].btp = new Rectangle((int)(342f * AlsaNor.fl), (int)(378f * AlsaNor.fk), (int)(136f * AlsaNor.fl), (int)(64f * AlsaNor.fk));
+			menuEntry.Selected += OnSecondLinkSelected;
+			MenuEntries.Insert(3, menuEntry);
+			MenuEntries[3].Layout = new Rectangle((int)(342f * AlsaNor.screenScaleFactorX), (int)(378f * AlsaNor.screenScaleFactorY), (int)(136f * AlsaNor.screenScaleFactorX), (int)(64f * AlsaNor.screenScaleFactorY));
 			item = new MenuEntry(CSStrings.ov);
-			item.bts += OnFourthLinkSelected;
-			btt.Insert(4, item);
-			btt[4].btp = new Rectangle((int)(500f * AlsaNor.fl), (int)(378f * AlsaNor.fk), (int)(136f * AlsaNor.fl), (int)(64f * AlsaNor.fk));
+			item.Selected += OnFourthLinkSelected;
+			MenuEntries.Insert(4, item);
+			MenuEntries[4].Layout = new Rectangle((int)(500f * AlsaNor.screenScaleFactorX), (int)(378f * AlsaNor.screenScaleFactorY), (int)(136f * AlsaNor.screenScaleFactorX), (int)(64f * AlsaNor.screenScaleFactorY));
 			item = new MenuEntry(CSStrings.ow);
-			item.bts += OnSupportSelected;
-			btt.Insert(5, item);
+			item.Selected += OnSupportSelected;
+			MenuEntries.Insert(5, item);
 			// Horizontally centered on the viewport minus a fixed 32 pixels, while the width
-			// scales with fl, so the box is only exactly centered when 80 * fl equals 64.
-			btt[5].btp = new Rectangle(((GameScreen)this).btc.GraphicsDevice.Viewport.Bounds.Width / 2 - 32, 12, (int)(80f * AlsaNor.fl), (int)(80f * AlsaNor.fk));
-			leftTextPosition = new Vector2(110f * AlsaNor.fl, 40f * AlsaNor.fk);
-			rightTextPosition = new Vector2(550f * AlsaNor.fl, 40f * AlsaNor.fk);
+			// scales with screenScaleFactorX, so the box is only exactly centered when 80 * screenScaleFactorX equals 64.
+			MenuEntries[5].Layout = new Rectangle(((GameScreen)this).ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - 32, 12, (int)(80f * AlsaNor.screenScaleFactorX), (int)(80f * AlsaNor.screenScaleFactorY));
+			leftTextPosition = new Vector2(110f * AlsaNor.screenScaleFactorX, 40f * AlsaNor.screenScaleFactorY);
+			rightTextPosition = new Vector2(550f * AlsaNor.screenScaleFactorX, 40f * AlsaNor.screenScaleFactorY);
 			// The logo shares the X of the entry at index 5, so moving that entry moves the logo
 			// with it.
-			logoPosition = new Vector2(btt[5].btp.X, 21f * AlsaNor.fk);
-			// Captured once at load; the draw loop uses this snapshot even if buz() changes later.
-			featureEnabled = AlsaNor.buz();
-			base.__naa52cd823b66ae2f51565341();
+			logoPosition = new Vector2(MenuEntries[5].Layout.X, 21f * AlsaNor.screenScaleFactorY);
+			// Captured once at load; the draw loop uses this snapshot even if IsFree() changes later.
+			featureEnabled = AlsaNor.IsFree();
+			base.LoadContent();
 		}
 
-		protected override void __n975e9af3745c3aacf3f48ae9(PlayerIndex playerIndex)
+		protected override void OnCancel(PlayerIndex playerIndex)
 		{
-			if (AlsaNor.buz() && AlsaNor.cu == Games.am)
+			if (AlsaNor.IsFree() && AlsaNor.CurrentGame == Games.None)
 			{
-				AlsaNor.fq(true);
+				AlsaNor.ShowAds(true);
 			}
 			ExitScreen();
 		}
@@ -111,8 +111,11 @@ namespace AlsaNor
 			// above.
 			byte[] data = new byte[4];
 			WebClient webClient = new WebClient();
-			Uri address = new Uri(CSStrings.pc);
-			webClient.UploadDataAsync(address, CSStrings.pd, data);
+			// CSStrings.pc is a hidden string; unless it holds an absolute address nothing is sent.
+			if (Uri.TryCreate(CSStrings.pc, UriKind.Absolute, out Uri address))
+			{
+				webClient.UploadDataAsync(address, CSStrings.pd, data);
+			}
 		}
 
 		private void OnSecondLinkSelected(object sender, EventArgs e)
@@ -149,34 +152,34 @@ namespace AlsaNor
 			OnThirdLinkSelected(sender, e);
 		}
 
-		internal override void ajl(GameTime gameTime)
+		internal override void Draw(GameTime gameTime)
 		{
-			if (AlsaNor.eb)
+			if (AlsaNor.FullScreen)
 			{
-				((GameScreen)this).btc.btu.Draw(whitebackground, ((GameScreen)this).btc.GraphicsDevice.Viewport.Bounds, Color.White);
+				((GameScreen)this).ScreenManager.SpriteBatch.Draw(whitebackground, ((GameScreen)this).ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
 			}
 			else
 			{
-				((GameScreen)this).btc.btu.Draw(whitebackground, AlsaNor.fm, Color.White);
+				((GameScreen)this).ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
 			}
-			if (AlsaNor.eb)
+			if (AlsaNor.FullScreen)
 			{
-				((GameScreen)this).btc.btu.Draw(backgroundTexture, ((GameScreen)this).btc.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
+				((GameScreen)this).ScreenManager.SpriteBatch.Draw(backgroundTexture, ((GameScreen)this).ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
 			}
 			else
 			{
-				((GameScreen)this).btc.btu.Draw(backgroundTexture, AlsaNor.fm, Color.White * TransitionAlpha);
+				((GameScreen)this).ScreenManager.SpriteBatch.Draw(backgroundTexture, AlsaNor.ScreenBounds, Color.White * TransitionAlpha);
 			}
 			// Both positions draw the same string, chosen by the snapshot taken at load.
 			statusText = featureEnabled ? CSStrings.om : CSStrings.oo;
-			((GameScreen)this).btc.btu.DrawString(AlsaNor.fd.bsf, statusText, leftTextPosition, Color.DarkOrange, 0f, Vector2.Zero, AlsaNor.fl, SpriteEffects.None, 0f);
-			((GameScreen)this).btc.btu.DrawString(AlsaNor.fd.bsf, statusText, rightTextPosition, Color.DarkOrange, 0f, Vector2.Zero, AlsaNor.fl, SpriteEffects.None, 0f);
+			((GameScreen)this).ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, statusText, leftTextPosition, Color.DarkOrange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
+			((GameScreen)this).ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, statusText, rightTextPosition, Color.DarkOrange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 			if (featureEnabled)
 			{
-				((GameScreen)this).btc.btu.Draw(logoTexture, logoPosition, Color.White);
+				((GameScreen)this).ScreenManager.SpriteBatch.Draw(logoTexture, logoPosition, Color.White);
 			}
 			// Called last so the base menu drawing lands on top of the background and text.
-			base.__n8b9794607bbcacfe485db95b(gameTime);
+			base.Draw(gameTime);
 		}
 	}
 }

@@ -10,17 +10,17 @@ namespace AlsaNor
 		}
 
 		internal void clear() {
-			base.clear();
+			base.Draw();
 		}
 		
-		internal override void add(Card c) {
+		internal override void Add(Card c) {
 			
-			if (cards.Count >= size) return;
+			if (cards.Count >= maxCards) return;
 			
 			// Points offset at the newest card so removals take the top first.
 			offset = cards.Count;
 			cards.Add(c);
-			c.reset();
+			c.SetBlack();
 		}
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace AlsaNor
         {
             while (n > 0 && offset >= 0)
             {
-                p.add(new Card(cards[offset], d));
+                p.Add(new Card(cards[offset], d));
                 offset--;
                 n--;
             }
@@ -42,8 +42,8 @@ namespace AlsaNor
 			int k = 0;
 			while (n > 0 && offset >= 0) {
 				Card c = new Card(cards[offset], d);
-				p.addCard(c);
-				c.calcXYOffset(ref l, ref r, ref k);
+				p.ReceiveCard(c);
+				c.GetCardProperties(ref l, ref r, ref k);
 				offset--;
 				n--;
 			}
@@ -54,11 +54,11 @@ namespace AlsaNor
 		/// </summary>
 		internal void add (ref Player p, int n, int d) {
 			Card c = new Card(cards[n], d);
-			p.add(c);
+			p.ReceiveCard(c);
 			return;
 		}
 
-		internal Card remove (int d) {
+		internal Card Draw (int d) {
 
 			// A negative offset means the pile is used up.
 			if (offset < 0) return null;

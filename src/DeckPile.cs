@@ -18,7 +18,7 @@ namespace AlsaNor
 
 		internal void clear() {
 			used = null;
-			base.clear();
+			base.Draw();
 		}
 
 		/// <summary>
@@ -29,25 +29,25 @@ namespace AlsaNor
 			int i;
 
 			// Resets the picked markers so each deal starts with every card available.
-			for (i = 0; i < size; i++)
+			for (i = 0; i < maxCards; i++)
 				used[i] = 0;
 
 			if (AlsaNor.isTestMode()) {
 				switch (gen.Next (3)) {
 				case 0:
-					for (i = 0; i < n && i < size; i++)
-						p.add(new Card(cards[i], 1));
+					for (i = 0; i < n && i < maxCards; i++)
+						p.Add(new Card(cards[i], 1));
 					break;
 				case 1:
-					for (i = n - 1; i > 0; i--)
-						p.add(new Card(cards[i], 1));
+					for (i = n - 1; i >= 0; i--)
+						p.Add(new Card(cards[i], 1));
 					break;
 				case 2:
 					// Alternates ends, e.g. n=6 gives cards 0,5,1,4,2,3.
 					int half = n >> 1;
 					for (i = 0; i < half; i++) {
-						p.add(new Card(cards[i], 1));
-						p.add(new Card(cards[n - i - 1], 1));
+						p.Add(new Card(cards[i], 1));
+						p.Add(new Card(cards[n - i - 1], 1));
 					}
 					break;
 				}
@@ -55,12 +55,12 @@ namespace AlsaNor
 			}
 
 			int j = 0;
-			while (j < n && j < size) {
+			while (j < n && j < maxCards) {
 				// Draws by rejection, retrying until an unpicked index turns up, so late draws
 				// take longer.
 				int dp = gen.Next (0, n);
 				if (used[dp] == 0) {
-					p.add(new Card(cards[dp], 1));
+					p.Add(new Card(cards[dp], 1));
 					j++;
 					used[dp] = 1;
 				}

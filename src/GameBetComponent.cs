@@ -64,6 +64,16 @@ namespace AlsaNor
 
 		#endregion Advanced Getter Setter Methods
 
+		internal GameBetComponent(Game game) : base(game)
+		{
+			this.game = game;
+			textPosList = new List<Vector2>();
+			textToSay = new List<string>();
+			textmanual = new List<string>();
+			textTypes = new List<int>();
+			textshow = (SpriteBatch)game.Services.GetService(typeof(SpriteBatch));
+		}
+
 		#region Dispose
 
 		protected override void Dispose(bool disposing)
@@ -95,13 +105,13 @@ namespace AlsaNor
 		internal void ClassSetup(Player parent, GameBetComponent game, string say)
 		{
 			if (say == null) return;
-			textToSay[parent.Player] = say;
+			textToSay[parent.GetSeat()] = say;
 		}
 
 		public override void Draw(GameTime gameTime)
 		{
-			if (!AlsaNor.isLoaded || AlsaNor.isPaused) return;
-			if (AlsaNor.menuVisible) return;
+			if (!AlsaNor.isGameRunning || AlsaNor.isPauseScreenActive) return;
+			if (AlsaNor.isPauseScreenActive) return;
 			try
 			{
 				// Captions draw while textsayed is set, or while alpha is still inside the fade
@@ -118,16 +128,16 @@ namespace AlsaNor
 						{
 							textVector.X = textPosList[player].X;
 							textVector.Y = textPosList[player].Y;
-							textshow.DrawString(AlsaNor.instance.font, textmanual[player], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.scaleX * 1.015f, SpriteEffects.None, 0);
+							textshow.DrawString(AlsaNor.gameManager.regularFont, textmanual[player], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
 							// Each string is drawn twice: first black at a slightly larger scale,
 							// then yellow one pixel higher. The result is an outlined caption.
 							textVector.Y--;
-							textshow.DrawString(AlsaNor.instance.font, textmanual[player], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.scaleX, SpriteEffects.None, 0);
-							if (AlsaNor.gameMode == GameModes.ignition && AlsaNor.showQuotes && textToSay[player].Length > 0)
+							textshow.DrawString(AlsaNor.gameManager.regularFont, textmanual[player], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
+							if (AlsaNor.CurrentGameMode == GameModes.ignition && AlsaNor.showQuotes && textToSay[player].Length > 0)
 							{
 								textVector.X++;
-								textVector.Y = textVector.Y + 18f * AlsaNor.scaleY + 2f;
-								Vector2 offset = AlsaNor.instance.font.MeasureString(textToSay[player]);
+								textVector.Y = textVector.Y + 18f * AlsaNor.screenScaleFactorY + 2f;
+								Vector2 offset = AlsaNor.gameManager.regularFont.MeasureString(textToSay[player]);
 								// Keeps the quote's right edge 10 pixels inside the viewport by
 								// shifting it left by the overflow. For example, X 700 with a
 								// width of 150 on an 800-wide screen moves to X 640.
@@ -136,15 +146,15 @@ namespace AlsaNor
 									textVector.X -= textVector.X + offset.X - (game.GraphicsDevice.Viewport.Width - 10);
 								}
 
-								textshow.DrawString(AlsaNor.instance.font, "\"" + textToSay[player] + "\"", textVector, Color.Black, 0, Vector2.Zero, AlsaNor.scaleX * 1.015f, SpriteEffects.None, 0);
+								textshow.DrawString(AlsaNor.gameManager.regularFont, "\"" + textToSay[player] + "\"", textVector, Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
 								textVector.Y--;
 
-								textshow.DrawString(AlsaNor.instance.font, "\"" + textToSay[player] + "\"", textVector, Color.Yellow, 0, Vector2.Zero, AlsaNor.scaleX, SpriteEffects.None, 0);
+								textshow.DrawString(AlsaNor.gameManager.regularFont, "\"" + textToSay[player] + "\"", textVector, Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
 							}
 							// Voice plays only on the first frame of a caption (alpha == 1 after
 							// the increment). It is skipped when the same seat spoke last, in
 							// DoubleBoard, in fast mode, or when the media player is stopped.
-							if (alpha == 1 && voicesOn && AlsaNor.currentGame != Games.DoubleBoard && !AlsaNor.fastMode && MediaPlayer.State != MediaState.Stopped && lastSoundPlayer != player)
+							if (alpha == 1 && voicesOn && AlsaNor.CurrentGame != Games.DoubleBoard && !AlsaNor.fastMode && MediaPlayer.State != MediaState.Stopped && lastSoundPlayer != player)
 							{
 								// Seeded from the current millisecond, so two captions within the
 								// same millisecond pick the same clip.
@@ -195,7 +205,7 @@ namespace AlsaNor
 												{
 													case 0:
 													case 1:
-														if (AlsaNor.instance.settings.checkBoxesValue() > 100)
+														if (AlsaNor.gameManager.gj > 100)
 														{
 															AudioManager.sfx(Sounds.j2);
 														}
@@ -288,7 +298,7 @@ namespace AlsaNor
 												break;
 
 											case 1:
-												if (AlsaNor.instance.settings.checkBoxesValue() > 100)
+												if (AlsaNor.gameManager.gj > 100)
 												{
 													AudioManager.sfx(Sounds.j3);
 												}
@@ -447,58 +457,55 @@ namespace AlsaNor
 				{
 					// DoubleBoard shows twice the seat count. Seat data arrays are indexed with i
 					// % 6, so both boards share the same six seats.
-					int numPlayers = AlsaNor.currentGame == Games.DoubleBoard ? AlsaNor.instance.numberOfPlayers() * 2 : AlsaNor.instance.numberOfPlayers();
+					int numPlayers = AlsaNor.CurrentGame == Games.DoubleBoard ? AlsaNor.gameManager.numberOfPlayers() * 2 : AlsaNor.gameManager.numberOfPlayers();
 					for (int i = 0; i < numPlayers; i++)
 					{
 						sayWhat = "";
-						if (AlsaNor.playerSeated[i % 6] && AlsaNor.playerActive[i % 6])
+						if (AlsaNor.ActivePlayers[i % 6] && AlsaNor.playerActive[i % 6])
 						{
 							// A negative stored x coordinate means the seat has no caption
 							// position, so a fixed board-centre point scaled to the screen is used
 							// instead.
-							if (AlsaNor.playerCoors[i % 6, 4] < 0)
+							if (AlsaNor.layoutPositions[i % 6, 4] < 0)
 							{
-								if (AlsaNor.currentGame == Games.DoubleBoard)
+								if (AlsaNor.CurrentGame == Games.DoubleBoard)
 								{
-									textVector.X = 374f * AlsaNor.scaleX;
-									textVector.Y = 348f * AlsaNor.scaleY;
+									textVector.X = 374f * AlsaNor.screenScaleFactorX;
+									textVector.Y = 348f * AlsaNor.screenScaleFactorY;
 								}
 								else
 								{
-									textVector.X = 354f * AlsaNor.scaleX;
-									textVector.Y = 324f * AlsaNor.scaleY;
+									textVector.X = 354f * AlsaNor.screenScaleFactorX;
+									textVector.Y = 324f * AlsaNor.screenScaleFactorY;
 								}
 							}
 							else
 							{
-								textVector.X = AlsaNor.playerCoors[i % 6, 4];
-								textVector.Y = AlsaNor.playerCoors[i % 6, 5];
+								textVector.X = AlsaNor.layoutPositions[i % 6, 4];
+								textVector.Y = AlsaNor.layoutPositions[i % 6, 5];
 							}
 
 							if (i == AlsaNor.offsetPlayer || i == AlsaNor.offsetPlayer2)
 							{
 								sayWhat = CSStrings.marker;
-								textshow.DrawString(AlsaNor.instance.font, sayWhat, textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.scaleX * 1.015f, SpriteEffects.None, 0);
+								textshow.DrawString(AlsaNor.gameManager.regularFont, sayWhat, textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
 								textVector.Y--;
-								textshow.DrawString(AlsaNor.instance.font, sayWhat, textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.scaleX, SpriteEffects.None, 0);
+								textshow.DrawString(AlsaNor.gameManager.regularFont, sayWhat, textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
 
 							}
-							// The condition tests the current speaker's text, but the drawn text
-							// is textToSay[i]. The whole loop therefore depends on the shown
-							// player having a non-empty quote.
-							if (AlsaNor.currentGame != Games.DoubleBoard && textToSay[player].Length > 0)
+							if (AlsaNor.CurrentGame != Games.DoubleBoard && textToSay[i].Length > 0)
 							{
 								textVector.X++;
-								textVector.Y += 20f * AlsaNor.scaleY + 2f;
-								Vector2 offset = AlsaNor.instance.font.MeasureString(textToSay[i]);
+								textVector.Y += 20f * AlsaNor.screenScaleFactorY + 2f;
+								Vector2 offset = AlsaNor.gameManager.regularFont.MeasureString(textToSay[i]);
 								float right = textVector.X + offset.X;
 								if (right > game.GraphicsDevice.Viewport.Width - 10)
 								{
 									textVector.X -= right - (game.GraphicsDevice.Viewport.Width - 10);
 								}
-								textshow.DrawString(AlsaNor.instance.font, textToSay[i], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.scaleX * 1.015f, SpriteEffects.None, 0);
+								textshow.DrawString(AlsaNor.gameManager.regularFont, textToSay[i], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
 								textVector.Y--;
-								textshow.DrawString(AlsaNor.instance.font, textToSay[i], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.scaleX, SpriteEffects.None, 0);
+								textshow.DrawString(AlsaNor.gameManager.regularFont, textToSay[i], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
 							}
 						}
 					}
@@ -508,7 +515,7 @@ namespace AlsaNor
 			{
 				// Any drawing error, such as an index past the end of the per-seat lists, is
 				// logged and that frame's text is dropped. base.Draw still runs.
-				Trace.Debug(EventLevel.Error, CSStrings.bau + e.ToString());
+				Trace.WriteLine(EventLevel.Error, CSStrings.bau + e.ToString());
 			}
 			base.Draw(gameTime);
 		}
@@ -552,7 +559,7 @@ namespace AlsaNor
 		{
 			selectedPlayer = index;
 			player = selectedPlayer;
-			voicesOn = AlsaNor.instance.isRuleOn(RULES.PlayerVoices);
+			voicesOn = AlsaNor.gameManager.IsRuleEnabled(RULES.PlayerVoices);
 		}
 
 		/// <summary>
@@ -564,8 +571,8 @@ namespace AlsaNor
 			// Resetting alpha before the human check makes even an ignored human action cut off
 			// the current caption's fade.
 			alpha = 0;
-			oldPlayer = parent.Player;
-			if (oldPlayer == AlsaNor.humanPlayer) return;
+			oldPlayer = parent.GetSeat();
+			if (oldPlayer == AlsaNor.humanSeat) return;
 			// Negative amounts are shown as 0. For codes 2 and 4, that selects the no-amount
 			// wording.
 			if (betValue < 0)

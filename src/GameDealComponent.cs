@@ -152,16 +152,16 @@ namespace AlsaNor
             int temp = offsets[player];
             Angles offset1 = angles[player];
 
-            // In the tournament-style modes, seat AlsaNor.da takes its spacing from AlsaNor.de
-            // scaled by AlsaNor.fl, plus 4, instead of the table entry.
-            if (player == AlsaNor.da &&
-                (AlsaNor.cu == Games.SPEEDTOURNAMENT ||
-                 AlsaNor.cu == Games.TOURNAMENT ||
-                 AlsaNor.cu == Games.FREEZEOUT ||
-                 AlsaNor.cu == Games.SATELLITE ||
-                 AlsaNor.cu == Games.SHOOTOUT))
+            // In the tournament-style modes, seat AlsaNor.humanSeat takes its spacing from AlsaNor.de
+            // scaled by AlsaNor.screenScaleFactorX, plus 4, instead of the table entry.
+            if (player == AlsaNor.humanSeat &&
+                (AlsaNor.CurrentGame == Games.SPEEDTOURNAMENT ||
+                 AlsaNor.CurrentGame == Games.TOURNAMENT ||
+                 AlsaNor.CurrentGame == Games.FREEZEOUT ||
+                 AlsaNor.CurrentGame == Games.SATELLITE ||
+                 AlsaNor.CurrentGame == Games.SHOOTOUT))
             {
-                temp = (int)(AlsaNor.de * AlsaNor.fl) + 4;
+                temp = (int)(AlsaNor.de * AlsaNor.screenScaleFactorX) + 4;
             }
 
             // Seat 12 skips the angle table and always lays out flat along x.
@@ -173,7 +173,7 @@ namespace AlsaNor
 
             else
             {
-                rotation = (int)angleOffsets[(int)offset1];
+                rotation = angleOffsets[(int)offset1];
 
                 switch (offset1)
                 {
@@ -276,14 +276,14 @@ namespace AlsaNor
             #region PositionFixes
 
             // These tables are static, so every instance shares them. Each entry is set from its
-            // base number times AlsaNor.fl, not multiplied in place, so loading content again does
+            // base number times AlsaNor.screenScaleFactorX, not multiplied in place, so loading content again does
             // not compound the scale.
             rotations[0] =
                 rotations[1] =
-                rotations[5] = 0.66 * AlsaNor.fl;
+                rotations[5] = 0.66 * AlsaNor.screenScaleFactorX;
 
             rotations[2] =
-                rotations[4] = 0.75 * AlsaNor.fl;
+                rotations[4] = 0.75 * AlsaNor.screenScaleFactorX;
 
             rotations[3] =
                 rotations[6] =
@@ -293,12 +293,12 @@ namespace AlsaNor
                 rotations[10] =
                 rotations[11] =
                 rotations[12] =
-                rotations[13] = 1.0 * AlsaNor.fl;
+                rotations[13] = 1.0 * AlsaNor.screenScaleFactorX;
 
-            offsets[0] = offsets[1] = offsets[5] = offsets[7] = offsets[11] = (int)(12f * AlsaNor.fl);
-            offsets[2] = offsets[4] = offsets[8] = offsets[10] = (int)(14f * AlsaNor.fl);
-            offsets[3] = offsets[9] = (int)(18f * AlsaNor.fl);
-            offsets[12] = offsets[13] = (int)(18f * AlsaNor.fl);
+            offsets[0] = offsets[1] = offsets[5] = offsets[7] = offsets[11] = (int)(12f * AlsaNor.screenScaleFactorX);
+            offsets[2] = offsets[4] = offsets[8] = offsets[10] = (int)(14f * AlsaNor.screenScaleFactorX);
+            offsets[3] = offsets[9] = (int)(18f * AlsaNor.screenScaleFactorX);
+            offsets[12] = offsets[13] = (int)(18f * AlsaNor.screenScaleFactorX);
 
             base.LoadContent();
             #endregion
@@ -315,17 +315,17 @@ namespace AlsaNor
                 rotations[5] =
                 rotations[6] =
                 rotations[7] =
-                rotations[11] = 0.58f * AlsaNor.fl;
+                rotations[11] = 0.58f * AlsaNor.screenScaleFactorX;
 
             rotations[2] =
                 rotations[4] =
                 rotations[8] =
-                rotations[10] = 0.63 * AlsaNor.fl;
+                rotations[10] = 0.63 * AlsaNor.screenScaleFactorX;
 
             rotations[3] =
                 rotations[9] =
                 rotations[12] =
-                rotations[13] = 0.95 * AlsaNor.fl;
+                rotations[13] = 0.95 * AlsaNor.screenScaleFactorX;
 
             angles[2] = angles[8] = Angles.LEFT_RIGHT_TOP;
             angles[4] = angles[10] = Angles.TOP_BOTTOM_UPSIDE_HALF;
@@ -333,8 +333,8 @@ namespace AlsaNor
 
         public override void Draw(GameTime gameTime)
         {
-            if (!AlsaNor.ct || AlsaNor.eo) return;
-            if (AlsaNor.ed) return;
+            if (!AlsaNor.isGameRunning || AlsaNor.isPauseScreenActive) return;
+            if (AlsaNor.popupShowing) return;
 
             try
             {
@@ -344,37 +344,37 @@ namespace AlsaNor
                     int pos = 0;
                     int flags = 0;
                     float angle = 0f;
-                    int max = AlsaNor.fd.PlayerIDsToDrawCount();
+                    int max = AlsaNor.gameManager.numberOfPlayers();
 
                     // Runs max * 2 + 1 passes starting at seat startPos and wraps i back to 0.
                     // Seats are therefore visited in order from the focused seat, and a seat can
                     // be drawn twice in one frame.
                     for (int i = startPos; playersCalculated <= max * 2; playersCalculated++)
                     {
-                        image = players[i].PlayerID;
+                        image = players[i].GetSeat();
                         // rotations is indexed by PlayerID and used as the sprite scale, while the
                         // lists are indexed by i.
                         float newScale = (float)rotations[image];
 
-                        if (players[i].Folded)
+                        if (players[i].folded)
                         {
                             // A positive value in column 8 marks a stored folded position, with X
                             // in column 8 and Y in column 9. A seat without one draws nothing when
                             // folded.
-                            if (AlsaNor.cj[i, 8] > 0)
+                            if (AlsaNor.layoutPositions[i, 8] > 0)
                             {
-                                displayPos.X = AlsaNor.cj[i, 8];
-                                displayPos.Y = AlsaNor.cj[i, 9];
+                                displayPos.X = AlsaNor.layoutPositions[i, 8];
+                                displayPos.Y = AlsaNor.layoutPositions[i, 9];
                                 // A null pile counts as 0 cards, so only the modes that check for
                                 // 5 or more cards are affected.
-                                int handCardCount = (cardPiles[i] == null) ? 0 : cardPiles[i].Count;
+                                int handCardCount = (cardPiles[i] == null) ? 0 : cardPiles[i].Count();
 
-                                if (AlsaNor.cu == Games.TOURNAMENT
-                                    || (AlsaNor.cu == Games.TOURNAMENT2 && handCardCount >= 5)
-                                    || (AlsaNor.cu == Games.CASINO && handCardCount >= 5))
-                                    spriteBatch.Draw(AlsaNor.fd.hw["78"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
+                                if (AlsaNor.CurrentGame == Games.TOURNAMENT
+                                    || (AlsaNor.CurrentGame == Games.TOURNAMENT2 && handCardCount >= 5)
+                                    || (AlsaNor.CurrentGame == Games.CASINO && handCardCount >= 5))
+                                    spriteBatch.Draw(AlsaNor.gameManager.hw["78"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
                                 else
-                                    spriteBatch.Draw(AlsaNor.fd.hw["77"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
+                                    spriteBatch.Draw(AlsaNor.gameManager.hw["77"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
                             }
                         }
 
@@ -382,10 +382,10 @@ namespace AlsaNor
                         {
                             if (cardPiles[i] != null)
                             {
-                                for (int j = 0; j < cardPiles[i].Count; j++)
+                                for (int j = 0; j < cardPiles[i].Count(); j++)
                                 {
-                                    Card t = cardPiles[i].ReturnIndex(j);
-                                    t.GetProperties(ref rank, ref suite, ref flags);
+                                    Card t = cardPiles[i].GetCard(j);
+                                    t.GetCardProperties(ref rank, ref suite, ref flags);
 
                                     mouseArea.X = gameDealComponents[i].BufferX;
                                     mouseArea.Y = gameDealComponents[i].BufferY;
@@ -395,26 +395,26 @@ namespace AlsaNor
                                     displayPos.Y = mouseArea.Y;
 
                                     // Flag bit 1 or bit 8 draws the card back for every seat
-                                    // except AlsaNor.da. That seat always sees its face, with a
+                                    // except AlsaNor.humanSeat. That seat always sees its face, with a
                                     // highlight behind it where needed.
-                                    if (((flags & 1) > 0 || (flags & 8) > 0) && image != AlsaNor.da)
+                                    if (((flags & 1) > 0 || (flags & 8) > 0) && image != AlsaNor.humanSeat)
                                     {
                                         // The layer depth (j + 1) * 0.1 puts later cards above
                                         // earlier ones. SpriteBatch depth must stay within 0 to 1,
                                         // so the overlay at (j + 2) * 0.1 fits only up to j = 8.
-                                        spriteBatch.Draw(AlsaNor.fd.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                        spriteBatch.Draw(AlsaNor.gameManager.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                     }
                                     else
                                     {
-                                        if (image == AlsaNor.da)
+                                        if (image == AlsaNor.humanSeat)
                                         {
                                             // The highlight is 2 pixels larger than the scaled
                                             // card on every side, which is why 4 is added to the
                                             // width and height.
                                             rect.X = (int)displayPos.X - 2;
                                             rect.Y = (int)displayPos.Y - 2;
-                                            rect.Width = (int)(AlsaNor.fd.hw["73"].Width * newScale + 4f);
-                                            rect.Height = (int)(AlsaNor.fd.hw["73"].Height * newScale + 4f);
+                                            rect.Width = (int)(AlsaNor.gameManager.hw["73"].Width * newScale + 4f);
+                                            rect.Height = (int)(AlsaNor.gameManager.hw["73"].Height * newScale + 4f);
 
                                             if ((flags & 8) > 0)
                                             {
@@ -428,35 +428,35 @@ namespace AlsaNor
                                             }
                                         }
 
-                                        spriteBatch.Draw(AlsaNor.fd.hw[ConvertToString(suite, rank)], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                        spriteBatch.Draw(AlsaNor.gameManager.hw[ConvertToString(suite, rank)], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                     }
 
                                     // Texture "79" is laid over the card: for other seats on bit
-                                    // 4, for seat AlsaNor.da on bit 8.
-                                    if (((flags & 4) > 0 && image != AlsaNor.da) || ((flags & 8) > 0 && image == AlsaNor.da))
+                                    // 4, for seat AlsaNor.humanSeat on bit 8.
+                                    if (((flags & 4) > 0 && image != AlsaNor.humanSeat) || ((flags & 8) > 0 && image == AlsaNor.humanSeat))
                                     {
-                                        spriteBatch.Draw(AlsaNor.fd.hw["79"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 2) * 0.1f);
+                                        spriteBatch.Draw(AlsaNor.gameManager.hw["79"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 2) * 0.1f);
                                     }
 
-                                    if (AlsaNor.cu != Games.RANDOM_DEAL)
+                                    if (AlsaNor.CurrentGame != Games.RANDOM_DEAL)
                                     {
-                                        pos = cardPiles[i].PileGetCount();
-                                        displayPos.X = 210f * AlsaNor.fl;
+                                        pos = cardPiles[i].BuffStackCount();
+                                        displayPos.X = 210f * AlsaNor.screenScaleFactorX;
                                         message = displayPos;
-                                        message.X += 13f * AlsaNor.fl + 4;
-                                        message.Y += 32f * AlsaNor.fl + 8;
+                                        message.X += 13f * AlsaNor.screenScaleFactorX + 4;
+                                        message.Y += 32f * AlsaNor.screenScaleFactorX + 8;
 
                                         // Draws one card back per card in the pile, each shifted 1
                                         // pixel down and right, so the pile shows as a diagonal
                                         // stack. The message position moves the same way.
                                         while (pos-- > 0)
                                         {
-                                            spriteBatch.Draw(AlsaNor.fd.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                            spriteBatch.Draw(AlsaNor.gameManager.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                             displayPos.X += 1;
                                             message.X += 1;
                                             displayPos.Y += 1;
                                             message.Y += 1;
-                                            spriteBatch.DrawString(AlsaNor.fd.bsf, "", message, Color.Orange, 0f, Vector2.Zero, AlsaNor.fl, SpriteEffects.None, 0f);
+                                            spriteBatch.DrawString(AlsaNor.gameManager.regularFont, "", message, Color.Orange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
                                         }
                                     }
                                 }
@@ -465,8 +465,8 @@ namespace AlsaNor
 
                         // TOURNAMENT, RANDOM_DEAL, CASINO and TOURNAMENT2 wrap one seat earlier
                         // than the other modes.
-                        if (!(AlsaNor.cu != Games.TOURNAMENT && AlsaNor.cu != Games.RANDOM_DEAL && AlsaNor.cu != Games.CASINO) ||
-                            AlsaNor.cu == Games.TOURNAMENT2)
+                        if (!(AlsaNor.CurrentGame != Games.TOURNAMENT && AlsaNor.CurrentGame != Games.RANDOM_DEAL && AlsaNor.CurrentGame != Games.CASINO) ||
+                            AlsaNor.CurrentGame == Games.TOURNAMENT2)
                         {
                             i = i < max * 2 - 1 ? ++i : 0;
                         }
@@ -480,7 +480,7 @@ namespace AlsaNor
             }
             catch (Exception e)
             {
-                Trace.Log(EventLevel.Error, "There was an error getting in GameDealComponent; the error was " + e.ToString());
+                Trace.WriteLine(EventLevel.Error, "There was an error getting in GameDealComponent; the error was " + e.ToString());
             }
             base.Draw(gameTime);
         }
@@ -518,11 +518,11 @@ namespace AlsaNor
 
         internal void GameDealComponentAttacher(Player p, GameDealComponent temp, CardPile c)
         {
-            // Lists are indexed by PlayerID here, unlike AddThingsToGDCMethod, which uses each
+            // Lists are indexed by seat here, unlike AddThingsToGDCMethod, which uses each
             // component's position in its list.
-            image = p.PlayerID;
+            image = p.GetSeat();
 
-            if (players.Count < image)
+            if (players.Count <= image)
             {
                 players.Add(p);
                 gameDealComponents.Add(temp);
@@ -539,7 +539,7 @@ namespace AlsaNor
             dealing = true;
             if (!focused || AlsaNor.eh) return;
             // r.Next(1, 5) returns 1 to 4, so one of "wood1" to "wood4" is played.
-            AudioManager.ay("wood" + r.Next(1, 5));
+            AudioManager.PlaySound("wood" + r.Next(1, 5));
         }
 
         internal void NextGameDealComponents(Player p, ref GameDealComponent temp, ref PlayerPile piles, int x, int maxPlayers)
@@ -547,7 +547,7 @@ namespace AlsaNor
             Rectangle r = new Rectangle();
             Rectangle area = new Rectangle();
             float sizing = 0f;
-            int id = p.PlayerID;
+            int id = p.GetSeat();
 
             r.X = temp.BufferX;
             r.Y = temp.BufferY;
@@ -582,9 +582,19 @@ namespace AlsaNor
             }
         }
 
+        /// <summary>
+        /// Ends a card transfer through the dealer: the dealer's pile is shown again with its
+        /// holder temp.
+        /// </summary>
+        internal void FinishTransfer(GameDealComponent temp, Player dealer)
+        {
+            GameDealComponentAttacher(dealer, temp, dealer.cards);
+        }
+
         internal static string ConvertToString(int s, int r)
         {
-            string Final = String.Format("{0} of {1}; two games wild", onesPlace[s - 1], tensPlace[r - 1]);
+            // The key of a card face in the texture table, e.g. "Ace of Clubs".
+            string Final = String.Format("{1} of {0}", onesPlace[s - 1], tensPlace[r - 1]);
             return Final;
         }
 
@@ -594,7 +604,7 @@ namespace AlsaNor
         /// </summary>
         internal void ShiftFocus(int Player)
         {
-            focused = AlsaNor.fd.io(RULES.DEAL_SOUNDS);
+            focused = AlsaNor.gameManager.IsRuleEnabled(RULES.DEAL_SOUNDS);
             startPos = Player;
         }
 

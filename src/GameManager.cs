@@ -13,14 +13,16 @@ namespace AlsaNor
         protected int ge;
         protected int gf;
         protected int gh;
-        internal PokerManager gi;
+        internal PokerManager Poker;
         internal int gj;
+        // The table phase that GameUserComponent's leave button tests; nothing sets it yet.
+        internal int phase;
         private int playerCount;
-        private int smallBlind;
+        private int bigBet;
         private int bigBlind;
-        private int betLimit;
-        private int minimumStack;
-        private int gameSpeed;
+        private int smallBet;
+        private int ante;
+        private int tableLimit;
         private int startingStack;
         private int difficulty;
         private int roundCount;
@@ -51,6 +53,13 @@ namespace AlsaNor
         private bool mini;
         private bool major;
         private bool grand;
+        // The rules that have no field of their own, on by default where the game needs them to
+        // play with sound, music, voices and blinds.
+        private HashSet<RULES> rulesOn = new HashSet<RULES>
+        {
+            RULES.SOUNDON, RULES.MSC, RULES.SoundEffects, RULES.SoundWarnings, RULES.DEAL_SOUNDS, RULES.Rule22,
+            RULES.DealerVoice, RULES.PlayerVoices, RULES.Blinds, RULES.BurnCards, RULES.GroupPlay
+        };
         protected internal Dictionary<string, Texture2D> hw;
         protected internal Dictionary<string, Texture2D> hx;
         protected internal Dictionary<string, Texture2D> hy;
@@ -64,11 +73,11 @@ namespace AlsaNor
 
         internal SpriteFont bse { get; set; }
 
-        internal SpriteFont bsf { get; set; }
+        internal SpriteFont regularFont { get; set; }
 
         internal SpriteFont bsg { get; set; }
 
-        internal Game bsh { get; set; }
+        internal Game Game { get; set; }
 
         internal GameChipComponent[] ga = new GameChipComponent[15];
         internal GameDealComponent[] gb = new GameDealComponent[15];
@@ -82,9 +91,9 @@ namespace AlsaNor
         /// </summary>
         internal GameManager(int numPlayers, Game _game)
         {
-            this.bsh = _game;
+            this.Game = _game;
             this.gh = (this.playerCount = numPlayers);
-            this.gi = null;
+            this.Poker = null;
             this.ge = 0;
             this.gf = 0;
             this.hw = new Dictionary<string, Texture2D>();
@@ -100,11 +109,11 @@ namespace AlsaNor
         {
             try
             {
-                this.hw.Add(key, this.bsh.Content.Load<Texture2D>(string.Format(v.bpr(6284), v.bpr(6303) + str, key)));
+                this.hw.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), v.bpr(6303) + str, key)));
             }
             catch (Exception)
             {
-                Trace.bod(EventLevel.Error, v.bpr(6310) + key);
+                Trace.WriteLine(EventLevel.Error, v.bpr(6310) + key);
             }
         }
 
@@ -115,11 +124,11 @@ namespace AlsaNor
         {
             try
             {
-                this.hx.Add(key, this.bsh.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
+                this.hx.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
             }
             catch (Exception)
             {
-                Trace.bod(EventLevel.Error, v.bpr(6340) + key);
+                Trace.WriteLine(EventLevel.Error, v.bpr(6340) + key);
             }
         }
 
@@ -130,43 +139,45 @@ namespace AlsaNor
         {
             try
             {
-                this.hy.Add(key, this.bsh.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
+                this.hy.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
             }
             catch (Exception)
             {
-                Trace.bod(EventLevel.Error, v.bpr(6370) + str + v.bpr(6925) + key);
+                Trace.WriteLine(EventLevel.Error, v.bpr(6370) + str + v.bpr(6925) + key);
             }
         }
 
         /// <summary>
-        /// Builds the table from the whole viewport when AlsaNor.eb is set, otherwise from
-        /// AlsaNor.fm. It then creates the seat components and loads the art.
+        /// Builds the table from the whole viewport when AlsaNor.FullScreen is set, otherwise from
+        /// AlsaNor.ScreenBounds. It then creates the seat components and loads the art.
         /// </summary>
         internal void io()
         {
-            bool flag = AlsaNor.eb;
+            bool flag = AlsaNor.FullScreen;
             if (flag)
             {
-                Viewport viewport = AlsaNor.fe.GraphicsDevice.Viewport;
-                this.bsd = new GameTable(viewport.Bounds, this.bsb, this.playerCount, v.bpr(6923), AlsaNor.fe.Game);
+                Viewport viewport = AlsaNor.screenManager.GraphicsDevice.Viewport;
+                this.bsd = new GameTable(viewport.Bounds, this.bsb, this.playerCount, v.bpr(6923), AlsaNor.screenManager.Game);
             }
             else
             {
-                this.bsd = new GameTable(AlsaNor.fm, this.bsb, this.playerCount, v.bpr(6923), AlsaNor.fe.Game);
+                this.bsd = new GameTable(AlsaNor.ScreenBounds, this.bsb, this.playerCount, v.bpr(6923), AlsaNor.screenManager.Game);
             }
             // A large negative DrawOrder draws the table before every other component, so it sits
             // underneath them.
             this.bsd.DrawOrder = -10000;
-            this.bsh.Components.Add(this.bsd);
             // Fills slots 0 to 13. Slot 14 of each 15-entry array is never created here.
             for (int i = 0; i <= 13; i++)
             {
-                this.gd[i] = new GamePlayerComponent(this.bsh);
-                this.gb[i] = new GameDealComponent(this.bsh);
-                this.ga[i] = new GameChipComponent(this.bsh);
-                this.gc[i] = new GameBetComponent(this.bsh);
+                this.gd[i] = new GamePlayerComponent(this.Game);
+                this.gb[i] = new GameDealComponent(this.Game);
+                this.ga[i] = new GameChipComponent(this.Game);
+                this.gc[i] = new GameBetComponent(this.Game);
             }
             this.ip();
+            // Added after ip(): once the game is initialized, adding the table runs its
+            // LoadContent at once, and that reads the textures ip() loads.
+            this.Game.Components.Add(this.bsd);
         }
 
         /// <summary>
@@ -190,16 +201,15 @@ namespace AlsaNor
             {
                 this.iq(v.bpr(7013), Path.GetFileNameWithoutExtension(path3));
             }
-            // These read the texture tables of AlsaNor.fd, not of this instance. A key that failed
-            // to load throws KeyNotFoundException here.
-            AlsaNor.de = AlsaNor.fd.hw[v.bpr(7008)].Width;
-            AlsaNor.df = AlsaNor.fd.hw[v.bpr(7008)].Height;
-            AlsaNor.dg = AlsaNor.fd.hx[v.bpr(7043)].Width;
-            AlsaNor.dh = AlsaNor.fd.hx[v.bpr(7043)].Height;
-            this.bsf = this.bsh.Content.Load<SpriteFont>(string.Format(v.bpr(7053)));
-            this.bse = this.bsh.Content.Load<SpriteFont>(string.Format(v.bpr(7016)));
-            this.bsg = this.bsh.Content.Load<SpriteFont>(string.Format(v.bpr(7076)));
-            AudioManager.ay();
+            // A key that failed to load throws KeyNotFoundException here.
+            AlsaNor.de = this.hw[v.bpr(7008)].Width;
+            AlsaNor.df = this.hw[v.bpr(7008)].Height;
+            AlsaNor.dg = this.hx[v.bpr(7043)].Width;
+            AlsaNor.dh = this.hx[v.bpr(7043)].Height;
+            this.regularFont = this.Game.Content.Load<SpriteFont>(string.Format(v.bpr(7053)));
+            this.bse = this.Game.Content.Load<SpriteFont>(string.Format(v.bpr(7016)));
+            this.bsg = this.Game.Content.Load<SpriteFont>(string.Format(v.bpr(7076)));
+            AudioManager.LoadAllSounds();
         }
 
         protected void iq()
@@ -208,170 +218,170 @@ namespace AlsaNor
 
         /// <summary>
         /// Starts Texas Hold'em with its state sequence. Unlike the other variant starters, it also
-        /// clears AlsaNor.dt. The repeated entries in the sequence are kept as they are, because
+        /// clears AlsaNor.GeneralTips. The repeated entries in the sequence are kept as they are, because
         /// the manager is given the array in this order.
         /// </summary>
-        internal void ir()
+        internal void StartNewHand()
         {
             GS[] array = new GS[]
             {
-        GS.Poker,
-        GS.PokerHoleCards,
-        GS.PokerToDraw,
-        GS.PokerFlop,
-        GS.PokerTurn,
-        GS.PokerRiver,
-        GS.PokerDeal,
-        GS.PokerBet,
-        GS.PokerPlayers,
-        GS.PokerBetOver,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerShowdown,
-        GS.PokerComplete,
-        GS.PokerRank,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerPlayIntro,
-        GS.PokerPlayIntro2,
-        GS.PokerReady,
-        GS.PokerReady2,
-        GS.PokerReady3,
-        GS.PokerReady4,
-        GS.PokerShowdown2
+        GS.SELECT_TABLE_POSITIONS,
+        GS.SHUFFLE_CARDS,
+        GS.CONTROL_BETTING,
+        GS.TRANSFER_ALL_CARDS_IN1,
+        GS.BET_ACTIONS,
+        GS.TRANSFER_ALL_CARDS_IN2,
+        GS.CONTROL_BETTING_AMOUNT,
+        GS.TRANSFER_ALL_CARDS_IN3,
+        GS.CONTROL_BETTING_NO_RAISE,
+        GS.RESET_BETS,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.SET_BLIND_COUNTERS,
+        GS.POST_BLINDS,
+        GS.BLIND_DECISIONS,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.RESET_TURN,
+        GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.STATE_GAME_WINNING,
+        GS.STATE_GAME_TIE,
+        GS.STATE_GAME_END,
+        GS.SHOW_RESULTS,
+        GS.PROMPT_WINNER
             };
             this.io(6, 2);
             // The new manager is built with a reference to the current one before the old instance
             // is called and replaced. Keep this order: build first, then call the old instance,
-            // then assign gi.
-            PokerManager texasHold = new TexasHold(ref this.gi);
-            bool flag = this.gi != null;
+            // then assign Poker.
+            PokerManager texasHold = new TexasHold(ref this.Poker);
+            bool flag = this.Poker != null;
             if (flag)
             {
-                this.gi.__n1f773efd55f4a7c6092e8291();
+                this.Poker.Release();
             }
-            this.gi = texasHold;
+            this.Poker = texasHold;
             // seatSelection holds 12 entries, so this loop indexes up to playerCount*2-1, which is
             // at most 11. playerCount must therefore stay at 6 or below. gg, which also has 6
             // entries, sets the same limit.
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.gi.__nb29a9fc739a4e8993db3a3bd(j, this.seatSelection[j]);
+                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
             }
-            AlsaNor.dt.Clear();
+            AlsaNor.GeneralTips.Clear();
             AlsaNor.er = false;
             AlsaNor.es = false;
-            ((TexasHold)this.gi).ms(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
             // The variant, the state sequence, the dealer seat ge and the current gf are passed
             // in, and the returned value becomes the new gf.
-            this.gf = this.gi.__ne2e31b1d987f9a3de785b7c9(Games.TexasHoldem, array, this.ge, this.gf);
+            this.gf = this.Poker.Decide(Games.TexasHoldem, array, this.ge, this.gf);
         }
 
         /// <summary>
-        /// Starts a second Texas Hold'em sequence. It differs from ir() in its GS list and does not
-        /// clear AlsaNor.dt.
+        /// Starts a second Texas Hold'em sequence. It differs from StartNewHand() in its GS list and does not
+        /// clear AlsaNor.GeneralTips.
         /// </summary>
         internal void it()
         {
             GS[] array = new GS[]
             {
-        GS.Poker,
-        GS.PokerHoleCards,
-        GS.PokerToDraw,
-        GS.PokerFlop,
-        GS.PokerTurn,
-        GS.PokerRiver,
-        GS.PokerDeal,
-        GS.PokerBet,
-        GS.PokerPlayers,
-        GS.PokerBetOver,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerPlayIntro,
-        GS.PokerPlayIntro2,
-        GS.PokerReady,
-        GS.PokerReady2,
-        GS.PokerReady3,
-        GS.PokerReady4,
-        GS.PokerShowdown2
+        GS.SELECT_TABLE_POSITIONS,
+        GS.SHUFFLE_CARDS,
+        GS.CONTROL_BETTING,
+        GS.TRANSFER_ALL_CARDS_IN1,
+        GS.BET_ACTIONS,
+        GS.TRANSFER_ALL_CARDS_IN2,
+        GS.CONTROL_BETTING_AMOUNT,
+        GS.TRANSFER_ALL_CARDS_IN3,
+        GS.CONTROL_BETTING_NO_RAISE,
+        GS.RESET_BETS,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.RESET_TURN,
+        GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.STATE_GAME_WINNING,
+        GS.STATE_GAME_TIE,
+        GS.STATE_GAME_END,
+        GS.SHOW_RESULTS,
+        GS.PROMPT_WINNER
             };
             this.io(6, 2);
-            PokerManager texasHold = new TexasHold(ref this.gi);
-            bool flag = this.gi != null;
+            PokerManager texasHold = new TexasHold(ref this.Poker);
+            bool flag = this.Poker != null;
             if (flag)
             {
-                this.gi.__n1f773efd55f4a7c6092e8291();
+                this.Poker.Release();
             }
-            this.gi = texasHold;
+            this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.gi.__nb29a9fc739a4e8993db3a3bd(j, this.seatSelection[j]);
+                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.gi).ms(100, AlsaNor.cd, this.gb[12]);
-            this.gf = this.gi.__ne2e31b1d987f9a3de785b7c9(Games.TexasHoldem, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            this.gf = this.Poker.Decide(Games.TexasHoldem, array, this.ge, this.gf);
         }
 
         /// <summary>
@@ -382,79 +392,79 @@ namespace AlsaNor
         {
             GS[] array = new GS[]
             {
-        GS.Poker,
-        GS.PokerHoleCards,
-        GS.PokerToDraw,
-        GS.PokerFlop,
-        GS.PokerTurn,
-        GS.PokerRiver,
-        GS.PokerDeal,
-        GS.PokerBet,
-        GS.PokerPlayers,
-        GS.PokerBetOver,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerShowdown,
-        GS.PokerComplete,
-        GS.PokerRank,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerPlayIntro,
-        GS.PokerPlayIntro2,
-        GS.PokerDrawCards5,
-        GS.PokerWait2,
-        GS.PokerReady,
-        GS.PokerReady2,
-        GS.PokerReady3,
-        GS.PokerReady4,
-        GS.PokerShowdown2
+        GS.SELECT_TABLE_POSITIONS,
+        GS.SHUFFLE_CARDS,
+        GS.CONTROL_BETTING,
+        GS.TRANSFER_ALL_CARDS_IN1,
+        GS.BET_ACTIONS,
+        GS.TRANSFER_ALL_CARDS_IN2,
+        GS.CONTROL_BETTING_AMOUNT,
+        GS.TRANSFER_ALL_CARDS_IN3,
+        GS.CONTROL_BETTING_NO_RAISE,
+        GS.RESET_BETS,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.SET_BLIND_COUNTERS,
+        GS.POST_BLINDS,
+        GS.BLIND_DECISIONS,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.RESET_TURN,
+        GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.WAIT_FOR_USER_SETUP,
+        GS.WAIT_FOR_USER,
+        GS.STATE_GAME_WINNING,
+        GS.STATE_GAME_TIE,
+        GS.STATE_GAME_END,
+        GS.SHOW_RESULTS,
+        GS.PROMPT_WINNER
             };
             this.io(6, 2);
-            PokerManager texasHold = new TexasHold(ref this.gi);
-            bool flag = this.gi != null;
+            PokerManager texasHold = new TexasHold(ref this.Poker);
+            bool flag = this.Poker != null;
             if (flag)
             {
-                this.gi.__n1f773efd55f4a7c6092e8291();
+                this.Poker.Release();
             }
-            this.gi = texasHold;
+            this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.gi.__nb29a9fc739a4e8993db3a3bd(j, this.seatSelection[j]);
+                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.gi).ms(100, AlsaNor.cd, this.gb[12]);
-            this.gf = this.gi.__ne2e31b1d987f9a3de785b7c9(Games.Omaha, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            this.gf = this.Poker.Decide(Games.Omaha, array, this.ge, this.gf);
         }
 
         /// <summary>
@@ -464,89 +474,89 @@ namespace AlsaNor
         {
             GS[] array = new GS[]
             {
-        GS.Poker,
-        GS.PokerHoleCards,
-        GS.PokerToDraw,
-        GS.PokerFlop,
-        GS.PokerTurn,
-        GS.PokerRiver,
-        GS.PokerDeal,
-        GS.PokerBet,
-        GS.PokerPlayers,
-        GS.PokerBetOver,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerShowdown,
-        GS.PokerComplete,
-        GS.PokerRank,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerPlayIntro,
-        GS.PokerPlayIntro2,
-        GS.PokerReady,
-        GS.PokerReady2,
-        GS.PokerReady3,
-        GS.PokerReady4,
-        GS.PokerShowdown2
+        GS.SELECT_TABLE_POSITIONS,
+        GS.SHUFFLE_CARDS,
+        GS.CONTROL_BETTING,
+        GS.TRANSFER_ALL_CARDS_IN1,
+        GS.BET_ACTIONS,
+        GS.TRANSFER_ALL_CARDS_IN2,
+        GS.CONTROL_BETTING_AMOUNT,
+        GS.TRANSFER_ALL_CARDS_IN3,
+        GS.CONTROL_BETTING_NO_RAISE,
+        GS.RESET_BETS,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.SET_BLIND_COUNTERS,
+        GS.POST_BLINDS,
+        GS.BLIND_DECISIONS,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.RESET_TURN,
+        GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.STATE_GAME_WINNING,
+        GS.STATE_GAME_TIE,
+        GS.STATE_GAME_END,
+        GS.SHOW_RESULTS,
+        GS.PROMPT_WINNER
             };
             this.io(6, 2);
-            PokerManager texasHold = new TexasHold(ref this.gi);
-            bool flag = this.gi != null;
+            PokerManager texasHold = new TexasHold(ref this.Poker);
+            bool flag = this.Poker != null;
             if (flag)
             {
-                this.gi.__n1f773efd55f4a7c6092e8291();
+                this.Poker.Release();
             }
-            this.gi = texasHold;
+            this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.gi.__nb29a9fc739a4e8993db3a3bd(j, this.seatSelection[j]);
+                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.gi).ms(100, AlsaNor.cd, this.gb[12]);
-            this.gf = this.gi.__ne2e31b1d987f9a3de785b7c9(Games.FiveCardDraw, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            this.gf = this.Poker.Decide(Games.FiveCardDraw, array, this.ge, this.gf);
         }
 
         /// <summary>
@@ -556,78 +566,78 @@ namespace AlsaNor
         {
             GS[] array = new GS[]
             {
-        GS.Poker,
-        GS.PokerHoleCards,
-        GS.PokerToDraw,
-        GS.PokerFlop,
-        GS.PokerTurn,
-        GS.PokerRiver,
-        GS.PokerDeal,
-        GS.PokerBet,
-        GS.PokerPlayers,
-        GS.PokerBetOver,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerShowdown,
-        GS.PokerComplete,
-        GS.PokerRank,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerDrawCards5,
-        GS.PokerWait2,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerPlayIntro,
-        GS.PokerPlayIntro2,
-        GS.PokerReady,
-        GS.PokerReady2,
-        GS.PokerReady3,
-        GS.PokerReady4,
-        GS.PokerShowdown2
+        GS.SELECT_TABLE_POSITIONS,
+        GS.SHUFFLE_CARDS,
+        GS.CONTROL_BETTING,
+        GS.TRANSFER_ALL_CARDS_IN1,
+        GS.BET_ACTIONS,
+        GS.TRANSFER_ALL_CARDS_IN2,
+        GS.CONTROL_BETTING_AMOUNT,
+        GS.TRANSFER_ALL_CARDS_IN3,
+        GS.CONTROL_BETTING_NO_RAISE,
+        GS.RESET_BETS,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.SET_BLIND_COUNTERS,
+        GS.POST_BLINDS,
+        GS.BLIND_DECISIONS,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.WAIT_FOR_USER_SETUP,
+        GS.WAIT_FOR_USER,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.RESET_TURN,
+        GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.STATE_GAME_WINNING,
+        GS.STATE_GAME_TIE,
+        GS.STATE_GAME_END,
+        GS.SHOW_RESULTS,
+        GS.PROMPT_WINNER
             };
             this.io(6, 2);
-            PokerManager texasHold = new TexasHold(ref this.gi);
-            bool flag = this.gi != null;
+            PokerManager texasHold = new TexasHold(ref this.Poker);
+            bool flag = this.Poker != null;
             if (flag)
             {
-                this.gi.__n1f773efd55f4a7c6092e8291();
+                this.Poker.Release();
             }
-            this.gi = texasHold;
+            this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.gi.__nb29a9fc739a4e8993db3a3bd(j, this.seatSelection[j]);
+                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.gi).ms(100, AlsaNor.cd, this.gb[12]);
-            this.gf = this.gi.__ne2e31b1d987f9a3de785b7c9(Games.OmahaHiLo, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            this.gf = this.Poker.Decide(Games.OmahaHiLo, array, this.ge, this.gf);
         }
 
         /// <summary>
@@ -637,78 +647,78 @@ namespace AlsaNor
         {
             GS[] array = new GS[]
             {
-        GS.Poker,
-        GS.PokerHoleCards,
-        GS.PokerToDraw,
-        GS.PokerFlop,
-        GS.PokerTurn,
-        GS.PokerRiver,
-        GS.PokerDeal,
-        GS.PokerBet,
-        GS.PokerPlayers,
-        GS.PokerBetOver,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerShowdown,
-        GS.PokerComplete,
-        GS.PokerRank,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerDrawCards5,
-        GS.PokerWait2,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerPlayIntro,
-        GS.PokerPlayIntro2,
-        GS.PokerReady,
-        GS.PokerReady2,
-        GS.PokerReady3,
-        GS.PokerReady4,
-        GS.PokerShowdown2
+        GS.SELECT_TABLE_POSITIONS,
+        GS.SHUFFLE_CARDS,
+        GS.CONTROL_BETTING,
+        GS.TRANSFER_ALL_CARDS_IN1,
+        GS.BET_ACTIONS,
+        GS.TRANSFER_ALL_CARDS_IN2,
+        GS.CONTROL_BETTING_AMOUNT,
+        GS.TRANSFER_ALL_CARDS_IN3,
+        GS.CONTROL_BETTING_NO_RAISE,
+        GS.RESET_BETS,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.SET_BLIND_COUNTERS,
+        GS.POST_BLINDS,
+        GS.BLIND_DECISIONS,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.WAIT_FOR_USER_SETUP,
+        GS.WAIT_FOR_USER,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.RESET_TURN,
+        GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.STATE_GAME_WINNING,
+        GS.STATE_GAME_TIE,
+        GS.STATE_GAME_END,
+        GS.SHOW_RESULTS,
+        GS.PROMPT_WINNER
             };
             this.io(6, 2);
-            PokerManager texasHold = new TexasHold(ref this.gi);
-            bool flag = this.gi != null;
+            PokerManager texasHold = new TexasHold(ref this.Poker);
+            bool flag = this.Poker != null;
             if (flag)
             {
-                this.gi.__n1f773efd55f4a7c6092e8291();
+                this.Poker.Release();
             }
-            this.gi = texasHold;
+            this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.gi.__nb29a9fc739a4e8993db3a3bd(j, this.seatSelection[j]);
+                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.gi).ms(100, AlsaNor.cd, this.gb[12]);
-            this.gf = this.gi.__ne2e31b1d987f9a3de785b7c9(Games.Pineapple, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            this.gf = this.Poker.Decide(Games.Pineapple, array, this.ge, this.gf);
         }
 
         /// <summary>
@@ -718,78 +728,78 @@ namespace AlsaNor
         {
             GS[] array = new GS[]
             {
-        GS.Poker,
-        GS.PokerHoleCards,
-        GS.PokerToDraw,
-        GS.PokerFlop,
-        GS.PokerTurn,
-        GS.PokerRiver,
-        GS.PokerDeal,
-        GS.PokerBet,
-        GS.PokerPlayers,
-        GS.PokerBetOver,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerShowdown,
-        GS.PokerComplete,
-        GS.PokerRank,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerPlayIntro,
-        GS.PokerPlayIntro2,
-        GS.PokerDrawCards5,
-        GS.PokerWait2,
-        GS.PokerReady,
-        GS.PokerReady2,
-        GS.PokerReady3,
-        GS.PokerReady4,
-        GS.PokerShowdown2
+        GS.SELECT_TABLE_POSITIONS,
+        GS.SHUFFLE_CARDS,
+        GS.CONTROL_BETTING,
+        GS.TRANSFER_ALL_CARDS_IN1,
+        GS.BET_ACTIONS,
+        GS.TRANSFER_ALL_CARDS_IN2,
+        GS.CONTROL_BETTING_AMOUNT,
+        GS.TRANSFER_ALL_CARDS_IN3,
+        GS.CONTROL_BETTING_NO_RAISE,
+        GS.RESET_BETS,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.SET_BLIND_COUNTERS,
+        GS.POST_BLINDS,
+        GS.BLIND_DECISIONS,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.RESET_TURN,
+        GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.WAIT_FOR_USER_SETUP,
+        GS.WAIT_FOR_USER,
+        GS.STATE_GAME_WINNING,
+        GS.STATE_GAME_TIE,
+        GS.STATE_GAME_END,
+        GS.SHOW_RESULTS,
+        GS.PROMPT_WINNER
             };
             this.io(6, 2);
-            PokerManager texasHold = new TexasHold(ref this.gi);
-            bool flag = this.gi != null;
+            PokerManager texasHold = new TexasHold(ref this.Poker);
+            bool flag = this.Poker != null;
             if (flag)
             {
-                this.gi.__n1f773efd55f4a7c6092e8291();
+                this.Poker.Release();
             }
-            this.gi = texasHold;
+            this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.gi.__nb29a9fc739a4e8993db3a3bd(j, this.seatSelection[j]);
+                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.gi).ms(100, AlsaNor.cd, this.gb[12]);
-            this.gf = this.gi.__ne2e31b1d987f9a3de785b7c9(Games.CrazyPineapple, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            this.gf = this.Poker.Decide(Games.CrazyPineapple, array, this.ge, this.gf);
         }
 
         /// <summary>
@@ -799,82 +809,82 @@ namespace AlsaNor
         {
             GS[] array = new GS[]
             {
-        GS.Poker,
-        GS.PokerHoleCards,
-        GS.PokerToDraw,
-        GS.PokerFlop,
-        GS.PokerTurn,
-        GS.PokerRiver,
-        GS.PokerDeal,
-        GS.PokerBet,
-        GS.PokerPlayers,
-        GS.PokerBetOver,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerWait,
-        GS.PokerShowdown,
-        GS.PokerComplete,
-        GS.PokerRank,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerRank4,
-        GS.PokerRank5,
-        GS.PokerDrawCards,
-        GS.PokerDrawCards2,
-        GS.PokerDrawCards3,
-        GS.PokerDrawCards4,
-        GS.PokerRank2,
-        GS.PokerRank3,
-        GS.PokerPlayIntro,
-        GS.PokerPlayIntro2,
-        GS.PokerReady,
-        GS.PokerReady2,
-        GS.PokerReady3,
-        GS.PokerReady4,
-        GS.PokerShowdown2
+        GS.SELECT_TABLE_POSITIONS,
+        GS.SHUFFLE_CARDS,
+        GS.CONTROL_BETTING,
+        GS.TRANSFER_ALL_CARDS_IN1,
+        GS.BET_ACTIONS,
+        GS.TRANSFER_ALL_CARDS_IN2,
+        GS.CONTROL_BETTING_AMOUNT,
+        GS.TRANSFER_ALL_CARDS_IN3,
+        GS.CONTROL_BETTING_NO_RAISE,
+        GS.RESET_BETS,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.DEAL_FIRST_CARD,
+        GS.SET_BLIND_COUNTERS,
+        GS.POST_BLINDS,
+        GS.BLIND_DECISIONS,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.BURN_CARD,
+        GS.DEALER_DRAW_TABLE_CARD,
+        GS.SHOW_TABLE_CARD,
+        GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.SKIP_BLIND_ANIMATIONS,
+        GS.DEALER_GIVE_DEFAULT_BLIND_VALUES,
+        GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.HIDE_BASIC_GRAPHICS_COMPONENT,
+        GS.RESET_TURN,
+        GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT,
+        GS.STATE_GAME_WINNING,
+        GS.STATE_GAME_TIE,
+        GS.STATE_GAME_END,
+        GS.SHOW_RESULTS,
+        GS.PROMPT_WINNER
             };
             this.io(6, 2);
-            PokerManager texasHold = new TexasHold(ref this.gi);
-            bool flag = this.gi != null;
+            PokerManager texasHold = new TexasHold(ref this.Poker);
+            bool flag = this.Poker != null;
             if (flag)
             {
-                this.gi.__n1f773efd55f4a7c6092e8291();
+                this.Poker.Release();
             }
-            this.gi = texasHold;
+            this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.gi.__nb29a9fc739a4e8993db3a3bd(j, this.seatSelection[j]);
+                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.gi).ms(100, AlsaNor.cd, this.gb[12]);
-            this.gf = this.gi.__ne2e31b1d987f9a3de785b7c9(Games.SevenCardStud, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            this.gf = this.Poker.Decide(Games.SevenCardStud, array, this.ge, this.gf);
         }
 
         /// <summary>
         /// Moves the dealer seat ge to the next eligible seat. Seat 0 is skipped on wrap-around, so
         /// ge cycles through 1 .. playerCount-1. A seat is eligible when its stack is at least
-        /// minimumStack and AlsaNor.ey marks it.
+        /// ante and AlsaNor.ActivePlayers marks it.
         /// </summary>
         internal int bvb()
         {
@@ -887,7 +897,7 @@ namespace AlsaNor
                 {
                     this.ge = 1;
                 }
-                if (this.gi.lr(this.ge) >= this.minimumStack && AlsaNor.ey[this.ge])
+                if (this.Poker.GetChips(this.ge) >= this.ante && AlsaNor.ActivePlayers[this.ge])
                 {
                     break;
                 }
@@ -907,35 +917,35 @@ namespace AlsaNor
         internal void io(int playerIndex)
         {
             this.ge = playerIndex;
-            AlsaNor.ce.bdf(this.ge);
+            AlsaNor.ce.SetPlayer(this.ge);
             AlsaNor.cc.bey(this.ge);
-            AlsaNor.cd.bgg(this.ge);
+            AlsaNor.cd.ShiftFocus(this.ge);
         }
 
         internal void io(int chipStack, string name)
         {
-            this.gi.__neac246d156cce3167223053c(chipStack, name);
+            this.Poker.SetPlayerName(chipStack, name);
         }
 
         internal int io(int chipStack, string name, string key)
         {
-            return this.gi.__n5bdd0438a969c7df72f0afe0(chipStack, name, key);
+            return this.Poker.RenamePlayer(chipStack, name, key);
         }
 
-        internal int bvd()
+        internal int GetAnte()
         {
-            return this.minimumStack;
+            return this.ante;
         }
 
         /// <summary>
         /// Seats below this stack are skipped by bvb() when the dealer moves.
         /// </summary>
-        internal void ip(int minimumStack)
+        internal void ip(int ante)
         {
-            this.minimumStack = minimumStack;
+            this.ante = ante;
         }
 
-        internal bool io(RULES rule)
+        internal bool IsRuleEnabled(RULES rule)
         {
             switch (rule)
             {
@@ -992,7 +1002,7 @@ namespace AlsaNor
                 case RULES.JacksOrBetter:
                     return this.jacksOrBetter;
                 default:
-                    return false;
+                    return this.rulesOn.Contains(rule);
             }
         }
 
@@ -1001,7 +1011,7 @@ namespace AlsaNor
         /// switching one on clears the others in its group. SingleHand and FullyLoaded are accepted
         /// but store nothing.
         /// </summary>
-        internal void io(RULES rule, bool value)
+        internal void SetOptions(RULES rule, bool value)
         {
             switch (rule)
             {
@@ -1148,18 +1158,26 @@ namespace AlsaNor
                     this.bonusPoker34 = value;
                     return;
                 default:
+                    if (value)
+                    {
+                        this.rulesOn.Add(rule);
+                    }
+                    else
+                    {
+                        this.rulesOn.Remove(rule);
+                    }
                     return;
             }
         }
 
-        internal int bve()
+        internal int GetBigBet()
         {
-            return this.smallBlind;
+            return this.bigBet;
         }
 
-        internal void iq(int smallValue)
+        internal void iq(int bigBet)
         {
-            this.smallBlind = smallValue;
+            this.bigBet = bigBet;
         }
 
         internal int bvf()
@@ -1172,27 +1190,24 @@ namespace AlsaNor
             this.bigBlind = bigValue;
         }
 
-        internal int bvg()
+        internal int GetSmallBet()
         {
-            return this.betLimit;
+            return this.smallBet;
         }
 
-        internal void it(int superValue)
+        internal void it(int smallBet)
         {
-            this.betLimit = superValue;
+            this.smallBet = smallBet;
         }
 
-        internal int bvh()
+        internal int GetTableLimit()
         {
-            return this.gameSpeed;
+            return this.tableLimit;
         }
 
-        /// <summary>
-        /// Whatever the parameter is called, this value is stored as gameSpeed.
-        /// </summary>
-        internal void iu(int music)
+        internal void iu(int tableLimit)
         {
-            this.gameSpeed = music;
+            this.tableLimit = tableLimit;
         }
 
         internal int bvi()
@@ -1211,7 +1226,7 @@ namespace AlsaNor
         /// <summary>
         /// Besides returning startingStack, this call resets gh to the current playerCount.
         /// </summary>
-        internal int bvj()
+        internal int GetStartingStack()
         {
             this.gh = this.playerCount;
             return this.startingStack;
@@ -1219,10 +1234,10 @@ namespace AlsaNor
 
         /// <summary>
         /// Resets every seat's saved stack to startingStack, then loads the live stacks. Seat 0
-        /// gets smallBlind*2*playerCount*10 and the others take AlsaNor.dq. Example: small blind 5
+        /// gets bigBet*2*playerCount*10 and the others take AlsaNor.playerMoney. Example: big bet 5
         /// with 6 players gives seat 0 a stack of 600.
         /// </summary>
-        internal void ja()
+        internal void ResetPlayers()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
@@ -1230,7 +1245,7 @@ namespace AlsaNor
                 this.gg[i] = this.startingStack;
             }
             // If no manager exists yet, only gg is reset.
-            bool flag = this.gi != null;
+            bool flag = this.Poker != null;
             if (!flag)
             {
                 return;
@@ -1239,30 +1254,38 @@ namespace AlsaNor
             {
                 if (i == 0)
                 {
-                    int blind = this.bve();
-                    this.gi.bvw(i, blind * 2 * num * 10);
+                    int blind = this.GetBigBet();
+                    this.Poker.SetChips(i, blind * 2 * num * 10);
                 }
                 else
                 {
-                    this.gi.bvw(i, AlsaNor.dq[i]);
+                    this.Poker.SetChips(i, AlsaNor.playerMoney[i]);
                 }
             }
         }
 
-        internal int bvk()
+        internal int GetBankroll()
         {
             return this.startingStack;
         }
 
         /// <summary>
-        /// The value becomes startingStack, which ja() and je() give to each seat.
+        /// Nothing persists in this program: the settings live in these fields and the AlsaNor
+        /// statics for the session, so there is nothing more to write.
         /// </summary>
-        internal void iw(int ante)
+        internal void SaveSettings()
         {
-            this.startingStack = ante;
         }
 
-        internal int bvl()
+        /// <summary>
+        /// The value becomes startingStack, which ResetPlayers() and je() give to each seat.
+        /// </summary>
+        internal void iw(int startingStack)
+        {
+            this.startingStack = startingStack;
+        }
+
+        internal int numberOfPlayers()
         {
             return this.playerCount;
         }
@@ -1274,31 +1297,39 @@ namespace AlsaNor
 
         internal int bvm(int playerIndex)
         {
-            return this.gi.lp(playerIndex);
+            return this.Poker.GetPlayerOrder(playerIndex);
         }
 
         /// <summary>
-        /// Restores the live stacks from the copies saved in gg by jc().
+        /// Restores the live stacks from the copies saved in gg by SaveGame().
         /// </summary>
         internal void jb()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
             {
-                this.gi.bvw(i, this.gg[i]);
+                this.Poker.SetChips(i, this.gg[i]);
             }
         }
 
         /// <summary>
         /// Saves each live stack into gg so that jb() can put it back later.
         /// </summary>
-        internal void jc()
+        internal void SaveGame()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
             {
-                this.gg[i] = this.gi.lr(i);
+                this.gg[i] = this.Poker.GetChips(i);
             }
+        }
+
+        /// <summary>
+        /// Keeps the hand's result, the pot that was won, in the game's history.
+        /// </summary>
+        internal void ShowResults(int pot)
+        {
+            AlsaNor.History.Add(pot.ToString());
         }
 
         /// <summary>
@@ -1324,23 +1355,23 @@ namespace AlsaNor
 
         internal void jd()
         {
-            this.gi.__n0f2d42860a1380dd685b84d7();
+            this.Poker.ResetPlayers();
         }
 
         /// <summary>
-        /// Starts a fresh session: AlsaNor.dq and gg are both set to startingStack. Seat 0 gets the
-        /// blind-based stack, the same as in ja(). players is read from gi before the null check,
-        /// so gi must already be set when this runs.
+        /// Starts a fresh session: AlsaNor.playerMoney and gg are both set to startingStack. Seat 0 gets the
+        /// blind-based stack, the same as in ja(). players is read from Poker before the null check,
+        /// so Poker must already be set when this runs.
         /// </summary>
         internal void je()
         {
             int num = this.playerCount;
-            Player[] players = this.gi.bvr();
+            Player[] players = this.Poker.GetPlayers();
             for (int j = 0; j < num; j++)
             {
-                AlsaNor.dq[j] = this.gg[j] = this.startingStack;
+                AlsaNor.playerMoney[j] = this.gg[j] = this.startingStack;
             }
-            bool flag = this.gi != null;
+            bool flag = this.Poker != null;
             if (!flag)
             {
                 return;
@@ -1349,43 +1380,43 @@ namespace AlsaNor
             {
                 if (j == 0)
                 {
-                    int blind = this.bve();
-                    this.gi.bvw(j, blind * 2 * num * 10);
-                    players[0].bwl();
+                    int blind = this.GetBigBet();
+                    this.Poker.SetChips(j, blind * 2 * num * 10);
+                    players[0].ShowChips();
                 }
                 else
                 {
                     // Seats other than 0 get startingStack and are then passed to bvu one by one.
-                    this.gi.bvw(j, this.startingStack);
-                    this.gi.bvu(j);
+                    this.Poker.SetChips(j, this.startingStack);
+                    this.Poker.ClearPlayerStats(j);
                 }
             }
         }
 
         /// <summary>
-        /// Copies AlsaNor.dq into gg and, when a manager exists, into the live stacks.
+        /// Copies AlsaNor.playerMoney into gg and, when a manager exists, into the live stacks.
         /// </summary>
         internal void jf()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
             {
-                this.gg[i] = AlsaNor.dq[i];
+                this.gg[i] = AlsaNor.playerMoney[i];
             }
-            bool flag = this.gi != null;
+            bool flag = this.Poker != null;
             if (!flag)
             {
                 return;
             }
             for (int i = 0; i < num; i++)
             {
-                this.gi.bvw(i, AlsaNor.dq[i]);
+                this.Poker.SetChips(i, AlsaNor.playerMoney[i]);
             }
         }
 
         /// <summary>
-        /// Marks a random set of seats in seatSelection with 1. Seat 0 and seat AlsaNor.da are
-        /// never marked. Nothing is marked when fewer than two seats in AlsaNor.ez are active.
+        /// Marks a random set of seats in seatSelection with 1. Seat 0 and seat AlsaNor.humanSeat are
+        /// never marked. Nothing is marked when fewer than two seats in AlsaNor.playerActive are active.
         /// Entries below seatCount are reset to 0 first.
         /// </summary>
         internal void io(int seatCount, int maxPicks)
@@ -1398,7 +1429,7 @@ namespace AlsaNor
             for (int i = 0; i < seatCount; i++)
             {
                 this.seatSelection[i] = 0;
-                if (AlsaNor.ez[i])
+                if (AlsaNor.playerActive[i])
                 {
                     activeCount++;
                 }
@@ -1417,7 +1448,7 @@ namespace AlsaNor
                 // Random.Next is exclusive. The loop keeps drawing until target different seats
                 // pass the check.
                 int seat = random.Next(0, upper) + 1;
-                if (this.seatSelection[seat] == 0 && AlsaNor.ez[seat] && seat != 0 && seat != AlsaNor.da)
+                if (this.seatSelection[seat] == 0 && AlsaNor.playerActive[seat] && seat != 0 && seat != AlsaNor.humanSeat)
                 {
                     picked++;
                     this.seatSelection[seat] = 1;
@@ -1430,7 +1461,7 @@ namespace AlsaNor
         /// Bonus75 4, TwoPairBonusPoker 6. Anything else gives 8, which covers both Bonus85 and no
         /// flag set.
         /// </summary>
-        internal int bvn()
+        internal int GetDeckCount()
         {
             if (this.bonusPoker)
             {
@@ -1458,11 +1489,8 @@ namespace AlsaNor
         /// </summary>
         internal int io(RANK_INFO first, RANK_INFO second, bool resolveTie)
         {
-            // In Short Deck every comparison is a tie, whatever the two ranks are.
-            if (AlsaNor.cu == Games.ShortDeck)
-            {
-                return 0;
-            }
+            // Short Deck hands are compared like all the others: returning 0 here for Short Deck
+            // made every comparison a tie.
             if (first.aot < second.aot)
             {
                 return 1;
@@ -1477,9 +1505,9 @@ namespace AlsaNor
             {
                 return 0;
             }
-            // In these ranks the single value aou decides, and a higher aou wins. Rank 14 falls
-            // through every range and ends as a tie.
-            if ((rank >= 11 && rank <= 13) || (rank >= 15 && rank <= 36))
+            // In these ranks the single value aou decides, and a higher aou wins. Rank 14 (four
+            // jacks) is one of them, like the other ranks of four.
+            if (rank >= 11 && rank <= 36)
             {
                 if (first.aou > second.aou)
                 {
@@ -1562,7 +1590,7 @@ namespace AlsaNor
             {
                 // Razz and Badugi treat a rank 101 match as a tie unless the caller asks for it to
                 // be resolved. With resolveTie set, the higher aou wins.
-                if ((AlsaNor.cu == Games.Razz || AlsaNor.cu == Games.Badugi) && !resolveTie)
+                if ((AlsaNor.CurrentGame == Games.Razz || AlsaNor.CurrentGame == Games.Badugi) && !resolveTie)
                 {
                     return 0;
                 }
@@ -1587,83 +1615,92 @@ namespace AlsaNor
         /// </summary>
         internal void jb(int playerIndex)
         {
-            this.gi.lo(playerIndex, AlsaNor.cg, this.gd[playerIndex]);
-            this.gi.lo(playerIndex, AlsaNor.cc, this.ga[playerIndex]);
-            this.gi.lo(playerIndex, AlsaNor.cd, this.gb[playerIndex]);
-            this.gi.lo(playerIndex, AlsaNor.ce, this.gc[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.cg, this.gd[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.cc, this.ga[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.cd, this.gb[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.ce, this.gc[playerIndex]);
         }
 
         /// <summary>
-        /// Places every seat's components from the columns of AlsaNor.cj: 0-1 deal, 2-3 chip, 4-5
-        /// bet, 6-7 player. Only the seat AlsaNor.da gets variant-specific offsets.
+        /// Places every seat's components from the columns of AlsaNor.layoutPositions: 0-1 deal, 2-3 chip, 4-5
+        /// bet, 6-7 player. Only the seat AlsaNor.humanSeat gets variant-specific offsets.
         /// </summary>
         internal void jg()
         {
             for (int i = 0; i <= 13; i++)
             {
-                bool flag = i == AlsaNor.da;
+                bool flag = i == AlsaNor.humanSeat;
                 if (flag)
                 {
-                    Games game = AlsaNor.cu;
+                    Games game = AlsaNor.CurrentGame;
                     if (game == Games.Omaha || game == Games.OmahaHiLo || game == Games.Pineapple || game == Games.CrazyPineapple)
                     {
                         // For the multi-card variants, the deal and chip markers of seat da are
                         // moved left by one scaled card width plus 4 pixels. Example: with de 100
                         // and fl 0.5, the shift is 54 pixels.
-                        this.gb[i].bgg(AlsaNor.cj[i, 0] - (int)(AlsaNor.de * AlsaNor.fl + 4f), AlsaNor.cj[i, 1]);
-                        this.ga[i].bey(AlsaNor.cj[i, 2] - (int)(AlsaNor.de * AlsaNor.fl + 4f), AlsaNor.cj[i, 3]);
+                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0] - (int)(AlsaNor.de * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 1]);
+                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.de * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 3]);
                     }
                     else if (game == Games.Razz)
                     {
                         // For Razz, the deal marker shifts by two scaled card widths less 44
                         // scaled pixels. The chip marker shifts by one scaled width less 10 and
                         // moves 20 pixels down.
-                        this.gb[i].bgg(AlsaNor.cj[i, 0] - ((int)(AlsaNor.de * AlsaNor.fl * 2f) - (int)(44f * AlsaNor.fl)), AlsaNor.cj[i, 1]);
-                        this.ga[i].bey(AlsaNor.cj[i, 2] - (int)(AlsaNor.de * AlsaNor.fl - 10f), AlsaNor.cj[i, 3] + 20);
+                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0] - ((int)(AlsaNor.de * AlsaNor.screenScaleFactorX * 2f) - (int)(44f * AlsaNor.screenScaleFactorX)), AlsaNor.layoutPositions[i, 1]);
+                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.de * AlsaNor.screenScaleFactorX - 10f), AlsaNor.layoutPositions[i, 3] + 20);
                     }
                     else
                     {
-                        this.gb[i].bgg(AlsaNor.cj[i, 0], AlsaNor.cj[i, 1]);
-                        this.ga[i].bey(AlsaNor.cj[i, 2], AlsaNor.cj[i, 3]);
+                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0], AlsaNor.layoutPositions[i, 1]);
+                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2], AlsaNor.layoutPositions[i, 3]);
                     }
                 }
                 else
                 {
-                    this.gb[i].bgg(AlsaNor.cj[i, 0], AlsaNor.cj[i, 1]);
-                    this.ga[i].bey(AlsaNor.cj[i, 2], AlsaNor.cj[i, 3]);
+                    this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0], AlsaNor.layoutPositions[i, 1]);
+                    this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2], AlsaNor.layoutPositions[i, 3]);
                 }
-                this.gc[i].bdf(AlsaNor.cj[i, 4], AlsaNor.cj[i, 5]);
-                this.gd[i].bhd(AlsaNor.cj[i, 6], AlsaNor.cj[i, 7]);
+                this.gc[i].SetCoors(AlsaNor.layoutPositions[i, 4], AlsaNor.layoutPositions[i, 5]);
+                this.gd[i].Setup(AlsaNor.layoutPositions[i, 6], AlsaNor.layoutPositions[i, 7]);
             }
+        }
+
+        /// <summary>
+        /// Stops the running game: the poker manager is dropped, so the gameplay screen stops
+        /// updating it and jf leaves the live stacks alone (both test for a null Poker).
+        /// </summary>
+        internal void StopGame()
+        {
+            this.Poker = null;
         }
 
         /// <summary>
         /// Leaves the game for the main menu. It resets the shared components and stacks, removes
         /// every open screen, then adds the background before the menu so the menu is drawn on top.
         /// </summary>
-        internal void io(object sender, EventArgs e)
+        internal void ReturnToMainMenu(object sender, EventArgs e)
         {
             AlsaNor.cc.bey();
-            AlsaNor.cg.bhd();
-            AlsaNor.cd.bgg();
-            AlsaNor.ce.bdf();
-            AlsaNor.cf.bke();
-            AlsaNor.fd.jf();
+            AlsaNor.cg.Hide();
+            AlsaNor.cd.ClearDeal();
+            AlsaNor.ce.DrawResume();
+            AlsaNor.gameUserComponent.HidePanels();
+            this.jf();
             // The screen list is taken as an array before the loop, so removing screens does not
             // disturb the loop.
-            GameScreen[] screens = AlsaNor.fe.bwp();
+            GameScreen[] screens = AlsaNor.screenManager.GetScreens();
             for (int i = 0; i < screens.Length; i++)
             {
                 GameScreen screen = screens[i];
-                AlsaNor.fe.boc(screen);
+                AlsaNor.screenManager.RemoveScreen(screen);
             }
             // These flags are cleared before the menu screens are added, so the menu starts
             // without them.
             AlsaNor.ep = false;
             AlsaNor.es = false;
-            AlsaNor.eo = false;
-            AlsaNor.fe.boc(new BackgroundScreen(), null);
-            AlsaNor.fe.boc(new MainMenuScreen(), null);
+            AlsaNor.isPauseScreenActive = false;
+            AlsaNor.screenManager.AddScreen(new BackgroundScreen(), null);
+            AlsaNor.screenManager.AddScreen(new MainMenuScreen(), null);
         }
     }
 }

@@ -17,11 +17,11 @@ namespace AlsaNor
 		private int targetX;
 		private int targetY;
 
-		internal GamePlayerComponent(Game game, SpriteBatch spriteBatch)
+		internal GamePlayerComponent(Game game)
 			: base(game)
 		{
 			this.game = game;
-			this.spriteBatch = spriteBatch;
+			this.spriteBatch = (SpriteBatch)game.Services.GetService(typeof(SpriteBatch));
 		}
 
 		private int EventId { get; set; }
@@ -74,29 +74,35 @@ namespace AlsaNor
 			display = false;
 		}
 
+		protected override void LoadContent()
+		{
+			Execute();
+			base.LoadContent();
+		}
+
 		internal void Execute()
 		{
-			if (AlsaNor.currentGame == Games.Rummy500)
+			if (AlsaNor.CurrentGame == Games.Rummy500)
 			{
-				rect.X = (int)(500f * AlsaNor.xRatio);
+				rect.X = (int)(500f * AlsaNor.screenScaleFactorX);
 			}
 			else
 			{
-				rect.X = (int)(345f * AlsaNor.xRatio);
+				rect.X = (int)(345f * AlsaNor.screenScaleFactorX);
 			}
 			// Draw uses rect, so Execute must run first or the panel has zero size.
-			rect.Y = (int)(8f * AlsaNor.yRatio);
-			rect.Width = (int)(120f * AlsaNor.xRatio);
-			rect.Height = (int)(81f * AlsaNor.yRatio);
+			rect.Y = (int)(8f * AlsaNor.screenScaleFactorY);
+			rect.Width = (int)(120f * AlsaNor.screenScaleFactorX);
+			rect.Height = (int)(81f * AlsaNor.screenScaleFactorY);
 		}
 
 		public override void Draw(GameTime gameTime)
 		{
-			if (!AlsaNor.gameRunning || AlsaNor.paused)
+			if (!AlsaNor.isGameRunning || AlsaNor.isPauseScreenActive)
 			{
 				return;
 			}
-			if (AlsaNor.dialogOpen)
+			if (AlsaNor.popupShowing)
 			{
 				return;
 			}
@@ -116,34 +122,34 @@ namespace AlsaNor
 					case 10:
 						pos.X = Partner.TextX;
 						pos.Y = Partner.TextY;
-						spriteBatch.DrawString(AlsaNor.assets.regularFont, CSStrings.ni, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						spriteBatch.DrawString(AlsaNor.gameManager.regularFont, CSStrings.ni, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						if (AlsaNor.focusX != 3 && AlsaNor.focusX != -1 && AlsaNor.focusY != 3 && AlsaNor.focusY != -1 && !Owner.isAllIn)
 						{
 							pos.X = AlsaNor.layoutPositions[3, 6];
 							pos.Y = AlsaNor.layoutPositions[3, 7];
-							spriteBatch.DrawString(AlsaNor.assets.regularFont, CSStrings.nj, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, CSStrings.nj, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						}
 						break;
 					case 2:
 						pos.X = Partner.TextX;
 						pos.Y = Partner.TextY;
-						spriteBatch.DrawString(AlsaNor.assets.regularFont, CSStrings.np, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						spriteBatch.DrawString(AlsaNor.gameManager.regularFont, CSStrings.np, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						break;
 					case 3:
 						pos.X = Partner.TextX;
 						pos.Y = Partner.TextY;
-						spriteBatch.DrawString(AlsaNor.assets.regularFont, CSStrings.nu, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+						spriteBatch.DrawString(AlsaNor.gameManager.regularFont, CSStrings.nu, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						break;
 					case 1:
 						statusText = CSStrings.ng;
 						allInText = null;
 						break;
 					case 0:
-						if (Owner.GetPlayPosition() == AlsaNor.curPlayer)
+						if (Owner.GetSeat() == AlsaNor.currentPlayerIndex)
 						{
-							if (AlsaNor.assets.IsRuleOn(RULES.GroupPlay))
+							if (AlsaNor.gameManager.IsRuleEnabled(RULES.GroupPlay))
 							{
-								Owner.GetStatusText(ref statusText, ref allInText);
+								Owner.GetActionText(ref statusText, ref allInText);
 							}
 						}
 						break;
@@ -156,55 +162,55 @@ namespace AlsaNor
 			}
 			// The panel background draws whenever GroupPlay is on, even when hidden; only the text
 			// depends on display.
-			if (AlsaNor.assets.IsRuleOn(RULES.GroupPlay) && !AlsaNor.paused && AlsaNor.currentGame > 0)
+			if (AlsaNor.gameManager.IsRuleEnabled(RULES.GroupPlay) && !AlsaNor.isPauseScreenActive && AlsaNor.CurrentGame > 0)
 			{
-				spriteBatch.Draw(AlsaNor.assets.assetObjects[StringTable.Get(10925)], rect, Color.White);
+				spriteBatch.Draw(AlsaNor.gameManager.hw[v.bpr(10925)], rect, Color.White);
 				if (display)
 				{
 					if (AlsaNor.playFortune)
 					{
 						// With playFortune on, these texts replace whatever an event set, on every
 						// frame.
-						statusText = StringTable.Get(10934);
-						allInText = StringTable.Get(10929);
+						statusText = v.bpr(10934);
+						allInText = v.bpr(10929);
 					}
-					if (Owner.GetPlayPosition() == AlsaNor.curPlayer)
+					if (Owner.GetSeat() == AlsaNor.currentPlayerIndex)
 					{
 						pos.X = rect.X;
 						pos.Y = rect.Y;
 						if (statusText != null)
 						{
-							Vector2 stringSize = AlsaNor.assets.regularFont.MeasureString(statusText);
-							if (AlsaNor.currentGame == Games.Rummy500)
+							Vector2 stringSize = AlsaNor.gameManager.regularFont.MeasureString(statusText);
+							if (AlsaNor.CurrentGame == Games.Rummy500)
 							{
 								// The text is drawn scaled by xRatio, so its measured width is
 								// scaled too before halving; this centres it on base x 558.
-								strPos.X = 558f * AlsaNor.xRatio - stringSize.X * AlsaNor.xRatio / 2f;
-								strPos.Y = 50f * AlsaNor.yRatio - stringSize.Y * AlsaNor.yRatio / 2f;
+								strPos.X = 558f * AlsaNor.screenScaleFactorX - stringSize.X * AlsaNor.screenScaleFactorX / 2f;
+								strPos.Y = 50f * AlsaNor.screenScaleFactorY - stringSize.Y * AlsaNor.screenScaleFactorY / 2f;
 							}
 							else
 							{
-								strPos.X = 406f * AlsaNor.xRatio - stringSize.X * AlsaNor.xRatio / 2f;
-								strPos.Y = 47f * AlsaNor.yRatio - stringSize.Y * AlsaNor.yRatio / 2f;
+								strPos.X = 406f * AlsaNor.screenScaleFactorX - stringSize.X * AlsaNor.screenScaleFactorX / 2f;
+								strPos.Y = 47f * AlsaNor.screenScaleFactorY - stringSize.Y * AlsaNor.screenScaleFactorY / 2f;
 							}
-							spriteBatch.DrawString(AlsaNor.assets.regularFont, statusText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, statusText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						}
 						if (allInText != null)
 						{
-							Vector2 stringSize = AlsaNor.assets.regularFont.MeasureString(allInText);
-							if (AlsaNor.currentGame == Games.Rummy500)
+							Vector2 stringSize = AlsaNor.gameManager.regularFont.MeasureString(allInText);
+							if (AlsaNor.CurrentGame == Games.Rummy500)
 							{
-								strPos.X = 558f * AlsaNor.xRatio - stringSize.X * AlsaNor.xRatio / 2f;
+								strPos.X = 558f * AlsaNor.screenScaleFactorX - stringSize.X * AlsaNor.screenScaleFactorX / 2f;
 								// Same centre as the status line, shifted 17 base units down so
 								// the two lines stack.
-								strPos.Y = 50f * AlsaNor.yRatio - stringSize.Y * AlsaNor.yRatio / 2f + 17f * AlsaNor.yRatio;
+								strPos.Y = 50f * AlsaNor.screenScaleFactorY - stringSize.Y * AlsaNor.screenScaleFactorY / 2f + 17f * AlsaNor.screenScaleFactorY;
 							}
 							else
 							{
-								strPos.X = 406f * AlsaNor.xRatio - stringSize.X * AlsaNor.xRatio / 2f;
-								strPos.Y = 47f * AlsaNor.yRatio - stringSize.Y * AlsaNor.yRatio / 2f + 17f * AlsaNor.yRatio;
+								strPos.X = 406f * AlsaNor.screenScaleFactorX - stringSize.X * AlsaNor.screenScaleFactorX / 2f;
+								strPos.Y = 47f * AlsaNor.screenScaleFactorY - stringSize.Y * AlsaNor.screenScaleFactorY / 2f + 17f * AlsaNor.screenScaleFactorY;
 							}
-							spriteBatch.DrawString(AlsaNor.assets.regularFont, allInText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.xRatio, SpriteEffects.None, 0f);
+							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, allInText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						}
 					}
 				}
@@ -220,8 +226,15 @@ namespace AlsaNor
 			display = true;
 		}
 
+		/// <summary>
+		/// Like Init, but the labels show only for the timed window that statusTimer starts.
+		/// </summary>
 		internal void Prepare(Player aplayer, GamePlayerComponent agpc, int aeventID)
 		{
+			EventId = aeventID;
+			Owner = aplayer;
+			Partner = agpc;
+			statusTimer = 1;
 		}
 	}
 }

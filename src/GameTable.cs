@@ -68,7 +68,7 @@ namespace AlsaNor
 
         internal void Load()
         {
-            this.Corners = AlsaNor.Graphs.Textures["card_holder"];
+            this.Corners = AlsaNor.gameManager.hw["card_holder"];
         }
 
 

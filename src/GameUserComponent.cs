@@ -53,19 +53,19 @@ namespace AlsaNor
         int amount3 = 0;
         int baseAmount = 0;
 
-        static string KeyChoice1 { get { return StringTable.Get(4006); } }
-        static string KeyChoice3 { get { return StringTable.Get(4012); } }
-        static string KeyChoice4 { get { return StringTable.Get(5493); } }
-        static string KeyChoice5 { get { return StringTable.Get(4022); } }
-        static string KeyAmount1 { get { return StringTable.Get(11535); } }
-        static string KeyAmount2 { get { return StringTable.Get(11558); } }
-        static string KeyAmount3 { get { return StringTable.Get(11536); } }
-        static string KeyAction0 { get { return StringTable.Get(11542); } }
-        static string KeyAction1 { get { return StringTable.Get(11547); } }
-        static string KeyAction2 { get { return StringTable.Get(11553); } }
-        static string KeyAction3 { get { return StringTable.Get(11525); } }
-        static string KeyAction4 { get { return StringTable.Get(11520); } }
-        static string KeyConfirm { get { return StringTable.Get(11541); } }
+        static string KeyChoice1 { get { return v.bpr(4006); } }
+        static string KeyChoice3 { get { return v.bpr(4012); } }
+        static string KeyChoice4 { get { return v.bpr(5493); } }
+        static string KeyChoice5 { get { return v.bpr(4022); } }
+        static string KeyAmount1 { get { return v.bpr(11535); } }
+        static string KeyAmount2 { get { return v.bpr(11558); } }
+        static string KeyAmount3 { get { return v.bpr(11536); } }
+        static string KeyAction0 { get { return v.bpr(11542); } }
+        static string KeyAction1 { get { return v.bpr(11547); } }
+        static string KeyAction2 { get { return v.bpr(11553); } }
+        static string KeyAction3 { get { return v.bpr(11525); } }
+        static string KeyAction4 { get { return v.bpr(11520); } }
+        static string KeyConfirm { get { return v.bpr(11541); } }
 
         internal int Value3
         {
@@ -209,27 +209,27 @@ namespace AlsaNor
             // its key by index. Every key has to be distinct, since Dictionary.Add throws on a
             // duplicate.
             string[] keys = { KeyChoice3, KeyChoice4, KeyAmount1, KeyAmount2, KeyAmount3, KeyChoice5, KeyChoice1 };
-            string[] names = { StringTable.Get(11564), StringTable.Get(11564), StringTable.Get(11582), StringTable.Get(11588), StringTable.Get(11595), StringTable.Get(11615), StringTable.Get(11616) };
+            string[] names = { v.bpr(11564), v.bpr(11564), v.bpr(11582), v.bpr(11588), v.bpr(11595), v.bpr(11615), v.bpr(11616) };
 
-            int offwidth = (int)(112f * AlsaNor.rw);
-            int offheight = (int)(45f * AlsaNor.rh);
-            int offwidth2 = (int)(230f * AlsaNor.rw);
-            int hintwidth = (int)(170f * AlsaNor.rh);
-            int statswidth = (int)(170f * AlsaNor.rh);
-            int menuwidth = (int)(170f * AlsaNor.rw);
+            int offwidth = (int)(112f * AlsaNor.screenScaleFactorX);
+            int offheight = (int)(45f * AlsaNor.screenScaleFactorY);
+            int offwidth2 = (int)(230f * AlsaNor.screenScaleFactorX);
+            int hintwidth = (int)(170f * AlsaNor.screenScaleFactorX);
+            int statswidth = (int)(170f * AlsaNor.screenScaleFactorX);
+            int menuwidth = (int)(170f * AlsaNor.screenScaleFactorX);
 
-            string buttonName = StringTable.Get(11564);
-            string frame = StringTable.Get(11637);
+            string buttonName = v.bpr(11564);
+            string frame = v.bpr(11637);
 
             for (int i = 0; i < keys.Length; i++)
             {
-                Button offB = new Button(names[i], frame, AlsaNor.factorysprite.fancyfont, game);
+                Button offB = new Button(names[i], frame, AlsaNor.gameManager.regularFont, game);
                 offB.Text = keys[i];
 
                 // Each panel is offset by its index times offwidth along the bottom edge, so with
-                // rw 1 the seventh (i = 6) starts 10 + 672 px from the left.
-                offB.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Left + (int)(10f * AlsaNor.rw) + i * offwidth, AlsaNor.factorysprite.screenbounds.Bottom - offheight, offwidth, offheight);
-                offB.Skin = AlsaNor.factorysprite.actionskin;
+                // screenScaleFactorX 1 the seventh (i = 6) starts 10 + 672 px from the left.
+                offB.Position = new Rectangle(AlsaNor.ScreenBounds.Left + (int)(10f * AlsaNor.screenScaleFactorX) + i * offwidth, AlsaNor.ScreenBounds.Bottom - offheight, offwidth, offheight);
+                offB.Skin = AlsaNor.actionskin;
 
                 offB.Visible = false;
                 offB.Enabled = false;
@@ -251,10 +251,15 @@ namespace AlsaNor
             panels[KeyChoice5].MouseClick += new EventHandler(Choice5_MouseClick);
             panels[KeyChoice1].MouseClick += new EventHandler(Choice1_MouseClick);
 
-            b_leave = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
-            b_leave.Text = StringTable.Get(4284);
-            b_leave.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Left, AlsaNor.factorysprite.screenbounds.Bottom - offheight, offwidth2, offheight);
-            b_leave.Skin = AlsaNor.factorysprite.menuskin;
+            AlsaNor.FoldButton = panels[KeyChoice1];
+            AlsaNor.CheckButton = panels[KeyChoice3];
+            AlsaNor.CallButton = panels[KeyChoice4];
+            AlsaNor.RaiseButton = panels[KeyAmount1];
+
+            b_leave = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
+            b_leave.Text = v.bpr(4284);
+            b_leave.Position = new Rectangle(AlsaNor.ScreenBounds.Left, AlsaNor.ScreenBounds.Bottom - offheight, offwidth2, offheight);
+            b_leave.Skin = AlsaNor.menuskin;
             b_leave.Visible = false;
             b_leave.Enabled = false;
 
@@ -263,10 +268,10 @@ namespace AlsaNor
 
             Game.Components.Add(b_leave);
 
-            b_hint = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
-            b_hint.Text = StringTable.Get(5570);
-            b_hint.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Left + 5, AlsaNor.factorysprite.screenbounds.Top + 5, hintwidth, offheight);
-            b_hint.Skin = AlsaNor.factorysprite.menuskin;
+            b_hint = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
+            b_hint.Text = v.bpr(5570);
+            b_hint.Position = new Rectangle(AlsaNor.ScreenBounds.Left + 5, AlsaNor.ScreenBounds.Top + 5, hintwidth, offheight);
+            b_hint.Skin = AlsaNor.menuskin;
             b_hint.Visible = false;
             b_hint.Enabled = false;
 
@@ -275,10 +280,10 @@ namespace AlsaNor
 
             Game.Components.Add(b_hint);
 
-            b_menu = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
-            b_menu.Text = StringTable.Get(11672);
-            b_menu.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Right - menuwidth - 3, AlsaNor.factorysprite.screenbounds.Top + 3, menuwidth, offheight);
-            b_menu.Skin = AlsaNor.factorysprite.menuskin;
+            b_menu = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
+            b_menu.Text = v.bpr(11672);
+            b_menu.Position = new Rectangle(AlsaNor.ScreenBounds.Right - menuwidth - 3, AlsaNor.ScreenBounds.Top + 3, menuwidth, offheight);
+            b_menu.Skin = AlsaNor.menuskin;
             b_menu.Visible = false;
             b_menu.Enabled = false;
 
@@ -287,10 +292,10 @@ namespace AlsaNor
 
             Game.Components.Add(b_menu);
 
-            b_stats = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
-            b_stats.Text = StringTable.Get(11655);
-            b_stats.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Right - statswidth - 3, AlsaNor.factorysprite.screenbounds.Bottom - offheight, statswidth, offheight);
-            b_stats.Skin = AlsaNor.factorysprite.menuskin;
+            b_stats = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
+            b_stats.Text = v.bpr(11655);
+            b_stats.Position = new Rectangle(AlsaNor.ScreenBounds.Right - statswidth - 3, AlsaNor.ScreenBounds.Bottom - offheight, statswidth, offheight);
+            b_stats.Skin = AlsaNor.menuskin;
             b_stats.Visible = false;
             b_stats.Enabled = false;
 
@@ -301,17 +306,17 @@ namespace AlsaNor
 
             // From here the width and height are rescaled for the action buttons. offwidth2 keeps
             // its earlier value and is reused as the confirm button's width.
-            offwidth = (int)(AlsaNor.actionwidth * AlsaNor.rw);
-            offheight = (int)(AlsaNor.actionheight * AlsaNor.rh);
+            offwidth = (int)(AlsaNor.actionwidth * AlsaNor.screenScaleFactorX);
+            offheight = (int)(AlsaNor.actionheight * AlsaNor.screenScaleFactorY);
 
             {
-                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyAction0;
                 // The five action buttons sit in one row with a 4-pixel gap, starting one button
-                // width plus 4 left of cp[3,0]. Button n sits at cp[3,0] plus (n − 1) × (width +
+                // width plus 4 left of layoutPositions[3,0]. Button n sits at layoutPositions[3,0] plus (n − 1) × (width +
                 // 4).
-                off.Position = new Rectangle(AlsaNor.cp[3, 0] - (offwidth + 4), AlsaNor.cp[3, 1], offwidth, offheight);
-                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] - (offwidth + 4), AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
@@ -327,10 +332,10 @@ namespace AlsaNor
             panels[KeyAction0].MouseClick += new EventHandler(Action0_MouseClick);
 
             {
-                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyAction1;
-                off.Position = new Rectangle(AlsaNor.cp[3, 0], AlsaNor.cp[3, 1], offwidth, offheight);
-                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0], AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
@@ -344,10 +349,10 @@ namespace AlsaNor
             panels[KeyAction1].MouseClick += new EventHandler(Action1_MouseClick);
 
             {
-                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyAction2;
-                off.Position = new Rectangle(AlsaNor.cp[3, 0] + offwidth + 4, AlsaNor.cp[3, 1], offwidth, offheight);
-                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth + 4, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
@@ -361,10 +366,10 @@ namespace AlsaNor
             panels[KeyAction2].MouseClick += new EventHandler(Action2_MouseClick);
 
             {
-                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyAction3;
-                off.Position = new Rectangle(AlsaNor.cp[3, 0] + offwidth * 2 + 8, AlsaNor.cp[3, 1], offwidth, offheight);
-                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth * 2 + 8, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
@@ -378,10 +383,10 @@ namespace AlsaNor
             panels[KeyAction3].MouseClick += new EventHandler(Action3_MouseClick);
 
             {
-                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+                Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyAction4;
-                off.Position = new Rectangle(AlsaNor.cp[3, 0] + offwidth * 3 + 12, AlsaNor.cp[3, 1], offwidth, offheight);
-                off.Skin = AlsaNor.factorysprite.actionskin;
+                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth * 3 + 12, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
@@ -395,12 +400,12 @@ namespace AlsaNor
             panels[KeyAction4].MouseClick += new EventHandler(Action4_MouseClick);
 
             {
-                int confirmheight = (int)(45f * AlsaNor.rh);
+                int confirmheight = (int)(45f * AlsaNor.screenScaleFactorY);
 
-                Button off = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
-                off.Text = StringTable.Get(11658);
-                off.Position = new Rectangle(AlsaNor.factorysprite.screenbounds.Left + 10, AlsaNor.factorysprite.screenbounds.Bottom - confirmheight, offwidth2, confirmheight);
-                off.Skin = AlsaNor.factorysprite.actionskin;
+                Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
+                off.Text = v.bpr(11658);
+                off.Position = new Rectangle(AlsaNor.ScreenBounds.Left + 10, AlsaNor.ScreenBounds.Bottom - confirmheight, offwidth2, confirmheight);
+                off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
@@ -410,10 +415,11 @@ namespace AlsaNor
             }
 
             panels[KeyConfirm].MouseClick += new EventHandler(Confirm_MouseClick);
+            AlsaNor.DealButton = panels[KeyConfirm];
 
             Game.IsMouseVisible = true;
 
-            soundOn = AlsaNor.engine.RuleEnabled(RULES.Rule22);
+            soundOn = AlsaNor.gameManager.IsRuleEnabled(RULES.Rule22);
 
             // When no dialog is showing, Prepare returns here. The dialogButton built below is
             // never added to Game.Components or stored.
@@ -424,7 +430,7 @@ namespace AlsaNor
             int x = (viewport.Bounds.Width - 300) / 2 + 10;
             int y = 0;
 
-            Button dialogButton = new Button(buttonName, frame, AlsaNor.factorysprite.fancyfont, game);
+            Button dialogButton = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
             dialogButton.Text = "";
             dialogButton.Position = new Rectangle(x, y, 300, 50);
             dialogButton.Visible = false;
@@ -434,31 +440,31 @@ namespace AlsaNor
         internal void ArrangeActionButtons()
         {
             int shift = 0;
-            int width = (int)(AlsaNor.actionwidth * AlsaNor.rw);
-            int height = (int)(AlsaNor.actionheight * AlsaNor.rh);
-            Games current = AlsaNor.currentgame;
+            int width = (int)(AlsaNor.actionwidth * AlsaNor.screenScaleFactorX);
+            int height = (int)(AlsaNor.actionheight * AlsaNor.screenScaleFactorY);
+            Games current = AlsaNor.CurrentGame;
 
             // The shift is measured from KeyAction0's current X but applied to the X values saved
             // in Prepare. For games outside these ranges the method returns, leaving the buttons
             // wherever they were placed last.
             if (current >= Games.Game6 && current <= Games.Game9)
             {
-                shift = AlsaNor.cp[3, 0] - (width + 4) - panels[KeyAction0].Position.X;
+                shift = AlsaNor.layoutPositions[3, 0] - (width + 4) - panels[KeyAction0].Position.X;
             }
             else if (current == Games.Game15 || current == Games.Game34)
             {
                 // For Game15 and Game34 the row starts 2 × width minus 44 scaled units left of the
-                // anchor. With width 100 and rw 1, that puts KeyAction0 at cp[3,0] minus 56.
-                shift = AlsaNor.cp[3, 0] - (width * 2 - (int)(44f * AlsaNor.rw)) - panels[KeyAction0].Position.X;
+                // anchor. With width 100 and screenScaleFactorX 1, that puts KeyAction0 at layoutPositions[3,0] minus 56.
+                shift = AlsaNor.layoutPositions[3, 0] - (width * 2 - (int)(44f * AlsaNor.screenScaleFactorX)) - panels[KeyAction0].Position.X;
             }
             else
                 return;
 
-            panels[KeyAction0].Position = new Rectangle(actionX0 + shift, AlsaNor.cp[3, 1], width, height);
-            panels[KeyAction1].Position = new Rectangle(actionX1 + shift, AlsaNor.cp[3, 1], width, height);
-            panels[KeyAction2].Position = new Rectangle(actionX2 + shift, AlsaNor.cp[3, 1], width, height);
-            panels[KeyAction3].Position = new Rectangle(actionX3 + shift, AlsaNor.cp[3, 1], width, height);
-            panels[KeyAction4].Position = new Rectangle(actionX4 + shift, AlsaNor.cp[3, 1], width, height);
+            panels[KeyAction0].Position = new Rectangle(actionX0 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyAction1].Position = new Rectangle(actionX1 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyAction2].Position = new Rectangle(actionX2 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyAction3].Position = new Rectangle(actionX3 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyAction4].Position = new Rectangle(actionX4 + shift, AlsaNor.layoutPositions[3, 1], width, height);
         }
 
         public override void Update(GameTime gameTime)
@@ -469,10 +475,10 @@ namespace AlsaNor
 
         public override void Draw(GameTime gameTime)
         {
-            if (!AlsaNor.ingame || AlsaNor.busy)
+            if (!AlsaNor.isGameRunning || AlsaNor.busy)
                 return;
 
-            if (AlsaNor.hideui)
+            if (AlsaNor.isPauseScreenActive)
                 return;
 
             b_menu.Visible = true;
@@ -482,7 +488,7 @@ namespace AlsaNor
             // only in Mode1 and only while the leave button is hidden.
             if (!(dialogBOpen || dialogCOpen || dialogAOpen || dialogAltOpen))
             {
-                if (AlsaNor.gamemode == GameModes.Mode1 && !b_leave.Visible)
+                if (AlsaNor.CurrentGameMode == GameModes.Mode1 && !b_leave.Visible)
                 {
                     b_hint.Visible = true;
                     b_hint.Enabled = true;
@@ -505,40 +511,40 @@ namespace AlsaNor
 
                 // The inner check for Game13 can never be true inside this branch, because the
                 // outer condition admits only Game6 and Game15.
-                if (AlsaNor.currentgame == Games.Game6 || AlsaNor.currentgame == Games.Game15)
+                if (AlsaNor.CurrentGame == Games.Game6 || AlsaNor.CurrentGame == Games.Game15)
                 {
                     panels[KeyAction3].Enabled = true;
 
-                    if (AlsaNor.currentgame == Games.Game6)
+                    if (AlsaNor.CurrentGame == Games.Game6)
                     {
-                        panels[KeyConfirm].Text = StringTable.Get(11685);
+                        panels[KeyConfirm].Text = v.bpr(11685);
                     }
-                    else if (AlsaNor.currentgame == Games.Game13)
+                    else if (AlsaNor.CurrentGame == Games.Game13)
                     {
-                        panels[KeyConfirm].Text = StringTable.Get(11701);
+                        panels[KeyConfirm].Text = v.bpr(11701);
                     }
-                    else if (AlsaNor.currentgame == Games.Game15)
+                    else if (AlsaNor.CurrentGame == Games.Game15)
                     {
                         panels[KeyAction4].Enabled = true;
-                        panels[KeyConfirm].Text = StringTable.Get(11713);
+                        panels[KeyConfirm].Text = v.bpr(11713);
                     }
                 }
                 else
                 {
-                    if (AlsaNor.currentgame == Games.Game7 || AlsaNor.currentgame == Games.Game10 || AlsaNor.currentgame == Games.Game8)
+                    if (AlsaNor.CurrentGame == Games.Game7 || AlsaNor.CurrentGame == Games.Game10 || AlsaNor.CurrentGame == Games.Game8)
                     {
-                        panels[KeyConfirm].Text = StringTable.Get(11741);
+                        panels[KeyConfirm].Text = v.bpr(11741);
                     }
-                    else if (AlsaNor.currentgame == Games.Game9)
+                    else if (AlsaNor.CurrentGame == Games.Game9)
                     {
-                        panels[KeyConfirm].Text = StringTable.Get(11756);
+                        panels[KeyConfirm].Text = v.bpr(11756);
                     }
                 }
 
                 panels[KeyConfirm].Enabled = true;
                 panels[KeyConfirm].Visible = true;
 
-                if (AlsaNor.gamemode == GameModes.Mode1)
+                if (AlsaNor.CurrentGameMode == GameModes.Mode1)
                 {
                     b_hint.Visible = true;
                     b_hint.Enabled = true;
@@ -556,35 +562,35 @@ namespace AlsaNor
                         if (AlsaNor.DialogShowing())
                             AlsaNor.CloseDialog(false);
 
-                        if (AlsaNor.currentgame != Games.Game35)
+                        if (AlsaNor.CurrentGame != Games.Game35)
                         {
                             panels[KeyChoice1].Text = KeyChoice1;
                             panels[KeyChoice1].Visible = true;
                             panels[KeyChoice1].Enabled = true;
                         }
 
-                        if (AlsaNor.dialogtype != DialogType.Type6)
+                        if (AlsaNor.dialogType != DialogType.Type6)
                         {
-                            if (AlsaNor.dialogtype == DialogType.Type4)
+                            if (AlsaNor.dialogType == DialogType.Type4)
                             {
                                 // With a base amount, the Choice4 panel shows it and the amount
                                 // labels use format 11021. Without one, they use format 7861.
                                 // Amount panels with a value of 0 or less are never shown.
                                 if (baseAmount > 0)
                                 {
-                                    panels[KeyChoice4].Text = string.Format(StringTable.Get(11015), baseAmount);
+                                    panels[KeyChoice4].Text = string.Format(v.bpr(11015), baseAmount);
                                     panels[KeyChoice4].Enabled = true;
                                     panels[KeyChoice4].Visible = true;
 
-                                    panels[KeyAmount1].Text = string.Format(StringTable.Get(11021), amount1);
-                                    panels[KeyAmount2].Text = string.Format(StringTable.Get(11021), amount2);
-                                    panels[KeyAmount3].Text = string.Format(StringTable.Get(11021), amount3);
+                                    panels[KeyAmount1].Text = string.Format(v.bpr(11021), amount1);
+                                    panels[KeyAmount2].Text = string.Format(v.bpr(11021), amount2);
+                                    panels[KeyAmount3].Text = string.Format(v.bpr(11021), amount3);
                                 }
                                 else
                                 {
-                                    panels[KeyAmount1].Text = string.Format(StringTable.Get(7861), amount1);
-                                    panels[KeyAmount2].Text = string.Format(StringTable.Get(7861), amount2);
-                                    panels[KeyAmount3].Text = string.Format(StringTable.Get(7861), amount3);
+                                    panels[KeyAmount1].Text = string.Format(v.bpr(7861), amount1);
+                                    panels[KeyAmount2].Text = string.Format(v.bpr(7861), amount2);
+                                    panels[KeyAmount3].Text = string.Format(v.bpr(7861), amount3);
                                 }
 
                                 if (amount1 > 0)
@@ -607,7 +613,7 @@ namespace AlsaNor
                             {
                                 if (baseAmount > 0)
                                 {
-                                    panels[KeyChoice4].Text = string.Format(StringTable.Get(11015), baseAmount);
+                                    panels[KeyChoice4].Text = string.Format(v.bpr(11015), baseAmount);
                                     panels[KeyChoice4].Enabled = true;
                                     panels[KeyChoice4].Visible = true;
                                 }
@@ -635,9 +641,9 @@ namespace AlsaNor
                             panels[KeyChoice3].Enabled = true;
                             panels[KeyChoice3].Visible = true;
 
-                            panels[KeyAmount1].Text = string.Format(StringTable.Get(11021), amount1);
-                            panels[KeyAmount2].Text = string.Format(StringTable.Get(11021), amount2);
-                            panels[KeyAmount3].Text = string.Format(StringTable.Get(11021), amount3);
+                            panels[KeyAmount1].Text = string.Format(v.bpr(11021), amount1);
+                            panels[KeyAmount2].Text = string.Format(v.bpr(11021), amount2);
+                            panels[KeyAmount3].Text = string.Format(v.bpr(11021), amount3);
                         }
                         else
                         {
@@ -645,9 +651,9 @@ namespace AlsaNor
                             panels[KeyChoice4].Enabled = true;
                             panels[KeyChoice4].Visible = true;
 
-                            panels[KeyAmount1].Text = string.Format(StringTable.Get(7861), amount1);
-                            panels[KeyAmount2].Text = string.Format(StringTable.Get(7861), amount2);
-                            panels[KeyAmount3].Text = string.Format(StringTable.Get(7861), amount3);
+                            panels[KeyAmount1].Text = string.Format(v.bpr(7861), amount1);
+                            panels[KeyAmount2].Text = string.Format(v.bpr(7861), amount2);
+                            panels[KeyAmount3].Text = string.Format(v.bpr(7861), amount3);
                         }
 
                         if (amount1 > 0)
@@ -681,7 +687,7 @@ namespace AlsaNor
                         panels[KeyChoice1].Visible = true;
                         panels[KeyChoice1].Enabled = true;
 
-                        if (AlsaNor.dialogtype != DialogType.Type6)
+                        if (AlsaNor.dialogType != DialogType.Type6)
                         {
                             if (!dialogAFixed)
                             {
@@ -695,7 +701,7 @@ namespace AlsaNor
 
                                 if (amount3 > 0)
                                 {
-                                    panels[KeyAmount3].Text = string.Format(StringTable.Get(7861), amount3);
+                                    panels[KeyAmount3].Text = string.Format(v.bpr(7861), amount3);
                                     panels[KeyAmount3].Enabled = true;
                                     panels[KeyAmount3].Visible = true;
                                 }
@@ -703,14 +709,14 @@ namespace AlsaNor
 
                             if (amount1 > 0)
                             {
-                                panels[KeyAmount1].Text = string.Format(StringTable.Get(7861), amount1);
+                                panels[KeyAmount1].Text = string.Format(v.bpr(7861), amount1);
                                 panels[KeyAmount1].Enabled = true;
                                 panels[KeyAmount1].Visible = true;
                             }
 
                             if (amount2 > 0)
                             {
-                                panels[KeyAmount2].Text = string.Format(StringTable.Get(7861), amount2);
+                                panels[KeyAmount2].Text = string.Format(v.bpr(7861), amount2);
                                 panels[KeyAmount2].Enabled = true;
                                 panels[KeyAmount2].Visible = true;
                             }
@@ -739,7 +745,7 @@ namespace AlsaNor
 
             if (mouse.LeftButton == ButtonState.Pressed)
                 down = true;
-            else if (input.IsTouching)
+            else if (input.IsPressedKey)
                 down = true;
 
             if (!down)
@@ -782,7 +788,7 @@ namespace AlsaNor
             int flags = 0;
             int limit = 0;
 
-            switch (AlsaNor.currentgame)
+            switch (AlsaNor.CurrentGame)
             {
                 case Games.Game6:
                 case Games.Game9:
@@ -802,31 +808,31 @@ namespace AlsaNor
             if (AlsaNor.busy)
             {
                 if (soundOn)
-                    AudioManager.Play(StringTable.Get(5235));
+                    AudioManager.PlaySound(v.bpr(5235));
                 return;
             }
 
-            flags = AlsaNor.engine.table.GetActionFlags(AlsaNor.currentid, index);
+            flags = AlsaNor.gameManager.Poker.GetCardFlags(AlsaNor.humanSeat, index);
 
             // Once the number of selected actions equals the game's limit, only a click on an
             // already selected action (bit 8 set) is allowed through, so the player can deselect
             // but never select past the limit. A limit of 0, for games not listed, means no cap.
-            if (limit > 0 && AlsaNor.engine.table.CountActions(AlsaNor.currentid) == limit && (flags & 8) == 0)
+            if (limit > 0 && AlsaNor.gameManager.Poker.CountFlaggedCards(AlsaNor.humanSeat) == limit && (flags & 8) == 0)
             {
                 if (soundOn)
-                    AudioManager.Play(StringTable.Get(5235));
+                    AudioManager.PlaySound(v.bpr(5235));
                 return;
             }
 
             if (soundOn)
-                AudioManager.Play(StringTable.Get(5225));
+                AudioManager.PlaySound(v.bpr(5225));
 
             // Bit 8 marks an action as selected. Subtracting 8 clears it only because the branch
             // has already checked that the bit is set, and the OR sets it otherwise, so a second
             // click on the same action undoes the first.
             flags = (flags & 8) > 0 ? flags - 8 : flags | 8;
 
-            AlsaNor.engine.table.SetActionFlags(AlsaNor.currentid, index, flags);
+            AlsaNor.gameManager.Poker.SetCardState(AlsaNor.humanSeat, index, flags);
         }
 
         private void Confirm_MouseClick(object sender, EventArgs e)
@@ -834,7 +840,7 @@ namespace AlsaNor
             int required = 0;
             int count = 0;
 
-            switch (AlsaNor.currentgame)
+            switch (AlsaNor.CurrentGame)
             {
                 case Games.Game6:
                     required = 2;
@@ -854,16 +860,16 @@ namespace AlsaNor
             if (AlsaNor.busy)
             {
                 if (soundOn)
-                    AudioManager.Play(StringTable.Get(5235));
+                    AudioManager.PlaySound(v.bpr(5235));
                 return;
             }
 
             // Confirm is refused with the error sound until at least the game's required number of
             // actions is selected. For games not listed, required stays 0 and any count passes.
-            if (AlsaNor.engine.table.CountActions(AlsaNor.currentid) < required)
+            if (AlsaNor.gameManager.Poker.CountFlaggedCards(AlsaNor.humanSeat) < required)
             {
                 if (soundOn)
-                    AudioManager.Play(StringTable.Get(5235));
+                    AudioManager.PlaySound(v.bpr(5235));
                 return;
             }
 
@@ -890,7 +896,7 @@ namespace AlsaNor
             // here. Slot 4 has no case in the switch below, so it is never hidden by this loop.
             for (int i = 0; i < count; i++)
             {
-                int flags = AlsaNor.engine.table.GetActionFlags(AlsaNor.currentid, i);
+                int flags = AlsaNor.gameManager.Poker.GetCardFlags(AlsaNor.humanSeat, i);
 
                 if ((flags & 8) > 0)
                 {
@@ -913,7 +919,7 @@ namespace AlsaNor
             }
 
             if (soundOn)
-                AudioManager.Play(StringTable.Get(5225));
+                AudioManager.PlaySound(v.bpr(5225));
         }
 
         private void Leave_MouseClick(object sender, EventArgs e)
@@ -923,56 +929,56 @@ namespace AlsaNor
 
             // The player array is read before StopGame so the acted flags can be cleared
             // afterwards.
-            Player[] players = AlsaNor.engine.table.GetPlayers();
+            Player[] players = AlsaNor.gameManager.Poker.GetPlayers();
 
-            AlsaNor.playing = false;
-            AlsaNor.engine.StopGame();
-            AlsaNor.previousgame = AlsaNor.currentgame;
+            AlsaNor.isGameRunning = false;
+            AlsaNor.gameManager.StopGame();
+            AlsaNor.previousgame = AlsaNor.CurrentGame;
             AlsaNor.screenstate = 5;
-            AlsaNor.tableview.Reset();
-            AlsaNor.cardview.Reset();
+            AlsaNor.gameManager.bsd.Reset();
+            AlsaNor.cd.ClearDeal();
 
-            // This assumes the player array covers indexes from firstseat up to seatend minus 1.
-            for (int i = AlsaNor.firstseat; i < AlsaNor.seatend; i++)
-                players[i].acted = false;
+            // This assumes the player array covers indexes from initialPlayerIndex up to PlayerCount minus 1.
+            for (int i = AlsaNor.initialPlayerIndex; i < AlsaNor.PlayerCount; i++)
+                players[i].turnDone = false;
 
             if (soundOn)
-                AudioManager.Play(StringTable.Get(5225));
+                AudioManager.PlaySound(v.bpr(5225));
 
             // When phase 3 has a dialog open, the game is ended in place and a left-table message
             // is shown instead of running the per-game exit.
-            if (AlsaNor.engine.phase == 3 && AlsaNor.DialogShowing())
+            if (AlsaNor.gameManager.phase == 3 && AlsaNor.DialogShowing())
             {
-                AlsaNor.engine.phase = 0;
-                AlsaNor.currentgame = Games.None;
+                AlsaNor.gameManager.phase = 0;
+                AlsaNor.CurrentGame = Games.None;
                 AlsaNor.awaitingaction = false;
-                AlsaNor.engine.Quit_MouseClick(sender, e);
-                AlsaNor.messages.Clear();
+                AlsaNor.gameManager.ReturnToMainMenu(sender, e);
+                AlsaNor.DialogText.Clear();
 
-                AlsaNor.messages.Insert(0, CSStrings.LeftTable);
+                AlsaNor.DialogText.Insert(0, CSStrings.LeftTable);
                 AlsaNor.ShowDialog(DialogType.Type2);
             }
             else
             {
-                switch (AlsaNor.currentgame)
+                switch (AlsaNor.CurrentGame)
                 {
                     case Games.Game6:
-                        AlsaNor.ExitGame6();
+                        AlsaNor.ExitToMenu();
                         break;
                     case Games.Game7:
-                        AlsaNor.ExitGame7();
+                        AlsaNor.ExitToMenu();
                         break;
                     case Games.Game8:
-                        AlsaNor.ExitGame8();
+                        AlsaNor.ExitToMenu();
                         break;
                     case Games.Game9:
-                        AlsaNor.ExitGame9();
+                        AlsaNor.ExitToMenu();
                         break;
                     case Games.Game10:
-                        AlsaNor.ExitGame10();
+                        AlsaNor.ExitToMenu();
                         break;
                     case Games.Game13:
-                        AlsaNor.ExitGame13();
+                        AlsaNor.ExitToMenu();
                         break;
                     default:
                         AlsaNor.ExitToMenu();
@@ -1005,36 +1011,36 @@ namespace AlsaNor
             if (AlsaNor.busy)
             {
                 if (soundOn)
-                    AudioManager.Play(StringTable.Get(5235));
+                    AudioManager.PlaySound(v.bpr(5235));
                 return;
             }
 
             if (soundOn)
-                AudioManager.Play(StringTable.Get(5225));
+                AudioManager.PlaySound(v.bpr(5225));
 
             // The round offset depends on the game: none for Game1, Game15 and Game33, minus 1 for
             // Game7 to Game10, and minus 2 for Game6 and Game13. Game15 and Game33 get a round but
             // are not in the next switch, so no hint is shown for them.
-            switch (AlsaNor.currentgame)
+            switch (AlsaNor.CurrentGame)
             {
                 case Games.Game1:
                 case Games.Game15:
                 case Games.Game33:
-                    round = PokerManager.round[3];
+                    round = PokerManager.dealCounts[3];
                     break;
                 case Games.Game7:
                 case Games.Game8:
                 case Games.Game9:
                 case Games.Game10:
-                    round = PokerManager.round[3] - 1;
+                    round = PokerManager.dealCounts[3] - 1;
                     break;
                 case Games.Game6:
                 case Games.Game13:
-                    round = PokerManager.round[3] - 2;
+                    round = PokerManager.dealCounts[3] - 2;
                     break;
             }
 
-            switch (AlsaNor.currentgame)
+            switch (AlsaNor.CurrentGame)
             {
                 case Games.Game1:
                 case Games.Game6:
@@ -1043,7 +1049,7 @@ namespace AlsaNor
                 case Games.Game9:
                 case Games.Game10:
                 case Games.Game13:
-                    AlsaNorStrategy.ShowHint(round);
+                    AlsaNorStrategy.GenerateSuggestions(round);
                     break;
             }
 
@@ -1058,32 +1064,32 @@ namespace AlsaNor
             if (AlsaNor.busy)
             {
                 if (soundOn)
-                    AudioManager.Play(StringTable.Get(5235));
+                    AudioManager.PlaySound(v.bpr(5235));
                 return;
             }
 
             StringBuilder text = new StringBuilder(160);
-            Player[] players = AlsaNor.engine.table.GetPlayers();
-            Player player = players[AlsaNor.currentid];
+            Player[] players = AlsaNor.gameManager.Poker.GetPlayers();
+            Player player = players[AlsaNor.humanSeat];
 
-            int played = player.handswon + player.handslost;
+            int played = player.handsWon + player.handsLost;
             // This guards against dividing by zero: with no hands played the win rate is 0. For
             // example, 3 wins out of 4 hands gives 0.75, shown as 75.
-            float winrate = played > 0 ? (float)player.handswon / (float)played : 0f;
+            float winrate = played > 0 ? (float)player.handsWon / (float)played : 0f;
 
             if (soundOn)
-                AudioManager.Play(StringTable.Get(5225));
+                AudioManager.PlaySound(v.bpr(5225));
 
-            AlsaNor.messages.Clear();
+            AlsaNor.DialogText.Clear();
 
             // The messages are inserted at indexes 0 and 1 after Clear, so the counts line comes
             // first in the dialog.
-            text.AppendFormat(StringTable.Get(11771), Convert.ToString(played), Convert.ToString(player.handswon), Convert.ToString(player.handslost));
-            AlsaNor.messages.Insert(0, text.ToString());
+            text.AppendFormat(v.bpr(11771), Convert.ToString(played), Convert.ToString(player.handsWon), Convert.ToString(player.handsLost));
+            AlsaNor.DialogText.Insert(0, text.ToString());
 
             text.Clear();
-            text.AppendFormat(StringTable.Get(11331), Convert.ToString(player.bestpot), Convert.ToString(winrate * 100d), Convert.ToString(player.BestHand()));
-            AlsaNor.messages.Insert(1, text.ToString());
+            text.AppendFormat(v.bpr(11331), Convert.ToString(player.bestpot), Convert.ToString(winrate * 100d), Convert.ToString(player.BestHand()));
+            AlsaNor.DialogText.Insert(1, text.ToString());
 
             AlsaNor.ShowDialog(DialogType.Type3);
         }
@@ -1096,7 +1102,7 @@ namespace AlsaNor
             if (AlsaNor.DialogShowing())
                 AlsaNor.CloseDialog(false);
 
-            switch (AlsaNor.currentgame)
+            switch (AlsaNor.CurrentGame)
             {
                 case Games.Game1:
                 case Games.Game6:
@@ -1105,7 +1111,7 @@ namespace AlsaNor
                 case Games.Game9:
                 case Games.Game10:
                 case Games.Game13:
-                    GameplayScreenTH.instance.ShowMenu();
+                    GameplayScreenTH.Instance.PauseGame();
                     break;
                 default:
                     return;
@@ -1138,10 +1144,10 @@ namespace AlsaNor
 
             // Each choice handler stores a separate code for Game35, and that code is what the
             // TakeResult methods later switch on.
-            choice = AlsaNor.currentgame == Games.Game35 ? 14 : 3;
+            choice = AlsaNor.CurrentGame == Games.Game35 ? 14 : 3;
 
             if (soundOn && OneInFive())
-                AudioManager.Play(StringTable.Get(5225));
+                AudioManager.PlaySound(v.bpr(5225));
         }
 
         private void Choice4_MouseClick(object sender, EventArgs e)
@@ -1152,10 +1158,10 @@ namespace AlsaNor
             if (dialogAltOpen)
                 dialogAltAnswered = true;
 
-            choice = AlsaNor.currentgame == Games.Game35 ? 13 : 4;
+            choice = AlsaNor.CurrentGame == Games.Game35 ? 13 : 4;
 
             if (soundOn && OneInFive())
-                AudioManager.Play(StringTable.Get(5225));
+                AudioManager.PlaySound(v.bpr(5225));
         }
 
         private void Amount1_MouseClick(object sender, EventArgs e)
@@ -1170,10 +1176,10 @@ namespace AlsaNor
             if (dialogAltOpen)
                 dialogAltAnswered = true;
 
-            choice = AlsaNor.currentgame == Games.Game35 ? 15 : 26;
+            choice = AlsaNor.CurrentGame == Games.Game35 ? 15 : 26;
 
-            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
-                AudioManager.Play(StringTable.Get(5225));
+            if (AlsaNor.CurrentGame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.PlaySound(v.bpr(5225));
         }
 
         private void Amount2_MouseClick(object sender, EventArgs e)
@@ -1186,10 +1192,10 @@ namespace AlsaNor
             if (dialogAltOpen)
                 dialogAltAnswered = true;
 
-            choice = AlsaNor.currentgame == Games.Game35 ? 17 : 27;
+            choice = AlsaNor.CurrentGame == Games.Game35 ? 17 : 27;
 
-            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
-                AudioManager.Play(StringTable.Get(5225));
+            if (AlsaNor.CurrentGame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.PlaySound(v.bpr(5225));
         }
 
         private void Amount3_MouseClick(object sender, EventArgs e)
@@ -1200,10 +1206,10 @@ namespace AlsaNor
             if (dialogAltOpen)
                 dialogAltAnswered = true;
 
-            choice = AlsaNor.currentgame == Games.Game35 ? 16 : 28;
+            choice = AlsaNor.CurrentGame == Games.Game35 ? 16 : 28;
 
-            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
-                AudioManager.Play(StringTable.Get(5225));
+            if (AlsaNor.CurrentGame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.PlaySound(v.bpr(5225));
         }
 
         private void Choice5_MouseClick(object sender, EventArgs e)
@@ -1214,10 +1220,10 @@ namespace AlsaNor
             if (dialogAltOpen)
                 dialogAltAnswered = true;
 
-            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
-                AudioManager.Play(StringTable.Get(5225));
+            if (AlsaNor.CurrentGame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.PlaySound(v.bpr(5225));
 
-            choice = AlsaNor.currentgame == Games.Game35 ? 25 : 5;
+            choice = AlsaNor.CurrentGame == Games.Game35 ? 25 : 5;
         }
 
         private void Choice1_MouseClick(object sender, EventArgs e)
@@ -1228,13 +1234,13 @@ namespace AlsaNor
             if (dialogAltOpen)
                 dialogAltAnswered = true;
 
-            if (AlsaNor.currentgame != Games.Game35 && soundOn && OneInFive())
-                AudioManager.Play(StringTable.Get(5225));
+            if (AlsaNor.CurrentGame != Games.Game35 && soundOn && OneInFive())
+                AudioManager.PlaySound(v.bpr(5225));
 
             // Choosing Choice1 also sets the global passed flag. Leave_MouseClick resets it.
             AlsaNor.passed = true;
 
-            choice = AlsaNor.currentgame == Games.Game35 ? 24 : 1;
+            choice = AlsaNor.CurrentGame == Games.Game35 ? 24 : 1;
         }
 
         internal void ShowDialogA(int first, int second, int third)
@@ -1242,10 +1248,12 @@ namespace AlsaNor
             amount1 = first;
             amount2 = second;
             amount3 = third;
+            // The human's turn starts here: Draw enables the Confirm button while this is set.
+            AlsaNor.awaitingaction = true;
 
             // Game35 only sets state 7, and Draw has no case for it, so no panels are shown from
             // here in that game.
-            if (AlsaNor.currentgame == Games.Game35)
+            if (AlsaNor.CurrentGame == Games.Game35)
             {
                 dialogAltOpen = true;
                 state = 7;
@@ -1255,7 +1263,7 @@ namespace AlsaNor
             // In these two game and round combinations the amounts are forced to 1 and 5 and the
             // dialog is marked fixed, which makes Draw skip Choice3 and Amount3. The third amount
             // passed in is still stored, but it is never shown.
-            if ((AlsaNor.currentgame == Games.Game34 && PokerManager.round[3] == 3) || (AlsaNor.currentgame == Games.Game33 && PokerManager.round[3] == 2))
+            if ((AlsaNor.CurrentGame == Games.Game34 && PokerManager.dealCounts[3] == 3) || (AlsaNor.CurrentGame == Games.Game33 && PokerManager.dealCounts[3] == 2))
             {
                 dialogAFixed = true;
                 amount1 = 1;
@@ -1271,7 +1279,7 @@ namespace AlsaNor
             // quietmode suppresses the random prompt sound. The fixed-amount and Game35 paths
             // return before this check and never play it.
             if (soundOn && !AlsaNor.quietmode && OneInFive())
-                AudioManager.Play(StringTable.Get(5235));
+                AudioManager.PlaySound(v.bpr(5235));
         }
 
         internal int TakeResultA(ref int kind)
@@ -1279,20 +1287,20 @@ namespace AlsaNor
             if (AlsaNor.DialogShowing())
                 AlsaNor.CloseDialog(true);
 
-            if (AlsaNor.currentgame == Games.Game35)
+            if (AlsaNor.CurrentGame == Games.Game35)
             {
                 // The offscreens dictionary is never filled in this class, so these lookups only
                 // succeed if entries are added elsewhere under these keys.
-                offscreens[StringTable.Get(7696)].Enabled = false;
-                offscreens[StringTable.Get(7696)].Visible = false;
-                offscreens[StringTable.Get(4016)].Enabled = false;
-                offscreens[StringTable.Get(4016)].Visible = false;
-                offscreens[StringTable.Get(4028)].Enabled = false;
-                offscreens[StringTable.Get(4028)].Visible = false;
-                offscreens[StringTable.Get(5062)].Enabled = false;
-                offscreens[StringTable.Get(5062)].Visible = false;
-                offscreens[StringTable.Get(4039)].Enabled = false;
-                offscreens[StringTable.Get(4039)].Visible = false;
+                offscreens[v.bpr(7696)].Enabled = false;
+                offscreens[v.bpr(7696)].Visible = false;
+                offscreens[v.bpr(4016)].Enabled = false;
+                offscreens[v.bpr(4016)].Visible = false;
+                offscreens[v.bpr(4028)].Enabled = false;
+                offscreens[v.bpr(4028)].Visible = false;
+                offscreens[v.bpr(5062)].Enabled = false;
+                offscreens[v.bpr(5062)].Visible = false;
+                offscreens[v.bpr(4039)].Enabled = false;
+                offscreens[v.bpr(4039)].Visible = false;
             }
             else
             {
@@ -1315,6 +1323,8 @@ namespace AlsaNor
             dialogAltOpen = false;
             dialogAltAnswered = false;
             dialogAFixed = false;
+            // The human's turn ends with the answer.
+            AlsaNor.awaitingaction = false;
 
             // The choice codes the panel clicks set are mapped here to a kind and an amount: 1
             // gives kind 1 with 0, 26, 27 and 28 give kind 2 with amount1, amount2 or amount3, 13
@@ -1356,12 +1366,13 @@ namespace AlsaNor
             baseAmount = baseValue;
             dialogBOpen = true;
             state = 1;
+            AlsaNor.awaitingaction = true;
 
-            if (AlsaNor.currentgame == Games.Game35)
+            if (AlsaNor.CurrentGame == Games.Game35)
                 return;
 
             if (soundOn && !AlsaNor.quietmode && OneInFive())
-                AudioManager.Play(StringTable.Get(5235));
+                AudioManager.PlaySound(v.bpr(5235));
         }
 
         internal int TakeResultB(ref int kind)
@@ -1384,6 +1395,7 @@ namespace AlsaNor
 
             dialogBOpen = false;
             dialogBAnswered = false;
+            AlsaNor.awaitingaction = false;
 
             // The same choice codes map differently here than in TakeResultA: an amount pick
             // returns baseAmount plus that amount as kind 5, so with baseAmount 20 and amount2 40
@@ -1434,9 +1446,10 @@ namespace AlsaNor
             baseAmount = baseValue;
             dialogCOpen = true;
             state = 3;
+            AlsaNor.awaitingaction = true;
 
             if (soundOn && !AlsaNor.quietmode && OneInFive())
-                AudioManager.Play(StringTable.Get(5235));
+                AudioManager.PlaySound(v.bpr(5235));
         }
 
         internal int TakeResultC(ref int kind)
@@ -1459,6 +1472,7 @@ namespace AlsaNor
 
             dialogCOpen = false;
             dialogCAnswered = false;
+            AlsaNor.awaitingaction = false;
 
             // An amount pick here returns only the amount as kind 5, without baseAmount added,
             // unlike TakeResultB. An unmatched choice, including 3, falls to kind 3 with 0.

@@ -31,11 +31,11 @@ namespace AlsaNor
 
 		    // Takes the first InputHelper among the game components. The field stays null if there
 		    // is none.
-		    for (int i = 0; i < AlsaNor.Manager.Game.Components.Count; i++)
+		    for (int i = 0; i < AlsaNor.gameManager.Game.Components.Count; i++)
 		    {
-		        if (AlsaNor.Manager.Game.Components[i] is InputHelper)
+		        if (AlsaNor.gameManager.Game.Components[i] is InputHelper)
 		        {
-		            input = (InputHelper)AlsaNor.Manager.Game.Components[i];
+		            input = (InputHelper)AlsaNor.gameManager.Game.Components[i];
                     break;
 		        }
 		    }
@@ -62,7 +62,7 @@ namespace AlsaNor
             }
             // The poker manager has to exist before AddComponents, because that method adds
             // players and controls to it.
-            AlsaNor.Manager.Poker = new TexasHold(AlsaNor.Manager, AlsaNor.SharedContent);
+            AlsaNor.gameManager.Poker = new TexasHold(AlsaNor.gameManager, AlsaNor.screenManager);
             AddComponents();
             base.LoadContent();
             // History is cleared before the chosen mode starts, so the new game begins with none.
@@ -105,12 +105,12 @@ namespace AlsaNor
 		/// </summary>
 		internal override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
 		{
-		    PokerManager gManager_ = AlsaNor.Manager.Poker;
+		    PokerManager gManager_ = AlsaNor.gameManager.Poker;
 			// Play is frozen while another screen, such as the pause screen, covers this one. The
 			// base update still runs so screen transitions continue.
 			if (gManager_ != null && !coveredByOtherScreen)
 			{
-			   AlsaNor.Manager.Poker.Update(gameTime);
+			   AlsaNor.gameManager.Poker.Update(gameTime);
 			}
 			base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 		}
@@ -129,7 +129,7 @@ namespace AlsaNor
 			{
 				PauseGame();
 			}
-			if (input.TouchState.Count > 0 && AlsaNor.isGameActive && AlsaNor.isInputEnabled && !AlsaNor.isFolded[AlsaNor.humanPlayer])
+			if (input.TouchState.Count > 0 && AlsaNor.isGameRunning && AlsaNor.isInputEnabled && AlsaNor.playerActive[AlsaNor.humanSeat])
 			{
 				// Counts processed frames that have a touch while this player can still act. The
 				// menu flag is set from the second such frame onward.
@@ -155,27 +155,13 @@ namespace AlsaNor
 
         private void AddComponents()
         {
-            // Button ids 0 to 5 take images 0 to 5. The second loop gives ids 7 to 11 images 1 to
-            // 5 again, so id 6 gets no button here.
-            for (int i = 0; i < 6; i++)
+            // The betting buttons are the GameUserComponent's panels (built in its Prepare), and
+            // the cards are dealt by the poker manager's own steps.
+            for (int i = 0; i < AlsaNor.gameManager.numberOfPlayers(); i++)
             {
-                AlsaNor.Manager.AddButton(i, AlsaNor.ImageNames[i]);
+                AlsaNor.gameManager.jb(i);
             }
-            for (int i = 7; i < 12; i++)
-            {
-                AlsaNor.Manager.AddButton(i, AlsaNor.ImageNames[i - 6]);
-            }
-            for (int i = 0; i < AlsaNor.Manager.HandCount(); i++)
-            {
-                AlsaNor.Manager.Poker.InitializePlayer(i, AlsaNor.Manager.Players[i]);
-            }
-            AlsaNor.Manager.Poker.AddControl(AlsaNor.DealButton, AlsaNor.Manager.Textures[13]);
-            AlsaNor.Manager.Poker.AddControl(AlsaNor.RaiseButton);
-            // Two cards are added for every hand.
-            for (int i = 0; i < AlsaNor.Manager.HandCount()*2; i++)
-            {
-                AlsaNor.Manager.AddCard(i);
-            }
+            AlsaNor.gameManager.Poker.SetUserInput(AlsaNor.gameUserComponent);
             AlsaNor.DealButton.Visible = true;
             AlsaNor.DealButton.Enabled = true;
             AlsaNor.CheckButton.Visible = true;
@@ -186,13 +172,11 @@ namespace AlsaNor
             AlsaNor.CallButton.Enabled = true;
             AlsaNor.RaiseButton.Visible = true;
             AlsaNor.RaiseButton.Enabled = true;
-            AlsaNor.Manager.Hud.Enabled = true;
-            AlsaNor.Manager.Hud.Visible = true;
+            AlsaNor.gameUserComponent.Enabled = true;
+            AlsaNor.gameUserComponent.Visible = true;
             bool soundOn = AlsaNor.soundOn;
             AlsaNor.soundOn = false;
             AlsaNor.NewGame();
-            AlsaNor.Manager.ShuffleDeck();
-            AlsaNor.Manager.DealCards();
             // Sound is switched off so that starting a new game, shuffling and dealing stay
             // silent, and the player's setting is put back afterwards.
             AlsaNor.soundOn = soundOn;

@@ -26,82 +26,82 @@ namespace AlsaNor
       currentCard = 1;
     }
     
-    internal abstract HandState HandEntryState();
+    internal abstract HandState AfterEndRound();
     /// <summary>
     /// presscode is passed by ref so a state can change the code seen by later handling.
     /// </summary>
-    internal abstract void ProcessBtn( ref int presscode );
-    internal abstract HandState DatapassThru(ref int presscode);
-    internal abstract HandState SetTurn(int pnum, int betamount);
+    internal abstract void AfterPause( ref int presscode );
+    internal abstract HandState AfterPlayerAction(ref int presscode);
+    internal abstract HandState Bet(int pnum, int betamount);
     
-    internal abstract HandState HandExitState();
-    internal abstract HandState DecidedCallFold(int pnum, int betamount);
-    internal abstract HandState GoToDataPassState(int pnum);
-    internal abstract HandState DecidedCall(int pnum, int betamount);
-    internal abstract HandState DecidedRaise(int pnum, int betamount);
-    internal abstract HandState DecidedCheck(int pnum, int betamount);
-    internal abstract HandState DecidedFoldState(int pnum);
-    internal abstract HandState DecidedRaise_with_Dlrcoausgestiegen(int pnum, int betamount);
-    internal abstract HandState DecidedCall_with_LastDecider( int pnum, int betamount );
+    internal abstract HandState Continue();
+    internal abstract HandState Fold(int pnum, int betamount);
+    internal abstract HandState ShowHelp(int pnum);
+    internal abstract HandState Call(int pnum, int betamount);
+    internal abstract HandState Raise(int pnum, int betamount);
+    internal abstract HandState Check(int pnum, int betamount);
+    internal abstract HandState Rebuy(int pnum);
+    internal abstract HandState BetAdd(int pnum, int betamount);
+    internal abstract HandState Reveal( int pnum, int betamount );
     
     /// <summary>
     /// Does nothing unless a subclass overrides it.
     /// </summary>
-    internal virtual void GetServerdata()
+    internal virtual void AfterDeal()
     { }
 
     /// <summary>
     /// The User and Player methods below hand the call straight to the player; subclasses may
     /// override any of them.
     /// </summary>
-    internal virtual void UserCoerceGameCost( int ogCost )
+    internal virtual void ShowCheckDialog( int ogCost )
     {
-      player.ResultsScreen_GameGetsCost( ogCost );
+      player.UpdateBetRange( ogCost );
     }
 
-    internal virtual int UserGetRequestData(ref int presscode )
+    internal virtual int GetUserCheckResponse(ref int presscode )
     {
       // Returns the player's value unchanged; presscode may be rewritten by the player.
-      int result = player.GetValidatedCheckFoldData( ref presscode);
+      int result = player.ReadBet( ref presscode);
       return result;
     }
 
     internal virtual void UserGetPlayerCash()
     {
-      player.RequestCheckFold();
+      player.UpdateBetRange();
     }
 
     internal virtual int UserGetPlayerData(ref int presscode)
     {
-      int result = player.GetPlayerData(ref presscode);
+      int result = player.ReadCurrentBet(ref presscode);
       return result;
     }
 
     internal virtual void UserCoerceHelpText(int presscode)
     {
-      player.CoerceHelpText(presscode);
+      player.UpdateRaiseRange(presscode);
     }
 
     internal virtual int UserGetHelpText(ref int presscode)
     {
-      int result = player.GetHelpText(ref presscode);
+      int result = player.ReadRaise(ref presscode);
       return result;
     }
 
     internal virtual void PlayerUserLeavesTable()
     {
-      player.RequestEndState();
+      player.UpdateRaiseRange();
     }
 
-    internal virtual int UserGetNextState(ref int presscode)
+    internal virtual int GetUserCallResponse(ref int presscode)
     {
-      int result = player.GetNextState( ref presscode);
+      int result = player.ReadCall( ref presscode);
       return result; 
     }
 
-    internal virtual void UserCoerceNextScreen(int presscode)
+    internal virtual void ShowCallDialog(int presscode)
     {
-      player.SetNextScreen(presscode);
+      player.UpdateCallRange(presscode);
     }
 
   }

@@ -10,24 +10,24 @@ namespace AlsaNor
         {
             for (int suitI = 1; suitI <= 4; suitI++)
             {
-                // Row 0 plus row 15 of awg gives the card count for each suit. Fewer than five
+                // Row 0 plus row 15 of grid gives the card count for each suit. Fewer than five
                 // cards in a suit cannot make a flush, so the rank checks are skipped.
-                if (awg[0, suitI] + awg[15, suitI] >= 5)
+                if (grid[0, suitI] + grid[15, suitI] >= 5)
                 {
-                    // In the challenge game, four or more row-15 cards of this suit reject the
+                    // In Omaha, four or more row-15 cards of this suit reject the
                     // hand outright, and no other suit is tried.
-                    if (AlsaNor.cu == Games.HOLDEM_CHALLENGE && awg[15, suitI] >= 4)
+                    if (AlsaNor.CurrentGame == Games.Omaha && grid[15, suitI] >= 4)
                     {
                         return 0;
                     }
 
-                    if (awg[10, suitI] != 0 && (awg[10, suitI] & mask) > 0 &&
-                        awg[11, suitI] != 0 && (awg[11, suitI] & mask) > 0 &&
-                        awg[12, suitI] != 0 && (awg[12, suitI] & mask) > 0 &&
-                        awg[13, suitI] != 0 && (awg[13, suitI] & mask) > 0 &&
-                        awg[14, suitI] != 0 && (awg[14, suitI] & mask) != 0)
+                    if (grid[10, suitI] != 0 && (grid[10, suitI] & mask) > 0 &&
+                        grid[11, suitI] != 0 && (grid[11, suitI] & mask) > 0 &&
+                        grid[12, suitI] != 0 && (grid[12, suitI] & mask) > 0 &&
+                        grid[13, suitI] != 0 && (grid[13, suitI] & mask) > 0 &&
+                        grid[14, suitI] != 0 && (grid[14, suitI] & mask) != 0)
                     {
-                        awo(10, 14, suitI, suitI);
+                        cBest(10, 14, suitI, suitI);
                         rs.aot = 1;
                         rs.aow = suitI;
                         return rs.aot;
@@ -45,29 +45,29 @@ namespace AlsaNor
         {
             for (int suitI = 1; suitI <= 4; suitI++)
             {
-                if (awg[0, suitI] + awg[15, suitI] >= 5)
+                if (grid[0, suitI] + grid[15, suitI] >= 5)
                 {
                     for (int i = 13; i >= 5; --i)
                     {
-                        if (awg[i - 4, suitI] != 0 && (awg[i - 4, suitI] & mask) > 0 &&
-                            awg[i - 3, suitI] != 0 && (awg[i - 3, suitI] & mask) > 0 &&
-                            awg[i - 2, suitI] != 0 && (awg[i - 2, suitI] & mask) > 0 &&
-                            awg[i - 1, suitI] != 0 && (awg[i - 1, suitI] & mask) > 0 &&
-                            awg[i, suitI] != 0 && (awg[i, suitI] & mask) != 0)
+                        if (grid[i - 4, suitI] != 0 && (grid[i - 4, suitI] & mask) > 0 &&
+                            grid[i - 3, suitI] != 0 && (grid[i - 3, suitI] & mask) > 0 &&
+                            grid[i - 2, suitI] != 0 && (grid[i - 2, suitI] & mask) > 0 &&
+                            grid[i - 1, suitI] != 0 && (grid[i - 1, suitI] & mask) > 0 &&
+                            grid[i, suitI] != 0 && (grid[i, suitI] & mask) != 0)
                         {
-                            if (AlsaNor.cu == Games.HOLDEM_CHALLENGE && awg[15, suitI] > 3)
+                            if (AlsaNor.CurrentGame == Games.Omaha && grid[15, suitI] > 3)
                             {
                                 return 0;
                             }
 
-                            awo(i - 4, i, suitI, suitI);
+                            cBest(i - 4, i, suitI, suitI);
                             // Gives 15 minus the top rank. A king-high run scores 2, just below
                             // the royal flush's 1, and a five-high run scores 10.
                             rs.aot = 10 - i + 5;
                             rs.aou = i;
                             rs.aov = i - 4;
                             rs.aow = suitI;
-                            awo(ref rs);
+                            findHighCards(ref rs);
                             return rs.aot;
                         }
                     }
@@ -92,20 +92,20 @@ namespace AlsaNor
                 // A mask of 4 counts only row 15 of the suit and ignores row 0.
                 if (mask == 4)
                 {
-                    count = (int)awg[15, suitI];
+                    count = (int)grid[15, suitI];
                 }
                 else
                 {
-                    count = (int)(awg[0, suitI] + awg[15, suitI]);
+                    count = (int)(grid[0, suitI] + grid[15, suitI]);
                 }
 
                 if (count >= 3)
                 {
                     for (int i = 14; i >= 5; --i)
                     {
-                        if (awg[i - 2, suitI] != 0 && awg[i - 1, suitI] != 0 && awg[i, suitI] != 0)
+                        if (grid[i - 2, suitI] != 0 && grid[i - 1, suitI] != 0 && grid[i, suitI] != 0)
                         {
-                            if (awg[i - 3, suitI] != 0)
+                            if (grid[i - 3, suitI] != 0)
                             {
                                 rs.apc = 4;
                                 rs.ape = i - 4;
@@ -121,7 +121,7 @@ namespace AlsaNor
                                 break;
                             }
 
-                            if (i <= 12 && awg[i + 2, suitI] != 0)
+                            if (i <= 12 && grid[i + 2, suitI] != 0)
                             {
                                 rs.apb = 4;
                                 rs.ape = i + 1;
@@ -130,7 +130,7 @@ namespace AlsaNor
                                 break;
                             }
 
-                            if (i >= 5 && awg[i - 4, suitI] != 0)
+                            if (i >= 5 && grid[i - 4, suitI] != 0)
                             {
                                 rs.apb = 4;
                                 rs.ape = i - 3;
@@ -161,22 +161,22 @@ namespace AlsaNor
             {
                 if (mask == 4)
                 {
-                    count = (int)awg[15, suitI];
+                    count = (int)grid[15, suitI];
                 }
                 else
                 {
-                    count = (int)(awg[0, suitI] + awg[15, suitI]);
+                    count = (int)(grid[0, suitI] + grid[15, suitI]);
                 }
 
                 if (count >= 4)
                 {
                     for (int i = 14; i >= 5; --i)
                     {
-                        if (awg[i, suitI] != 0 && awg[i - 1, suitI] != 0)
+                        if (grid[i, suitI] != 0 && grid[i - 1, suitI] != 0)
                         {
                             // Matches ranks i, i-1, i-3 and i-4, with the gap at i-2. ape records
                             // that missing rank.
-                            if (i >= 5 && awg[i - 3, suitI] != 0 && awg[i - 4, suitI] != 0)
+                            if (i >= 5 && grid[i - 3, suitI] != 0 && grid[i - 4, suitI] != 0)
                             {
                                 rs.apb = 4;
                                 rs.ape = i - 2;
@@ -207,29 +207,29 @@ namespace AlsaNor
             {
                 if (mask == 4)
                 {
-                    count = (int)awg[rank, 5];
+                    count = (int)grid[rank, 5];
                 }
                 else
                 {
-                    count = (int)(awg[rank, 0] + awg[rank, 5]);
+                    count = (int)(grid[rank, 0] + grid[rank, 5]);
                 }
 
                 if (count == 4)
                 {
-                    if (AlsaNor.cu == Games.HOLDEM_CHALLENGE && awg[rank, 5] >= 4)
+                    if (AlsaNor.CurrentGame == Games.Omaha && grid[rank, 5] >= 4)
                     {
                         return 0;
                     }
 
-                    awo(rank, rank, 1, 4);
+                    cBest(rank, rank, 1, 4);
                     // Gives 25 minus the rank. Four aces score 11, directly after the weakest
                     // straight flush's 10, and four twos score 23.
                     rs.aot = 23 - rank + 2;
                     int quadRank = rank;
                     int kicker = 0;
-                    awo(1, ref quadRank, ref kicker, mask);
+                    cBest(1, ref quadRank, ref kicker, mask);
                     rs.aou = quadRank;
-                    awo(ref rs);
+                    findHighCards(ref rs);
                     return rs.aot;
                 }
             }
@@ -249,11 +249,11 @@ namespace AlsaNor
             {
                 if (mask == 4)
                 {
-                    count = (int)awg[rank, 5];
+                    count = (int)grid[rank, 5];
                 }
                 else
                 {
-                    count = (int)(awg[rank, 0] + awg[rank, 5]);
+                    count = (int)(grid[rank, 0] + grid[rank, 5]);
                 }
 
                 if (count == 3)
@@ -278,29 +278,29 @@ namespace AlsaNor
 
                 if (mask == 4)
                 {
-                    count = (int)awg[rank, 5];
+                    count = (int)grid[rank, 5];
                 }
                 else
                 {
-                    count = (int)(awg[rank, 0] + awg[rank, 5]);
+                    count = (int)(grid[rank, 0] + grid[rank, 5]);
                 }
 
                 if (count == 2)
                 {
-                    // In the challenge game, if column 5 supplies four or more of the five cards,
+                    // In Omaha, if column 5 supplies four or more of the five cards,
                     // the hand is rejected.
-                    if (AlsaNor.cu == Games.HOLDEM_CHALLENGE && awg[tripsRank, 5] + awg[rank, 5] >= 4)
+                    if (AlsaNor.CurrentGame == Games.Omaha && grid[tripsRank, 5] + grid[rank, 5] >= 4)
                     {
                         return 0;
                     }
 
-                    awo(rank, rank, 1, 4);
-                    awo(tripsRank, tripsRank, 1, 4);
+                    cBest(rank, rank, 1, 4);
+                    cBest(tripsRank, tripsRank, 1, 4);
                     // Gives 38 minus the trips rank. Aces full scores 24, right after four twos at
                     // 23, and twos full scores 36.
                     rs.aot = 36 - tripsRank + 2;
                     rs.aou = rank;
-                    awo(ref rs);
+                    findHighCards(ref rs);
                     return rs.aot;
                 }
             }

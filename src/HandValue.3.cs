@@ -11,26 +11,26 @@ namespace AlsaNor
                 {
                     // At finishStage 4 only row 15 is counted, so row 0 cards cannot add to the
                     // suit total at that stage.
-                    num = this.awg[15, suit];
+                    num = this.grid[15, suit];
                 }
                 else
                 {
-                    num = this.awg[0, suit] + this.awg[15, suit];
+                    num = this.grid[0, suit] + this.grid[15, suit];
                 }
                 if (num >= 5u)
                 {
                     // Under Omaha the flush only counts when exactly two of the suit's cards sit
                     // in row 0; any other count rejects the hand outright and stops checking the
                     // remaining suits.
-                    if (AlsaNor.cu == Games.Omaha && this.awg[0, suit] != 2u)
+                    if (AlsaNor.CurrentGame == Games.Omaha && this.grid[0, suit] != 2u)
                     {
                         return 0;
                     }
-                    this.awo(1, 14, suit, suit);
+                    this.cBest(1, 14, suit, suit);
                     meHand.aow = suit;
                     for (int rankValue = 2; rankValue <= 14; rankValue++)
                     {
-                        if (this.awg[rankValue, suit] != 0u)
+                        if (this.grid[rankValue, suit] != 0u)
                         {
                             meHand.aov = rankValue;
                             break;
@@ -38,7 +38,7 @@ namespace AlsaNor
                     }
                     for (int rankValue2 = 14; rankValue2 >= 2; rankValue2--)
                     {
-                        if (this.awg[rankValue2, suit] != 0u)
+                        if (this.grid[rankValue2, suit] != 0u)
                         {
                             meHand.aou = rankValue2;
                             break;
@@ -47,8 +47,8 @@ namespace AlsaNor
                     // Rank value falls as the top card rises, so a stronger flush scores lower:
                     // ace-high gives 44 - 14 + 7 = 37, six-high gives 45.
                     meHand.aot = 44 - meHand.aou + 7;
-                    this.awo(14, 1, ref meHand, finishStage);
-                    this.awo(ref meHand);
+                    this.cBest(14, 1, ref meHand, finishStage);
+                    this.findHighCards(ref meHand);
                     return meHand.aot;
                 }
             }
@@ -62,11 +62,11 @@ namespace AlsaNor
                 uint num;
                 if (finishStage == 4u)
                 {
-                    num = this.awg[15, suit];
+                    num = this.grid[15, suit];
                 }
                 else
                 {
-                    num = this.awg[0, suit] + this.awg[15, suit];
+                    num = this.grid[0, suit] + this.grid[15, suit];
                 }
                 // Three of one suit returns at once without recording the suit; only a four-card
                 // draw stores the suit in apd.
@@ -93,7 +93,7 @@ namespace AlsaNor
                 {
                     // A rank is present when either column 0 or column 5 holds it; checking both
                     // is what lets the two card groups combine into one run.
-                    if (this.awg[rankValue, 0] == 0u && this.awg[rankValue, 5] == 0u)
+                    if (this.grid[rankValue, 0] == 0u && this.grid[rankValue, 5] == 0u)
                     {
                         found = false;
                         break;
@@ -103,17 +103,17 @@ namespace AlsaNor
                 {
                     // Under Omaha a straight with four or five of its ranks from column 5 is
                     // rejected, and no lower straight is tried after it.
-                    if (AlsaNor.cu == Games.Omaha && this.awg[high - 4, 5] + this.awg[high - 3, 5] + this.awg[high - 2, 5] + this.awg[high - 1, 5] + this.awg[high, 5] >= 4u)
+                    if (AlsaNor.CurrentGame == Games.Omaha && this.grid[high - 4, 5] + this.grid[high - 3, 5] + this.grid[high - 2, 5] + this.grid[high - 1, 5] + this.grid[high, 5] >= 4u)
                     {
                         return 0;
                     }
-                    this.awo(high - 4, high, 1, 4);
+                    this.cBest(high - 4, high, 1, 4);
                     // Ace-high straight scores 54 - 14 + 5 = 45 and five-high scores 54; the
                     // straight search starts at the ace so the first match is the best.
                     meHand.aot = 54 - high + 5;
                     meHand.aou = high;
                     meHand.aov = high - 4;
-                    this.awo(ref meHand);
+                    this.findHighCards(ref meHand);
                     return meHand.aot;
                 }
             }
@@ -125,11 +125,11 @@ namespace AlsaNor
             meHand.aoy = 0;
             for (int high = 14; high >= 3; high--)
             {
-                if ((this.awg[high, 0] != 0u || this.awg[high, 5] != 0u) && (this.awg[high - 1, 0] != 0u || this.awg[high - 1, 5] != 0u) && (this.awg[high - 2, 0] != 0u || this.awg[high - 2, 5] != 0u))
+                if ((this.grid[high, 0] != 0u || this.grid[high, 5] != 0u) && (this.grid[high - 1, 0] != 0u || this.grid[high - 1, 5] != 0u) && (this.grid[high - 2, 0] != 0u || this.grid[high - 2, 5] != 0u))
                 {
                     // Four in a row takes priority over any gap shape; at the ace-high run apf is
                     // left as it was, since no card exists above the ace.
-                    if (high >= 4 && (this.awg[high - 3, 0] != 0u || this.awg[high - 3, 5] != 0u))
+                    if (high >= 4 && (this.grid[high - 3, 0] != 0u || this.grid[high - 3, 5] != 0u))
                     {
                         meHand.aoz = 4;
                         meHand.ape = high - 4;
@@ -141,14 +141,14 @@ namespace AlsaNor
                     }
                     // Three in a row with a one-rank gap above it, such as 7-8-9 and J, is
                     // recorded as a gutshot needing high + 1.
-                    if (high <= 12 && (this.awg[high + 2, 0] != 0u || this.awg[high + 2, 5] != 0u))
+                    if (high <= 12 && (this.grid[high + 2, 0] != 0u || this.grid[high + 2, 5] != 0u))
                     {
                         meHand.aoy = 4;
                         meHand.ape = high + 1;
                         meHand.apf = 0;
                         break;
                     }
-                    if (high >= 5 && (this.awg[high - 4, 0] != 0u || this.awg[high - 4, 5] != 0u))
+                    if (high >= 5 && (this.grid[high - 4, 0] != 0u || this.grid[high - 4, 5] != 0u))
                     {
                         meHand.aoy = 4;
                         meHand.ape = high - 3;
@@ -171,7 +171,7 @@ namespace AlsaNor
             // 8-9 needing the 7, stored in ape.
             for (int high = 14; high >= 5; high--)
             {
-                if ((this.awg[high, 0] != 0u || this.awg[high, 5] != 0u) && (this.awg[high - 1, 0] != 0u || this.awg[high - 1, 5] != 0u) && (this.awg[high - 3, 0] != 0u || this.awg[high - 3, 5] != 0u) && (this.awg[high - 4, 0] != 0u || this.awg[high - 4, 5] != 0u))
+                if ((this.grid[high, 0] != 0u || this.grid[high, 5] != 0u) && (this.grid[high - 1, 0] != 0u || this.grid[high - 1, 5] != 0u) && (this.grid[high - 3, 0] != 0u || this.grid[high - 3, 5] != 0u) && (this.grid[high - 4, 0] != 0u || this.grid[high - 4, 5] != 0u))
                 {
                     meHand.aoy = 4;
                     meHand.aoz = 0;
@@ -193,21 +193,21 @@ namespace AlsaNor
                 uint num;
                 if (finishStage == 4u)
                 {
-                    num = this.awg[i, 5];
+                    num = this.grid[i, 5];
                 }
                 else
                 {
-                    num = this.awg[i, 0] + this.awg[i, 5];
+                    num = this.grid[i, 0] + this.grid[i, 5];
                 }
                 if (num == 3u)
                 {
-                    this.awo(i, i, 1, 4);
+                    this.cBest(i, i, 1, 4);
                     // Trip aces score 67 - 14 + 2 = 55 and trip twos 67; exactly three are
                     // required, so a rank holding four is skipped.
                     meHand.aot = 67 - i + 2;
                     meHand.aou = i;
-                    this.awo(14, 1, ref meHand, finishStage);
-                    this.awo(ref meHand);
+                    this.cBest(14, 1, ref meHand, finishStage);
+                    this.findHighCards(ref meHand);
                     return meHand.aot;
                 }
             }
@@ -221,11 +221,11 @@ namespace AlsaNor
                 uint num;
                 if (finishStage == 4u)
                 {
-                    num = this.awg[i, 5];
+                    num = this.grid[i, 5];
                 }
                 else
                 {
-                    num = this.awg[i, 0] + this.awg[i, 5];
+                    num = this.grid[i, 0] + this.grid[i, 5];
                 }
                 // Exactly two is required, so a rank holding three or four cards is never taken as
                 // a pair.
@@ -244,30 +244,30 @@ namespace AlsaNor
                 uint num;
                 if (finishStage == 4u)
                 {
-                    num = this.awg[j, 5];
+                    num = this.grid[j, 5];
                 }
                 else
                 {
-                    num = this.awg[j, 0] + this.awg[j, 5];
+                    num = this.grid[j, 0] + this.grid[j, 5];
                 }
                 if (num == 2u)
                 {
                     // Under Omaha two pairs that together take four or more cards from column 5
                     // are rejected, and lower second pairs are not tried.
-                    if (AlsaNor.cu == Games.Omaha && this.awg[highPair, 5] + this.awg[j, 5] >= 4u)
+                    if (AlsaNor.CurrentGame == Games.Omaha && this.grid[highPair, 5] + this.grid[j, 5] >= 4u)
                     {
                         return 0;
                     }
-                    this.awo(j, j, 1, 4);
-                    this.awo(highPair, highPair, 1, 4);
+                    this.cBest(j, j, 1, 4);
+                    this.cBest(highPair, highPair, 1, 4);
                     // Only the higher pair sets the value, so aces-up scores 82 - 14 = 68 whatever
                     // the second pair is; aov keeps the second pair for tie handling elsewhere.
                     meHand.aot = 82 - highPair;
                     meHand.aou = highPair;
                     meHand.aov = j;
                     meHand.aow = 0;
-                    this.awo(14, 1, ref meHand, finishStage);
-                    this.awo(ref meHand);
+                    this.cBest(14, 1, ref meHand, finishStage);
+                    this.findHighCards(ref meHand);
                     return meHand.aot;
                 }
             }

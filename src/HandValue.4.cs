@@ -10,9 +10,9 @@ namespace AlsaNor
 			for (int bFlushStraight = 2; bFlushStraight <= 14; bFlushStraight++)
 			{
 				if (suitGame == 4)
-					fsCount = (int) awg[bFlushStraight, 5];
+					fsCount = (int) grid[bFlushStraight, 5];
 				else
-					fsCount = (int) (awg[bFlushStraight, 0] + awg[bFlushStraight, 5]);
+					fsCount = (int) (grid[bFlushStraight, 0] + grid[bFlushStraight, 5]);
 
 				if (fsCount == 2)
 				{
@@ -21,11 +21,11 @@ namespace AlsaNor
 					cBest(bFlushStraight, bFlushStraight, 1, 4);
 					// The kicker falls as the rank rises, e.g. rank 2 gives 92 and rank 14 gives
 					// 80.
-					ds.fsKick = 94 - bFlushStraight;
-					ds.fsRun = bFlushStraight;
+					ds.aot = 94 - bFlushStraight;
+					ds.aou = bFlushStraight;
 					cBest(14, 1, ref ds, suitGame);
 					findHighCards(ref ds);
-					fsHighCard = ds.fsKick;
+					fsHighCard = ds.aot;
 					return fsHighCard;
 				}
 			}
@@ -36,32 +36,32 @@ namespace AlsaNor
 		{
 			// Reset before any rank test runs; 101 is above every value flushStraight can produce
 			// (80 to 92).
-			ds.fsKick		= 101;
-			ds.strFlush		= 0;
+			ds.aot		= 101;
+			ds.aow		= 0;
 			cBest(14, 1, ref ds, suitGame);
 			// The run starts at the top card of the best five, or 0 when no card is held.
-			ds.fsRun		= ds.best[0];
+			ds.aou		= ds.aox[0];
 
-			ds.poker		= 0; 
-			ds.trips		= 0; 
-			ds.straight		= 0; 
-			ds.flush		= 0; 
-			ds.pairJ		= 0; 
-			ds.twoPairTop	= 0; 
-			ds.twoPairBot	= 0; 
-			ds.hasAce		= 0; 
-			ds.hasKing		= 0; 
-			ds.top			= 0; 
-			ds.trisJ		= 0; 
-			ds.pokJ			= 0; 
-			ds.flushJ		= 0;
+			ds.aoy		= 0; 
+			ds.aoz		= 0; 
+			ds.apa		= 0; 
+			ds.apb		= 0; 
+			ds.apc		= 0; 
+			ds.apd	= 0; 
+			ds.ape	= 0; 
+			ds.apf		= 0; 
+			ds.apg		= 0; 
+			ds.aph			= 0; 
+			ds.api		= 0; 
+			ds.apj			= 0; 
+			ds.apk		= 0;
 
 			// Groups and sequences are ranked only when HandFlush returns 0.
-			bool rank_This = HandFlush(ref ds, suitGame) == 0;
+			bool rank_This = CheckStraightFlushDraw(ref ds, suitGame) == 0;
 			if (rank_This)
 			{
-				rankGroups(ref ds, suitGame);
-				rankSequences(ref ds, suitGame);
+				TestFlushDraw(ref ds, suitGame);
+				TestStraightDraw(ref ds, suitGame);
 			}
 			findHighCards(ref ds);
 		}
@@ -69,39 +69,39 @@ namespace AlsaNor
 		// Highest face card held and whether an ace or king is held
 		void findHighCards(ref RANK_INFO ds)
 		{
-			if (awg[14, 0] != 0)
+			if (grid[14, 0] != 0)
 			{
-				ds.hasAce = 1;
-				ds.twoPairTop = 14;
+				ds.apf = 1;
+				ds.apd = 14;
 			}
 
-			if (awg[13, 0] != 0)
+			if (grid[13, 0] != 0)
 			{
-				ds.hasKing = 1;
-				if (ds.twoPairTop < 13) ds.twoPairTop = 13;
+				ds.apg = 1;
+				if (ds.apd < 13) ds.apd = 13;
 			}
 
-			if (awg[12, 0] != 0)
+			if (grid[12, 0] != 0)
 			{
-				if (ds.twoPairTop < 12) ds.twoPairTop = 12;
+				if (ds.apd < 12) ds.apd = 12;
 			}
 
-			if (awg[11, 0] != 0)
+			if (grid[11, 0] != 0)
 			{
-				if (ds.twoPairTop < 11) ds.twoPairTop = 11;
+				if (ds.apd < 11) ds.apd = 11;
 			}
 
 			for (int i = 2; i <= 14; i++)
 			{
-				int uCardCount = (int) awg[i, 0];
+				int uCardCount = (int) grid[i, 0];
 				// twoPairBot is reset to 0 in findRank, so after that reset this test never
 				// passes.
 				if (uCardCount != 0
-					&& uCardCount < ds.twoPairBot
-					&& uCardCount != ds.twoPairTop
+					&& uCardCount < ds.ape
+					&& uCardCount != ds.apd
 					)
 				{
-					ds.twoPairBot = i;
+					ds.ape = i;
 				}
 			}
 		}
@@ -122,7 +122,7 @@ namespace AlsaNor
 			}
 
 			// Clearing first leaves unused slots at 0 when fewer than five cards are found.
-			for (int i = 0; i < 5; i++) ds.best[i] = 0;
+			for (int i = 0; i < 5; i++) ds.aox[i] = 0;
 			int items = 0;
 			// The end rank itself is never scanned, so a downward search skips rank 2 and an
 			// upward one skips rank 14.
@@ -130,9 +130,9 @@ namespace AlsaNor
 			{
 				for (int j = 1; j <= 4; j++)
 				{
-					if (awg[cByte, j] != 0 && items < 5)
+					if (grid[cByte, j] != 0 && items < 5)
 					{
-						ds.best[items] = cByte;
+						ds.aox[items] = cByte;
 						items++;
 					}
 				}
@@ -146,13 +146,13 @@ namespace AlsaNor
 			for (int rank = 14; rank >= 2; rank--)
 			{
 				// The rank in cByte is skipped so the card already chosen is not picked again.
-				if (awg[rank, 0] == 0 || rank == cByte) continue;
+				if (grid[rank, 0] == 0 || rank == cByte) continue;
 
 				for (int j = 1; j <= 4; j++)
 				{
-					if (awg[rank, 0] != 0
+					if (grid[rank, 0] != 0
 						&& j != bOffset
-						&& (awg[rank, j] & cSuit) != 0)
+						&& (grid[rank, j] & cSuit) != 0)
 					{
 						items++;
 						// iSuitNot picks the n-th match in descending order (1 = highest); cByte
@@ -174,7 +174,7 @@ namespace AlsaNor
 		{
 			for (int fsRun = byte1; fsRun >= 2; fsRun--)
 			{
-				if (awg[fsRun, 0] != 0)
+				if (grid[fsRun, 0] != 0)
 					return fsRun;
 			}
 
@@ -187,7 +187,7 @@ namespace AlsaNor
 		{
 			for (int fsRun = pSuit; fsRun >= 2; fsRun--)
 			{
-				if (awg[fsRun, 5] != 0)
+				if (grid[fsRun, 5] != 0)
 					return fsRun;
 			}
 			return 0;
@@ -199,7 +199,7 @@ namespace AlsaNor
 			// Rank 14 is never tested; 14 is also the value returned when nothing is found.
 			for (int fsRun = jValue; fsRun < 14; fsRun++)
 			{
-				if (awg[fsRun, 5] != 0)
+				if (grid[fsRun, 5] != 0)
 					return fsRun;
 			}
 			return 14;

@@ -9,7 +9,7 @@ namespace AlsaNor
   ///////////////
 
   /// <summary>
-  /// Hands up to the given number of open, unmarked cards to awq,
+  /// Hands up to the given number of open, unmarked cards to DiscardCard,
   /// going from the lowest rank upwards.
   /// </summary>
   /// <param name="count">Number of cards still to hand over.</param>
@@ -22,11 +22,11 @@ namespace AlsaNor
     { //Check each suit slot of this rank
      // Bit 1 marks a card as open and bit 8 as already handed over. Only open, unmarked cards are
      // passed on.
-     if (((awg[rank, slot] & 1u) > 0u) &&
-      ((awg[rank, slot] & 8u) == 0u))
+     if (((grid[rank, slot] & 1u) > 0u) &&
+      ((grid[rank, slot] & 8u) == 0u))
      { //Card is open and not yet marked
       count--;
-      awq(rank, slot);
+      DiscardCard(rank, slot);
      }
     }
    }
@@ -40,7 +40,7 @@ namespace AlsaNor
   {
    for (int rank = 1; rank <= 14; rank++)
    {
-    if (awg[rank, 0] == 2u)
+    if (grid[rank, 0] == 2u)
      return 1;
    }
    return 0;
@@ -54,30 +54,30 @@ namespace AlsaNor
   /// <returns></returns>
   internal int bwa(int rank, int slot)
   {
-   if ((awg[rank, slot] & 1u) <= 0u)
+   if ((grid[rank, slot] & 1u) <= 0u)
     return 0;
    return 1;
   }
 
   /// <summary>
   /// Sets or clears the mark bit (8) on a block of table entries,
-  /// depending on awh.
+  /// depending on active.
   /// </summary>
   /// <param name="firstRank"></param>
   /// <param name="lastRank"></param>
   /// <param name="firstSlot"></param>
   /// <param name="lastSlot"></param>
-  internal void awo(int firstRank, int lastRank, int firstSlot, int lastSlot)
+  internal void cBest(int firstRank, int lastRank, int firstSlot, int lastSlot)
   {
    int rank, slot;
-   // A nonzero awh sets bit 8 and zero clears it. All other bits of each entry are kept.
-   if (awh != 0)
+   // A nonzero active sets bit 8 and zero clears it. All other bits of each entry are kept.
+   if (active != 0)
    {
     for (slot = firstSlot; slot <= lastSlot; slot++)
     {
      for (rank = firstRank; rank <= lastRank; rank++)
      {
-      awg[rank, slot] |= 8u; //Mark the card
+      grid[rank, slot] |= 8u; //Mark the card
      }
     }
    }
@@ -87,7 +87,7 @@ namespace AlsaNor
     {
      for (rank = firstRank; rank <= lastRank; rank++)
      {
-      awg[rank, slot] &= ~8u; //Clear the mark
+      grid[rank, slot] &= ~8u; //Clear the mark
      }
     }
    }
@@ -98,9 +98,9 @@ namespace AlsaNor
   /// </summary>
   /// <param name="rank"></param>
   /// <returns></returns>
-  internal uint bwd(int rank)
+  internal uint HasRank(int rank)
   {
-   return awg[rank, 0];
+   return grid[rank, 0];
   }
 
   /// <summary>
@@ -108,13 +108,13 @@ namespace AlsaNor
   /// </summary>
   /// <param name="rank"></param>
   /// <returns>The rank found, or 0 if there is none.</returns>
-  internal int awr(int rank)
+  internal int RankAt(int rank)
   {
    int j;
    for (j = rank; j <= 14; j++)
    {
     // Ranks start above 0, so a return of 0 can only mean that no rank was found.
-    if (awg[j, 0] != 0u)
+    if (grid[j, 0] != 0u)
      return j;
    }
    return 0;
@@ -136,7 +136,7 @@ namespace AlsaNor
   /// </summary>
   /// <param name="player"></param>
   /// <returns></returns>
-  internal double bwf(int player)
+  internal double WinProbability(int player)
   {
    //Variables
    RANK_INFO info;
@@ -150,27 +150,27 @@ namespace AlsaNor
    outs = 0;
    // Rank info is filled here before the out counters below read its ape and apf ranks.
    handvalue = awo(ref info, player, 1u);
-   // awi ends up as the total outs of every kind found in this call.
-   awi = 0;
+   // extra ends up as the total outs of every kind found in this call.
+   extra = 0;
    // Each counter adds to outs and divides the running value, so outs is reset to 0 before every
    // call. Otherwise each odds value would also include the outs of the kinds before it.
    pairOdds = awo(1u, ref outs);
-   awi += outs;
+   extra += outs;
    outs = 0;
    tripsOdds = awo(2u, ref outs);
-   awi += outs;
+   extra += outs;
    outs = 0;
    quadsOdds = awo(3u, ref outs);
-   awi += outs;
+   extra += outs;
    outs = 0;
    straightOdds = awp(info, ref outs);
-   awi += outs;
+   extra += outs;
    outs = 0;
    drawOdds = awo(ref outs);
-   awi += outs;
+   extra += outs;
    outs = 0;
    rankOdds = awo(info, ref outs);
-   awi += outs;
+   extra += outs;
 
    // Hand values up to 54 get no drawing odds at all.
    if (handvalue <= 54)
@@ -254,11 +254,11 @@ namespace AlsaNor
 
    for (rank = 2; rank <= 14; rank++)
    {
-    if (awg[rank, 0] == count)
+    if (grid[rank, 0] == count)
     {
      // Column 5 holds the cards of this rank already out of play. For example, a pair (count 2)
      // with one more card gone leaves 4 - 2 - 1 = 1 out.
-     left = 4u - count - awg[rank, 5]; //Cards of this rank still to come
+     left = 4u - count - grid[rank, 5]; //Cards of this rank still to come
      outs = outs + (int)left;
     }
    }
@@ -281,17 +281,17 @@ namespace AlsaNor
    {
     // Row 0 holds the per-suit card counts. Only the first suit with four cards is scored, because
     // the loop breaks after it.
-    if (awg[0, suit] == 4u)
+    if (grid[0, suit] == 4u)
     {
      if (info.ape != 0)
      {
       // A zero entry means no card of this rank and suit has been seen, so it is still an out.
-      if (awg[info.ape, suit] == 0u)
+      if (grid[info.ape, suit] == 0u)
        outs = outs + 1;
      }
      if (info.apf != 0)
      {
-      if (awg[info.apf, suit] == 0u)
+      if (grid[info.apf, suit] == 0u)
        outs = outs + 1;
      }
      break;
@@ -309,9 +309,9 @@ namespace AlsaNor
   internal double awp(RANK_INFO info, ref int outs)
   {
    if (info.ape != 0)
-    outs = outs + (4 - (int)awg[info.ape, 5]);
+    outs = outs + (4 - (int)grid[info.ape, 5]);
    if (info.apf != 0)
-    outs = outs + (4 - (int)awg[info.apf, 5]);
+    outs = outs + (4 - (int)grid[info.apf, 5]);
    return (double)outs / (double)AlsaNor.dw;
   }
  }

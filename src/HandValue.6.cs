@@ -22,22 +22,22 @@ namespace AlsaNor
 
             // This returns before firstCard and secondCard are read, so they are only touched when
             // there are exactly two cards.
-            if (cardCount != 2)
+            if (cardsPlaced != 2)
                 return evrank;
 
-            a = firstCard.GetNumber();
-            c = firstCard.GetSuit();
-            b = secondCard.GetNumber();
-            d = secondCard.GetSuit();
+            a = firstCard.GetIntValue();
+            c = firstCard.GetValue();
+            b = secondCard.GetIntValue();
+            d = secondCard.GetValue();
 
             // Pairs are handled first because the table below has no case where a equals b. Suits
             // are ignored for a pair.
             pocketPair = a == b;
             // The pair rank is the integer 14 - a, cast straight to EVRanks. For example, a = 14
-            // gives 0 and a = 2 gives 12. This depends on the numeric values of the EVRanks
-            // members, not on their names.
+            // gives 0 and a = 2 gives 12; an ace stored as 1 also gives 0. This depends on the
+            // numeric values of the EVRanks members, not on their names.
             if (pocketPair)
-                return (EVRanks)(13 - (a - 1));
+                return (EVRanks)(a == 1 ? 0 : 13 - (a - 1));
 
             // The outer switch is on the first card's number and the inner switch is on the second
             // card's. Each inner case picks a suited or offsuit rank. The suited name is always

@@ -3,7 +3,7 @@ namespace AlsaNor
 {
     internal partial class HandValue
     {
-        internal double[,] valueTable;
+        internal double[,] valueTable = new double[22, 3];
         private String[] names;
         private String[] descriptions;
         /// <summary>
@@ -11,7 +11,7 @@ namespace AlsaNor
         /// board counts. Columns are suits 1..4, column 0 holds per-rank counts and column 5
         /// per-rank totals including board cards.
         /// </summary>
-        private uint[,] grid;
+        private uint[,] grid = new uint[16, 6];
         private int active;
         private int extra;
         private Card firstCard;
@@ -30,8 +30,8 @@ namespace AlsaNor
             active = 0;
         }
         /// <summary>
-        /// Zeroes every cell of the 16 by 6 grid, so the grid must be at least that size, and
-        /// resets AlsaNor.dw to 52.
+        /// Zeroes every cell of the 16 by 6 grid, so the grid must be at least that size, forgets
+        /// the placed cards, and resets AlsaNor.dw to 52.
         /// </summary>
         internal void Clear()
         {
@@ -42,6 +42,8 @@ namespace AlsaNor
                     grid[rank, suit] = 0;
                 }
             }
+            cardsPlaced = 0;
+            firstCard = secondCard = thirdCard = fourthCard = null;
             AlsaNor.dw = 52;
         }
         internal virtual void PlaceCard(int rank, int suit)
@@ -77,7 +79,7 @@ namespace AlsaNor
                     grid[14, 5]++;
                 }
                 // Only the first four placed cards are kept. Later placements still update the
-                // grid, and Clear does not reset cardsPlaced.
+                // grid.
                 switch (cardsPlaced)
                 {
                     case 0:
@@ -196,7 +198,7 @@ namespace AlsaNor
                 }
                 return;
             }
-            if (AlsaNor.cu == Games.Pineapple || AlsaNor.cu == Games.CrazyPineapple)
+            if (AlsaNor.CurrentGame == Games.Pineapple || AlsaNor.CurrentGame == Games.CrazyPineapple)
             {
                 grid[rank, suit] &= ~1u;
                 grid[rank, 0]--;
@@ -209,13 +211,21 @@ namespace AlsaNor
             }
         }
         /// <summary>
-        /// Any index other than 0 returns the second card.
+        /// Indexes 0, 2 and 3 return that card; any other index returns the second card.
         /// </summary>
         internal Card GetHoleCard(int index)
         {
             if (index == 0)
             {
                 return firstCard;
+            }
+            if (index == 2)
+            {
+                return thirdCard;
+            }
+            if (index == 3)
+            {
+                return fourthCard;
             }
             return secondCard;
         }
@@ -227,16 +237,16 @@ namespace AlsaNor
             switch (index)
             {
                 case 0:
-                    firstCard.bl(value);
+                    firstCard.SetColor(value);
                     break;
                 case 1:
-                    secondCard.bl(value);
+                    secondCard.SetColor(value);
                     break;
                 case 2:
-                    thirdCard.bl(value);
+                    thirdCard.SetColor(value);
                     break;
                 case 3:
-                    fourthCard.bl(value);
+                    fourthCard.SetColor(value);
                     break;
             }
         }

@@ -10,11 +10,11 @@ namespace AlsaNor
         {
             for (int suit = 1; suit <= 4; ++suit)
             {
-                if (this.awg[0, suit] == 4U)
+                if (this.grid[0, suit] == 4U)
                 {
                     // Nine cards remain in a suit once four are held; the count in row 15 is
                     // subtracted too. With 4 held and 1 in row 15, outs is 4.
-                    outs = 9 - (int) (this.awg[0, suit] + this.awg[15, suit]);
+                    outs = 9 - (int) (this.grid[0, suit] + this.grid[15, suit]);
                     break;
                 }
             }
@@ -23,22 +23,22 @@ namespace AlsaNor
 
         internal int awo(ref RANK_INFO rankInfo, int stage, uint hand)
         {
-            // Each check is tried in turn and stops at the first nonzero result; bwg runs only
+            // Each check is tried in turn and stops at the first nonzero result; findRank runs only
             // when all return zero.
-            if (this.awo(ref rankInfo, hand) == 0 && this.awp(ref rankInfo, hand) == 0 && this.awr(ref rankInfo, hand) == 0 && this.aws(ref rankInfo, hand) == 0 && this.awt(ref rankInfo, hand) == 0 && this.awv(ref rankInfo, hand) == 0 && this.awx(ref rankInfo, hand) == 0 && this.awy(ref rankInfo, hand) == 0 && this.awz(ref rankInfo, hand) == 0)
-                this.bwg(ref rankInfo, hand);
+            if (this.CheckRoyalFlush(ref rankInfo, hand) == 0 && this.CheckStraightFlush(ref rankInfo, hand) == 0 && this.CheckFourOfAKind(ref rankInfo, hand) == 0 && this.CheckFullHouse(ref rankInfo, hand) == 0 && this.TestFlush(ref rankInfo, hand) == 0 && this.TestStraight(ref rankInfo, hand) == 0 && this.TestThreeOfKind(ref rankInfo, hand) == 0 && this.TestTwoPair(ref rankInfo, hand) == 0 && this.flushStraight(ref rankInfo, hand) == 0)
+                this.findRank(ref rankInfo, hand);
 
             // The expected value is looked up only when cx is 3, in games other than the listed
             // draw, Chinese poker and Badugi games, and never for STUDHORSE.
-            if (!(AlsaNor.cx == 3 && AlsaNor.cu != Games.FIVEDRAW && AlsaNor.cu != Games.LOWDRAW && AlsaNor.cu != Games.CHINESEPOKER && AlsaNor.cu != Games.TRIPLEDRAW && AlsaNor.cu != Games.BADUGI) || AlsaNor.cu == Games.STUDHORSE)
+            if (!(AlsaNor.cx == 3 && AlsaNor.CurrentGame != Games.FiveCardDraw && AlsaNor.CurrentGame != Games.LOWDRAW && AlsaNor.CurrentGame != Games.CHINESEPOKER && AlsaNor.CurrentGame != Games.TRIPLEDRAW && AlsaNor.CurrentGame != Games.Badugi) || AlsaNor.CurrentGame == Games.STUDHORSE)
                 return rankInfo.aot;
 
-            EVRanks rank = this.bvy();
+            EVRanks rank = this.EvRank();
             if (stage < 5)
             {
                 // The table is chosen by dd minus 1 (2 to 5). Any other value leaves aoq
                 // unchanged.
-                switch (AlsaNor.dd - 1)
+                switch (AlsaNor.PlayerCount - 1)
                 {
                     case 2:
                         rankInfo.aoq = EVTables.any[(int) rank, stage];

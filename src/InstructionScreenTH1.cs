@@ -60,35 +60,35 @@ namespace AlsaNor {
         /// Load graphics content for the screen.
         /// </summary>
         internal override void LoadContent() {
-            bool isHere = AlsaNor.buz();
+            bool isHere = AlsaNor.IsFree();
 
             if (isHere)
-                AlsaNor.fq(false);
+                AlsaNor.ShowAds(false);
 
             // A missing texture is swallowed here, but menutexture is dereferenced below, so the
             // lookup still has to succeed.
             try {
-                menutexture = AlsaNor.fd.hy[v.bpr(5709)];
+                menutexture = AlsaNor.gameManager.hy[v.bpr(5709)];
             }
 
             catch (Exception) {
             }
 
 
-            upperbutton = AlsaNor.fd.hy[v.bpr(5515)];
+            upperbutton = AlsaNor.gameManager.hy[v.bpr(5515)];
 
-            downbutton = AlsaNor.fd.hy[v.bpr(5734)];
+            downbutton = AlsaNor.gameManager.hy[v.bpr(5734)];
 
-            dabutton = AlsaNor.fd.hy[v.bpr(5523)];
+            dabutton = AlsaNor.gameManager.hy[v.bpr(5523)];
 
-            downbuttonPosition = new Rectangle((int)(550 * AlsaNor.fl),
-                                            (int)(380 * AlsaNor.fk),
-                                            (int)(downbutton.Width * AlsaNor.fl),
-                                            (int)(downbutton.Height * AlsaNor.fk));
+            downbuttonPosition = new Rectangle((int)(550 * AlsaNor.screenScaleFactorX),
+                                            (int)(380 * AlsaNor.screenScaleFactorY),
+                                            (int)(downbutton.Width * AlsaNor.screenScaleFactorX),
+                                            (int)(downbutton.Height * AlsaNor.screenScaleFactorY));
 
 
 
-            bool freeHTC = AlsaNor.eb;
+            bool freeHTC = AlsaNor.FullScreen;
 
             float scale;
 
@@ -96,24 +96,24 @@ namespace AlsaNor {
                 Viewport viewpoints = ScreenManager.GraphicsDevice.Viewport;
 
                 // Available height is the screen height minus the bottom button strip and a
-                // 64-unit top margin scaled by fk; it sets both the visible slice and the swipe
+                // 64-unit top margin scaled by screenScaleFactorY; it sets both the visible slice and the swipe
                 // area.
-                inshelper = viewpoints.Height - AlsaNor.cp.Height - 64 * AlsaNor.fk;
+                inshelper = viewpoints.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.screenScaleFactorY;
 
                 // The heights are relative to a 480-pixel reference, so a 960-pixel screen gives
                 // scale 2 and a slice of half the available height in texture pixels.
                 scale = viewpoints.Height / 480f;
             } else {
-                inshelper = AlsaNor.fm.Height - AlsaNor.cp.Height - 64 * AlsaNor.fk;
+                inshelper = AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.screenScaleFactorY;
 
-                scale = AlsaNor.fm.Height / 480f;
+                scale = AlsaNor.ScreenBounds.Height / 480f;
             }
 
             // The origin is in texture pixels; x at half the width centres the page on the screen
             // midpoint, and y is the 32-unit offset divided back by scale.
             origin = new Vector2(
                  menutexture.Width / 2 - 8,
-                 (32 * AlsaNor.fk) / scale);
+                 (32 * AlsaNor.screenScaleFactorY) / scale);
 
             size =
                 new Rectangle(0,
@@ -124,14 +124,14 @@ namespace AlsaNor {
             if (freeHTC) {
                 position =
                     new Rectangle(ScreenManager.GraphicsDevice.Viewport.Width / 2,
-                    (int)(64 * AlsaNor.fk),
-                    (int)(menutexture.Width * AlsaNor.fl),
+                    (int)(64 * AlsaNor.screenScaleFactorY),
+                    (int)(menutexture.Width * AlsaNor.screenScaleFactorX),
                     (int)inshelper);
             } else {
                 position =
-                    new Rectangle(AlsaNor.fm.Width / 2,
-                    (int)(64 * AlsaNor.fk),
-                    (int)(menutexture.Width * AlsaNor.fl),
+                    new Rectangle(AlsaNor.ScreenBounds.Width / 2,
+                    (int)(64 * AlsaNor.screenScaleFactorY),
+                    (int)(menutexture.Width * AlsaNor.screenScaleFactorX),
                     (int)inshelper);
             }
 
@@ -139,35 +139,35 @@ namespace AlsaNor {
             backMenuItem.Selected += OnCancel;
 
             // The entries are inserted at fixed indices 0 to 4, matching the TH1 enum order; Draw
-            // reads TheEntries[2] and [3] by index, so this order must not change.
-            TheEntries.Insert(0, backMenuItem);
+            // reads MenuEntries[2] and [3] by index, so this order must not change.
+            MenuEntries.Insert(0, backMenuItem);
 
-            TheEntries[0].SelectButton = AlsaNor.co;
+            MenuEntries[0].Layout = AlsaNor.DoneButtonBounds;
 
 
             MenuEntry adMenuItem = new MenuEntry(v.bpr(5728));
             adMenuItem.Selected += DownButtonSelected;
 
-            TheEntries.Insert(1, adMenuItem);
+            MenuEntries.Insert(1, adMenuItem);
 
-            TheEntries[1].SelectButton = AlsaNor.cp;
+            MenuEntries[1].Layout = AlsaNor.bottomPanel;
 
 
             MenuEntry scrollUpItem = new MenuEntry(v.bpr(5538));
             scrollUpItem.Selected += DoubleTapSelected;
-            TheEntries.Insert(2, scrollUpItem);
+            MenuEntries.Insert(2, scrollUpItem);
 
 
             if (freeHTC) {
-                TheEntries[2].SelectButton =
+                MenuEntries[2].Layout =
                     new Rectangle((ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - upperbutton.Width / 2),
-                    (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.cp.Height - upperbutton.Height),
+                    (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height - upperbutton.Height),
                    upperbutton.Width,
                    upperbutton.Height);
             } else {
-                TheEntries[2].SelectButton =
-                    new Rectangle((AlsaNor.fm.Width / 2 - upperbutton.Width / 2),
-                    (AlsaNor.fm.Height - AlsaNor.cp.Height - upperbutton.Height),
+                MenuEntries[2].Layout =
+                    new Rectangle((AlsaNor.ScreenBounds.Width / 2 - upperbutton.Width / 2),
+                    (AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - upperbutton.Height),
                    upperbutton.Width,
                    upperbutton.Height);
             }
@@ -175,18 +175,18 @@ namespace AlsaNor {
 
             MenuEntry scrollDownItem = new MenuEntry(v.bpr(5537));
             scrollDownItem.Selected += FlickHorizontalSelected;
-            TheEntries.Insert(3, scrollDownItem);
+            MenuEntries.Insert(3, scrollDownItem);
 
             if (freeHTC) {
-                TheEntries[3].SelectButton =
+                MenuEntries[3].Layout =
                     new Rectangle((ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - dabutton.Width / 2),
-                    (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.cp.Height + 6),
+                    (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height + 6),
                     dabutton.Width,
                     dabutton.Height);
             } else {
-                TheEntries[3].SelectButton =
-                    new Rectangle((AlsaNor.fm.Width / 2 - dabutton.Width / 2),
-                    (AlsaNor.fm.Height - AlsaNor.cp.Height + 6),
+                MenuEntries[3].Layout =
+                    new Rectangle((AlsaNor.ScreenBounds.Width / 2 - dabutton.Width / 2),
+                    (AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height + 6),
                     dabutton.Width,
                     dabutton.Height);
             }
@@ -196,19 +196,19 @@ namespace AlsaNor {
             // drag there scrolls the page by its delta.
             MenuEntry swipeItem = new MenuEntry(v.bpr(5546));
             swipeItem.Selected += UpperButtonSelected;
-            TheEntries.Insert(4, swipeItem);
+            MenuEntries.Insert(4, swipeItem);
 
             if (freeHTC) {
-                TheEntries[4].SelectButton =
+                MenuEntries[4].Layout =
                     new Rectangle(0,
                     0,
                     ScreenManager.GraphicsDevice.Viewport.Bounds.Width,
                     (int)inshelper);
             } else {
-                TheEntries[4].SelectButton =
+                MenuEntries[4].Layout =
                     new Rectangle(0,
                     0,
-                    AlsaNor.fm.Width,
+                    AlsaNor.ScreenBounds.Width,
                     (int)inshelper);
             }
 
@@ -250,7 +250,7 @@ namespace AlsaNor {
             e) {
             // Positive Y scrolls toward the top and negative Y toward the bottom; taps pass ±8 per
             // press, while drags pass the gesture delta.
-            ScrollUpDown = e.SwipeDelta.Y;
+            ScrollUpDown = e.TouchPoint.Y;
 
             if (ScrollUpDown > 0) {
                 // Scrolling up only moves while the offset is above zero, then clamps at zero, so
@@ -274,13 +274,13 @@ namespace AlsaNor {
         /// </summary>
         void DownButtonSelected(object sender, System.EventArgs
     e) {
-            bool isHere = AlsaNor.buz();
+            bool isHere = AlsaNor.IsFree();
 
             if (isHere) {
-                AlsaNor.dv.Clear();
+                AlsaNor.DialogText.Clear();
 
-                AlsaNor.dv.Insert(0, CSStrings.od);
-                AlsaNor.fq(DialogType.Ads1);
+                AlsaNor.DialogText.Insert(0, CSStrings.od);
+                AlsaNor.ShowDialog(DialogType.Ads1);
             }
 
 
@@ -297,13 +297,13 @@ namespace AlsaNor {
         /// Responds to user back input by closing the screen.
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex) {
-            bool isHere = AlsaNor.buz();
+            bool isHere = AlsaNor.IsFree();
 
-            // The flag is only passed on when nothing is counted in cu.
-            bool mustHave = isHere && AlsaNor.cu == 0;
+            // The flag is only passed on when no game is running (CurrentGame is None).
+            bool mustHave = isHere && AlsaNor.CurrentGame == Games.None;
 
             if (mustHave)
-                AlsaNor.fq(true);
+                AlsaNor.ShowAds(true);
 
             ExitScreen();
         }
@@ -312,7 +312,7 @@ namespace AlsaNor {
 
         #region Update and Draw
 
-        internal override void UpdateMenuEntryLocations(GameTime gametime, bool otherScreenHasFocus,
+        internal override void Update(GameTime gametime, bool otherScreenHasFocus,
                                                        bool coveredByOtherScreen) {
             // Each update moves the drawn offset 80% of the way toward the target, so a jump from
             // 0 to 8 is drawn as 6.4, then 7.68, then about 7.94.
@@ -324,7 +324,7 @@ namespace AlsaNor {
             if (closeEnough)
                 activescroll = scrollItUp;
 
-            base.UpdateMenuEntryLocations(gametime, otherScreenHasFocus, coveredByOtherScreen);
+            base.Update(gametime, otherScreenHasFocus, coveredByOtherScreen);
         }
 
 
@@ -332,12 +332,12 @@ namespace AlsaNor {
         /// Draws the instruction screen.
         /// </summary>
         internal override void Draw(GameTime gametime) {
-            bool freeHTC = AlsaNor.eb;
+            bool freeHTC = AlsaNor.FullScreen;
 
             if (freeHTC) {
                 ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
             } else {
-                ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.fm, Color.White);
+                ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
             }
 
             // The scroll offset becomes the top row of the source rectangle, so scrolling picks a
@@ -348,14 +348,14 @@ namespace AlsaNor {
             // entry stays in the list, so it can still be tapped while hidden.
             if (size.Y > 0) {
                 ScreenManager.SpriteBatch.Draw(upperbutton,
-                    TheEntries[2].SelectButton, Color.White);
+                    MenuEntries[2].Layout, Color.White);
             }
 
             // The down button is drawn while unseen rows remain below; this compares against the
             // destination height, not the source height in texture pixels.
             if (size.Y < menutexture.Bounds.Height -
                         position.Height) {
-                ScreenManager.SpriteBatch.Draw(dabutton, TheEntries[3].SelectButton, Color.White);
+                ScreenManager.SpriteBatch.Draw(dabutton, MenuEntries[3].Layout, Color.White);
             }
 
             ScreenManager.SpriteBatch.Draw(menutexture,

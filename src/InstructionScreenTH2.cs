@@ -49,7 +49,7 @@ namespace AlsaNor
             EnabledGestures = GestureType.Tap | GestureType.VerticalDrag;
         }
 
-        internal override void __naa52cd823b66ae2f51565341()
+        internal override void LoadContent()
         {
             #region Load Content
 
@@ -57,37 +57,37 @@ namespace AlsaNor
             // and height, so it still fails later.
             try
             {
-                instructionsTexture = AlsaNor.fd.hy[v.bpr(5741)]; // Texture2D
+                instructionsTexture = AlsaNor.gameManager.hy[v.bpr(5741)]; // Texture2D
             }
             catch (Exception)
             {
             }
-            scrollUpTexture = AlsaNor.fd.hy[v.bpr(5515)]; // Texture2D
-            scrollDownTexture = AlsaNor.fd.hy[v.bpr(5523)]; // Texture2D
+            scrollUpTexture = AlsaNor.gameManager.hy[v.bpr(5515)]; // Texture2D
+            scrollDownTexture = AlsaNor.gameManager.hy[v.bpr(5523)]; // Texture2D
 
             #endregion
 
             float baseScreenHeight;
 
-            if (AlsaNor.eb)
+            if (AlsaNor.FullScreen)
             {
-                // Visible height leaves room for the bar height from cp and a 64-pixel top margin
-                // scaled by fk; the touch area and destination rectangle both use this value.
-                visibleHeight = btc.GraphicsDevice.Viewport.Height - AlsaNor.cp.Height - (64f * AlsaNor.fk);
+                // Visible height leaves room for the bar height from bottomPanel and a 64-pixel top margin
+                // scaled by screenScaleFactorY; the touch area and destination rectangle both use this value.
+                visibleHeight = ScreenManager.GraphicsDevice.Viewport.Height - AlsaNor.bottomPanel.Height - (64f * AlsaNor.screenScaleFactorY);
 
-                baseScreenHeight = btc.GraphicsDevice.Viewport.Height / 480f;
+                baseScreenHeight = ScreenManager.GraphicsDevice.Viewport.Height / 480f;
             }
             else
             {
-                visibleHeight = AlsaNor.fm.Height - AlsaNor.cp.Height - (64f * AlsaNor.fk);
+                visibleHeight = AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - (64f * AlsaNor.screenScaleFactorY);
 
-                baseScreenHeight = AlsaNor.fm.Height / 480f;
+                baseScreenHeight = AlsaNor.ScreenBounds.Height / 480f;
             }
 
             // The origin is in source-texture pixels, so the 32-pixel shift is divided by the
             // height scale to undo scaling; the X of half the width less 8 centres the image on
             // the destination X, which is half the screen width.
-            origin = new Vector2(instructionsTexture.Width / 2 - 8, 32f * AlsaNor.fk / baseScreenHeight);
+            origin = new Vector2(instructionsTexture.Width / 2 - 8, 32f * AlsaNor.screenScaleFactorY / baseScreenHeight);
 
             #region Starting positions of cuttable and scalable instructions
 
@@ -95,52 +95,52 @@ namespace AlsaNor
             sourceRectangle = new Rectangle(0, 0, instructionsTexture.Width, (int)(visibleHeight / baseScreenHeight));
 
             // Destination rectangle (for scaling)
-            if (AlsaNor.eb)
+            if (AlsaNor.FullScreen)
             {
                 destinationRectangle = new Rectangle
                 (
-                    (btc.GraphicsDevice.Viewport.Width / 2),
-                    (int)(64f * AlsaNor.fk),
-                    (int)(instructionsTexture.Width * AlsaNor.fl),
+                    (ScreenManager.GraphicsDevice.Viewport.Width / 2),
+                    (int)(64f * AlsaNor.screenScaleFactorY),
+                    (int)(instructionsTexture.Width * AlsaNor.screenScaleFactorX),
                     (int)visibleHeight
                 );
             }
             else
             {
-                destinationRectangle = new Rectangle(AlsaNor.fm.Width / 2, (int)(64f * AlsaNor.fk), (int)(instructionsTexture.Width * AlsaNor.fl), (int)visibleHeight);
+                destinationRectangle = new Rectangle(AlsaNor.ScreenBounds.Width / 2, (int)(64f * AlsaNor.screenScaleFactorY), (int)(instructionsTexture.Width * AlsaNor.screenScaleFactorX), (int)visibleHeight);
             }
             #endregion
 
             #region Back button
 
             var menuEntry = new MenuEntry(v.bpr(5529));
-            menuEntry.bts += new EventHandler<PlayerIndexEventArgs>(bmn);
+            menuEntry.Selected += new EventHandler<PlayerIndexEventArgs>(OnCancel);
             // Entries are inserted at their enum index, so the insertion order here must follow
             // the TH2 values or the indexed lookups below hit the wrong entry.
-            btt.Insert((int)TH2.Back, menuEntry);
-            btt[(int)TH2.Back].btp = AlsaNor.co;
+            MenuEntries.Insert((int)TH2.Back, menuEntry);
+            MenuEntries[(int)TH2.Back].Layout = AlsaNor.DoneButtonBounds;
 
             #endregion
 
             #region Scroll up button
             // to move image up by 8 pixels
             var menuEntry1 = new MenuEntry(v.bpr(5538));
-            menuEntry1.bts += new EventHandler<PlayerIndexEventArgs>(ScrollUpSelected);
-            btt.Insert((int)TH2.ScrollUp, menuEntry1);
+            menuEntry1.Selected += new EventHandler<PlayerIndexEventArgs>(ScrollUpSelected);
+            MenuEntries.Insert((int)TH2.ScrollUp, menuEntry1);
 
-            if (AlsaNor.eb)
+            if (AlsaNor.FullScreen)
             {
-                btt[(int)TH2.ScrollUp].btp = new Rectangle
+                MenuEntries[(int)TH2.ScrollUp].Layout = new Rectangle
                 (
-                    btc.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollUpTexture.Width / 2,
-                    btc.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.cp.Height - scrollUpTexture.Height,
+                    ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollUpTexture.Width / 2,
+                    ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height - scrollUpTexture.Height,
                     scrollUpTexture.Width,
                     scrollUpTexture.Height
                 );
             }
             else
             {
-                btt[(int)TH2.ScrollUp].btp = new Rectangle(AlsaNor.fm.Width / 2 - scrollUpTexture.Width / 2, AlsaNor.fm.Height - AlsaNor.cp.Height - scrollUpTexture.Height, scrollUpTexture.Width, scrollUpTexture.Height);
+                MenuEntries[(int)TH2.ScrollUp].Layout = new Rectangle(AlsaNor.ScreenBounds.Width / 2 - scrollUpTexture.Width / 2, AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - scrollUpTexture.Height, scrollUpTexture.Width, scrollUpTexture.Height);
             }
 
             #endregion
@@ -148,44 +148,44 @@ namespace AlsaNor
             #region Scroll down button
             // to move image down by 8 pixels
             var menuEntry2 = new MenuEntry(v.bpr(5537));
-            menuEntry2.bts += new EventHandler<PlayerIndexEventArgs>(ScrollDownSelected);
-            btt.Insert((int)TH2.ScrollDown, menuEntry2);
+            menuEntry2.Selected += new EventHandler<PlayerIndexEventArgs>(ScrollDownSelected);
+            MenuEntries.Insert((int)TH2.ScrollDown, menuEntry2);
 
-            if (AlsaNor.eb)
+            if (AlsaNor.FullScreen)
             {
-                btt[(int)TH2.ScrollDown].btp = new Rectangle
+                MenuEntries[(int)TH2.ScrollDown].Layout = new Rectangle
                 (
-                    btc.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollDownTexture.Width / 2,
-                    btc.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.cp.Height + 6,
+                    ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollDownTexture.Width / 2,
+                    ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height + 6,
                     scrollDownTexture.Width,
                     scrollDownTexture.Height
                 );
             }
             else
             {
-                btt[(int)TH2.ScrollDown].btp = new Rectangle(AlsaNor.fm.Width / 2 - scrollDownTexture.Width / 2, AlsaNor.fm.Height - AlsaNor.cp.Height + 6, scrollDownTexture.Width, scrollDownTexture.Height);
+                MenuEntries[(int)TH2.ScrollDown].Layout = new Rectangle(AlsaNor.ScreenBounds.Width / 2 - scrollDownTexture.Width / 2, AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height + 6, scrollDownTexture.Width, scrollDownTexture.Height);
             }
 
             #endregion
 
             #region Touch area
             var menuEntry3 = new MenuEntry(v.bpr(5546));
-            menuEntry3.bts += new EventHandler<PlayerIndexEventArgs>(TouchSelected);
-            btt.Insert((int)TH2.Touch, menuEntry3);
+            menuEntry3.Selected += new EventHandler<PlayerIndexEventArgs>(TouchSelected);
+            MenuEntries.Insert((int)TH2.Touch, menuEntry3);
 
-            if (AlsaNor.eb)
+            if (AlsaNor.FullScreen)
             {
                 // The touch area covers only the visible instructions band from the top of the
                 // screen, so the arrows and back button below it are hit separately.
-                btt[(int)TH2.Touch].btp = new Rectangle(0, 0, btc.GraphicsDevice.Viewport.Bounds.Width, (int) visibleHeight);
+                MenuEntries[(int)TH2.Touch].Layout = new Rectangle(0, 0, ScreenManager.GraphicsDevice.Viewport.Bounds.Width, (int) visibleHeight);
             }
             else
             {
-                btt[(int)TH2.Touch].btp = new Rectangle(0, 0, AlsaNor.fm.Width, (int) visibleHeight);
+                MenuEntries[(int)TH2.Touch].Layout = new Rectangle(0, 0, AlsaNor.ScreenBounds.Width, (int) visibleHeight);
             }
             #endregion
 
-            base.__naa52cd823b66ae2f51565341();
+            base.LoadContent();
         }
 
         #endregion
@@ -214,7 +214,7 @@ namespace AlsaNor
         {
             // The vertical component of the input sets the step; a drag upward gives a negative Y,
             // which increases the offset and scrolls toward the bottom.
-            scrollStep = ((PlayerIndexEventArgs)e).bsk.Y;
+            scrollStep = ((PlayerIndexEventArgs)e).TouchPoint.Y;
 
             if (scrollStep <= 0)
             {
@@ -248,14 +248,14 @@ namespace AlsaNor
                 #endregion
             }
         }
-        protected override void __n975e9af3745c3aacf3f48ae9(PlayerIndex playerIndex)
+        protected override void OnCancel(PlayerIndex playerIndex)
         {
             ExitScreen();
         }
         #endregion
 
         #region Update
-        internal override void __n02b12c6625d8eb937a299901(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
+        internal override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
             // Each frame moves 80% of the remaining distance toward the target, so a jump of 8
             // pixels leaves 1.6, then 0.32, then 0.064.
@@ -266,20 +266,20 @@ namespace AlsaNor
             if (Vector2.Distance(currentOffset, targetOffset) < 0.05f)
                 currentOffset = targetOffset;
 
-            base.__n02b12c6625d8eb937a299901(gameTime, otherScreenHasFocus, coveredByOtherScreen);
+            base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
         }
         #endregion
 
         #region Draw
-        internal override void __n8b9794607bbcacfe485db95b(GameTime gameTime)
+        internal override void Draw(GameTime gameTime)
         {
-            if (AlsaNor.eb)
+            if (AlsaNor.FullScreen)
             {
-                btc.btu.Draw(whitebackground, btc.GraphicsDevice.Viewport.Bounds, Color.White);
+                ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
             }
             else
             {
-                btc.btu.Draw(whitebackground, AlsaNor.fm, Color.White);
+                ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
             }
 
             // The offset is truncated to whole pixels here, so the source window moves in integer
@@ -289,20 +289,20 @@ namespace AlsaNor
             // Not at the top: show the scroll up arrow
             if (sourceRectangle.Y > 0)
             {
-                btc.btu.Draw(scrollUpTexture, btt[(int)TH2.ScrollUp].btp, Color.White);
+                ScreenManager.SpriteBatch.Draw(scrollUpTexture, MenuEntries[(int)TH2.ScrollUp].Layout, Color.White);
             }
 
             // Not at the bottom: show the scroll down arrow
             if (sourceRectangle.Y < (instructionsTexture.Bounds.Height - destinationRectangle.Height))
             {
-                btc.btu.Draw(scrollDownTexture, btt[(int)TH2.ScrollDown].btp, Color.White);
+                ScreenManager.SpriteBatch.Draw(scrollDownTexture, MenuEntries[(int)TH2.ScrollDown].Layout, Color.White);
             }
             
             #region Draw them here
-            btc.btu.Draw(instructionsTexture, destinationRectangle, sourceRectangle, Color.White, 0.0f, origin, SpriteEffects.None, 0.0f);
+            ScreenManager.SpriteBatch.Draw(instructionsTexture, destinationRectangle, sourceRectangle, Color.White, 0.0f, origin, SpriteEffects.None, 0.0f);
             #endregion
 
-            base.__n8b9794607bbcacfe485db95b(gameTime);
+            base.Draw(gameTime);
         }
         #endregion
     }

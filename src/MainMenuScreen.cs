@@ -49,37 +49,37 @@ int entryHeight = (int)(buttonBounds.Height * AlsaNor.screenScaleFactorY);
 MenuEntry playGame = new MenuEntry(CSStrings.yt);
 playGame.Selected += PlayGameMenuEntrySelected;
 MenuEntries.Insert(0, playGame);
-MenuEntries[0].Position = new Rectangle((int)(326 * AlsaNor.screenScaleFactorX), (int)(6 * AlsaNor.screenScaleFactorY), (int)(171 * AlsaNor.screenScaleFactorX) + 10, (int)(112 * AlsaNor.screenScaleFactorY) + 10);
+MenuEntries[0].Layout = new Rectangle((int)(326 * AlsaNor.screenScaleFactorX), (int)(6 * AlsaNor.screenScaleFactorY), (int)(171 * AlsaNor.screenScaleFactorX) + 10, (int)(112 * AlsaNor.screenScaleFactorY) + 10);
 
 MenuEntry challenge = new MenuEntry(CSStrings.ze);
 challenge.Selected += ChallengeMenuEntrySelected;
 MenuEntries.Insert(1, challenge);
-MenuEntries[1].Position = new Rectangle((int)(130 * AlsaNor.screenScaleFactorX), (int)(43 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
+MenuEntries[1].Layout = new Rectangle((int)(130 * AlsaNor.screenScaleFactorX), (int)(43 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
 MenuEntry export = new MenuEntry(CSStrings.zf);
 export.Selected += ExportMenuEntrySelected;
 MenuEntries.Insert(2, export);
-MenuEntries[2].Position = new Rectangle((int)(530 * AlsaNor.screenScaleFactorX), (int)(43 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
+MenuEntries[2].Layout = new Rectangle((int)(530 * AlsaNor.screenScaleFactorX), (int)(43 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
 MenuEntry import = new MenuEntry(CSStrings.zg);
 import.Selected += ImportMenuEntrySelected;
 MenuEntries.Insert(3, import);
-MenuEntries[3].Position = new Rectangle((int)(4 * AlsaNor.screenScaleFactorX), (int)(156 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
+MenuEntries[3].Layout = new Rectangle((int)(4 * AlsaNor.screenScaleFactorX), (int)(156 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
 MenuEntry platform = new MenuEntry(CSStrings.zh);
 platform.Selected += PlatformMenuEntrySelected;
 MenuEntries.Insert(4, platform);
-MenuEntries[4].Position = new Rectangle((int)(620 * AlsaNor.screenScaleFactorX), (int)(156 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
+MenuEntries[4].Layout = new Rectangle((int)(620 * AlsaNor.screenScaleFactorX), (int)(156 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
 MenuEntry backup = new MenuEntry(CSStrings.zi);
 backup.Selected += BackupMenuEntrySelected;
 MenuEntries.Insert(5, backup);
-MenuEntries[5].Position = new Rectangle((int)(26 * AlsaNor.screenScaleFactorX), (int)(290 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
+MenuEntries[5].Layout = new Rectangle((int)(26 * AlsaNor.screenScaleFactorX), (int)(290 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
 MenuEntry difficultyEntry = new MenuEntry(CSStrings.zk);
 difficultyEntry.Selected += DifficultyMenuEntrySelected;
 MenuEntries.Insert(6, difficultyEntry);
-MenuEntries[6].Position = new Rectangle((int)(614 * AlsaNor.screenScaleFactorX), (int)(290 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
+MenuEntries[6].Layout = new Rectangle((int)(614 * AlsaNor.screenScaleFactorX), (int)(290 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
 MenuEntry gameplayOptions = new MenuEntry(CSStrings.zj);
 gameplayOptions.Selected += GameplayOptionsMenuEntrySelected;
@@ -97,10 +97,10 @@ MenuEntry credits = new MenuEntry(CSStrings.zn);
 credits.Selected += CreditsMenuEntrySelected;
 MenuEntries.Insert(10, credits);
 
-MenuEntries[7].Position = new Rectangle((int)(2 * AlsaNor.screenScaleFactorX), (int)(400 * AlsaNor.screenScaleFactorY), entryWidth, entryHeight);
-MenuEntries[8].Position = new Rectangle((int)(110 * AlsaNor.screenScaleFactorX), (int)(400 * AlsaNor.screenScaleFactorY), entryWidth, entryHeight);
-MenuEntries[9].Position = new Rectangle((int)(596 * AlsaNor.screenScaleFactorX), (int)(400 * AlsaNor.screenScaleFactorY), entryWidth, entryHeight);
-MenuEntries[10].Position = new Rectangle((int)(704 * AlsaNor.screenScaleFactorX), (int)(400 * AlsaNor.screenScaleFactorY), entryWidth, entryHeight);
+MenuEntries[7].Layout = new Rectangle((int)(2 * AlsaNor.screenScaleFactorX), (int)(400 * AlsaNor.screenScaleFactorY), entryWidth, entryHeight);
+MenuEntries[8].Layout = new Rectangle((int)(110 * AlsaNor.screenScaleFactorX), (int)(400 * AlsaNor.screenScaleFactorY), entryWidth, entryHeight);
+MenuEntries[9].Layout = new Rectangle((int)(596 * AlsaNor.screenScaleFactorX), (int)(400 * AlsaNor.screenScaleFactorY), entryWidth, entryHeight);
+MenuEntries[10].Layout = new Rectangle((int)(704 * AlsaNor.screenScaleFactorX), (int)(400 * AlsaNor.screenScaleFactorY), entryWidth, entryHeight);
 } catch (Exception e) {
 Trace.WriteLine(EventLevel.Error, CSStrings.zp +
 	e.ToString());
@@ -113,18 +113,18 @@ base.LoadContent();
 internal void PlayGameMenuEntrySelected() {
 // used to check nulls
 string temp = null;
-System.Collections.Generic.List<string> list = AlsaNor.grandFinalNames;
+System.Collections.Generic.List<string> list = AlsaNor.DialogText;
 list.Clear();
 
 if (temp == null) {
 	list.Insert(0, CSStrings.oa);
-	AlsaNor.ShowNotify(DialogType.Nag);
+	AlsaNor.ShowDialog(DialogType.Nag);
 }
 else {
 	list.Insert(0, CSStrings.nz + CSStrings.ra + CSStrings.ob + CSStrings.ok +
 		CSStrings.rg + temp);
 	AlsaNor.grandFinalSet = true;
-	AlsaNor.ShowNotify(DialogType.Rotate);
+	AlsaNor.ShowDialog(DialogType.Rotate);
 }
 }
 /// <summary>
@@ -134,7 +134,7 @@ internal void PlayGameMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
-AlsaNor.gametype = Games.TexasHoldem;
+AlsaNor.CurrentGame = Games.TexasHoldem;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
@@ -142,7 +142,7 @@ internal void ImportMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
-AlsaNor.gametype = Games.Omaha;
+AlsaNor.CurrentGame = Games.Omaha;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
@@ -150,7 +150,7 @@ internal void ExportMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
-AlsaNor.gametype = Games.HeadsUp;
+AlsaNor.CurrentGame = Games.HeadsUp;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
@@ -158,7 +158,7 @@ internal void PlatformMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
-AlsaNor.gametype = Games.Tournament;
+AlsaNor.CurrentGame = Games.Tournament;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
@@ -166,7 +166,7 @@ internal void BackupMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
-AlsaNor.gametype = Games.Practice;
+AlsaNor.CurrentGame = Games.Practice;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
@@ -174,7 +174,7 @@ internal void DifficultyMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
-AlsaNor.gametype = Games.SitAndGo;
+AlsaNor.CurrentGame = Games.SitAndGo;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
@@ -182,7 +182,7 @@ internal void ChallengeMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
-AlsaNor.gametype = Games.Challenge;
+AlsaNor.CurrentGame = Games.Challenge;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }

@@ -15,7 +15,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using V = AlsaNor.BytesString;
 
 using Path = System.IO.Path;
 using Debug = System.Diagnostics.Debug;
@@ -75,44 +74,44 @@ namespace AlsaNor
         {
             white = Color.White;
             darkGray = Color.DarkGray;
-            // Each rectangle scales a base layout by AlsaNor.sizeX and sizeY, and the int cast
+            // Each rectangle scales a base layout by AlsaNor.screenScaleFactorX and sizeY, and the int cast
             // cuts off fractions. For example, with sizeX = 1.5, X = 31 * 1.5 = 46.5, which
             // becomes 46. layTxt4 uses a Y of -1, so after scaling it can start slightly above the
             // top edge.
             layTxt1 = new Rectangle(
-               (int)(31.0f * AlsaNor.sizeX), // X
-               (int)(286.0f * AlsaNor.sizeY), // Y
-              (int)(115.0f * AlsaNor.sizeX), // width
-             (int)(115.0f * AlsaNor.sizeY));// height
+               (int)(31.0f * AlsaNor.screenScaleFactorX), // X
+               (int)(286.0f * AlsaNor.screenScaleFactorY), // Y
+              (int)(115.0f * AlsaNor.screenScaleFactorX), // width
+             (int)(115.0f * AlsaNor.screenScaleFactorY));// height
             layTxt2 = new Rectangle(
-				(int)(14.0f * AlsaNor.sizeX), // X
-				(int)(152.0f * AlsaNor.sizeY), // Y
-              (int)(115.0f * AlsaNor.sizeX), // width
-             (int)(115.0f * AlsaNor.sizeY));// height
+				(int)(14.0f * AlsaNor.screenScaleFactorX), // X
+				(int)(152.0f * AlsaNor.screenScaleFactorY), // Y
+              (int)(115.0f * AlsaNor.screenScaleFactorX), // width
+             (int)(115.0f * AlsaNor.screenScaleFactorY));// height
 			layTxt3 = new Rectangle(
-			(int)(140.0f * AlsaNor.sizeX), // X
-			(int)(39.0f * AlsaNor.sizeY), // Y
-			(int)(115.0f * AlsaNor.sizeX), // width
-			(int)(115.0f * AlsaNor.sizeY));// height
+			(int)(140.0f * AlsaNor.screenScaleFactorX), // X
+			(int)(39.0f * AlsaNor.screenScaleFactorY), // Y
+			(int)(115.0f * AlsaNor.screenScaleFactorX), // width
+			(int)(115.0f * AlsaNor.screenScaleFactorY));// height
 			layTxt4 = new Rectangle(
-				(int)(336.0f * AlsaNor.sizeX), // X
-				(int)(-1.0f * AlsaNor.sizeY), // Y
-			 (int)(128.0f * AlsaNor.sizeX), // width
-			(int)(128.0f * AlsaNor.sizeY));// height
+				(int)(336.0f * AlsaNor.screenScaleFactorX), // X
+				(int)(-1.0f * AlsaNor.screenScaleFactorY), // Y
+			 (int)(128.0f * AlsaNor.screenScaleFactorX), // width
+			(int)(128.0f * AlsaNor.screenScaleFactorY));// height
 			layTxt5 = new Rectangle(
-				(int)(540.0f * AlsaNor.sizeX), // X
-				(int)(39.0f * AlsaNor.sizeY), // Y
-			 (int)(115.0f * AlsaNor.sizeX), // width
-			(int)(115.0f * AlsaNor.sizeY));// height
+				(int)(540.0f * AlsaNor.screenScaleFactorX), // X
+				(int)(39.0f * AlsaNor.screenScaleFactorY), // Y
+			 (int)(115.0f * AlsaNor.screenScaleFactorX), // width
+			(int)(115.0f * AlsaNor.screenScaleFactorY));// height
 			layTxt6 = new Rectangle(
-				(int)(630.0f * AlsaNor.sizeX), // X
-				(int)(152.0f * AlsaNor.sizeY), // Y
-			(int)(115.0f * AlsaNor.sizeX), // width
-			(int)(115.0f * AlsaNor.sizeY));// height
-			layTxt7 = new Rectangle((int)(624.0f * AlsaNor.sizeX), // X
-				(int)(286.0f * AlsaNor.sizeY), // Y
-			(int)(115.0f * AlsaNor.sizeX), // width
-			(int)(115.0f * AlsaNor.sizeY));// height
+				(int)(630.0f * AlsaNor.screenScaleFactorX), // X
+				(int)(152.0f * AlsaNor.screenScaleFactorY), // Y
+			(int)(115.0f * AlsaNor.screenScaleFactorX), // width
+			(int)(115.0f * AlsaNor.screenScaleFactorY));// height
+			layTxt7 = new Rectangle((int)(624.0f * AlsaNor.screenScaleFactorX), // X
+				(int)(286.0f * AlsaNor.screenScaleFactorY), // Y
+			(int)(115.0f * AlsaNor.screenScaleFactorX), // width
+			(int)(115.0f * AlsaNor.screenScaleFactorY));// height
 
 			// Masking starts fully on and selection fully off until Update or other code changes
 			// them.
@@ -169,7 +168,7 @@ namespace AlsaNor
             {
                 // Drawing goes ahead only if a screen whose type name matches this key is in the
                 // manager. The loop stops at the first match and uses that screen's IsActive.
-                if (screenForBatch.GetType().Name.Equals(V.Get(11392))) { oneActiveScreen = true; isActive = screenForBatch.IsActive; break; }
+                if (screenForBatch.GetType().Name.Equals(v.bpr(11392))) { oneActiveScreen = true; isActive = screenForBatch.IsActive; break; }
             }
             // If no matching screen is found, or it is inactive, nothing is drawn, and the
             // animation and rest state do not change.

@@ -15,7 +15,7 @@ using Microsoft.Xna.Framework.Input;
 namespace AlsaNor
 {
     /// <summary>
-    /// Modal pop-up over a MenuScreen; sets AlsaNor.dialogResp to YES or NO when closed and pauses
+    /// Modal pop-up over a MenuScreen; sets AlsaNor.GameResponeByPlayer to Yes or No when closed and pauses
     /// the ad banner while open.
     /// </summary>
     internal class MessageBoxScreenYes : MenuScreen
@@ -39,66 +39,73 @@ namespace AlsaNor
         DialogType whatDialog;
         Vector2 msgBound;
 
+        internal MessageBoxScreenYes(DialogType whatDialog)
+            : base("")
+        {
+            this.whatDialog = whatDialog;
+            IsPopup = true;
+        }
+
         internal override void LoadContent()
         {
             // Raised before any texture lookup so other screens see the pop-up as open from the
             // first frame.
             AlsaNor.popupShowing = true;
-            if (AlsaNor.AdsEnabled())
+            if (AlsaNor.IsFree())
             {
-                AlsaNor.ShowAdBanner(false);
+                AlsaNor.ShowAds(false);
             }
 
-            popmsg = AlsaNor.game.textures[TextTable.Get(2340)];
-            yesButton = AlsaNor.game.textures[TextTable.Get(2373)];
-            noButton = AlsaNor.game.textures[TextTable.Get(2377)];
-            jsmOwnerButton = AlsaNor.game.textures[TextTable.Get(2364)];
-            jsmVisitorButton = AlsaNor.game.textures[TextTable.Get(2399)];
-            yesDisable = AlsaNor.game.textures[TextTable.Get(2357)];
+            popmsg = AlsaNor.gameManager.hy[v.bpr(2340)];
+            yesButton = AlsaNor.gameManager.hy[v.bpr(2373)];
+            noButton = AlsaNor.gameManager.hy[v.bpr(2377)];
+            jsmOwnerButton = AlsaNor.gameManager.hy[v.bpr(2364)];
+            jsmVisitorButton = AlsaNor.gameManager.hy[v.bpr(2399)];
+            yesDisable = AlsaNor.gameManager.hy[v.bpr(2357)];
 
             // A Message box gets one full-viewport entry, so a tap anywhere closes it; other
             // dialog types get three fixed 84x84 touch areas.
             if (whatDialog == DialogType.Message)
             {
-                MenuEntry closeEntry = new MenuEntry(TextTable.Get(2404));
-                closeEntry.TapOver += new EventHandler<PlayerIndexEventArgs>(OnCancel);
-                // Entries are inserted at fixed indices 0, 1 and 2 because Draw reads menuEntries
+                MenuEntry closeEntry = new MenuEntry(v.bpr(2404));
+                closeEntry.Selected += new EventHandler<PlayerIndexEventArgs>(OnCancel);
+                // Entries are inserted at fixed indices 0, 1 and 2 because Draw reads MenuEntries
                 // by those indices to place each button image.
-                menuEntries.Insert(0, closeEntry);
-                menuEntries[0].menuEntryID = new Rectangle(0, 0, AlsaNor.viewportWH.Width, AlsaNor.viewportWH.Height);
-                // Height is scaled by uniformScreenX, like the width, so the image keeps its
+                MenuEntries.Insert(0, closeEntry);
+                MenuEntries[0].Layout = new Rectangle(0, 0, AlsaNor.ScreenBounds.Width, AlsaNor.ScreenBounds.Height);
+                // Height is scaled by screenScaleFactorX, like the width, so the image keeps its
                 // aspect ratio.
-                yesRect = new Rectangle((int)(44 * AlsaNor.uniformScreenX), (int)(250 * AlsaNor.uniformScreenY), (int)(yesDisable.Width * AlsaNor.uniformScreenX), (int)(yesDisable.Height * AlsaNor.uniformScreenX));
+                yesRect = new Rectangle((int)(44 * AlsaNor.screenScaleFactorX), (int)(250 * AlsaNor.screenScaleFactorY), (int)(yesDisable.Width * AlsaNor.screenScaleFactorX), (int)(yesDisable.Height * AlsaNor.screenScaleFactorX));
             }
             else
             {
-                MenuEntry firstEntry = new MenuEntry(TextTable.Get(2411));
+                MenuEntry firstEntry = new MenuEntry(v.bpr(2411));
                 // The first two entries both route to OnCancel, so only the third entry gives a
                 // YES answer.
-                firstEntry.TapOver += new EventHandler<PlayerIndexEventArgs>(OnCancel);
-                menuEntries.Insert(0, firstEntry);
-                menuEntries[0].menuEntryID = new Rectangle((int)(258 * AlsaNor.uniformScreenX), (int)(265 * AlsaNor.uniformScreenY), (int)(84 * AlsaNor.uniformScreenX), (int)(84 * AlsaNor.uniformScreenY));
+                firstEntry.Selected += new EventHandler<PlayerIndexEventArgs>(OnCancel);
+                MenuEntries.Insert(0, firstEntry);
+                MenuEntries[0].Layout = new Rectangle((int)(258 * AlsaNor.screenScaleFactorX), (int)(265 * AlsaNor.screenScaleFactorY), (int)(84 * AlsaNor.screenScaleFactorX), (int)(84 * AlsaNor.screenScaleFactorY));
 
-                MenuEntry secondEntry = new MenuEntry(TextTable.Get(2412));
-                secondEntry.TapOver += new EventHandler<PlayerIndexEventArgs>(OnCancel);
-                menuEntries.Insert(1, secondEntry);
-                menuEntries[1].menuEntryID = new Rectangle((int)(366 * AlsaNor.uniformScreenX), (int)(265 * AlsaNor.uniformScreenY), (int)(84 * AlsaNor.uniformScreenX), (int)(84 * AlsaNor.uniformScreenY));
+                MenuEntry secondEntry = new MenuEntry(v.bpr(2412));
+                secondEntry.Selected += new EventHandler<PlayerIndexEventArgs>(OnCancel);
+                MenuEntries.Insert(1, secondEntry);
+                MenuEntries[1].Layout = new Rectangle((int)(366 * AlsaNor.screenScaleFactorX), (int)(265 * AlsaNor.screenScaleFactorY), (int)(84 * AlsaNor.screenScaleFactorX), (int)(84 * AlsaNor.screenScaleFactorY));
 
-                MenuEntry yesEntry = new MenuEntry(TextTable.Get(2401));
-                yesEntry.TapOver += new EventHandler<PlayerIndexEventArgs>(fnMSGBoxYes_YesClick);
-                menuEntries.Insert(2, yesEntry);
-                menuEntries[2].menuEntryID = new Rectangle((int)(448 * AlsaNor.uniformScreenX), (int)(265 * AlsaNor.uniformScreenY), (int)(84 * AlsaNor.uniformScreenX), (int)(84 * AlsaNor.uniformScreenY));
+                MenuEntry yesEntry = new MenuEntry(v.bpr(2401));
+                yesEntry.Selected += new EventHandler<PlayerIndexEventArgs>(fnMSGBoxYes_YesClick);
+                MenuEntries.Insert(2, yesEntry);
+                MenuEntries[2].Layout = new Rectangle((int)(448 * AlsaNor.screenScaleFactorX), (int)(265 * AlsaNor.screenScaleFactorY), (int)(84 * AlsaNor.screenScaleFactorX), (int)(84 * AlsaNor.screenScaleFactorY));
             }
 
             // The pop-up area is the viewport minus a 122-unit margin at top and bottom; at
-            // uniformScreenY 1.0 and a height of 480 this gives 480 - 244 = 236.
-            popHeight = (double)(ScreenManager.GraphicsDevice.Viewport.Height - 2 * (int)(122 * AlsaNor.uniformScreenY));
+            // screenScaleFactorY 1.0 and a height of 480 this gives 480 - 244 = 236.
+            popHeight = (double)(ScreenManager.GraphicsDevice.Viewport.Height - 2 * (int)(122 * AlsaNor.screenScaleFactorY));
 
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            popPos = new Vector2((float)(popmsg.Width / 2), 122 * AlsaNor.uniformScreenY);
-            msgPos = new Vector2(54 * AlsaNor.uniformScreenX, 122 * AlsaNor.uniformScreenY);
+            popPos = new Vector2((float)(popmsg.Width / 2), 122 * AlsaNor.screenScaleFactorY);
+            msgPos = new Vector2(54 * AlsaNor.screenScaleFactorX, 122 * AlsaNor.screenScaleFactorY);
             msgRect = new Rectangle(0, 0, popmsg.Width, (int)popHeight);
-            msgRect2 = new Rectangle(viewport.Width / 2, (int)(64 * AlsaNor.uniformScreenY), popmsg.Width, (int)popHeight);
+            msgRect2 = new Rectangle(viewport.Width / 2, (int)(64 * AlsaNor.screenScaleFactorY), popmsg.Width, (int)popHeight);
 
             base.LoadContent();
         }
@@ -107,13 +114,13 @@ namespace AlsaNor
         {
             // The banner comes back only for Confirm here, while it was hidden for every type on
             // open.
-            if (AlsaNor.AdsEnabled() && whatDialog == DialogType.Confirm)
+            if (AlsaNor.IsFree() && whatDialog == DialogType.Confirm)
             {
-                AlsaNor.ShowAdBanner(true);
+                AlsaNor.ShowAds(true);
             }
 
             AlsaNor.popupShowing = false;
-            AlsaNor.dialogResp = Responses.YES;
+            AlsaNor.GameResponeByPlayer = Responses.Yes;
 
             ExitScreen();
         }
@@ -136,7 +143,7 @@ namespace AlsaNor
 
         private void fnMSGBoxPoint(object sender, System.EventArgs args)
         {
-            offset = ((PlayerIndexEventArgs)args).Point.Y;
+            offset = ((PlayerIndexEventArgs)args).TouchPoint.Y;
 
             if (offset > 0)
             {
@@ -157,23 +164,23 @@ namespace AlsaNor
             }
         }
 
-        protected override void HandleMenuChoice(PlayerIndex playerIndex)
+        protected override void OnCancel(PlayerIndex playerIndex)
         {
             AlsaNor.popupShowing = false;
             // Every choice handled by the base menu counts as NO; YES is set only in
             // fnMSGBoxYes_YesClick.
-            AlsaNor.dialogResp = Responses.NO;
+            AlsaNor.GameResponeByPlayer = Responses.No;
 
-            if (AlsaNor.AdsEnabled() && whatDialog == DialogType.Confirm)
+            if (AlsaNor.IsFree() && whatDialog == DialogType.Confirm)
             {
-                AlsaNor.ShowAdBanner(true);
+                AlsaNor.ShowAds(true);
             }
 
-            // Closing an information box re-enables and shows the main menu component.
+            // Closing an information box re-enables and shows the screen manager, which hosts the main menu.
             if (whatDialog == DialogType.Message)
             {
-                AlsaNor.mainMenu.menuComp.Enabled = true;
-                AlsaNor.mainMenu.menuComp.Visible = true;
+                AlsaNor.screenManager.Enabled = true;
+                AlsaNor.screenManager.Visible = true;
             }
 
             ExitScreen();
@@ -196,13 +203,13 @@ namespace AlsaNor
 
         internal override void Draw(GameTime gameTime)
         {
-            if (AlsaNor.fullScreenPopup)
+            if (AlsaNor.FullScreen)
             {
-                ScreenManager.spriteBatch.Draw(popmsg, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
+                ScreenManager.SpriteBatch.Draw(popmsg, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
             }
             else
             {
-                ScreenManager.spriteBatch.Draw(popmsg, AlsaNor.viewportWH, Color.White * TransitionAlpha);
+                ScreenManager.SpriteBatch.Draw(popmsg, AlsaNor.ScreenBounds, Color.White * TransitionAlpha);
             }
 
             // The Message type draws no button image here, since its single entry covers the whole
@@ -210,15 +217,15 @@ namespace AlsaNor
             switch (whatDialog)
             {
                 case DialogType.YesNo:
-                    ScreenManager.spriteBatch.Draw(noButton, menuEntries[0].menuEntryID, Color.White);
-                    ScreenManager.spriteBatch.Draw(jsmVisitorButton, menuEntries[2].menuEntryID, Color.White);
+                    ScreenManager.SpriteBatch.Draw(noButton, MenuEntries[0].Layout, Color.White);
+                    ScreenManager.SpriteBatch.Draw(jsmVisitorButton, MenuEntries[2].Layout, Color.White);
                     break;
                 case DialogType.Ok:
-                    ScreenManager.spriteBatch.Draw(jsmOwnerButton, menuEntries[1].menuEntryID, Color.White);
+                    ScreenManager.SpriteBatch.Draw(jsmOwnerButton, MenuEntries[1].Layout, Color.White);
                     break;
                 case DialogType.Confirm:
-                    ScreenManager.spriteBatch.Draw(yesButton, menuEntries[0].menuEntryID, Color.White);
-                    ScreenManager.spriteBatch.Draw(jsmOwnerButton, menuEntries[2].menuEntryID, Color.White);
+                    ScreenManager.SpriteBatch.Draw(yesButton, MenuEntries[0].Layout, Color.White);
+                    ScreenManager.SpriteBatch.Draw(jsmOwnerButton, MenuEntries[2].Layout, Color.White);
                     break;
                 default:
                     break;
@@ -233,18 +240,18 @@ namespace AlsaNor
             // advancing the pen.
             for (int mmx = firstLine; mmx < firstLine + 11; mmx++)
             {
-                if (mmx < AlsaNor.ListPopLineTitle.Count && AlsaNor.ListPopLineTitle[mmx] != null)
+                if (mmx < AlsaNor.DialogText.Count && AlsaNor.DialogText[mmx] != null)
                 {
-                    ScreenManager.spriteBatch.DrawString(AlsaNor.game.font, AlsaNor.ListPopLineTitle[mmx], msgPos, Color.DarkBlue,
-                                 0f, Vector2.Zero, AlsaNor.uniformScreenX, SpriteEffects.None, 0f);
+                    ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, AlsaNor.DialogText[mmx], msgPos, Color.DarkBlue,
+                                 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
                     // The line step is 24 scaled units plus 2 unscaled pixels.
-                    msgPos.Y += 24 * AlsaNor.uniformScreenY + 2;
+                    msgPos.Y += 24 * AlsaNor.screenScaleFactorY + 2;
                 }
             }
 
-            if (AlsaNor.AdsEnabled() && whatDialog == DialogType.Message)
+            if (AlsaNor.IsFree() && whatDialog == DialogType.Message)
             {
-                ScreenManager.spriteBatch.Draw(yesDisable, yesRect, Color.White);
+                ScreenManager.SpriteBatch.Draw(yesDisable, yesRect, Color.White);
             }
 
             // msgPos is advanced during the loop and restored here, so every frame starts drawing

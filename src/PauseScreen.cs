@@ -29,7 +29,7 @@ namespace AlsaNor
             this.TransitionOffTime = TimeSpan.FromSeconds(0.5);
         }
 
-        internal override void CreateMenuEntries()
+        internal override void LoadContent()
         {
             // Tilt is switched off while the menu is open; OnCancel and QuitGame switch it back
             // on.
@@ -39,14 +39,14 @@ namespace AlsaNor
             AlsaNor.isPauseScreenActive = true;
 
             angleImgDimentions = ScreenManager.OptionsButtonTexture.Bounds;
-            angleImg = AlsaNor.gameManager.textureDictionary[StringTable.Table[2426]];
+            angleImg = AlsaNor.gameManager.hy[v.bpr(2426)];
 
-            MenuEntry optionsMenuEntry = new MenuEntry(StringTable.Table[5825]);
-            MenuEntry instructionsMenuEntry = new MenuEntry(StringTable.Table[5762]);
-            MenuEntry aboutMenuEntry = new MenuEntry(StringTable.Table[5810]);
-            MenuEntry creditsMenuEntry = new MenuEntry(StringTable.Table[5817]);
-            MenuEntry resumeGameMenuEntry = new MenuEntry(StringTable.Table[2423]);
-            MenuEntry quitGameMenuEntry = new MenuEntry(StringTable.Table[2430]);
+            MenuEntry optionsMenuEntry = new MenuEntry(v.bpr(5825));
+            MenuEntry instructionsMenuEntry = new MenuEntry(v.bpr(5762));
+            MenuEntry aboutMenuEntry = new MenuEntry(v.bpr(5810));
+            MenuEntry creditsMenuEntry = new MenuEntry(v.bpr(5817));
+            MenuEntry resumeGameMenuEntry = new MenuEntry(v.bpr(2423));
+            MenuEntry quitGameMenuEntry = new MenuEntry(v.bpr(2430));
 
             optionsMenuEntry.Selected += this.Options;
             instructionsMenuEntry.Selected += this.Instructions;
@@ -72,27 +72,26 @@ namespace AlsaNor
             // top buttons sit on one row at y = 186 scaled by dh, each sized at 1.35 times the
             // options button texture scaled by dw and dh. For example, with a 100x50 texture and
             // dw = dh = 1 each button is 135x67.
-            MenuEntries[1].Rect = new Rectangle((int)(260 * AlsaNor.dw), (int)(186 * AlsaNor.dh),
-                                                   (int)(angleImgDimentions.Width * AlsaNor.dw * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.dh * 1.35f));
-            MenuEntries[0].Rect = new Rectangle((int)(100 * AlsaNor.dw), (int)(186 * AlsaNor.dh),
-                                                   (int)(angleImgDimentions.Width * AlsaNor.dw * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.dh * 1.35f));
-            MenuEntries[2].Rect = new Rectangle((int)(420 * AlsaNor.dw), (int)(186 * AlsaNor.dh),
-                                                    (int)(angleImgDimentions.Width * AlsaNor.dw * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.dh * 1.35f));
-            MenuEntries[3].Rect = new Rectangle((int)(570 * AlsaNor.dw), (int)(186 * AlsaNor.dh),
-                                                    (int)(angleImgDimentions.Width * AlsaNor.dw * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.dh * 1.35f));
+            MenuEntries[1].Layout = new Rectangle((int)(260 * AlsaNor.screenScaleFactorX), (int)(186 * AlsaNor.screenScaleFactorY),
+                                                   (int)(angleImgDimentions.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.screenScaleFactorY * 1.35f));
+            MenuEntries[0].Layout = new Rectangle((int)(100 * AlsaNor.screenScaleFactorX), (int)(186 * AlsaNor.screenScaleFactorY),
+                                                   (int)(angleImgDimentions.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.screenScaleFactorY * 1.35f));
+            MenuEntries[2].Layout = new Rectangle((int)(420 * AlsaNor.screenScaleFactorX), (int)(186 * AlsaNor.screenScaleFactorY),
+                                                    (int)(angleImgDimentions.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.screenScaleFactorY * 1.35f));
+            MenuEntries[3].Layout = new Rectangle((int)(570 * AlsaNor.screenScaleFactorX), (int)(186 * AlsaNor.screenScaleFactorY),
+                                                    (int)(angleImgDimentions.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.screenScaleFactorY * 1.35f));
             // Resume and quit use shared rects from AlsaNor rather than the row layout above, and
             // Draw draws no texture for them.
-            MenuEntries[4].Rect = AlsaNor.resumeRect;
-            MenuEntries[5].Rect = AlsaNor.quitRect;
+            MenuEntries[4].Layout = AlsaNor.resumeRect;
+            MenuEntries[5].Layout = AlsaNor.quitRect;
 
-            base.CreateMenuEntries();
+            base.LoadContent();
         }
 
         /// <summary>
-        /// Resume path. Only for the listed game modes are screens other than the GameplayScreenTH
-        /// removed, so for those modes the pause screen itself and any options, about, instructions
-        /// or credits screens it opened are cleared. For any other value of currentGame nothing is
-        /// removed here.
+        /// Resume path. Every screen other than the GameplayScreenTH is removed, so the pause
+        /// screen itself, its background and any options, about, instructions or credits screens
+        /// it opened are cleared.
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex)
         {
@@ -102,7 +101,7 @@ namespace AlsaNor
             var hasBackgroundRunningScreens = new List<GameScreen>();
             for (int i = 0; i < screens.Length; i++)
             {
-                switch (AlsaNor.currentGame)
+                switch (AlsaNor.CurrentGame)
                 {
                     case Games.Game_Holdem_Free:
                     case Games.Game_Omaha_Holdem:
@@ -111,12 +110,11 @@ namespace AlsaNor
                     case Games.Game_Bonus_Poker:
                     case Games.Game_Loose_Deuces:
                     case Games.Game_Three_Hand_Blackjack:
+                    default:
                         if (screens[i] is GameplayScreenTH)
                             pokerScreen = (GameplayScreenTH)screens[i];
                         else
                             hasBackgroundRunningScreens.Add(screens[i]);
-                        break;
-                    default:
                         break;
                 }
             }
@@ -131,12 +129,12 @@ namespace AlsaNor
             AlsaNor.isPauseScreenActive = false;
             // Tilt goes back on only when the setting is enabled and a game is actually running
             // (currentGame is not None).
-            if (AlsaNor.IsTiltEnabled() && AlsaNor.currentGame != Games.None)
+            if (AlsaNor.IsTiltEnabled() && AlsaNor.CurrentGame != Games.None)
             {
                 AlsaNor.SetTilt(true);
             }
 
-            switch (AlsaNor.currentGame)
+            switch (AlsaNor.CurrentGame)
             {
                 case Games.Game_Holdem_Free:
                 case Games.Game_Omaha_Holdem:
@@ -148,7 +146,7 @@ namespace AlsaNor
                     // pokerScreen is assigned only in the loop above; if one of these games is
                     // current but no GameplayScreenTH is in the screen list, this call throws a
                     // NullReferenceException.
-                    pokerScreen.backToMainMenu();
+                    pokerScreen.Refresh();
                     break;
                 default:
                     break;
@@ -158,11 +156,11 @@ namespace AlsaNor
         void QuitGame(object sender, EventArgs e)
         {
             // Clearing currentGame first means a later resume cannot re-enable tilt or call
-            // backToMainMenu on a gameplay screen.
-            AlsaNor.currentGame = Games.None;
+            // Refresh on a gameplay screen.
+            AlsaNor.CurrentGame = Games.None;
             AlsaNor.isGameRunning = false;
-            AlsaNor.gameUserComponent.Reset();
-            AlsaNor.gameManager.screenIndex = 0;
+            AlsaNor.gameUserComponent.HidePanels();
+            AlsaNor.gameManager.gj = 0;
             AlsaNor.gameManager.ReturnToMainMenu(sender, e);
             if (AlsaNor.IsTiltEnabled())
                 AlsaNor.SetTilt(true);
@@ -195,23 +193,23 @@ namespace AlsaNor
 
         internal override void Draw(GameTime gameTime)
         {
-            bool tempWhiteBG = AlsaNor.isWhiteBackground;
+            bool tempWhiteBG = AlsaNor.FullScreen;
             if (tempWhiteBG == true)
                 ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
             else
-                ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.backgroundRect, Color.White);
+                ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
 
             // The image fades in with TransitionAlpha, while the background drawn before it is
             // always fully opaque.
-            if (AlsaNor.isWhiteBackground == true)
+            if (AlsaNor.FullScreen == true)
                 ScreenManager.SpriteBatch.Draw(angleImg, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * this.TransitionAlpha);
             else
-                ScreenManager.SpriteBatch.Draw(angleImg, AlsaNor.backgroundRect, Color.White * this.TransitionAlpha);
+                ScreenManager.SpriteBatch.Draw(angleImg, AlsaNor.ScreenBounds, Color.White * this.TransitionAlpha);
 
-            ScreenManager.SpriteBatch.Draw(ScreenManager.OptionsButtonTexture, MenuEntries[0].Rect, Color.White);
-            ScreenManager.SpriteBatch.Draw(ScreenManager.InstructionsButtonTexture, MenuEntries[1].Rect, Color.White);
-            ScreenManager.SpriteBatch.Draw(ScreenManager.AboutButtonTexture, MenuEntries[2].Rect, Color.White);
-            ScreenManager.SpriteBatch.Draw(ScreenManager.CreditsButtonTexture, MenuEntries[3].Rect, Color.White);
+            ScreenManager.SpriteBatch.Draw(ScreenManager.OptionsButtonTexture, MenuEntries[0].Layout, Color.White);
+            ScreenManager.SpriteBatch.Draw(ScreenManager.InstructionsButtonTexture, MenuEntries[1].Layout, Color.White);
+            ScreenManager.SpriteBatch.Draw(ScreenManager.AboutButtonTexture, MenuEntries[2].Layout, Color.White);
+            ScreenManager.SpriteBatch.Draw(ScreenManager.CreditsButtonTexture, MenuEntries[3].Layout, Color.White);
         }
     }
 }

@@ -57,6 +57,13 @@ namespace AlsaNor
 
         internal bool flagged = false;
 
+        /// <summary>
+        /// A seat still in the hand with no chips left has put everything in.
+        /// </summary>
+        internal bool isAllIn {
+            get { return chips == 0 && !folded; }
+        }
+
         protected int lastAction;
 
         protected int actionAmount;
@@ -72,6 +79,14 @@ namespace AlsaNor
         internal int handsLost;
 
         internal int handsFolded;
+
+        /// <summary>
+        /// The largest pot this seat has won, and the best rank (lower is better) it won with, for
+        /// the statistics dialog.
+        /// </summary>
+        internal int bestpot;
+
+        protected int bestRank = 101;
 
         protected int handsPlayed;
 
@@ -92,7 +107,7 @@ namespace AlsaNor
 
         internal string name;
 
-        internal abstract void Act(int mode);
+        internal abstract void SetAction(int mode);
 
         /// <summary>
         /// Fresh player. Display components start null and must be attached through SetComponents
@@ -164,6 +179,8 @@ namespace AlsaNor
             handsLost = source.handsLost;
             handsFolded = source.handsFolded;
             handsPlayed = source.handsPlayed;
+            bestpot = source.bestpot;
+            bestRank = source.bestRank;
             playStyle = source.playStyle;
             potOdds = 0D;
             winChance = 0D;
@@ -179,24 +196,24 @@ namespace AlsaNor
             userComponent = source.userComponent;
             // Redraws the shared card and bet views right away, because the components were set up
             // by the source player.
-            dealComponent.bgg(dealDisplay, source);
-            betComponent.bdf(betDisplay);
+            dealComponent.AddThingsToGDCMethod(dealDisplay, source);
+            betComponent.SetText(betDisplay);
         }
 
         internal virtual void Reset() {
             name = null;
             if (state != null) {
-                state.__n54f6c2c8befae0d0c8ac7725();
+                state.AfterDeal();
             }
             // Checks index 0 only: the constructors fill all six slots together, so a non-null
             // first slot means the other five exist too.
             if (handValues[0] != null) {
                 for (int i = 0; i < 6; i++) {
-                    handValues[i].awo();
+                    handValues[i].Begin();
                 }
             }
             if (cards != null) {
-                cards.bz();
+                cards.ActiveCardReset();
             }
         }
 
@@ -215,16 +232,16 @@ namespace AlsaNor
         internal void SetAction(int action, int amount) {
             lastAction = action;
             actionAmount = amount;
-            if (AlsaNor.cu == (Games)35) {
+            if (AlsaNor.CurrentGame == (Games)35) {
                 DescribeHand();
                 return;
             }
             int toCall = GetAmountToCall();
-            int pot = manager.ls();
-            // When nothing is owed, the value from manager.lu() is used instead, so the odds still
-            // describe a price of entry. Example: to-call 0, lu 10, pot 40 gives 10 / 50 = 0.2.
+            int pot = manager.GetPot();
+            // When nothing is owed, the value from manager.GetSmallBet() is used instead, so the odds still
+            // describe a price of entry. Example: to-call 0, GetSmallBet 10, pot 40 gives 10 / 50 = 0.2.
             if (toCall == 0) {
-                toCall = manager.lu();
+                toCall = manager.GetSmallBet();
             }
             // Fraction of the pot after calling that this player would have put in. Example:
             // to-call 20 into a pot of 80 gives 20 / 100 = 0.2.
@@ -326,7 +343,7 @@ namespace AlsaNor
 
         /// <summary>
         /// Builds this seat's hand label and sends it to the bet display. For the seat in
-        /// AlsaNor.da it also appends hint lines to AlsaNor.dt. The list is cleared first, so hints
+        /// AlsaNor.humanSeat it also appends hint lines to AlsaNor.GeneralTips. The list is cleared first, so hints
         /// from an earlier call never pile up.
         /// </summary>
         internal void DescribeHand() {
@@ -343,23 +360,23 @@ namespace AlsaNor
             int fullHand = 7;
             string handText = null;
             string oddsText = null;
-            AlsaNor.dt.Clear();
-            playerComponent.bhd(this, playerDisplay, 0);
-            if (AlsaNor.cu == (Games)35) {
+            AlsaNor.GeneralTips.Clear();
+            playerComponent.Init(this, playerDisplay, 0);
+            if (AlsaNor.CurrentGame == (Games)35) {
                 return;
             }
             // Outside game mode 1, or before any card is held, the bet view gets a null label and
             // no hints are produced.
-            if (AlsaNor.cw != (GameModes)1 || GetCardCount() <= 0) {
-                betComponent.bdf(this, betDisplay, handText);
+            if (AlsaNor.CurrentGameMode != (GameModes)1 || GetCardCount() <= 0) {
+                betComponent.ClassSetup(this, betDisplay, handText);
                 return;
             }
             int outs = 0;
             int totalOuts = 0;
             int bestRank = 0;
             RANK_INFO bestInfo = new RANK_INFO();
-            switch (AlsaNor.cu) {
-            case (Games)1:
+            switch (AlsaNor.CurrentGame) {
+            case Games.TexasHoldem:
             case (Games)10:
             case (Games)13:
             case (Games)15:
@@ -377,7 +394,7 @@ namespace AlsaNor
             // Single-evaluator games read slot 0 directly. Games 33 and 34 pass evaluation mode 5
             // and the rest pass 33.
             if (handCount == 0) {
-                if (AlsaNor.cu == (Games)33 || AlsaNor.cu == (Games)34) {
+                if (AlsaNor.CurrentGame == (Games)33 || AlsaNor.CurrentGame == (Games)34) {
                     bestRank = handValues[0].awo(ref bestInfo, stage, 5u);
                 } else {
                     bestRank = handValues[0].awo(ref bestInfo, stage, 33u);
@@ -389,13 +406,13 @@ namespace AlsaNor
                 // means no combination scored.
                 bestRank = 101;
                 for (int i = 0; i < handCount; i++) {
-                    Card first = handValues[i].awo(0);
-                    Card second = handValues[i].awo(1);
+                    Card first = handValues[i].GetHoleCard(0);
+                    Card second = handValues[i].GetHoleCard(1);
                     if (first != null) {
-                        firstMarked = (first.bo() & 8) > 0;
+                        firstMarked = (first.GetColor() & 8) > 0;
                     }
                     if (second != null) {
-                        secondMarked = (second.bo() & 8) > 0;
+                        secondMarked = (second.GetColor() & 8) > 0;
                     }
                     // Combinations whose first or second card has flag bit 8 set are skipped.
                     // EvaluateHand sets that bit on cards outside the chosen pair.
@@ -435,27 +452,27 @@ namespace AlsaNor
             // cardsSeen is the number of cards dealt to the seat minus the hole cards beyond two
             // in that variant. It is compared with fullHand (7, or 5 for games 15 and 33) to tell
             // whether more cards are still to come.
-            switch (AlsaNor.cu) {
-            case (Games)1:
-                cardsSeen = PokerManager.lf[seat];
+            switch (AlsaNor.CurrentGame) {
+            case Games.TexasHoldem:
+                cardsSeen = PokerManager.dealCounts[seat];
                 break;
             case (Games)15:
             case (Games)33:
-                cardsSeen = PokerManager.lf[seat];
+                cardsSeen = PokerManager.dealCounts[seat];
                 fullHand = 5;
                 break;
             case (Games)7:
             case (Games)8:
             case (Games)9:
             case (Games)10:
-                cardsSeen = PokerManager.lf[seat] - 1;
+                cardsSeen = PokerManager.dealCounts[seat] - 1;
                 break;
             case (Games)6:
             case (Games)13:
-                cardsSeen = PokerManager.lf[seat] - 2;
+                cardsSeen = PokerManager.dealCounts[seat] - 2;
                 break;
             }
-            if (AlsaNor.cu != (Games)1) {
+            if (AlsaNor.CurrentGame != Games.TexasHoldem) {
                 handText = v.bpr(2487);
             } else {
                 handText = v.bpr(4033);
@@ -556,9 +573,9 @@ namespace AlsaNor
             // Only game 1 adds the name of the higher hole card, and only when the label is the
             // generic one set above. An ace, read as rank 1, is counted as 14 so that it compares
             // high.
-            if (AlsaNor.cu == (Games)1) {
-                cards.__nd3bff2f46df9d97c71c9e1e2(ref firstRank, ref firstSuit, ref extra);
-                cards.__n5af0acca57065538ce20fc86(ref nextRank, ref nextSuit, ref extra);
+            if (AlsaNor.CurrentGame == Games.TexasHoldem) {
+                cards.UpdateFirst(ref firstRank, ref firstSuit, ref extra);
+                cards.UpdateNext(ref nextRank, ref nextSuit, ref extra);
                 if (handText.Equals(v.bpr(4033))) {
                     if (firstRank == 1) {
                         firstRank = 14;
@@ -573,15 +590,15 @@ namespace AlsaNor
                         handText += nextRank > firstRank ? rankNames[nextRank - 1] : rankNames[firstRank - 1];
                         break;
                     case 1:
-                        cards.__n5af0acca57065538ce20fc86(ref nextRank, ref nextSuit, ref extra);
+                        cards.UpdateNext(ref nextRank, ref nextSuit, ref extra);
                         if (nextRank == 1) {
                             nextRank = 14;
                         }
                         handText += nextRank > firstRank ? rankNames[nextRank - 1] : rankNames[firstRank - 1];
                         break;
                     case 2:
-                        cards.__n5af0acca57065538ce20fc86(ref nextRank, ref nextSuit, ref extra);
-                        cards.__n5af0acca57065538ce20fc86(ref nextRank, ref nextSuit, ref extra);
+                        cards.UpdateNext(ref nextRank, ref nextSuit, ref extra);
+                        cards.UpdateNext(ref nextRank, ref nextSuit, ref extra);
                         if (nextRank == 1) {
                             nextRank = 14;
                         }
@@ -589,7 +606,7 @@ namespace AlsaNor
                         break;
                     case 3:
                         firstRank = nextRank;
-                        cards.__n5af0acca57065538ce20fc86(ref nextRank, ref firstSuit, ref extra);
+                        cards.UpdateNext(ref nextRank, ref firstSuit, ref extra);
                         if (nextRank == 1) {
                             nextRank = 14;
                         }
@@ -597,19 +614,19 @@ namespace AlsaNor
                         break;
                     case 4:
                         firstRank = nextRank;
-                        cards.__n5af0acca57065538ce20fc86(ref nextRank, ref firstSuit, ref extra);
-                        cards.__n5af0acca57065538ce20fc86(ref nextRank, ref firstSuit, ref extra);
+                        cards.UpdateNext(ref nextRank, ref firstSuit, ref extra);
+                        cards.UpdateNext(ref nextRank, ref firstSuit, ref extra);
                         if (nextRank == 1) {
                             nextRank = 14;
                         }
                         handText += nextRank > firstRank ? rankNames[nextRank - 1] : rankNames[firstRank - 1];
                         break;
                     case 5:
-                        cards.__n5af0acca57065538ce20fc86(ref firstRank, ref firstSuit, ref extra);
+                        cards.UpdateNext(ref firstRank, ref firstSuit, ref extra);
                         if (firstRank == 1) {
                             nextRank = 14;
                         }
-                        cards.__n5af0acca57065538ce20fc86(ref nextRank, ref firstSuit, ref extra);
+                        cards.UpdateNext(ref nextRank, ref firstSuit, ref extra);
                         if (nextRank == 1) {
                             nextRank = 14;
                         }
@@ -618,19 +635,19 @@ namespace AlsaNor
                     }
                     // A single-odds line is shown only once the seat holds more than one card and
                     // has not yet seen seven.
-                    if (PokerManager.lf[seat] > 1 && cardsSeen < 7) {
+                    if (PokerManager.dealCounts[seat] > 1 && cardsSeen < 7) {
                         oddsText = string.Format(v.bpr(4043), singleOdds);
                     }
                 }
             }
-            betComponent.bdf(this, betDisplay, handText);
-            // Hint lines go only to the seat in AlsaNor.da. Other seats stop after their bet-view
+            betComponent.ClassSetup(this, betDisplay, handText);
+            // Hint lines go only to the seat in AlsaNor.humanSeat. Other seats stop after their bet-view
             // label.
-            if (seat != AlsaNor.da) {
+            if (seat != AlsaNor.humanSeat) {
                 return;
             }
             System.Text.StringBuilder text = new System.Text.StringBuilder(160);
-            if (AlsaNor.cu == (Games)6 || AlsaNor.cu == (Games)7 || AlsaNor.cu == (Games)8 || AlsaNor.cu == (Games)9 || AlsaNor.cu == (Games)10 || AlsaNor.cu == (Games)13) {
+            if (AlsaNor.CurrentGame == (Games)6 || AlsaNor.CurrentGame == (Games)7 || AlsaNor.CurrentGame == (Games)8 || AlsaNor.CurrentGame == (Games)9 || AlsaNor.CurrentGame == (Games)10 || AlsaNor.CurrentGame == (Games)13) {
                 text.Append(v.bpr(278) + handText);
             } else {
                 text.Append(v.bpr(295) + handText);
@@ -640,13 +657,13 @@ namespace AlsaNor
             // band from bestInfo.aoq, and the odds text.
             if (cardsSeen < 5) {
                 if (firstSuit == nextSuit) {
-                    if (AlsaNor.cu != (Games)10 && AlsaNor.cu != (Games)15 && AlsaNor.cu != (Games)33 && AlsaNor.cu != (Games)34 && AlsaNor.cu != (Games)13) {
+                    if (AlsaNor.CurrentGame != (Games)10 && AlsaNor.CurrentGame != (Games)15 && AlsaNor.CurrentGame != (Games)33 && AlsaNor.CurrentGame != (Games)34 && AlsaNor.CurrentGame != (Games)13) {
                         text.Append(v.bpr(299));
                     }
                 }
-                AlsaNor.dt.Insert(AlsaNor.dt.Count, text.ToString());
+                AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, text.ToString());
                 text.Clear();
-                if (AlsaNor.cu != (Games)10 && AlsaNor.cu != (Games)13 && AlsaNor.cu != (Games)33 && AlsaNor.cu != (Games)34) {
+                if (AlsaNor.CurrentGame != (Games)10 && AlsaNor.CurrentGame != (Games)13 && AlsaNor.CurrentGame != (Games)33 && AlsaNor.CurrentGame != (Games)34) {
                     text.Append(v.bpr(305));
                     // The aoq bands are tested from most extreme to least. Values between 0 and 1
                     // fall into the last band, and exactly 0 has a band of its own.
@@ -665,12 +682,12 @@ namespace AlsaNor
                     } else if (bestInfo.aoq > 0D) {
                         text.Append(v.bpr(422));
                     }
-                    AlsaNor.dt.Insert(AlsaNor.dt.Count, text.ToString());
+                    AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, text.ToString());
                 }
-                AlsaNor.dt.Insert(AlsaNor.dt.Count, oddsText);
+                AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, oddsText);
                 return;
             }
-            AlsaNor.dt.Insert(AlsaNor.dt.Count, text.ToString());
+            AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, text.ToString());
             text.Clear();
             // Once more cards have been seen than a full hand holds, only the hand label is shown.
             if (cardsSeen > fullHand) {
@@ -679,19 +696,19 @@ namespace AlsaNor
             // Table column from the dealt-card count minus the variant's offset (5, 6 or 7). It
             // must stay within the bounds of the awc table.
             int column = 0;
-            switch (AlsaNor.cu) {
-            case (Games)1:
-                column = PokerManager.lf[AlsaNor.cx] - 5;
+            switch (AlsaNor.CurrentGame) {
+            case Games.TexasHoldem:
+                column = PokerManager.dealCounts[AlsaNor.cx] - 5;
                 break;
             case (Games)7:
             case (Games)8:
             case (Games)9:
             case (Games)10:
-                column = PokerManager.lf[AlsaNor.cx] - 6;
+                column = PokerManager.dealCounts[AlsaNor.cx] - 6;
                 break;
             case (Games)6:
             case (Games)13:
-                column = PokerManager.lf[AlsaNor.cx] - 7;
+                column = PokerManager.dealCounts[AlsaNor.cx] - 7;
                 break;
             }
             if (totalOuts > 0 && cardsSeen < fullHand) {
@@ -700,7 +717,7 @@ namespace AlsaNor
                 if (totalOuts > 22) {
                     totalOuts = 22;
                 }
-                hitChance = handValues[bestIndex].awc[totalOuts - 1, column];
+                hitChance = handValues[bestIndex].valueTable[totalOuts - 1, column];
                 text.Clear();
                 text.Append(string.Format(v.bpr(425), totalOuts, hitChance, potOdds));
                 // Compares hit chance with pot odds. Example: potOdds 0.2 and hitChance 0.9 passes
@@ -718,9 +735,9 @@ namespace AlsaNor
                 text.Clear();
             }
             // In game 15 these last two lines are left out when AlsaNor.er is set.
-            if (AlsaNor.cu != (Games)15 || !AlsaNor.er) {
-                AlsaNor.dt.Insert(AlsaNor.dt.Count, text.ToString());
-                AlsaNor.dt.Insert(AlsaNor.dt.Count, oddsText);
+            if (AlsaNor.CurrentGame != (Games)15 || !AlsaNor.er) {
+                AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, text.ToString());
+                AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, oddsText);
             }
         }
 
@@ -765,7 +782,7 @@ namespace AlsaNor
         /// </summary>
         internal virtual void Refresh() {
             if (seat < 6) {
-                playerComponent.bhd(this, playerDisplay, 0);
+                playerComponent.Init(this, playerDisplay, 0);
             }
             UpdateChips(0);
             UpdateChips(1);
@@ -775,7 +792,7 @@ namespace AlsaNor
             if (seat > 5) {
                 return;
             }
-            playerComponent.bhe(this, playerDisplay, status);
+            playerComponent.Prepare(this, playerDisplay, status);
         }
 
         internal virtual void UpdateChips() {
@@ -813,18 +830,18 @@ namespace AlsaNor
         }
 
         internal virtual void DealCards() {
-            dealComponent.bgg(this, ref dealDisplay, ref cards, 1, 2);
+            dealComponent.NextGameDealComponents(this, ref dealDisplay, ref cards, 1, 2);
         }
 
         internal virtual void ShowCards() {
-            dealComponent.bgg(this, dealDisplay, (CardPile)cards);
+            dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
         }
 
         internal virtual void ShowAction(int action, int amount) {
             if (seat > 5) {
                 return;
             }
-            betComponent.bdf(this, betDisplay, action, amount);
+            betComponent.staticTextVari(this, betDisplay, action, amount);
             chipComponent.bez(this, chipDisplay, chips);
         }
 
@@ -842,18 +859,18 @@ namespace AlsaNor
         internal virtual int StartHand(int firstSeat, int secondSeat, int amount) {
             handsPlayed++;
             chipComponent.bez(this, chipDisplay, chips);
-            cards.__nd3bff2f46df9d97c71c9e1e2();
-            if (AlsaNor.cu == (Games)1 || AlsaNor.cu == (Games)10 || AlsaNor.cu == (Games)13) {
-                handValues[0].awr();
+            cards.Shuffle();
+            if (AlsaNor.CurrentGame == Games.TexasHoldem || AlsaNor.CurrentGame == (Games)10 || AlsaNor.CurrentGame == (Games)13) {
+                handValues[0].Clear();
             } else {
                 for (int i = 0; i < 6; i++) {
-                    handValues[i].awr();
+                    handValues[i].Clear();
                 }
             }
             // The state object returns its successor and must be reassigned each time. The same
             // holds everywhere `state = state.…` appears.
-            state = state.__n42a0be5f7b8fe531de3052a9();
-            playerComponent.bhd(this, playerDisplay, 1);
+            state = state.AfterEndRound();
+            playerComponent.Init(this, playerDisplay, 1);
             ShowAction(7, 0);
             chipComponent.bey(this, chipDisplay, chips);
             chipComponent.bez(this, chipDisplay, chips);
@@ -866,7 +883,7 @@ namespace AlsaNor
         /// </summary>
         internal void PayBlind(int firstSeat, int secondSeat, int amount) {
             AlsaNor.cc.bey();
-            state = state.__n42a0be5f7b8fe531de3052a9();
+            state = state.AfterEndRound();
             if (seat != firstSeat && seat != secondSeat) {
                 return;
             }
@@ -899,19 +916,19 @@ namespace AlsaNor
         }
 
         internal virtual void RemoveCard(Card card) {
-            cards.__nbd7333b06d436e7cae2560e0(card);
-            dealComponent.bgg(this, dealDisplay, (CardPile)cards);
+            cards.AddBack(card);
+            dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
             AlsaNor.dw--;
         }
 
         internal virtual void AddCard(Card card, bool visible) {
-            cards.__nd3bff2f46df9d97c71c9e1e2(card, visible);
-            dealComponent.bgg(this, dealDisplay, (CardPile)cards);
+            cards.Add(card, visible);
+            dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
         }
 
         internal virtual void AddCard(Card card) {
-            cards.__nd3bff2f46df9d97c71c9e1e2(card);
-            dealComponent.bgg(this, dealDisplay, (CardPile)cards);
+            cards.Add(card);
+            dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
         }
 
         /// <summary>
@@ -923,45 +940,45 @@ namespace AlsaNor
             int rank = 0;
             int suit = 0;
             int extra = 0;
-            card.bl(ref rank, ref suit, ref extra);
-            switch (AlsaNor.cu) {
-            case (Games)1:
+            card.GetCardProperties(ref rank, ref suit, ref extra);
+            switch (AlsaNor.CurrentGame) {
+            case Games.TexasHoldem:
             case (Games)10:
             case (Games)13:
-                handValues[0].awp(rank, suit);
+                handValues[0].AddBoardCard(rank, suit);
                 break;
             case (Games)6:
             case (Games)7:
             case (Games)8:
             case (Games)9:
-                handValues[0].awp(rank, suit);
-                handValues[1].awp(rank, suit);
-                handValues[2].awp(rank, suit);
-                if (AlsaNor.cu == (Games)6) {
-                    handValues[3].awp(rank, suit);
-                    handValues[4].awp(rank, suit);
-                    handValues[5].awp(rank, suit);
+                handValues[0].AddBoardCard(rank, suit);
+                handValues[1].AddBoardCard(rank, suit);
+                handValues[2].AddBoardCard(rank, suit);
+                if (AlsaNor.CurrentGame == (Games)6) {
+                    handValues[3].AddBoardCard(rank, suit);
+                    handValues[4].AddBoardCard(rank, suit);
+                    handValues[5].AddBoardCard(rank, suit);
                 }
                 break;
             }
-            state = state.__nbc4142b606ddbf000b649052(rank, suit);
-            switch (AlsaNor.cu) {
-            case (Games)1:
+            state = state.Check(rank, suit);
+            switch (AlsaNor.CurrentGame) {
+            case Games.TexasHoldem:
             case (Games)10:
             case (Games)13:
-                handValues[0].awo(rank, suit, card.bl());
+                handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
                 break;
             case (Games)6:
             case (Games)7:
             case (Games)8:
             case (Games)9:
-                handValues[0].awo(rank, suit, card.bl());
-                handValues[1].awo(rank, suit, card.bl());
-                handValues[2].awo(rank, suit, card.bl());
-                if (AlsaNor.cu == (Games)6) {
-                    handValues[3].awo(rank, suit, card.bl());
-                    handValues[4].awo(rank, suit, card.bl());
-                    handValues[5].awo(rank, suit, card.bl());
+                handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                handValues[1].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                handValues[2].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                if (AlsaNor.CurrentGame == (Games)6) {
+                    handValues[3].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[4].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[5].ReleaseCard(rank, suit, card.GetPiqueFlag());
                 }
                 break;
             }
@@ -977,37 +994,37 @@ namespace AlsaNor
             int rank = 0;
             int suit = 0;
             int extra = 0;
-            card.bl(ref rank, ref suit, ref extra);
-            switch (AlsaNor.cu) {
+            card.GetCardProperties(ref rank, ref suit, ref extra);
+            switch (AlsaNor.CurrentGame) {
             case (Games)6:
                 switch (GetCardCount()) {
                 case 1:
-                    handValues[0].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[1].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[2].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[0].PlaceCard(rank, suit);
+                    handValues[1].PlaceCard(rank, suit);
+                    handValues[2].PlaceCard(rank, suit);
                     break;
                 case 2:
-                    handValues[0].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[3].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[4].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[0].PlaceCard(rank, suit);
+                    handValues[3].PlaceCard(rank, suit);
+                    handValues[4].PlaceCard(rank, suit);
                     break;
                 case 3:
-                    handValues[1].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[3].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[5].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[1].PlaceCard(rank, suit);
+                    handValues[3].PlaceCard(rank, suit);
+                    handValues[5].PlaceCard(rank, suit);
                     break;
                 case 4:
-                    handValues[2].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[4].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[5].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[2].PlaceCard(rank, suit);
+                    handValues[4].PlaceCard(rank, suit);
+                    handValues[5].PlaceCard(rank, suit);
                     break;
                 default:
-                    handValues[0].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[1].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[2].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[3].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[4].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[5].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[0].PlaceCard(rank, suit);
+                    handValues[1].PlaceCard(rank, suit);
+                    handValues[2].PlaceCard(rank, suit);
+                    handValues[3].PlaceCard(rank, suit);
+                    handValues[4].PlaceCard(rank, suit);
+                    handValues[5].PlaceCard(rank, suit);
                     break;
                 }
                 break;
@@ -1016,62 +1033,62 @@ namespace AlsaNor
             case (Games)9:
                 switch (GetCardCount()) {
                 case 1:
-                    handValues[0].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[1].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[0].PlaceCard(rank, suit);
+                    handValues[1].PlaceCard(rank, suit);
                     break;
                 case 2:
-                    handValues[0].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[2].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[0].PlaceCard(rank, suit);
+                    handValues[2].PlaceCard(rank, suit);
                     break;
                 case 3:
-                    handValues[1].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[2].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[1].PlaceCard(rank, suit);
+                    handValues[2].PlaceCard(rank, suit);
                     break;
                 default:
-                    handValues[0].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[1].__nddb2ee5d167e3970d20fedf3(rank, suit);
-                    handValues[2].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                    handValues[0].PlaceCard(rank, suit);
+                    handValues[1].PlaceCard(rank, suit);
+                    handValues[2].PlaceCard(rank, suit);
                     break;
                 }
                 break;
             default:
-                handValues[0].__nddb2ee5d167e3970d20fedf3(rank, suit);
+                handValues[0].PlaceCard(rank, suit);
                 break;
             }
             // Game 35 does not feed hole cards into the state object.
-            if (AlsaNor.cu != (Games)35) {
-                state = state.__nbc4142b606ddbf000b649052(rank, suit);
+            if (AlsaNor.CurrentGame != (Games)35) {
+                state = state.Check(rank, suit);
             }
-            switch (AlsaNor.cu) {
+            switch (AlsaNor.CurrentGame) {
             case (Games)6:
                 switch (GetCardCount()) {
                 case 1:
-                    handValues[0].awo(rank, suit, card.bl());
-                    handValues[1].awo(rank, suit, card.bl());
-                    handValues[2].awo(rank, suit, card.bl());
+                    handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[1].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[2].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 case 2:
-                    handValues[0].awo(rank, suit, card.bl());
-                    handValues[3].awo(rank, suit, card.bl());
-                    handValues[4].awo(rank, suit, card.bl());
+                    handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[3].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[4].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 case 3:
-                    handValues[1].awo(rank, suit, card.bl());
-                    handValues[3].awo(rank, suit, card.bl());
-                    handValues[5].awo(rank, suit, card.bl());
+                    handValues[1].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[3].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[5].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 case 4:
-                    handValues[2].awo(rank, suit, card.bl());
-                    handValues[4].awo(rank, suit, card.bl());
-                    handValues[5].awo(rank, suit, card.bl());
+                    handValues[2].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[4].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[5].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 default:
-                    handValues[0].awo(rank, suit, card.bl());
-                    handValues[1].awo(rank, suit, card.bl());
-                    handValues[2].awo(rank, suit, card.bl());
-                    handValues[3].awo(rank, suit, card.bl());
-                    handValues[4].awo(rank, suit, card.bl());
-                    handValues[5].awo(rank, suit, card.bl());
+                    handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[1].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[2].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[3].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[4].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[5].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 }
                 break;
@@ -1080,26 +1097,26 @@ namespace AlsaNor
             case (Games)9:
                 switch (GetCardCount()) {
                 case 1:
-                    handValues[0].awo(rank, suit, card.bl());
-                    handValues[1].awo(rank, suit, card.bl());
+                    handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[1].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 case 2:
-                    handValues[0].awo(rank, suit, card.bl());
-                    handValues[2].awo(rank, suit, card.bl());
+                    handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[2].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 case 3:
-                    handValues[1].awo(rank, suit, card.bl());
-                    handValues[2].awo(rank, suit, card.bl());
+                    handValues[1].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[2].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 default:
-                    handValues[0].awo(rank, suit, card.bl());
-                    handValues[1].awo(rank, suit, card.bl());
-                    handValues[2].awo(rank, suit, card.bl());
+                    handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[1].ReleaseCard(rank, suit, card.GetPiqueFlag());
+                    handValues[2].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     break;
                 }
                 break;
             default:
-                handValues[0].awo(rank, suit, card.bl());
+                handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
                 break;
             }
         }
@@ -1108,15 +1125,15 @@ namespace AlsaNor
         /// Only game 35 uses extra cards. Every other game ignores them.
         /// </summary>
         internal virtual void AddExtraCard(Card card) {
-            if (AlsaNor.cu != (Games)35) {
+            if (AlsaNor.CurrentGame != (Games)35) {
                 return;
             }
             int rank = 0;
             int suit = 0;
             int extra = 0;
-            card.bl(ref rank, ref suit, ref extra);
-            handValues[0].awo(rank, suit);
-            handValues[0].awo(rank, suit, card.bl());
+            card.GetCardProperties(ref rank, ref suit, ref extra);
+            handValues[0].AddCard(rank, suit);
+            handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
         }
 
         /// <summary>
@@ -1124,14 +1141,14 @@ namespace AlsaNor
         /// card, and in games 6 to 9 it also decrements AlsaNor.dw.
         /// </summary>
         internal virtual void UpdateCommunityCard(int rank, int suit) {
-            switch (AlsaNor.cu) {
-            case (Games)1:
+            switch (AlsaNor.CurrentGame) {
+            case Games.TexasHoldem:
             case (Games)10:
             case (Games)13:
                 if (rank != 0) {
-                    handValues[0].awp(rank, suit);
+                    handValues[0].AddBoardCard(rank, suit);
                 } else {
-                    handValues[0].aws();
+                    handValues[0].End();
                 }
                 break;
             case (Games)6:
@@ -1139,23 +1156,23 @@ namespace AlsaNor
             case (Games)8:
             case (Games)9:
                 if (rank != 0) {
-                    handValues[0].awp(rank, suit);
-                    handValues[1].awp(rank, suit);
-                    handValues[2].awp(rank, suit);
-                    if (AlsaNor.cu == (Games)6) {
-                        handValues[3].awp(rank, suit);
-                        handValues[4].awp(rank, suit);
-                        handValues[5].awp(rank, suit);
+                    handValues[0].AddBoardCard(rank, suit);
+                    handValues[1].AddBoardCard(rank, suit);
+                    handValues[2].AddBoardCard(rank, suit);
+                    if (AlsaNor.CurrentGame == (Games)6) {
+                        handValues[3].AddBoardCard(rank, suit);
+                        handValues[4].AddBoardCard(rank, suit);
+                        handValues[5].AddBoardCard(rank, suit);
                     }
                     AlsaNor.dw--;
                 } else {
-                    handValues[0].aws();
-                    handValues[1].aws();
-                    handValues[2].aws();
-                    if (AlsaNor.cu == (Games)6) {
-                        handValues[3].aws();
-                        handValues[4].aws();
-                        handValues[5].aws();
+                    handValues[0].End();
+                    handValues[1].End();
+                    handValues[2].End();
+                    if (AlsaNor.CurrentGame == (Games)6) {
+                        handValues[3].End();
+                        handValues[4].End();
+                        handValues[5].End();
                     }
                 }
                 break;
@@ -1189,7 +1206,7 @@ namespace AlsaNor
             int bestIndex = 0;
             int handCount = 0;
             int lowRank = 0;
-            Games game = AlsaNor.cu;
+            Games game = AlsaNor.CurrentGame;
             if (game == (Games)6) {
                 handCount = 6;
             } else if (game >= (Games)7 && game <= (Games)9) {
@@ -1207,24 +1224,24 @@ namespace AlsaNor
                     CompareHand(i, ref info, ref candidate, ref rank, ref lowRank, ref bestIndex, adjust);
                 }
             }
-            // One time only, while AlsaNor.eu is set, for the seat in AlsaNor.da in games 6 to 9:
+            // One time only, while AlsaNor.eu is set, for the seat in AlsaNor.humanSeat in games 6 to 9:
             // every held card outside the best pair gets flag 8, so later evaluations skip
             // combinations that use those cards. Clearing eu stops this from running again.
-            if (AlsaNor.eu && seat == AlsaNor.da) {
-                game = AlsaNor.cu;
+            if (AlsaNor.eu && seat == AlsaNor.humanSeat) {
+                game = AlsaNor.CurrentGame;
                 if (game >= (Games)6 && game <= (Games)9) {
-                    Card first = handValues[bestIndex].awo(0);
-                    Card second = handValues[bestIndex].awo(1);
-                    int firstRank = first.but();
-                    int firstSuit = first.bn();
-                    int secondRank = second.but();
-                    int secondSuit = second.bn();
-                    for (int i = 0; i < cards.__n5af0acca57065538ce20fc86(); i++) {
-                        Card card = cards.__nd3bff2f46df9d97c71c9e1e2(i);
-                        int cardRank = card.but();
-                        int cardSuit = card.bn();
+                    Card first = handValues[bestIndex].GetHoleCard(0);
+                    Card second = handValues[bestIndex].GetHoleCard(1);
+                    int firstRank = first.GetIntValue();
+                    int firstSuit = first.GetValue();
+                    int secondRank = second.GetIntValue();
+                    int secondSuit = second.GetValue();
+                    for (int i = 0; i < cards.Count(); i++) {
+                        Card card = cards.GetCard(i);
+                        int cardRank = card.GetIntValue();
+                        int cardSuit = card.GetValue();
                         if ((cardRank != firstRank || cardSuit != firstSuit) && (cardRank != secondRank || cardSuit != secondSuit)) {
-                            cards.__nd3bff2f46df9d97c71c9e1e2(i, 8);
+                            cards.SetCard(i, 8);
                             AlsaNor.eu = false;
                         }
                     }
@@ -1234,7 +1251,7 @@ namespace AlsaNor
         }
 
         internal virtual void SortCards() {
-            cards.buu();
+            cards.SortCards();
         }
 
         internal virtual void BeginTurn() {
@@ -1242,13 +1259,13 @@ namespace AlsaNor
             isTurnActive = true;
             turnDone = false;
             ShowAction(9, 0);
-            state.__n50a0f223bb57b1cd177bbcc7(ref result);
+            state.AfterPause(ref result);
         }
 
         internal virtual int ContinueTurn() {
             int result = 0;
-            state = state.__na6e6d93557fd8f8dac766a7b(ref result);
-            if (!state.kb) {
+            state = state.AfterPlayerAction(ref result);
+            if (!state.iPressedAButton) {
                 ShowAction(9, 0);
                 turnDone = true;
                 isTurnActive = false;
@@ -1261,7 +1278,7 @@ namespace AlsaNor
         }
 
         internal virtual void AdvanceState() {
-            state = state.__n31f3e944208936b5ff53cfaf();
+            state = state.Continue();
         }
 
         /// <summary>
@@ -1269,7 +1286,7 @@ namespace AlsaNor
         /// negative. Example: high bet 50, round bet 30 gives 20.
         /// </summary>
         internal virtual int GetAmountToCall() {
-            int highBet = manager.lx();
+            int highBet = manager.GetCurrentBet();
             if (highBet == 0) {
                 return 0;
             }
@@ -1290,29 +1307,29 @@ namespace AlsaNor
 
         /// <summary>
         /// For this seat, the amount is added to the round bet and taken from chips. For another
-        /// seat, the move is passed to the state object. Bet and raise follow the same pattern.
+        /// seat, the move is passed to the state object. Call and raise follow the same pattern.
         /// </summary>
-        internal virtual void OnCall(int seatIndex, int amount) {
-            if (seatIndex == seat) {
-                roundBet += amount;
-                chips -= amount;
-            } else {
-                state = state.__n5caa7590fe6c77b43b244ca8(seatIndex, amount);
-            }
-        }
-
-        internal virtual void OnCheck(int seatIndex) {
-            if (seatIndex != seat) {
-                state = state.__n71394a12a41de5bfdcc1a7e6(seatIndex);
-            }
-        }
-
         internal virtual void OnBet(int seatIndex, int amount) {
             if (seatIndex == seat) {
                 roundBet += amount;
                 chips -= amount;
             } else {
-                state = state.__n131650c50f7f051204527ec2(seatIndex, amount);
+                state = state.Bet(seatIndex, amount);
+            }
+        }
+
+        internal virtual void OnCheck(int seatIndex) {
+            if (seatIndex != seat) {
+                state = state.ShowHelp(seatIndex);
+            }
+        }
+
+        internal virtual void OnCall(int seatIndex, int amount) {
+            if (seatIndex == seat) {
+                roundBet += amount;
+                chips -= amount;
+            } else {
+                state = state.Call(seatIndex, amount);
             }
         }
 
@@ -1321,7 +1338,7 @@ namespace AlsaNor
                 roundBet += amount;
                 chips -= amount;
             } else {
-                state = state.__n56b1b445ab45c1c1c7dfb72f(seatIndex, amount);
+                state = state.Raise(seatIndex, amount);
             }
         }
 
@@ -1331,14 +1348,14 @@ namespace AlsaNor
         /// </summary>
         internal virtual void OnFold(int seatIndex) {
             if (seatIndex != seat) {
-                state = state.__nc52c5cb159fd21bc7eede5ba(seatIndex);
+                state = state.Rebuy(seatIndex);
                 return;
             }
             folded = true;
             handsFolded++;
             ShowAction(1, 0);
-            dealComponent.bgh(this, dealDisplay, (CardPile)cards);
-            cards.__nbd7333b06d436e7cae2560e0();
+            dealComponent.DetachPile(this, dealDisplay, (CardPile)cards);
+            cards.Draw();
         }
 
         /// <summary>
@@ -1347,18 +1364,26 @@ namespace AlsaNor
         /// </summary>
         internal virtual void OnWin(int seatIndex, int amount) {
             if (seatIndex != seat) {
-                profit = chips - AlsaNor.dr[seatIndex];
+                profit = chips - AlsaNor.dr[seat];
                 handsLost++;
                 return;
             }
             chips += amount;
             profit = chips - AlsaNor.dr[seatIndex];
             handsWon++;
-            ShowAction(11, amount);
-            if (AlsaNor.cu == (Games)35) {
-                playerComponent.bhd(this, playerDisplay, 2);
+            if (amount > bestpot) {
+                bestpot = amount;
             }
-            playerComponent.bhd(this, playerDisplay, 10);
+            RANK_INFO info = new RANK_INFO();
+            int rank = EvaluateHand(ref info, 33u, false);
+            if (rank < bestRank) {
+                bestRank = rank;
+            }
+            ShowAction(11, amount);
+            if (AlsaNor.CurrentGame == (Games)35) {
+                playerComponent.Init(this, playerDisplay, 2);
+            }
+            playerComponent.Init(this, playerDisplay, 10);
         }
 
         internal virtual int GetSeat() {
@@ -1373,7 +1398,14 @@ namespace AlsaNor
             int rank = 0;
             int suit = 0;
             int extra = 0;
-            return cards.__nd3bff2f46df9d97c71c9e1e2(ref rank, ref suit, ref extra);
+            return cards.UpdateFirst(ref rank, ref suit, ref extra);
+        }
+
+        /// <summary>
+        /// Name of the best hand this seat has won with (high card until it wins one).
+        /// </summary>
+        internal string BestHand() {
+            return handValues[0].bwe(bestRank);
         }
 
         internal virtual int GetHandsLost() {
@@ -1387,10 +1419,10 @@ namespace AlsaNor
         internal HandValue GetBestHand(ref RANK_INFO info, ref int rank, ref int lowRank) {
             int bestIndex = 0;
             int handCount = 0;
-            if (AlsaNor.cu == (Games)35) {
+            if (AlsaNor.CurrentGame == (Games)35) {
                 return handValues[bestIndex];
             }
-            Games game = AlsaNor.cu;
+            Games game = AlsaNor.CurrentGame;
             if (game == (Games)6) {
                 handCount = 6;
             } else if (game >= (Games)7 && game <= (Games)9) {
@@ -1398,7 +1430,7 @@ namespace AlsaNor
             }
             if (handCount == 0) {
                 lowRank = handValues[0].awo(ref info, stage, 4u);
-                if (AlsaNor.cu == (Games)33 || AlsaNor.cu == (Games)34) {
+                if (AlsaNor.CurrentGame == (Games)33 || AlsaNor.CurrentGame == (Games)34) {
                     rank = handValues[0].awo(ref info, stage, 5u);
                 } else {
                     rank = handValues[0].awo(ref info, stage, 33u);
@@ -1423,13 +1455,13 @@ namespace AlsaNor
         private void CompareHand(int index, ref RANK_INFO best, ref RANK_INFO candidate, ref int bestRank, ref int lowRank, ref int bestIndex, bool adjust) {
             bool firstMarked = false;
             bool secondMarked = false;
-            Card first = handValues[index].awo(0);
-            Card second = handValues[index].awo(1);
+            Card first = handValues[index].GetHoleCard(0);
+            Card second = handValues[index].GetHoleCard(1);
             if (first != null) {
-                firstMarked = (first.bo() & 8) > 0;
+                firstMarked = (first.GetColor() & 8) > 0;
             }
             if (second != null) {
-                secondMarked = (second.bo() & 8) > 0;
+                secondMarked = (second.GetColor() & 8) > 0;
             }
             if (firstMarked || secondMarked) {
                 return;
@@ -1480,12 +1512,12 @@ namespace AlsaNor
 
         /// <summary>
         /// Changes a computer seat's rank, where lower is stronger, according to seat, play style
-        /// and record. The seat in AlsaNor.da, and seats without a case, are returned unchanged.
+        /// and record. The seat in AlsaNor.humanSeat, and seats without a case, are returned unchanged.
         /// The result is clamped to 0..101.
         /// </summary>
         private int AdjustRank(int seatIndex, int rank) {
             int adjusted = rank;
-            if (seatIndex == AlsaNor.da) {
+            if (seatIndex == AlsaNor.humanSeat) {
                 return rank;
             }
             switch (seatIndex) {
@@ -1523,9 +1555,9 @@ namespace AlsaNor
                         adjusted -= 4;
                     }
                 } else if (rank <= 79) {
-                    // The AlsaNor.dd - 1 < 4 test allows the rank to be set to 67 even without
+                    // The AlsaNor.PlayerCount - 1 < 4 test allows the rank to be set to 67 even without
                     // play style 1. The decrement after it can then lower the value further.
-                    if (playStyle == 1 || AlsaNor.dd - 1 < 4) {
+                    if (playStyle == 1 || AlsaNor.PlayerCount - 1 < 4) {
                         adjusted = 67;
                     }
                     if (rank > (handsLost + handsWon) / 2) {
@@ -1548,7 +1580,7 @@ namespace AlsaNor
                         adjusted -= 4;
                     }
                 } else if (rank <= 79) {
-                    if (playStyle == 1 || AlsaNor.dd - 1 < 4) {
+                    if (playStyle == 1 || AlsaNor.PlayerCount - 1 < 4) {
                         adjusted = 67;
                     }
                 } else if (rank <= 92) {
@@ -1584,7 +1616,7 @@ namespace AlsaNor
                             adjusted = 55;
                         }
                     } else if (rank <= 79) {
-                        if (playStyle == 1 || AlsaNor.dd - 1 < 4) {
+                        if (playStyle == 1 || AlsaNor.PlayerCount - 1 < 4) {
                             adjusted = 67;
                         }
                         if (rank > (handsLost + handsWon) / 2) {
@@ -1607,7 +1639,7 @@ namespace AlsaNor
                 if (rank > (handsLost + handsWon) / 2) {
                     adjusted -= (handsLost + handsWon) / 6;
                 } else if (rank <= 92) {
-                    if (playStyle == 1 || AlsaNor.dd - 1 < 4) {
+                    if (playStyle == 1 || AlsaNor.PlayerCount - 1 < 4) {
                         adjusted = 67;
                     }
                 }
@@ -1623,75 +1655,75 @@ namespace AlsaNor
         }
 
         internal virtual void UpdateBetRange(int amount) {
-            int low = manager.lq(seat, amount);
-            int high = manager.lr(seat, amount);
-            int pot = manager.ls(seat, amount);
-            manager.__n41ada064598cacdc267014e0(low, high, pot);
+            int low = manager.GetSmallRaise(seat, amount);
+            int high = manager.GetDoubleRaise(seat, amount);
+            int pot = manager.GetBigRaise(seat, amount);
+            manager.ShowAmountInput(low, high, pot);
         }
 
         internal virtual int ReadBet(ref int amount) {
-            return manager.__n3d0b1af5223bbf054f5dfd58(ref amount);
+            return manager.ReadAmountInput(ref amount);
         }
 
         internal virtual void UpdateBetRange() {
-            int low = manager.lu(seat);
-            int high = manager.lt(seat);
-            int pot = manager.ls(seat);
-            manager.__n41ada064598cacdc267014e0(low, high, pot);
+            int low = manager.GetDoubleSmallBet(seat);
+            int high = manager.GetQuadrupleBet(seat);
+            int pot = manager.GetDoubleBigBet(seat);
+            manager.ShowAmountInput(low, high, pot);
         }
 
         internal virtual int ReadCurrentBet(ref int amount) {
-            manager.lu(seat);
-            manager.lt(seat);
-            manager.ls(seat);
-            return manager.__n3d0b1af5223bbf054f5dfd58(ref amount);
+            manager.GetDoubleSmallBet(seat);
+            manager.GetQuadrupleBet(seat);
+            manager.GetDoubleBigBet(seat);
+            return manager.ReadAmountInput(ref amount);
         }
 
         internal virtual void UpdateRaiseRange(int amount) {
             int toCall = GetAmountToCall();
-            int low = manager.lq(seat, amount);
-            int high = manager.lr(seat, amount);
-            int pot = manager.ls(seat, amount);
+            int low = manager.GetSmallRaise(seat, amount);
+            int high = manager.GetDoubleRaise(seat, amount);
+            int pot = manager.GetBigRaise(seat, amount);
             // When the call costs more than the stack, 0 is passed as the call amount for the
             // raise range.
             if (toCall > chips) {
                 toCall = 0;
             }
-            manager.__n7097acaff887f30a1ada2cdc(toCall, low, high, pot);
+            manager.ShowActionInput(toCall, low, high, pot);
         }
 
         internal virtual int ReadRaise(ref int amount) {
-            return manager.__nd569f65ac7be64108c26cf33(ref amount);
+            return manager.ReadActionInput(ref amount);
         }
 
         internal virtual void UpdateCallRange(int amount) {
-            int pot = manager.ls(seat, amount);
-            int high = manager.lr(seat, amount);
-            int low = manager.lq(seat, amount);
-            manager.__n9cc172b43c50670f45051a06(low, high, pot, GetAmountToCall());
+            int pot = manager.GetBigRaise(seat, amount);
+            int high = manager.GetDoubleRaise(seat, amount);
+            int low = manager.GetSmallRaise(seat, amount);
+            manager.ShowChoiceInput(low, high, pot, GetAmountToCall());
         }
 
         internal virtual int ReadCall(ref int amount) {
-            return manager.__nb50c70715eb4c08cb9cacfe3(ref amount);
+            return manager.ReadChoiceInput(ref amount);
         }
 
         internal virtual void UpdateRaiseRange() {
             int toCall = GetAmountToCall();
-            int low = manager.lu(seat);
-            int high = manager.lt(seat);
-            int pot = manager.ls(seat);
+            int low = manager.GetDoubleSmallBet(seat);
+            int high = manager.GetQuadrupleBet(seat);
+            int pot = manager.GetDoubleBigBet(seat);
             if (toCall > chips) {
                 toCall = 0;
             }
-            manager.__n7097acaff887f30a1ada2cdc(toCall, low, high, pot);
+            manager.ShowActionInput(toCall, low, high, pot);
         }
 
         internal virtual int ReadCurrentRaise(ref int amount) {
             GetAmountToCall();
-            manager.lu(seat);
-            manager.lt(seat);
-            manager.ls(seat);
-            return manager.__nd569f65ac7be64108c26cf33(ref amount);
+            manager.GetDoubleSmallBet(seat);
+            manager.GetQuadrupleBet(seat);
+            manager.GetDoubleBigBet(seat);
+            return manager.ReadActionInput(ref amount);
         }
 
         internal void ShowChips() {
@@ -1702,7 +1734,7 @@ namespace AlsaNor
         }
 
         internal void ShowActive() {
-            playerComponent.bhd(this, playerDisplay, 1);
+            playerComponent.Init(this, playerDisplay, 1);
         }
     }
 }

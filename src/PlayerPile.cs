@@ -8,12 +8,12 @@ namespace AlsaNor
 		internal PlayerPile (int size) : base (size) {	}
 
 		internal void clear() {
-			base.clear();
+			base.Draw();
 		}
 		
-		internal override void add(Card c) {
+		internal override void Add(Card c) {
 			
-			if (cards.Count >= size) return;
+			if (cards.Count >= maxCards) return;
 			
 			cards.Add(c);
 		}
@@ -21,23 +21,23 @@ namespace AlsaNor
 	/// <summary>
 	/// Sorts after every add, so the hand stays ordered when isSort is always passed.
 	/// </summary>
-	internal override void add(Card c, bool isSort) {
+	internal override void Add(Card c, bool isSort) {
 		
-		if (cards.Count >= size) return;
+		if (cards.Count >= maxCards) return;
 		
 		cards.Add(c);
 		if (cards.Count > 1 && isSort)
-			cards.Sort(sortCards);
+			cards.Sort(CompareNum);
 	}
 	
 	/// <summary>
 	/// The second list has the same size limit, counted separately from the first.
 	/// </summary>
-	internal override void add2(Card c) {
+	internal override void AddBack(Card c) {
 		
-		if (cards2.Count >= size) return;
+		if (buffCards.Count >= maxCards) return;
 		
-		cards2.Add(c);
+		buffCards.Add(c);
 	}
 }
 }

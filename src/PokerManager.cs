@@ -34,6 +34,9 @@ namespace AlsaNor {
 
       internal static Games      currentGame ;
       internal static int[]      dealCounts = new int[6] ;
+      // Action labels for TexasHoldPlayer.GetActionText (41..46, and 56 the amount format): hidden
+      // strings whose ids are lost, so they hold empty placeholders.
+      internal string[]          Guide = System.Linq.Enumerable.ToArray( System.Linq.Enumerable.Repeat( string.Empty, 57 ) ) ;
       internal static int[,]     rankTable  = new int[,] { { 1, 5, 4, 3, 2 }, { 2, 1, 5, 4, 3 }, { 3, 2, 1, 5, 4 }, { 4, 3, 2, 1, 5 }, { 5, 4, 3, 2, 1 } } ;
 
       private static System.Random random = null ;
@@ -41,7 +44,7 @@ namespace AlsaNor {
       private static bool          gameOver = false ;
       private static bool          dealerVoice ;
       private static bool          playerVoice ;
-      private int                  blindAmount = 0 ;
+      protected int                blindAmount = 0 ;
       private int                  carriedPot = 0 ;
 
       internal abstract void LoadContent() ;
@@ -56,18 +59,18 @@ namespace AlsaNor {
       internal PokerManager( GameManager manager ) {
          gameManager  =  manager ;
 
-         seatCount      = gameManager.bvl() ;
-         smallBlindSeat = AlsaNor.da ;
+         seatCount      = gameManager.numberOfPlayers() ;
+         smallBlindSeat = AlsaNor.humanSeat ;
          roundBets      = new int[seatCount] ;
          players        = new Player[seatCount*2] ;
          inHand         = new bool[seatCount*2] ;
          firstActSeat   = 0 ;
          activeCount    = seatCount ;
-         bigBet         = gameManager.bve() ;
+         bigBet         = gameManager.GetBigBet() ;
          pot            = 0 ;
-         ante           = gameManager.bvd() ;
-         tableLimit     = gameManager.bvh() ;
-         smallBet       = gameManager.bvg() ;
+         ante           = gameManager.GetAnte() ;
+         tableLimit     = gameManager.GetTableLimit() ;
+         smallBet       = gameManager.GetSmallBet() ;
          potChips       = null ;
          potView        = null ;
          deckPile       = null ;
@@ -78,30 +81,30 @@ namespace AlsaNor {
       internal PokerManager( PokerManager source ) {
          gameManager    = source.gameManager ;
          seatCount      = source.seatCount ;
-         smallBlindSeat = AlsaNor.da ;
+         smallBlindSeat = AlsaNor.humanSeat ;
          roundBets      = new int[seatCount] ;
          players        = new Player[seatCount*2] ;
          inHand         = new bool[seatCount*2] ;
          firstActSeat   = 0 ;
          activeCount    = seatCount ;
-         bigBet         = gameManager.bve() ;
+         bigBet         = gameManager.GetBigBet() ;
          pot            = source.pot ;
-         ante           = gameManager.bvd() ;
-         tableLimit     = gameManager.bvh() ;
-         smallBet       = gameManager.bvg() ;
+         ante           = gameManager.GetAnte() ;
+         tableLimit     = gameManager.GetTableLimit() ;
+         smallBet       = gameManager.GetSmallBet() ;
          potChips       = source.potChips ;
          potView        = source.potView ;
-         deckPile       = ( AlsaNor.cv == Games.CTP ) ? source.deckPile : null ;
-         dealerPile     = ( AlsaNor.cv == Games.CTP ) ? source.dealerPile : null ;
+         deckPile       = ( AlsaNor.previousgame == Games.CTP ) ? source.deckPile : null ;
+         dealerPile     = ( AlsaNor.previousgame == Games.CTP ) ? source.dealerPile : null ;
          userInput      = source.userInput ;
       }
 
       internal virtual void Release() {
-         bool destroyPiles = ( AlsaNor.cv != Games.CTP ) ;
+         bool destroyPiles = ( AlsaNor.previousgame != Games.CTP ) ;
 
          if( destroyPiles ) {
-            if( deckPile != null ) deckPile.bx() ;
-            if( dealerPile != null ) dealerPile.bu() ;
+            if( deckPile != null ) deckPile.clear() ;
+            if( dealerPile != null ) dealerPile.clear() ;
          }
 
          roundBets = null ;
@@ -116,9 +119,17 @@ namespace AlsaNor {
          return 1 ;
       }
 
+      /// <summary>
+      /// The seat the hand is dealt from becomes the small blind; MoveBlinds then moves it on past
+      /// seats that cannot play, and StartHand hands it back to GameManager as the dealer.
+      /// </summary>
+      internal void SetDealerPosition( int seat ) {
+         smallBlindSeat = seat ;
+      }
+
       internal int AcknowledgeGameOver() {
          if( !gameOver ) return 1 ;
-         if( AlsaNor.ds != Responses.None ) gameOver = false ;
+         if( AlsaNor.GameResponeByPlayer != Responses.None ) gameOver = false ;
          return 0 ;
       }
 
@@ -133,34 +144,34 @@ namespace AlsaNor {
          random = new System.Random( DateTime.Now.Second ) ;
 
          // Baccarat and BlackJack never use blinds, whatever the Blinds rule says.
-         if( AlsaNor.cu == Games.Baccarat || AlsaNor.cu == Games.BlackJack ) useBlinds = false ;
-         else useBlinds = AlsaNor.fd.io( RULES.Blinds ) ;
-         limitRule   = AlsaNor.fd.io( RULES.Limit ) ;
-         dealerVoice = AlsaNor.fd.io( RULES.DealerVoice ) ;
-         playerVoice = AlsaNor.fd.io( RULES.PlayerVoice ) ;
+         if( AlsaNor.CurrentGame == Games.Baccarat || AlsaNor.CurrentGame == Games.BlackJack ) useBlinds = false ;
+         else useBlinds = AlsaNor.gameManager.IsRuleEnabled( RULES.Blinds ) ;
+         limitRule   = AlsaNor.gameManager.IsRuleEnabled( RULES.Limit ) ;
+         dealerVoice = AlsaNor.gameManager.IsRuleEnabled( RULES.DealerVoice ) ;
+         playerVoice = AlsaNor.gameManager.IsRuleEnabled( RULES.PlayerVoices ) ;
          currentGame = game ;
          handsPlayed++ ;
-         AlsaNor.fd.gj++ ;
-         Trace.bod( EventLevel.Informational, v.bpr( 6674 ) + handsPlayed ) ;
+         AlsaNor.gameManager.gj++ ;
+         Trace.WriteLine( EventLevel.Informational, v.bpr( 6674 ) + handsPlayed ) ;
          AlsaNor.dx = AlsaNor.dy = -1 ;
 
          // The old piles are released before new ones replace them, so each hand starts from one
          // 52-card deck.
-         if( deckPile != null ) deckPile.bx() ;
-         if( dealerPile != null ) dealerPile.bu() ;
+         if( deckPile != null ) deckPile.clear() ;
+         if( dealerPile != null ) dealerPile.clear() ;
 
          deckPile  =  new DeckPile( 52 ) ;
-         deckPile.__n216a6bbd2653609466e44d1a( ref deckPile, 1 ) ;
+         deckPile.FillDeck( ref deckPile, 1 ) ;
          dealerPile  =  new DealerPile( 52 ) ;
-         deckPile.bx( dealerPile, 52 ) ;
+         deckPile.deal( dealerPile, 52 ) ;
 
-         humanChips  = players[AlsaNor.da].__nbd382e595cf2cea09881fd52() ;
+         humanChips  = players[AlsaNor.humanSeat].GetChips() ;
          blindAmount = stake ;
 
          switch( game ) {
-            case Games.HoldEm:
+            case Games.TexasHoldem:
             case Games.OmahaHiLo:
-            case Games.SevenStud:
+            case Games.SevenCardStud:
             case Games.SevenStudHiLo:
             case Games.Razz:
             case Games.Pineapple:
@@ -185,21 +196,21 @@ namespace AlsaNor {
          // Counts the seats other than one; each seat that cannot cover blindAmount lowers it, and
          // fewer than two left ends the game.
          int playersLeft = seatCount - 1 ;
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
             // Seat 3 is never dropped here, whatever its chips.
-            if( players[seat].__nbd382e595cf2cea09881fd52() < blindAmount && seat != 3 ) {
+            if( players[seat].GetChips() < blindAmount && seat != 3 ) {
                inHand[seat] = false ;
                playersLeft-- ;
             }
          }
 
-         // The game ends either when the value read from seat da is below blindAmount or when
+         // The game ends either when the value read from seat humanSeat is below blindAmount or when
          // fewer than two other seats remain.
          if( humanChips < blindAmount || playersLeft < 2 ) {
             gameOver = true ;
-            AlsaNor.dv.Clear() ;
-            AlsaNor.dv.Insert( 0, CSStrings.ot ) ;
-            AlsaNor.fq( DialogType.YesNo ) ;
+            AlsaNor.DialogText.Clear() ;
+            AlsaNor.DialogText.Insert( 0, CSStrings.ot ) ;
+            AlsaNor.ShowDialog( DialogType.YesNo ) ;
          }
 
          return 1 ;
@@ -211,21 +222,21 @@ namespace AlsaNor {
       /// </summary>
       internal int ResolveGameOver( Games game ) {
          if( !gameOver ) return 1 ;
-         if( AlsaNor.ds == Responses.None ) return 0 ;
+         if( AlsaNor.GameResponeByPlayer == Responses.None ) return 0 ;
 
-         if( AlsaNor.ds == Responses.Yes ) {
-            // On Yes, each seat's dq entry is restored from dr before the restart.
-            for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ )
-               AlsaNor.dq[seat] = AlsaNor.dr[seat] ;
+         if( AlsaNor.GameResponeByPlayer == Responses.Yes ) {
+            // On Yes, each seat's playerMoney entry is restored from dr before the restart.
+            for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ )
+               AlsaNor.playerMoney[seat] = AlsaNor.dr[seat] ;
             Restart( game ) ;
             return 1 ;
          }
 
          gameOver = false ;
          // In CTP the piles are kept, since a copy made from this manager shares them.
-         if( deckPile != null && AlsaNor.cu != Games.CTP ) {
-            deckPile.bx() ;
-            if( dealerPile != null ) dealerPile.bu() ;
+         if( deckPile != null && AlsaNor.CurrentGame != Games.CTP ) {
+            deckPile.clear() ;
+            if( dealerPile != null ) dealerPile.clear() ;
             dealerPile = null ;
             deckPile   = null ;
          }
@@ -234,42 +245,42 @@ namespace AlsaNor {
 
       /// <summary>
       /// Finds the next small blind, big blind and first seat to act, each the next seat that is
-      /// both marked in ey and still in the hand. Each loop needs at least one such seat or it does
+      /// both marked in ActivePlayers and still in the hand. Each loop needs at least one such seat or it does
       /// not end.
       /// </summary>
       internal int MoveBlinds( Games game ) {
-         while( !AlsaNor.ey[smallBlindSeat] || !inHand[smallBlindSeat] )
-            smallBlindSeat = ( smallBlindSeat + 1 >= seatCount ) ? AlsaNor.cz : smallBlindSeat + 1 ;
+         while( !AlsaNor.ActivePlayers[smallBlindSeat] || !inHand[smallBlindSeat] )
+            smallBlindSeat = ( smallBlindSeat + 1 >= seatCount ) ? AlsaNor.initialPlayerIndex : smallBlindSeat + 1 ;
 
-         bigBlindSeat = ( smallBlindSeat + 1 < seatCount ) ? ( smallBlindSeat + 1 ) : AlsaNor.cz ;
-         while( !AlsaNor.ey[bigBlindSeat] || !inHand[bigBlindSeat] )
-            bigBlindSeat = ( bigBlindSeat + 1 < seatCount ) ? ( bigBlindSeat + 1 ) : AlsaNor.cz ;
+         bigBlindSeat = ( smallBlindSeat + 1 < seatCount ) ? ( smallBlindSeat + 1 ) : AlsaNor.initialPlayerIndex ;
+         while( !AlsaNor.ActivePlayers[bigBlindSeat] || !inHand[bigBlindSeat] )
+            bigBlindSeat = ( bigBlindSeat + 1 < seatCount ) ? ( bigBlindSeat + 1 ) : AlsaNor.initialPlayerIndex ;
 
-         firstActSeat = ( bigBlindSeat + 1 < seatCount ) ? ( bigBlindSeat + 1 ) : AlsaNor.cz ;
-         while( !AlsaNor.ey[firstActSeat] || !inHand[firstActSeat] )
-            firstActSeat = ( firstActSeat + 1 < seatCount ) ? ( firstActSeat + 1 ) : AlsaNor.cz ;
+         firstActSeat = ( bigBlindSeat + 1 < seatCount ) ? ( bigBlindSeat + 1 ) : AlsaNor.initialPlayerIndex ;
+         while( !AlsaNor.ActivePlayers[firstActSeat] || !inHand[firstActSeat] )
+            firstActSeat = ( firstActSeat + 1 < seatCount ) ? ( firstActSeat + 1 ) : AlsaNor.initialPlayerIndex ;
 
          // The big blind needs twice blindAmount; a seat short of either amount ends the game
          // through the same dialog.
-         if( useBlinds && ( players[smallBlindSeat].__nbd382e595cf2cea09881fd52() < blindAmount
-                         || players[bigBlindSeat].__nbd382e595cf2cea09881fd52() < blindAmount * 2 ) ) {
+         if( useBlinds && ( players[smallBlindSeat].GetChips() < blindAmount
+                         || players[bigBlindSeat].GetChips() < blindAmount * 2 ) ) {
             gameOver = true ;
-            AlsaNor.dv.Clear() ;
-            AlsaNor.dv.Insert( 0, CSStrings.ou ) ;
-            AlsaNor.fq( DialogType.YesNo ) ;
+            AlsaNor.DialogText.Clear() ;
+            AlsaNor.DialogText.Insert( 0, CSStrings.ou ) ;
+            AlsaNor.ShowDialog( DialogType.YesNo ) ;
          }
 
          return 1 ;
       }
 
       /// <summary>
-      /// Same reply handling as ResolveGameOver, but a Yes restarts without restoring dq.
+      /// Same reply handling as ResolveGameOver, but a Yes restarts without restoring playerMoney.
       /// </summary>
       internal int ResolveBankrupt( Games game ) {
          if( !gameOver ) return 1 ;
-         if( AlsaNor.ds == Responses.None ) return 0 ;
+         if( AlsaNor.GameResponeByPlayer == Responses.None ) return 0 ;
 
-         if( AlsaNor.ds == Responses.Yes ) {
+         if( AlsaNor.GameResponeByPlayer == Responses.Yes ) {
             Restart( game ) ;
             return 1 ;
          }
@@ -279,32 +290,32 @@ namespace AlsaNor {
       }
 
       /// <summary>
-      /// Re-seats every seat from cz that has at least blindAmount and is marked in ey; fewer than
+      /// Re-seats every seat from initialPlayerIndex that has at least blindAmount and is marked in ActivePlayers; fewer than
       /// two seated ends the game.
       /// </summary>
       internal int SeatPlayers( Games game, int stake ) {
          activeCount = 0 ;
 
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
             // The per-seat deal count is cleared for every seat, seated or not, so DealCard counts
             // from zero each hand.
             dealCounts[seat] = 0 ;
 
-            if( players[seat].__nbd382e595cf2cea09881fd52() >= blindAmount && AlsaNor.ey[seat] ) {
+            if( players[seat].GetChips() >= blindAmount && AlsaNor.ActivePlayers[seat] ) {
                activeCount++ ;
-               AlsaNor.ez[seat] = inHand[seat] = true ;
-               if( AlsaNor.cu == Games.CTP ) players[seat].__n63078565ba2f5cc0251ab237() ;
-               else players[seat].__n2fa326703d749e088a65a5fb( smallBlindSeat, bigBlindSeat, blindAmount ) ;
+               AlsaNor.playerActive[seat] = inHand[seat] = true ;
+               if( AlsaNor.CurrentGame == Games.CTP ) players[seat].Refresh() ;
+               else players[seat].StartHand( smallBlindSeat, bigBlindSeat, blindAmount ) ;
             } else {
-               AlsaNor.ez[seat] = inHand[seat] = false ;
+               AlsaNor.playerActive[seat] = inHand[seat] = false ;
             }
          }
 
          if( activeCount < 2 ) {
             gameOver = true ;
-            AlsaNor.dv.Clear() ;
-            AlsaNor.dv.Insert( 0, CSStrings.ow ) ;
-            AlsaNor.fq( DialogType.YesNo ) ;
+            AlsaNor.DialogText.Clear() ;
+            AlsaNor.DialogText.Insert( 0, CSStrings.ow ) ;
+            AlsaNor.ShowDialog( DialogType.YesNo ) ;
          }
 
          return 1 ;
@@ -316,22 +327,22 @@ namespace AlsaNor {
       /// </summary>
       internal int Restart( Games game ) {
          if( !gameOver ) return 1 ;
-         if( AlsaNor.ds == Responses.None ) return 0 ;
+         if( AlsaNor.GameResponeByPlayer == Responses.None ) return 0 ;
 
          gameOver    = false ;
          activeCount = 0 ;
-         if( AlsaNor.ds != Responses.Yes ) return 1000 ;
+         if( AlsaNor.GameResponeByPlayer != Responses.Yes ) return 1000 ;
 
-         AlsaNor.dd = seatCount ;
-         gameManager.bvj() ;
-         gameManager.ja() ;
+         AlsaNor.PlayerCount = seatCount ;
+         gameManager.GetStartingStack() ;
+         gameManager.ResetPlayers() ;
 
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
-            if( AlsaNor.ey[seat] ) {
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
+            if( AlsaNor.ActivePlayers[seat] ) {
                activeCount++ ;
-               AlsaNor.ez[seat] = inHand[seat] = true ;
-               if( AlsaNor.cu == Games.CTP ) players[seat].__n63078565ba2f5cc0251ab237() ;
-               else players[seat].__n2fa326703d749e088a65a5fb( smallBlindSeat, seat, blindAmount ) ;
+               AlsaNor.playerActive[seat] = inHand[seat] = true ;
+               if( AlsaNor.CurrentGame == Games.CTP ) players[seat].Refresh() ;
+               else players[seat].StartHand( smallBlindSeat, seat, blindAmount ) ;
             }
          }
 
@@ -345,20 +356,20 @@ namespace AlsaNor {
       internal int StartHand( Games game, bool newDeck ) {
          int anteCount = 1 ;
 
-         if( AlsaNor.cu == Games.CTP ) {
-            int decks    = AlsaNor.buz() ? 1 : gameManager.bvn() ;
+         if( AlsaNor.CurrentGame == Games.CTP ) {
+            int decks    = AlsaNor.IsFree() ? 1 : gameManager.GetDeckCount() ;
             // Seat 0 is given at least two big bets per active player: a big bet of 10 with 4
             // active needs 80.
             int required = bigBet * 2 * activeCount ;
 
-            if( players[0].__nbd382e595cf2cea09881fd52() < required ) SetChips( 0, required ) ;
-            AlsaNor.ez[0] = inHand[0] = true ;
+            if( players[0].GetChips() < required ) SetChips( 0, required ) ;
+            AlsaNor.playerActive[0] = inHand[0] = true ;
 
             if( newDeck ) {
                deckPile  =  new DeckPile( 52 * decks ) ;
-               deckPile.__n216a6bbd2653609466e44d1a( ref deckPile, decks ) ;
+               deckPile.FillDeck( ref deckPile, decks ) ;
                dealerPile  =  new DealerPile( 52 * decks ) ;
-               deckPile.bx( dealerPile, 52 * decks ) ;
+               deckPile.deal( dealerPile, 52 * decks ) ;
                PlayDealSounds() ;
             }
 
@@ -366,15 +377,15 @@ namespace AlsaNor {
          } else {
             int remaining = seatCount ;
             // Walks back from the seat before the small blind, at most seatCount - 1 steps, to the
-            // nearest seat still marked in ez.
+            // nearest seat still marked in playerActive.
             int seat      = smallBlindSeat - 1 ;
             if( seat < 0 ) seat = seatCount - 1 ;
 
             potView.bey( potChips, carriedPot ) ;
 
             while( remaining > 1 ) {
-               if( AlsaNor.ez[seat] ) {
-                  players[seat].__nf581dfef8831c1633ffe6f53() ;
+               if( AlsaNor.playerActive[seat] ) {
+                  players[seat].ShowWaiting() ;
                   break ;
                }
                seat-- ;
@@ -385,16 +396,16 @@ namespace AlsaNor {
             if( !useBlinds ) {
                // Without blinds the seat after the one found becomes the first to ante.
                smallBlindSeat = seat + 1 ;
-               if( smallBlindSeat >= seatCount ) smallBlindSeat = AlsaNor.cz ;
+               if( smallBlindSeat >= seatCount ) smallBlindSeat = AlsaNor.initialPlayerIndex ;
 
                remaining = seatCount ;
                seat      = smallBlindSeat ;
-               if( seat >= seatCount ) seat = AlsaNor.cz ;
+               if( seat >= seatCount ) seat = AlsaNor.initialPlayerIndex ;
 
                while( remaining > 1 ) {
-                  if( AlsaNor.ez[seat] ) break ;
+                  if( AlsaNor.playerActive[seat] ) break ;
                   seat++ ;
-                  if( seat >= seatCount ) seat = AlsaNor.cz ;
+                  if( seat >= seatCount ) seat = AlsaNor.initialPlayerIndex ;
                   remaining-- ;
                }
             }
@@ -415,17 +426,17 @@ namespace AlsaNor {
 
                // Each blind is taken out of the value GetChips reads, added to the other counter
                // and moved as chips into the pot.
-               players[smallBlindSeat].__n4ee55dbdcfd3965513bfb5d0( players[smallBlindSeat].__nbd382e595cf2cea09881fd52() - blindAmount ) ;
-               players[smallBlindSeat].__n1ffad09302ebe76872c58430( players[smallBlindSeat].__nf57e52b7ec7ef1769e3d6222() + blindAmount ) ;
-               players[smallBlindSeat].__n3114c4ff5dc468eb97abec67( ref potChips, blindAmount ) ;
+               players[smallBlindSeat].SetChips( players[smallBlindSeat].GetChips() - blindAmount ) ;
+               players[smallBlindSeat].SetRoundBet( players[smallBlindSeat].GetRoundBet() + blindAmount ) ;
+               players[smallBlindSeat].MoveChips( ref potChips, blindAmount ) ;
                // Starts the pot from the carried amount, so the big blind's post is added on top
                // of it.
                pot = carriedPot + blindAmount ;
                roundBets[smallBlindSeat] = blindAmount ;
 
-               players[bigBlindSeat].__n4ee55dbdcfd3965513bfb5d0( players[bigBlindSeat].__nbd382e595cf2cea09881fd52() - blindAmount * 2 ) ;
-               players[bigBlindSeat].__n1ffad09302ebe76872c58430( players[bigBlindSeat].__nf57e52b7ec7ef1769e3d6222() + blindAmount * 2 ) ;
-               players[bigBlindSeat].__n3114c4ff5dc468eb97abec67( ref potChips, blindAmount * 2 ) ;
+               players[bigBlindSeat].SetChips( players[bigBlindSeat].GetChips() - blindAmount * 2 ) ;
+               players[bigBlindSeat].SetRoundBet( players[bigBlindSeat].GetRoundBet() + blindAmount * 2 ) ;
+               players[bigBlindSeat].MoveChips( ref potChips, blindAmount * 2 ) ;
                pot += blindAmount * 2 ;
                roundBets[bigBlindSeat] = blindAmount * 2 ;
 
@@ -438,9 +449,9 @@ namespace AlsaNor {
                // Visits seatCount - 1 seats starting at anteSeat, so with six seats only five are
                // asked for an ante.
                while( visited < seatCount - 1 ) {
-                  if( AlsaNor.ez[anteSeat] ) {
-                     players[anteSeat].__n4ee55dbdcfd3965513bfb5d0( players[anteSeat].__nbd382e595cf2cea09881fd52() - ante ) ;
-                     players[anteSeat].__n3114c4ff5dc468eb97abec67( ref potChips, ante ) ;
+                  if( AlsaNor.playerActive[anteSeat] ) {
+                     players[anteSeat].SetChips( players[anteSeat].GetChips() - ante ) ;
+                     players[anteSeat].MoveChips( ref potChips, ante ) ;
                      // The pot is recomputed from carriedPot on every ante, not added to: with
                      // carriedPot 10 and ante 5, three antes give 15, 20 and then 25.
                      pot = carriedPot + ante * anteCount++ ;
@@ -448,28 +459,28 @@ namespace AlsaNor {
                   }
                   visited++ ;
                   anteSeat++ ;
-                  if( anteSeat == seatCount ) anteSeat = AlsaNor.cz ;
+                  if( anteSeat == seatCount ) anteSeat = AlsaNor.initialPlayerIndex ;
                }
             }
 
             potView.bey( potChips, pot ) ;
-            // After posting, seat 0 is taken out of play and cz is set to 0, so later loops start
+            // After posting, seat 0 is taken out of play and initialPlayerIndex is set to 0, so later loops start
             // at seat 0.
-            AlsaNor.ez[0] = inHand[0] = AlsaNor.ey[0] = false ;
-            AlsaNor.cz = 0 ;
+            AlsaNor.playerActive[0] = inHand[0] = AlsaNor.ActivePlayers[0] = false ;
+            AlsaNor.initialPlayerIndex = 0 ;
             gameManager.io( smallBlindSeat ) ;
          }
 
-         players[AlsaNor.da].bwn() ;
-         // The small blind gets order 0; the other seats still in ez follow clockwise as 1, 2, and
+         players[AlsaNor.humanSeat].ShowActive() ;
+         // The small blind gets order 0; the other seats still in playerActive follow clockwise as 1, 2, and
          // so on, skipping folded seats.
-         players[smallBlindSeat].ayk( 0 ) ;
+         players[smallBlindSeat].SetStage( 0 ) ;
 
          int order     = 1 ;
          int orderSeat = smallBlindSeat ;
          for( int count = 0 ; count < seatCount - 1 ; count++ ) {
-            orderSeat = ( orderSeat + 1 < seatCount ) ? ( orderSeat + 1 ) : AlsaNor.cz ;
-            if( AlsaNor.ez[orderSeat] ) players[orderSeat].ayk( order++ ) ;
+            orderSeat = ( orderSeat + 1 < seatCount ) ? ( orderSeat + 1 ) : AlsaNor.initialPlayerIndex ;
+            if( AlsaNor.playerActive[orderSeat] ) players[orderSeat].SetStage( order++ ) ;
          }
 
          return 1 ;
@@ -480,40 +491,40 @@ namespace AlsaNor {
 
          // Plays one random cue numbered 1 to 8, then three picked from 1 to 4; Next's upper bound
          // is exclusive.
-         AudioManager.ay( v.bpr( 6698 ) + random.Next( 1, 9 ).ToString() ) ;
-         AudioManager.ay( v.bpr( 6689 ) + random.Next( 1, 5 ).ToString() ) ;
-         AudioManager.ay( v.bpr( 6689 ) + random.Next( 1, 5 ).ToString() ) ;
-         AudioManager.ay( v.bpr( 6689 ) + random.Next( 1, 5 ).ToString() ) ;
+         AudioManager.PlaySound( v.bpr( 6698 ) + random.Next( 1, 9 ).ToString() ) ;
+         AudioManager.PlaySound( v.bpr( 6689 ) + random.Next( 1, 5 ).ToString() ) ;
+         AudioManager.PlaySound( v.bpr( 6689 ) + random.Next( 1, 5 ).ToString() ) ;
+         AudioManager.PlaySound( v.bpr( 6689 ) + random.Next( 1, 5 ).ToString() ) ;
       }
 
       /// <summary>
-      /// Deals one card to seat if it is still in ez and then always advances dealt and seat,
-      /// wrapping to cz, so the caller can loop over every seat.
+      /// Deals one card to seat if it is still in playerActive and then always advances dealt and seat,
+      /// wrapping to initialPlayerIndex, so the caller can loop over every seat.
       /// </summary>
       internal void DealCard( int mode, ref int dealt, ref int seat ) {
          int cardValue = 0 ;
          int cardFlags = 0 ;
 
-         if( AlsaNor.ez[seat] ) {
+         if( AlsaNor.playerActive[seat] ) {
             dealCounts[seat]++ ;
             // On the fifth card to a seat other than 3, when cr is set, mode is forced to 1.
             if( dealCounts[seat] == 5 && AlsaNor.cr && seat != 3 ) mode = 1 ;
 
-            dealerPile.bu( ref players[seat], 1, mode, ref cardValue, ref cardFlags ) ;
+            dealerPile.add( ref players[seat], 1, mode, ref cardValue, ref cardFlags ) ;
 
-            for( int other = AlsaNor.cz ; other < seatCount ; other++ ) {
-               if( other != seat && AlsaNor.ez[other] ) {
+            for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ ) {
+               if( other != seat && AlsaNor.playerActive[other] ) {
                   // Other seats are told the card only when bit 2 of mode is set; otherwise they
                   // are sent zeros.
-                  if( ( mode & 2 ) > 0 ) players[other].__n07ab5c1e82d223dd2f57b3f4( cardValue, cardFlags ) ;
-                  else players[other].__n07ab5c1e82d223dd2f57b3f4( 0, 0 ) ;
+                  if( ( mode & 2 ) > 0 ) players[other].UpdateCommunityCard( cardValue, cardFlags ) ;
+                  else players[other].UpdateCommunityCard( 0, 0 ) ;
                }
             }
          }
 
          dealt = dealt + 1 ;
          seat  = seat + 1 ;
-         if( seat == seatCount ) seat = AlsaNor.cz ;
+         if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
       }
 
       /// <summary>
@@ -526,15 +537,15 @@ namespace AlsaNor {
          if( activeCount < 2 ) return 1 ;
 
          if( count < seatCount ) {
-            if( AlsaNor.ez[seat] ) {
-               int bet = players[seat].aym() ;
-               players[seat].__nb104fe81cc6fdb0f1606ef27( bet ) ;
+            if( AlsaNor.playerActive[seat] ) {
+               int bet = players[seat].GetStage() ;
+               players[seat].ResetRound( bet ) ;
             }
             // The round bet is cleared for every seat, seated or not.
             roundBets[seat] = 0 ;
             seat  = seat + 1 ;
             count = count + 1 ;
-            if( seat == seatCount ) seat = AlsaNor.cz ;
+            if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
             return 0 ;
          }
 
@@ -555,33 +566,33 @@ namespace AlsaNor {
             return 1 ;
          }
 
-         // A seat where axb is false is skipped if folded; otherwise it is prompted. seat only
-         // moves on once axc is set, so the same seat is polled again until it has acted.
-         if( !players[seat].axb ) {
-            if( !AlsaNor.ez[seat] ) {
+         // A seat where isTurnActive is false is skipped if folded; otherwise it is prompted. seat only
+         // moves on once turnDone is set, so the same seat is polled again until it has acted.
+         if( !players[seat].isTurnActive ) {
+            if( !AlsaNor.playerActive[seat] ) {
                seat  = seat + 1 ;
                count = count + 1 ;
-               if( seat == seatCount ) seat = AlsaNor.cz ;
+               if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
                return 0 ;
             }
-            players[seat].__n13717ef2873c471090065994() ;
+            players[seat].BeginTurn() ;
          } else {
-            int action = players[seat].__na89f8b7ed4a44a2fc474b443() ;
-            if( players[seat].axc && ( action == 2 || action == 26 || action == 27 || action == 28 ) ) {
+            int action = players[seat].ContinueTurn() ;
+            if( players[seat].turnDone && ( action == 2 || action == 26 || action == 27 || action == 28 ) ) {
                foldedSeat = seat ;
-               if( AlsaNor.cu == Games.CrazyPineapple ) markedSeat = seat ;
+               if( AlsaNor.CurrentGame == Games.CrazyPineapple ) markedSeat = seat ;
                // On this exit count is not raised, so the next call goes on from the seat after
                // the one that acted.
                seat = seat + 1 ;
-               if( seat >= seatCount ) seat = AlsaNor.cz ;
+               if( seat >= seatCount ) seat = AlsaNor.initialPlayerIndex ;
                return 2 ;
             }
          }
 
-         if( players[seat].axc ) {
+         if( players[seat].turnDone ) {
             seat  = seat + 1 ;
             count = count + 1 ;
-            if( seat == seatCount ) seat = AlsaNor.cz ;
+            if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
          }
 
          return 0 ;
@@ -595,27 +606,27 @@ namespace AlsaNor {
          if( activeCount < 2 ) return 1 ;
 
          if( roundBets[seat] >= currentBet ) {
-            // seat is reset to cz when the round is matched.
-            seat = AlsaNor.cz ;
+            // seat is reset to initialPlayerIndex when the round is matched.
+            seat = AlsaNor.initialPlayerIndex ;
             return 1 ;
          }
 
-         if( !players[seat].axb ) {
-            if( !AlsaNor.ez[seat] ) {
+         if( !players[seat].isTurnActive ) {
+            if( !AlsaNor.playerActive[seat] ) {
                seat = seat + 1 ;
-               if( seat == seatCount ) seat = AlsaNor.cz ;
+               if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
                return 0 ;
             }
-            players[seat].__n13717ef2873c471090065994() ;
+            players[seat].BeginTurn() ;
          } else {
-            int action = players[seat].__na89f8b7ed4a44a2fc474b443() ;
-            if( players[seat].axc && ( action == 4 || action == 5 || action == 26 || action == 27 || action == 28 ) )
+            int action = players[seat].ContinueTurn() ;
+            if( players[seat].turnDone && ( action == 4 || action == 5 || action == 26 || action == 27 || action == 28 ) )
                raiserSeat = seat ;
          }
 
-         if( players[seat].axc ) {
+         if( players[seat].turnDone ) {
             seat = seat + 1 ;
-            if( seat == seatCount ) seat = AlsaNor.cz ;
+            if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
          }
 
          return 0 ;
@@ -625,7 +636,7 @@ namespace AlsaNor {
          if( activeCount < 2 ) return 1 ;
          if( seat >= seatCount ) return 1 ;
 
-         players[seat].__n67659e1d72f97ccb643adc44() ;
+         players[seat].AdvanceState() ;
          seat = seat + 1 ;
          return 0 ;
       }
@@ -637,15 +648,15 @@ namespace AlsaNor {
       internal int ShowdownNext( ref int seat, ref int count ) {
          if( count >= seatCount ) return 1 ;
 
-         if( AlsaNor.ez[seat] ) players[seat].__n004722074c6950c53a096461() ;
+         if( AlsaNor.playerActive[seat] ) players[seat].ShowCards() ;
          seat = seat + 1 ;
-         if( seat == seatCount ) seat = AlsaNor.cz ;
+         if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
          count = count + 1 ;
          return 0 ;
       }
 
       /// <summary>
-      /// Ranks every seat still in ez, finds the best hand and any tie, plays a dealer cue and pays
+      /// Ranks every seat still in playerActive, finds the best hand and any tie, plays a dealer cue and pays
       /// the pot out.
       /// </summary>
       internal void SettleHand( ref int winner, ref int tieSeat, ref int wonPot ) {
@@ -655,21 +666,21 @@ namespace AlsaNor {
          bool        split     = false ;
 
          // 999 marks seats that were never ranked; such seats are left out of the tie scan.
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) ranks[seat] = new RANK_INFO() { aot = 999 } ;
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) ranks[seat] = new RANK_INFO() { aot = 999 } ;
 
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
-            if( !AlsaNor.ez[seat] ) continue ;
-            if( AlsaNor.cu == Games.Baccarat || AlsaNor.cu == Games.BlackJack )
-               handRanks[seat] = players[seat].__n3842b5e9ccf3a37a47b03d94( ref ranks[seat], 5u, false ) ;
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
+            if( !AlsaNor.playerActive[seat] ) continue ;
+            if( AlsaNor.CurrentGame == Games.Baccarat || AlsaNor.CurrentGame == Games.BlackJack )
+               handRanks[seat] = players[seat].EvaluateHand( ref ranks[seat], 5u, false ) ;
             else
-               handRanks[seat] = players[seat].__n3842b5e9ccf3a37a47b03d94( ref ranks[seat], 33u, false ) ;
+               handRanks[seat] = players[seat].EvaluateHand( ref ranks[seat], 33u, false ) ;
          }
 
          int best       = 0 ;
          int challenger = 1 ;
          // Knockout pass: best holds the leader and challenger the next seat. io results 0 and 1
          // keep the leader and 2 replaces it. The last pass moves challenger past the seats.
-         for( int i = AlsaNor.cz ; i < seatCount - 1 ; i++ ) {
+         for( int i = AlsaNor.initialPlayerIndex ; i < seatCount - 1 ; i++ ) {
             int result = gameManager.io( ranks[best], ranks[challenger], true ) ;
             if( result == 0 || result == 1 ) {
                challenger = i + 2 ;
@@ -679,7 +690,7 @@ namespace AlsaNor {
             }
          }
 
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
             // Second pass only over seats whose hand rank equals the leader's; io 0 records a tie
             // and 2 moves the lead.
             if( handRanks[best] != handRanks[seat] || seat == best || handRanks[best] == 999 ) continue ;
@@ -705,76 +716,76 @@ namespace AlsaNor {
             // Voice cues are skipped in CTP and when MediaPlayer is stopped, and a failure is
             // logged rather than stopping the payout.
             if( dealerVoice
-                && AlsaNor.cu != Games.CTP
+                && AlsaNor.CurrentGame != Games.CTP
                 && MediaPlayer.State != MediaState.Stopped ) {
                switch( best ) {
                   case 1:
-                     AudioManager.az( v.bpr( 6706 ) ) ;
+                     AudioManager.PlaySecondarySound( v.bpr( 6706 ) ) ;
                      break ;
 
                   case 2:
-                     if( random.Next( 0, 2 ) == 0 ) AudioManager.az( v.bpr( 6715 ) ) ;
-                     else AudioManager.az( v.bpr( 6734 ) ) ;
+                     if( random.Next( 0, 2 ) == 0 ) AudioManager.PlaySecondarySound( v.bpr( 6715 ) ) ;
+                     else AudioManager.PlaySecondarySound( v.bpr( 6734 ) ) ;
                      break ;
 
                   case 3:
                      random = new System.Random( DateTime.Now.Millisecond ) ;
                      // Next(0, 10) can give 8 or 9, and those values play nothing.
                      switch( random.Next( 0, 10 ) ) {
-                        case 0: AudioManager.az( v.bpr( 6736 ) ) ; break ;
-                        case 1: AudioManager.az( v.bpr( 6756 ) ) ; break ;
-                        case 2: AudioManager.az( v.bpr( 6760 ) ) ; break ;
-                        case 3: AudioManager.az( v.bpr( 6780 ) ) ; break ;
-                        case 4: AudioManager.az( v.bpr( 6784 ) ) ; break ;
-                        case 5: AudioManager.az( v.bpr( 6802 ) ) ; break ;
-                        case 6: AudioManager.az( v.bpr( 6823 ) ) ; break ;
-                        case 7: AudioManager.az( v.bpr( 6827 ) ) ; break ;
+                        case 0: AudioManager.PlaySecondarySound( v.bpr( 6736 ) ) ; break ;
+                        case 1: AudioManager.PlaySecondarySound( v.bpr( 6756 ) ) ; break ;
+                        case 2: AudioManager.PlaySecondarySound( v.bpr( 6760 ) ) ; break ;
+                        case 3: AudioManager.PlaySecondarySound( v.bpr( 6780 ) ) ; break ;
+                        case 4: AudioManager.PlaySecondarySound( v.bpr( 6784 ) ) ; break ;
+                        case 5: AudioManager.PlaySecondarySound( v.bpr( 6802 ) ) ; break ;
+                        case 6: AudioManager.PlaySecondarySound( v.bpr( 6823 ) ) ; break ;
+                        case 7: AudioManager.PlaySecondarySound( v.bpr( 6827 ) ) ; break ;
                      }
                      break ;
 
                   case 4:
-                     AudioManager.az( v.bpr( 6847 ) ) ;
+                     AudioManager.PlaySecondarySound( v.bpr( 6847 ) ) ;
                      break ;
 
                   case 5:
-                     AudioManager.az( v.bpr( 6852 ) ) ;
+                     AudioManager.PlaySecondarySound( v.bpr( 6852 ) ) ;
                      break ;
                }
             }
          }
          catch( Exception e ) {
-            Trace.bod( EventLevel.Error, v.bpr( 6863 ) + e.ToString() ) ;
+            Trace.WriteLine( EventLevel.Error, v.bpr( 6863 ) + e.ToString() ) ;
          }
 
          try {
-            potView.bey( players[best].bwj() ) ;
-            if( split ) potView.bey( players[tie].bwj() ) ;
+            potView.bey( players[best].GetChipDisplay() ) ;
+            if( split ) potView.bey( players[tie].GetChipDisplay() ) ;
 
-            for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
+            for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
                // With a split, the first share is half the pot rounded down and the second gets
                // any odd chip: a pot of 7 pays 3 to best and 4 to tie.
                int share = pot >> 1 ;
-               players[seat].bwh() ;
+               players[seat].DescribeHand() ;
 
                if( split ) {
-                  players[seat].__n98b2ec83b29df37989cf0490( best, share ) ;
+                  players[seat].OnWin( best, share ) ;
                   if( share * 2 < pot ) share++ ;
-                  players[seat].__n98b2ec83b29df37989cf0490( tie, share ) ;
+                  players[seat].OnWin( tie, share ) ;
                } else {
-                  players[seat].__n98b2ec83b29df37989cf0490( best, pot ) ;
+                  players[seat].OnWin( best, pot ) ;
                }
 
-               if( AlsaNor.ez[seat] ) players[seat].__n80a294835fa1d2634c1ff310( 1 ) ;
+               if( AlsaNor.playerActive[seat] ) players[seat].UpdateChips( 1 ) ;
             }
 
             // The pot is emptied only after the payout loop; if it throws, the error is logged and
             // pot keeps its value.
             pot = 0 ;
             potView.bey( potChips, pot ) ;
-            players[best].__n80a294835fa1d2634c1ff310( 1 ) ;
+            players[best].UpdateChips( 1 ) ;
          }
          catch( Exception e ) {
-            Trace.bod( EventLevel.Error, v.bpr( 6890 ) + e.ToString() ) ;
+            Trace.WriteLine( EventLevel.Error, v.bpr( 6890 ) + e.ToString() ) ;
          }
       }
 
@@ -783,56 +794,56 @@ namespace AlsaNor {
       /// currentBet is exactly twice smallBet, that is, still the big blind.
       /// </summary>
       internal int PlayBlindTurn( ref int seat, ref int count, ref int needsAction ) {
-         if( seat >= seatCount ) seat = AlsaNor.cz ;
+         if( seat >= seatCount ) seat = AlsaNor.initialPlayerIndex ;
 
          if( count >= seatCount - 1 ) {
             needsAction = ( currentBet == smallBet * 2 ) ? 0 : 1 ;
             return 1 ;
          }
 
-         if( !players[seat].axb ) {
-            if( !AlsaNor.ez[seat] ) {
+         if( !players[seat].isTurnActive ) {
+            if( !AlsaNor.playerActive[seat] ) {
                seat  = seat + 1 ;
                count = count + 1 ;
-               if( seat == seatCount ) seat = AlsaNor.cz ;
+               if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
                return 0 ;
             }
-            players[seat].__n13717ef2873c471090065994() ;
+            players[seat].BeginTurn() ;
          } else {
-            players[seat].__na89f8b7ed4a44a2fc474b443() ;
+            players[seat].ContinueTurn() ;
          }
 
-         if( players[seat].axc ) {
+         if( players[seat].turnDone ) {
             seat  = seat + 1 ;
             count = count + 1 ;
-            if( seat == seatCount ) seat = AlsaNor.cz ;
+            if( seat == seatCount ) seat = AlsaNor.initialPlayerIndex ;
          }
 
          return 0 ;
       }
 
-      internal void Idle() {
+      internal void ResetBets() {
       }
 
       internal virtual void SetPlayerValue( int seat, int value ) {
-         players[seat].__nb15e3d43d3494d1ce469f8e0( value ) ;
+         players[seat].SetAction( value ) ;
       }
 
       internal virtual void SetPlayerName( int seat, string name ) {
-         players[seat].ayj( name ) ;
+         players[seat].SetName( name ) ;
       }
 
       internal virtual int RenamePlayer( int seat, string oldName, string newName ) {
-         return players[seat].ayj( oldName, newName ) ;
+         return players[seat].GetDisplayedAction( oldName, newName ) ;
       }
 
       internal int GetPlayerOrder( int seat ) {
-         return players[seat].ayk() ;
+         return players[seat].GetProfit() ;
       }
 
       internal virtual void ResetPlayers() {
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ )
-            players[seat].__n63078565ba2f5cc0251ab237() ;
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ )
+            players[seat].Refresh() ;
          potView.bey( potChips, pot ) ;
       }
 
@@ -864,7 +875,7 @@ namespace AlsaNor {
             case 4:
                return ( index > 3 ) ? 2 : 0 ;
             case 5:
-               if( index > 4 ) return 2 ;
+               if( index > 3 ) return 2 ;
                if( index < 2 ) return 0 ;
                return 1 ;
             case 6:
@@ -876,8 +887,8 @@ namespace AlsaNor {
 
       internal int CountAnteReadyPlayers() {
          int count = 0 ;
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
-            if( players[seat].__nbd382e595cf2cea09881fd52() >= ante && AlsaNor.ez[seat] ) count++ ;
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
+            if( players[seat].GetChips() >= ante && AlsaNor.playerActive[seat] ) count++ ;
          }
          return count ;
       }
@@ -891,46 +902,46 @@ namespace AlsaNor {
       }
 
       internal Card GetCard( int seat, int index ) {
-         return players[seat].axf.__nd3bff2f46df9d97c71c9e1e2( index ) ;
+         return players[seat].cards.GetCard( index ) ;
       }
 
       internal int GetCardFlags( int seat, int index ) {
          int value = 0 ;
          int suit  = 0 ;
          int flags = 0 ;
-         Card card = players[seat].axf.__nd3bff2f46df9d97c71c9e1e2( index ) ;
-         card.bl( ref value, ref suit, ref flags ) ;
+         Card card = players[seat].cards.GetCard( index ) ;
+         card.GetCardProperties( ref value, ref suit, ref flags ) ;
          return flags ;
       }
 
       internal void SetCardState( int seat, int index, int state ) {
-         players[seat].axf.__nd3bff2f46df9d97c71c9e1e2( index, state ) ;
-         Card card   = players[seat].axf.__nd3bff2f46df9d97c71c9e1e2( index ) ;
+         players[seat].cards.SetCard( index, state ) ;
+         Card card   = players[seat].cards.GetCard( index ) ;
          Card third  = null ;
          Card fourth = null ;
 
          for( int hand = 0 ; hand < 6 ; hand++ ) {
-            Card first  = players[seat].axg[hand].awo( 0 ) ;
-            Card second = players[seat].axg[hand].awo( 1 ) ;
-            if( AlsaNor.cu == Games.Omaha ) {
-               third  = players[seat].axg[hand].awo( 2 ) ;
-               fourth = players[seat].axg[hand].awo( 3 ) ;
+            Card first  = players[seat].handValues[hand].GetHoleCard( 0 ) ;
+            Card second = players[seat].handValues[hand].GetHoleCard( 1 ) ;
+            if( AlsaNor.CurrentGame == Games.Omaha ) {
+               third  = players[seat].handValues[hand].GetHoleCard( 2 ) ;
+               fourth = players[seat].handValues[hand].GetHoleCard( 3 ) ;
             }
 
-            if( first != null && card.but() == first.but() && card.bn() == first.bn() )
-               players[seat].axg[hand].awr( 0, state ) ;
-            if( second != null && card.but() == second.but() && card.bn() == second.bn() )
-               players[seat].axg[hand].awr( 1, state ) ;
-            if( third != null && card.but() == third.but() && card.bn() == third.bn() )
-               players[seat].axg[hand].awr( 2, state ) ;
-            if( fourth != null && card.but() == fourth.but() && card.bn() == fourth.bn() )
-               players[seat].axg[hand].awr( 3, state ) ;
+            if( first != null && card.GetIntValue() == first.GetIntValue() && card.GetValue() == first.GetValue() )
+               players[seat].handValues[hand].SetCardState( 0, state ) ;
+            if( second != null && card.GetIntValue() == second.GetIntValue() && card.GetValue() == second.GetValue() )
+               players[seat].handValues[hand].SetCardState( 1, state ) ;
+            if( third != null && card.GetIntValue() == third.GetIntValue() && card.GetValue() == third.GetValue() )
+               players[seat].handValues[hand].SetCardState( 2, state ) ;
+            if( fourth != null && card.GetIntValue() == fourth.GetIntValue() && card.GetValue() == fourth.GetValue() )
+               players[seat].handValues[hand].SetCardState( 3, state ) ;
          }
       }
 
       internal int CountFlaggedCards( int seat ) {
          int count = 0 ;
-         for( int index = 0 ; index < players[seat].axf.__n5af0acca57065538ce20fc86() ; index++ ) {
+         for( int index = 0 ; index < players[seat].cards.Count() ; index++ ) {
             // Counts the cards whose flags have bit 8 set.
             if( ( GetCardFlags( seat, index ) & 8 ) > 0 ) count++ ;
          }
@@ -938,17 +949,17 @@ namespace AlsaNor {
       }
 
       internal int GetChips( int seat ) {
-         return players[seat].__nbd382e595cf2cea09881fd52() ;
+         return players[seat].GetChips() ;
       }
 
       internal void SetChips( int seat, int chips ) {
-         players[seat].__n4ee55dbdcfd3965513bfb5d0( chips ) ;
+         players[seat].SetChips( chips ) ;
       }
 
       internal void ClearPlayerStats( int seat ) {
-         players[seat].aya = 0 ;
-         players[seat].axz = 0 ;
-         players[seat].ayb = 0 ;
+         players[seat].handsWon = 0 ;
+         players[seat].handsLost = 0 ;
+         players[seat].handsFolded = 0 ;
       }
 
       internal Player[] GetPlayers() {
@@ -960,15 +971,15 @@ namespace AlsaNor {
       }
 
       internal void AttachComponents( int seat, GamePlayerComponent first, GamePlayerComponent second ) {
-         players[seat].ayj( ref first, ref second ) ;
+         players[seat].SetComponents( ref first, ref second ) ;
       }
 
       internal void AttachComponents( int seat, GameChipComponent first, GameChipComponent second ) {
-         players[seat].ayj( ref first, ref second ) ;
+         players[seat].SetComponents( ref first, ref second ) ;
       }
 
       internal void AttachComponents( int seat, GameDealComponent first, GameDealComponent second ) {
-         players[seat].ayj( ref first, ref second ) ;
+         players[seat].SetComponents( ref first, ref second ) ;
       }
 
       internal void SetUserInput( GameUserComponent input ) {
@@ -976,7 +987,7 @@ namespace AlsaNor {
       }
 
       internal void AttachComponents( int seat, GameBetComponent first, GameBetComponent second ) {
-         players[seat].ayj( ref first, ref second ) ;
+         players[seat].SetComponents( ref first, ref second ) ;
       }
 
       internal void SetPotComponents( GameChipComponent view, GameChipComponent chips ) {
@@ -998,12 +1009,12 @@ namespace AlsaNor {
       /// </summary>
       internal int GetSmallRaise( int seat, int round ) {
          int street = 0 ;
-         switch( AlsaNor.cu ) {
-            case Games.HoldEm:
+         switch( AlsaNor.CurrentGame ) {
+            case Games.TexasHoldem:
             case Games.Pineapple:
                street = round ;
                break ;
-            case Games.SevenStud:
+            case Games.SevenCardStud:
             case Games.SevenStudHiLo:
             case Games.Razz:
                street = round - 1 ;
@@ -1016,8 +1027,8 @@ namespace AlsaNor {
 
          // Past street 5 the raise unit doubles.
          int bet    = ( street > 5 ) ? smallBet * 2 : smallBet ;
-         int toCall = players[seat].__n18ee7070c1f0d51074705149() ;
-         int chips  = players[seat].__nbd382e595cf2cea09881fd52() ;
+         int toCall = players[seat].GetAmountToCall() ;
+         int chips  = players[seat].GetChips() ;
          if( chips < toCall ) return 0 ;
          // Capped by what the seat has after calling: 30 chips with 10 to call and a bet of 40
          // gives 20. Fewer chips than the call gives 0.
@@ -1026,12 +1037,12 @@ namespace AlsaNor {
 
       internal int GetDoubleRaise( int seat, int round ) {
          int street = 0 ;
-         switch( AlsaNor.cu ) {
-            case Games.HoldEm:
+         switch( AlsaNor.CurrentGame ) {
+            case Games.TexasHoldem:
             case Games.Pineapple:
                street = round ;
                break ;
-            case Games.SevenStud:
+            case Games.SevenCardStud:
             case Games.SevenStudHiLo:
             case Games.Razz:
                street = round - 1 ;
@@ -1043,8 +1054,8 @@ namespace AlsaNor {
          }
 
          int bet    = ( street > 5 ) ? smallBet * 2 : smallBet ;
-         int toCall = players[seat].__n18ee7070c1f0d51074705149() ;
-         int chips  = players[seat].__nbd382e595cf2cea09881fd52() ;
+         int toCall = players[seat].GetAmountToCall() ;
+         int chips  = players[seat].GetChips() ;
          if( chips < toCall ) return 0 ;
          // Same cap against two bet units.
          return ( chips < bet * 2 + toCall ) ? chips - toCall : bet * 2 ;
@@ -1052,12 +1063,12 @@ namespace AlsaNor {
 
       internal int GetBigRaise( int seat, int round ) {
          int street = 0 ;
-         switch( AlsaNor.cu ) {
-            case Games.HoldEm:
+         switch( AlsaNor.CurrentGame ) {
+            case Games.TexasHoldem:
             case Games.Pineapple:
                street = round ;
                break ;
-            case Games.SevenStud:
+            case Games.SevenCardStud:
             case Games.SevenStudHiLo:
             case Games.Razz:
                street = round - 1 ;
@@ -1069,29 +1080,29 @@ namespace AlsaNor {
          }
 
          int bet    = ( street > 5 ) ? bigBet * 2 : bigBet ;
-         int toCall = players[seat].__n18ee7070c1f0d51074705149() ;
-         int chips  = players[seat].__nbd382e595cf2cea09881fd52() ;
+         int toCall = players[seat].GetAmountToCall() ;
+         int chips  = players[seat].GetChips() ;
          if( chips < toCall ) return 0 ;
          return ( chips < bet + toCall ) ? chips - toCall : bet ;
       }
 
       internal int GetDoubleBigBet( int seat ) {
-         int toCall = players[seat].__n18ee7070c1f0d51074705149() ;
-         int chips  = players[seat].__nbd382e595cf2cea09881fd52() ;
+         int toCall = players[seat].GetAmountToCall() ;
+         int chips  = players[seat].GetChips() ;
          if( chips < toCall ) return 0 ;
          return ( chips < bigBet * 2 + toCall ) ? chips - toCall : bigBet * 2 ;
       }
 
       internal int GetQuadrupleBet( int seat ) {
-         int toCall = players[seat].__n18ee7070c1f0d51074705149() ;
-         int chips  = players[seat].__nbd382e595cf2cea09881fd52() ;
+         int toCall = players[seat].GetAmountToCall() ;
+         int chips  = players[seat].GetChips() ;
          if( chips < toCall ) return 0 ;
          return ( chips < smallBet * 4 + toCall ) ? chips - toCall : smallBet * 4 ;
       }
 
       internal int GetDoubleSmallBet( int seat ) {
-         int toCall = players[seat].__n18ee7070c1f0d51074705149() ;
-         int chips  = players[seat].__nbd382e595cf2cea09881fd52() ;
+         int toCall = players[seat].GetAmountToCall() ;
+         int chips  = players[seat].GetChips() ;
          if( chips < toCall ) return 0 ;
          return ( chips < smallBet * 2 + toCall ) ? chips - toCall : smallBet * 2 ;
       }
@@ -1106,7 +1117,7 @@ namespace AlsaNor {
 
       internal virtual void Bet( int seat, int amount ) {
          if( seat < 0 || seat >= seatCount ) {
-            Trace.bod( EventLevel.Error, v.bpr( 7438 ) ) ;
+            Trace.WriteLine( EventLevel.Error, v.bpr( 7438 ) ) ;
             return ;
          }
 
@@ -1115,24 +1126,24 @@ namespace AlsaNor {
          // currentBet only rises: it follows the highest round bet at the table.
          if( roundBets[seat] > currentBet ) currentBet = roundBets[seat] ;
 
-         for( int other = AlsaNor.cz ; other < seatCount ; other++ )
-            players[other].__ncb93ab8084cb849653a00665( seat, amount ) ;
+         for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ )
+            players[other].OnBet( seat, amount ) ;
 
-         players[seat].__n8bb086125749b84f96ba5c06( 2, amount ) ;
-         players[seat].__n3114c4ff5dc468eb97abec67( ref potChips, amount ) ;
+         players[seat].ShowAction( 2, amount ) ;
+         players[seat].MoveChips( ref potChips, amount ) ;
          potView.bey( potChips, pot ) ;
 
-         // Seats other than da are updated after acting.
-         if( seat != AlsaNor.da ) players[seat].bwh() ;
+         // Seats other than humanSeat are updated after acting.
+         if( seat != AlsaNor.humanSeat ) players[seat].DescribeHand() ;
       }
 
       internal virtual void Check( int seat ) {
-         for( int other = AlsaNor.cz ; other < seatCount ; other++ )
-            players[other].__na8ec8bc52940d9987f3039fc( seat ) ;
+         for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ )
+            players[other].OnCheck( seat ) ;
 
-         players[seat].__n8bb086125749b84f96ba5c06( 3, 0 ) ;
+         players[seat].ShowAction( 3, 0 ) ;
 
-         if( seat != AlsaNor.da ) players[seat].bwh() ;
+         if( seat != AlsaNor.humanSeat ) players[seat].DescribeHand() ;
       }
 
       internal virtual void Call( int seat, int amount ) {
@@ -1142,15 +1153,15 @@ namespace AlsaNor {
          pot += amount ;
          if( roundBets[seat] > currentBet ) currentBet = roundBets[seat] ;
 
-         players[seat].__n8bb086125749b84f96ba5c06( 4, amount ) ;
-         players[seat].__n3114c4ff5dc468eb97abec67( ref potChips, amount ) ;
+         players[seat].ShowAction( 4, amount ) ;
+         players[seat].MoveChips( ref potChips, amount ) ;
          potView.bey( potChips, pot ) ;
 
-         for( int other = AlsaNor.cz ; other < seatCount ; other++ )
-            players[other].__n0c2892daebbe738c6d3e1832( seat, amount ) ;
+         for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ )
+            players[other].OnCall( seat, amount ) ;
 
-         if( seat != AlsaNor.da ) {
-            players[seat].bwh() ;
+         if( seat != AlsaNor.humanSeat ) {
+            players[seat].DescribeHand() ;
             return ;
          }
 
@@ -1159,15 +1170,15 @@ namespace AlsaNor {
 
          random = new System.Random( DateTime.Now.Millisecond ) ;
          switch( random.Next( 0, 20 ) ) {
-            case 0: AudioManager.az( v.bpr( 7471 ) ) ; break ;
-            case 1: AudioManager.az( v.bpr( 7475 ) ) ; break ;
-            case 2: AudioManager.az( v.bpr( 7481 ) ) ; break ;
-            case 3: AudioManager.az( v.bpr( 7503 ) ) ; break ;
-            case 4: AudioManager.az( v.bpr( 7507 ) ) ; break ;
-            case 5: AudioManager.az( v.bpr( 7514 ) ) ; break ;
-            case 6: AudioManager.az( v.bpr( 7534 ) ) ; break ;
-            case 7: AudioManager.az( v.bpr( 7538 ) ) ; break ;
-            case 8: AudioManager.az( v.bpr( 7544 ) ) ; break ;
+            case 0: AudioManager.PlaySecondarySound( v.bpr( 7471 ) ) ; break ;
+            case 1: AudioManager.PlaySecondarySound( v.bpr( 7475 ) ) ; break ;
+            case 2: AudioManager.PlaySecondarySound( v.bpr( 7481 ) ) ; break ;
+            case 3: AudioManager.PlaySecondarySound( v.bpr( 7503 ) ) ; break ;
+            case 4: AudioManager.PlaySecondarySound( v.bpr( 7507 ) ) ; break ;
+            case 5: AudioManager.PlaySecondarySound( v.bpr( 7514 ) ) ; break ;
+            case 6: AudioManager.PlaySecondarySound( v.bpr( 7534 ) ) ; break ;
+            case 7: AudioManager.PlaySecondarySound( v.bpr( 7538 ) ) ; break ;
+            case 8: AudioManager.PlaySecondarySound( v.bpr( 7544 ) ) ; break ;
          }
       }
 
@@ -1181,15 +1192,15 @@ namespace AlsaNor {
          pot += amount ;
          if( roundBets[seat] > currentBet ) currentBet = roundBets[seat] ;
 
-         for( int other = AlsaNor.cz ; other < seatCount ; other++ )
-            players[other].__nac5c66000f6320356e107519( seat, amount ) ;
+         for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ )
+            players[other].OnRaise( seat, amount ) ;
 
-         players[seat].__n8bb086125749b84f96ba5c06( 5, raiseBy ) ;
-         players[seat].__n3114c4ff5dc468eb97abec67( ref potChips, raiseBy ) ;
+         players[seat].ShowAction( 5, raiseBy ) ;
+         players[seat].MoveChips( ref potChips, raiseBy ) ;
          potView.bey( potChips, pot ) ;
 
-         if( seat != AlsaNor.da ) {
-            players[seat].bwh() ;
+         if( seat != AlsaNor.humanSeat ) {
+            players[seat].DescribeHand() ;
             return ;
          }
 
@@ -1197,46 +1208,46 @@ namespace AlsaNor {
 
          random = new System.Random( DateTime.Now.Millisecond ) ;
          switch( random.Next( 0, 15 ) ) {
-            case 0: AudioManager.ay( v.bpr( 7566 ) ) ; break ;
-            case 1: AudioManager.ay( v.bpr( 7570 ) ) ; break ;
-            case 2: AudioManager.ay( v.bpr( 7590 ) ) ; break ;
-            case 3: AudioManager.ay( v.bpr( 7507 ) ) ; break ;
-            case 4: AudioManager.ay( v.bpr( 7592 ) ) ; break ;
-            case 5: AudioManager.ay( v.bpr( 6823 ) ) ; break ;
-            case 6: AudioManager.ay( v.bpr( 6827 ) ) ; break ;
+            case 0: AudioManager.PlaySound( v.bpr( 7566 ) ) ; break ;
+            case 1: AudioManager.PlaySound( v.bpr( 7570 ) ) ; break ;
+            case 2: AudioManager.PlaySound( v.bpr( 7590 ) ) ; break ;
+            case 3: AudioManager.PlaySound( v.bpr( 7507 ) ) ; break ;
+            case 4: AudioManager.PlaySound( v.bpr( 7592 ) ) ; break ;
+            case 5: AudioManager.PlaySound( v.bpr( 6823 ) ) ; break ;
+            case 6: AudioManager.PlaySound( v.bpr( 6827 ) ) ; break ;
          }
       }
 
       internal virtual void Fold( int seat ) {
          if( seat < 0 || seat >= seatCount ) return ;
 
-         // Folding removes the seat from ez and lowers activeCount; the betting steps stop once it
+         // Folding removes the seat from playerActive and lowers activeCount; the betting steps stop once it
          // is below two.
-         AlsaNor.ez[seat] = false ;
+         AlsaNor.playerActive[seat] = false ;
          activeCount-- ;
 
-         for( int other = AlsaNor.cz ; other < seatCount ; other++ ) {
-            players[other].__na25cef635aa463e29eca1825( seat ) ;
-            // When da folds in Single mode with ei set, every seat's cards are shown.
-            if( seat == AlsaNor.da && AlsaNor.ei && AlsaNor.cw == GameModes.Single )
-               players[other].__n004722074c6950c53a096461() ;
+         for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ ) {
+            players[other].OnFold( seat ) ;
+            // When humanSeat folds in Single mode with ei set, every seat's cards are shown.
+            if( seat == AlsaNor.humanSeat && AlsaNor.ei && AlsaNor.CurrentGameMode == GameModes.Single )
+               players[other].ShowCards() ;
          }
 
-         if( seat != AlsaNor.da ) players[seat].bwh() ;
+         if( seat != AlsaNor.humanSeat ) players[seat].DescribeHand() ;
 
-         if( seat == AlsaNor.da ) {
+         if( seat == AlsaNor.humanSeat ) {
             if( playerVoice && !AlsaNor.eh ) {
                random = new System.Random( DateTime.Now.Millisecond ) ;
                switch( random.Next( 0, 15 ) ) {
-                  case 0: AudioManager.az( v.bpr( 7614 ) ) ; break ;
-                  case 1: AudioManager.az( v.bpr( 7618 ) ) ; break ;
-                  case 2: AudioManager.az( v.bpr( 7624 ) ) ; break ;
-                  case 3: AudioManager.az( v.bpr( 7646 ) ) ; break ;
-                  case 4: AudioManager.az( v.bpr( 7648 ) ) ; break ;
-                  case 5: AudioManager.az( v.bpr( 7668 ) ) ; break ;
-                  case 6: AudioManager.az( v.bpr( 7544 ) ) ; break ;
-                  case 7: AudioManager.az( v.bpr( 7538 ) ) ; break ;
-                  case 8: AudioManager.az( v.bpr( 6734 ) ) ; break ;
+                  case 0: AudioManager.PlaySecondarySound( v.bpr( 7614 ) ) ; break ;
+                  case 1: AudioManager.PlaySecondarySound( v.bpr( 7618 ) ) ; break ;
+                  case 2: AudioManager.PlaySecondarySound( v.bpr( 7624 ) ) ; break ;
+                  case 3: AudioManager.PlaySecondarySound( v.bpr( 7646 ) ) ; break ;
+                  case 4: AudioManager.PlaySecondarySound( v.bpr( 7648 ) ) ; break ;
+                  case 5: AudioManager.PlaySecondarySound( v.bpr( 7668 ) ) ; break ;
+                  case 6: AudioManager.PlaySecondarySound( v.bpr( 7544 ) ) ; break ;
+                  case 7: AudioManager.PlaySecondarySound( v.bpr( 7538 ) ) ; break ;
+                  case 8: AudioManager.PlaySecondarySound( v.bpr( 6734 ) ) ; break ;
                }
             }
             return ;
@@ -1244,7 +1255,7 @@ namespace AlsaNor {
 
          // A folded seat with less than blindAmount left also leaves inHand, so later hands skip
          // it.
-         if( players[seat].__nbd382e595cf2cea09881fd52() < blindAmount ) inHand[seat] = false ;
+         if( players[seat].GetChips() < blindAmount ) inHand[seat] = false ;
       }
 
       /// <summary>
@@ -1255,16 +1266,16 @@ namespace AlsaNor {
          RANK_INFO[] ranks     = new RANK_INFO[6] ;
          int[]       handRanks = new int[6] ;
 
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) ranks[seat] = new RANK_INFO() { aot = 999 } ;
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) ranks[seat] = new RANK_INFO() { aot = 999 } ;
 
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
-            if( AlsaNor.ez[seat] && players[seat].__n8cd7613cbba05ca501511efb() != excludedTeam )
-               handRanks[seat] = players[seat].__n3842b5e9ccf3a37a47b03d94( ref ranks[seat], 4u, false ) ;
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
+            if( AlsaNor.playerActive[seat] && players[seat].GetSeat() != excludedTeam )
+               handRanks[seat] = players[seat].EvaluateHand( ref ranks[seat], 4u, false ) ;
          }
 
          int best       = 0 ;
          int challenger = 1 ;
-         for( int i = AlsaNor.cz ; i < seatCount - 1 ; i++ ) {
+         for( int i = AlsaNor.initialPlayerIndex ; i < seatCount - 1 ; i++ ) {
             switch( gameManager.io( ranks[best], ranks[challenger], false ) ) {
                case 0:
                case 1:
@@ -1277,7 +1288,7 @@ namespace AlsaNor {
             }
          }
 
-         for( int seat = AlsaNor.cz ; seat < seatCount ; seat++ ) {
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
             if( handRanks[best] == handRanks[seat] && seat != best && handRanks[best] != 999 ) {
                if( gameManager.io( ranks[best], ranks[seat], true ) == 2 ) best = seat ;
             }
@@ -1288,33 +1299,33 @@ namespace AlsaNor {
       }
 
       internal virtual void ShowAmountInput( int first, int second, int third ) {
-         userInput.bke( first, second, third ) ;
+         userInput.ShowDialogA( first, second, third ) ;
       }
 
       internal virtual int ReadAmountInput( ref int value ) {
          // Reads only when one of the four input flags is set; otherwise -1 means no input yet.
-         if( userInput.bje || userInput.bjg || userInput.bjd || userInput.bjf )
-            return userInput.bke( ref value ) ;
+         if( userInput.dialogAAnswered || userInput.dialogBAnswered || userInput.dialogCAnswered || userInput.dialogAltAnswered )
+            return userInput.TakeResultA( ref value ) ;
          return -1 ;
       }
 
       internal virtual void ShowActionInput( int first, int second, int third, int fourth ) {
-         userInput.bkf( first, second, third, fourth ) ;
+         userInput.ShowDialogB( first, second, third, fourth ) ;
       }
 
       internal virtual int ReadActionInput( ref int value ) {
-         if( userInput.bje || userInput.bjg || userInput.bjd || userInput.bjf )
-            return userInput.bkf( ref value ) ;
+         if( userInput.dialogAAnswered || userInput.dialogBAnswered || userInput.dialogCAnswered || userInput.dialogAltAnswered )
+            return userInput.TakeResultB( ref value ) ;
          return -1 ;
       }
 
       internal virtual void ShowChoiceInput( int first, int second, int third, int fourth ) {
-         userInput.bkg( first, second, third, fourth ) ;
+         userInput.ShowDialogC( first, second, third, fourth ) ;
       }
 
       internal virtual int ReadChoiceInput( ref int value ) {
-         if( userInput.bje || userInput.bjg || userInput.bjd || userInput.bjf )
-            return userInput.bkg( ref value ) ;
+         if( userInput.dialogAAnswered || userInput.dialogBAnswered || userInput.dialogCAnswered || userInput.dialogAltAnswered )
+            return userInput.TakeResultC( ref value ) ;
          return -1 ;
       }
    }

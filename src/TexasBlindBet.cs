@@ -16,37 +16,37 @@ namespace AlsaNor
         {
             raiseCount = 0;
             // The bet standing when this state was created.
-            initialBet = manager.GetCurrentBet();
+            initialBet = klPOKERMAN.GetCurrentBet();
             betRound = round;
         }
 
 
-        internal override void Start()
+        internal override void AfterDeal()
         {
-            base.Start();
+            base.AfterDeal();
         }
 
-        internal override HandState Update(int tick, int total)
+        internal override HandState Check(int tick, int total)
         {
             HandState ret = this;
-            // Each Update call advances the round counter, so the raise sizes asked of the manager
+            // Each Check call advances the round counter, so the raise sizes asked of the manager
             // depend on how many updates have passed.
             betRound++;
             return ret;
         }
 
 
-        internal override void Prepare(ref int action)
+        internal override void AfterPause(ref int action)
         {
             int toCall = player.GetAmountToCall();
-            // Only the human seat gets a dialog. Computer seats decide later in Act.
+            // Only the human seat gets a dialog. Computer seats decide later in AfterPlayerAction.
             if (player.GetSeat() != AlsaNor.humanSeat) return;
             // Run for the human only to fill adviceText before the dialog opens. The chosen amount
             // is discarded, and the action is cleared on the next line.
             DecideBet(ref action);
-            player.ResetAction();
+            player.DescribeHand();
             AlsaNor.dialogType = DialogType.PlayerAction;
-            waitingForUser = true;
+            iPressedAButton = true;
             // Nonzero means a bet is owed, so the user is offered call rather than check.
             bool mustCall = (toCall != 0);
             if (mustCall)
@@ -59,21 +59,21 @@ namespace AlsaNor
             }
         }
 
-        internal override HandState Act(ref int action)
+        internal override HandState AfterPlayerAction(ref int action)
         {
             int toCall = player.GetAmountToCall();
             if (player.GetSeat() == AlsaNor.humanSeat)
             {
                 if (toCall != 0)
-                    waitingForUser = (lastBet = GetUserCallResponse(ref action)) < 0;
+                    iPressedAButton = (lastBet = GetUserCallResponse(ref action)) < 0;
                 else
-                    waitingForUser = (lastBet = GetUserCheckResponse(ref action)) < 0;
+                    iPressedAButton = (lastBet = GetUserCheckResponse(ref action)) < 0;
             }
-            else if (!waitingForUser)
+            else if (!iPressedAButton)
             {
                 lastBet = DecideBet(ref action);
             }
-            if (waitingForUser)
+            if (iPressedAButton)
                 return this;
             // A raise code whose amount only matches what is owed is treated as a plain call. For
             // example, with 20 owed and lastBet of 20, action 27 becomes 4.
@@ -88,15 +88,15 @@ namespace AlsaNor
             {
                 case 1:
                     {
-                        manager.Fold(player.GetSeat());
-                        // Clearing waitingForUser keeps the new state from blocking on input that
+                        klPOKERMAN.Fold(player.GetSeat());
+                        // Clearing iPressedAButton keeps the new state from blocking on input that
                         // belongs to this one.
-                        TexasHoldFold fold = new TexasHoldFold(ref manager, ref player) { waitingForUser = false };
+                        TexasHoldFold fold = new TexasHoldFold(ref klPOKERMAN, ref player) { iPressedAButton = false };
                         return fold;
                     }
                 case 3:
                     {
-                        manager.Check(player.GetSeat());
+                        klPOKERMAN.Check(player.GetSeat());
                         // A check stays in this state, so the next player is handled by the same
                         // blind-bet logic.
                         return this;
@@ -105,8 +105,8 @@ namespace AlsaNor
                     {
                         // A call or raise moves play into the regular betting state, carrying the
                         // current round count.
-                        manager.Call(player.GetSeat(), lastBet);
-                        TexasHoldBet bet = new TexasHoldBet(ref manager, ref player, betRound) { waitingForUser = false };
+                        klPOKERMAN.Call(player.GetSeat(), lastBet);
+                        TexasHoldBet bet = new TexasHoldBet(ref klPOKERMAN, ref player, betRound) { iPressedAButton = false };
                         return bet;
                     }
                 case 5:
@@ -114,8 +114,8 @@ namespace AlsaNor
                 case 27:
                 case 28:
                     {
-                        manager.Raise(player.GetSeat(), lastBet);
-                        TexasHoldBet bet = new TexasHoldBet(ref manager, ref player, betRound) { waitingForUser = false };
+                        klPOKERMAN.Raise(player.GetSeat(), lastBet);
+                        TexasHoldBet bet = new TexasHoldBet(ref klPOKERMAN, ref player, betRound) { iPressedAButton = false };
                         return bet;
                     }
                 default:
@@ -139,7 +139,7 @@ namespace AlsaNor
             }
             // With nothing owed, a player who cannot afford the minimum bet checks instead of
             // opening.
-            if (manager.GetMinimumBet() > player.GetChips())
+            if (klPOKERMAN.GetSmallBet() > player.GetChips())
             {
                 player.SetAction(3, 0);
                 action = 3;
@@ -157,15 +157,15 @@ namespace AlsaNor
         internal virtual int DecideOpening(ref int action)
         {
             int seat = player.GetSeat();
-            int smallRaise = manager.GetSmallRaise(seat, betRound);
-            int mediumRaise = manager.GetMediumRaise(seat, betRound);
-            int largeRaise = manager.GetLargeRaise(seat, betRound);
+            int smallRaise = klPOKERMAN.GetSmallRaise(seat, betRound);
+            int mediumRaise = klPOKERMAN.GetDoubleRaise(seat, betRound);
+            int largeRaise = klPOKERMAN.GetBigRaise(seat, betRound);
             int strength = 0;
             int rankCount = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
-            HandValue hand = player.EvaluateHand(ref rankInfo, ref strength, ref rankCount);
-            double winChance = hand.WinProbability(player.GetOpponentCount());
+            HandValue hand = player.GetBestHand(ref rankInfo, ref strength, ref rankCount);
+            double winChance = hand.WinProbability(player.GetStage());
             player.SetWinChance(winChance);
 
             // Seat 5 opens smaller than the other seats in the strongest band.
@@ -182,7 +182,7 @@ namespace AlsaNor
                     amount = largeRaise;
                     player.SetAction(5, largeRaise);
                     action = 28;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[28] + amount;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[28] + amount;
                 }
             }
             else if (hand.HasRank(14) != 0 && hand.HasRank(13) != 0)
@@ -198,7 +198,7 @@ namespace AlsaNor
                     amount = largeRaise;
                     player.SetAction(5, largeRaise);
                     action = 28;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[3] + amount;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[3] + amount;
                 }
             }
             else if (strength <= 85)
@@ -221,22 +221,22 @@ namespace AlsaNor
                     amount = mediumRaise;
                     player.SetAction(5, amount);
                     action = 27;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[7] + amount;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[7] + amount;
                 }
             }
             else if (hand.RankAt(2) > 9)
             {
                 if (seat == 5)
                 {
-                    amount = mediumRaise;
                     player.SetAction(12, 0);
                     action = 3;
                 }
                 else
                 {
+                    amount = mediumRaise;
                     player.SetAction(5, amount);
                     action = 27;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[10] + amount;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[10] + amount;
                 }
             }
             else if (strength <= 87)
@@ -252,12 +252,12 @@ namespace AlsaNor
                     amount = smallRaise;
                     player.SetAction(5, amount);
                     action = 26;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[14] + amount;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[14] + amount;
                 }
             }
             else
             {
-                AlsaNor.adviceText = AlsaNorStrategy.Advice[12];
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[12];
                 player.SetAction(12, amount);
                 action = 3;
             }
@@ -271,17 +271,17 @@ namespace AlsaNor
         internal virtual int DecideFacingBet(ref int action)
         {
             int seat = player.GetSeat();
-            int smallRaise = manager.GetSmallRaise(seat, betRound);
-            int largeRaise = manager.GetLargeRaise(seat, betRound);
+            int smallRaise = klPOKERMAN.GetSmallRaise(seat, betRound);
+            int largeRaise = klPOKERMAN.GetBigRaise(seat, betRound);
             int strength = 0;
             int rankCount = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
             int toCall = player.GetAmountToCall();
-            HandValue hand = player.EvaluateHand(ref rankInfo, ref strength, ref rankCount);
-            double winChance = hand.WinProbability(player.GetOpponentCount());
+            HandValue hand = player.GetBestHand(ref rankInfo, ref strength, ref rankCount);
+            double winChance = hand.WinProbability(player.GetStage());
             player.SetWinChance(winChance);
-            double oddsFactor = AlsaNor.game.options.GetOddsFactor();
+            double oddsFactor = AlsaNor.gameManager.Poker.GetPot();
             // Integer toCall divided by a double gives a double threshold. For example, with 20 to
             // call and an odds factor of 100 the threshold is 0.2, so a 0.25 win chance counts as
             // good odds.
@@ -291,7 +291,7 @@ namespace AlsaNor
             {
                 if (goodOdds)
                 {
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[28] + largeRaise;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[28] + largeRaise;
                     // The returned amount is the raise plus what is owed. For example, with a
                     // large raise of 40 and 20 owed, 60 is returned.
                     amount = largeRaise + toCall;
@@ -301,7 +301,7 @@ namespace AlsaNor
                 else
                 {
                     amount = toCall;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[27] + toCall;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[27] + toCall;
                     player.SetAction(4, amount);
                     action = 4;
                 }
@@ -311,14 +311,14 @@ namespace AlsaNor
                 if (goodOdds)
                 {
                     amount = smallRaise + toCall;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[3] + smallRaise;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[3] + smallRaise;
                     player.SetAction(5, smallRaise);
                     action = 26;
                 }
                 else
                 {
                     amount = toCall;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[4] + toCall;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[4] + toCall;
                     player.SetAction(4, toCall);
                     action = 4;
                 }
@@ -334,7 +334,7 @@ namespace AlsaNor
                 }
                 else if (goodOdds)
                 {
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[7] + smallRaise;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[7] + smallRaise;
                     amount = smallRaise + toCall;
                     player.SetAction(5, amount - toCall);
                     action = 26;
@@ -342,7 +342,7 @@ namespace AlsaNor
                 else
                 {
                     amount = toCall;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[8] + toCall;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[8] + toCall;
                     player.SetAction(4, toCall);
                     action = 4;
                 }
@@ -351,7 +351,7 @@ namespace AlsaNor
             {
                 if (goodOdds)
                 {
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[10] + smallRaise;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[10] + smallRaise;
                     if (seat == 5)
                     {
                         amount = toCall;
@@ -368,7 +368,7 @@ namespace AlsaNor
                 else
                 {
                     amount = toCall;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[11] + toCall;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[11] + toCall;
                     player.SetAction(4, toCall);
                     action = 4;
                 }
@@ -377,7 +377,7 @@ namespace AlsaNor
             {
                 if (goodOdds)
                 {
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[14] + smallRaise;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[14] + smallRaise;
                     if (seat == 5)
                     {
                         amount = toCall;
@@ -394,24 +394,24 @@ namespace AlsaNor
                 else
                 {
                     amount = toCall;
-                    AlsaNor.adviceText = AlsaNorStrategy.Advice[15] + toCall;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[15] + toCall;
                     player.SetAction(4, toCall);
                     action = 4;
                 }
             }
             else
             {
-                AlsaNor.adviceText = AlsaNorStrategy.Advice[30];
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[30];
                 player.SetAction(1, amount);
                 action = 1;
             }
             return amount;
         }
 
-        internal override HandState NextState()
+        internal override HandState Continue()
         {
             // The open-cards state continues with the same round count.
-            TexasHoldOpen th = new TexasHoldOpen(ref manager, ref player, betRound);
+            TexasHoldOpen th = new TexasHoldOpen(ref klPOKERMAN, ref player, betRound);
             return th;
         }
     }

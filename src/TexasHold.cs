@@ -39,6 +39,8 @@ namespace AlsaNor
         private int turnPlayer = 0;
         private Card dealtCard = null;
         private int pendingBlinds = 0;
+        private int raiseCount = 0;
+        private Card[] deck = new Card[52];
         private bool repeatLastRound = false;
         private int setWaitingTimeInSeconds = 0;
 
@@ -46,21 +48,21 @@ namespace AlsaNor
         internal TexasHold(GameManager c, ScreenManager s) : base(c)
         {
             string str = "Player #";
-            // Only the first numberOfPlayers entries get an AI setting and a deck card. The second
-            // half of playerList is created with no AI setting.
-            for (int i = 0; i < numberOfPlayers; i++)
+            // Only the first seatCount entries get an AI setting and a deck card. The second
+            // half of players is created with no AI setting.
+            for (int i = 0; i < seatCount; i++)
             {
-                playerList[i] = new TexasHoldPlayer(str, this, i);
-                playerList[i].SetAi(0);
+                players[i] = new TexasHoldPlayer(str, this, i);
+                players[i].SetAction(0);
                 deck[i] = AlsaNor.cards[i];
             }
-            for (int i = numberOfPlayers; i < numberOfPlayers * 2; i++)
+            for (int i = seatCount; i < seatCount * 2; i++)
             {
-                playerList[i] = new TexasHoldPlayer(str, this, i);
+                players[i] = new TexasHoldPlayer(str, this, i);
             }
 
             //Create and init the dealer here
-            dealer = new TexasHoldPlayer("DEALER", this, 12); dealer.SetAi(0);
+            dealer = new TexasHoldPlayer("DEALER", this, 12); dealer.SetAction(0);
         }
         /// <summary>
         /// This Constructor happens to be for de-serialization purposes only.
@@ -70,18 +72,18 @@ namespace AlsaNor
             // This cast throws InvalidCastException unless the source manager is a TexasHold.
             TexasHold texasHold = (TexasHold)d;
 
-            for (int i = 0; i < numberOfPlayers; i++)
+            for (int i = 0; i < seatCount; i++)
             {
-                playerList[i] = new TexasHoldPlayer(this, ref texasHold.playerList[i]);
+                players[i] = new TexasHoldPlayer(this, ref texasHold.players[i]);
                 deck[i] = AlsaNor.cards[i];
             }
-            for (int i = numberOfPlayers; i < numberOfPlayers * 2; i++)
-            { playerList[i] = new TexasHoldPlayer(this, ref texasHold.playerList[i]); }
+            for (int i = seatCount; i < seatCount * 2; i++)
+            { players[i] = new TexasHoldPlayer(this, ref texasHold.players[i]); }
            
-            AlsaNor.cfr.ClearGraphics();
+            GameplayScreenTH.Instance.Refresh();
 
             //Create and init the dealer here
-            dealer = new TexasHoldPlayer("DEALER", this, 12); dealer.SetAi(0);
+            dealer = new TexasHoldPlayer("DEALER", this, 12); dealer.SetAction(0);
           
         }
         /// <summary>
@@ -89,59 +91,59 @@ namespace AlsaNor
         /// </summary>
         internal void DealerRound()
         {
-            if (dealer != null) dealer.OnPackageRound();
-            // Seats in the second half of playerList also get the package round call when they are
+            if (dealer != null) dealer.Refresh();
+            // Seats in the second half of players also get the package round call when they are
             // not null.
-            for (int i = 0; i < numberOfPlayers * 2; i++)
+            for (int i = 0; i < seatCount * 2; i++)
             {
-                if (playerList[i] != null) playerList[i].OnPackageRound();
+                if (players[i] != null) players[i].Refresh();
             }
-            base.OnPackageRound();
+            base.ResetPlayers();
         }
         /// <summary>
         /// Prepares a new hand: stores the game rule and the list of game steps, and sets the starting player and the dealer.
         /// </summary>
-        internal override int OnGameStart(Games g, GS[] c, int n, int d)
+        internal override int Decide(Games g, GS[] c, int n, int d)
         {
             aiSetup = c;
-            potAmount = 0;
+            currentBet = 0;
             raiseCount = 0;
-            currentPlayer = turnPlayer = n;
+            firstActSeat = turnPlayer = n;
             // A starting player outside the seated range falls back to AlsaNor.initialPlayerIndex.
             // turnPlayer keeps the value that was passed in.
-            if (currentPlayer >= numberOfPlayers) currentPlayer = AlsaNor.initialPlayerIndex;
-            AlsaNor.currentPlayerIndex = currentPlayer;
+            if (firstActSeat >= seatCount) firstActSeat = AlsaNor.initialPlayerIndex;
+            AlsaNor.currentPlayerIndex = firstActSeat;
             rule = g;
             tablePosition = d;
-            firstPlayer = currentPlayer;
+            firstPlayer = firstActSeat;
             AlsaNor.handInProgress = true;
-            SetDealerPosition(currentPlayer);
+            SetDealerPosition(firstActSeat);
             return 0;
         }
-        internal override void OnGameUpdate()
+        internal override void Reset()
         {
 
         }
-        internal override void OnGameSettingsUpdate()
+        internal override void LoadContent()
         {
-            fastDeal = AlsaNor.gameController.IsRuleEnabled(RULES.FAST_DEAL);
-            fastBetting = AlsaNor.gameController.IsRuleEnabled(RULES.FAST_BETTING);
-            fastGame = AlsaNor.gameController.IsRuleEnabled(RULES.FAST_GAME);
+            fastDeal = AlsaNor.gameManager.IsRuleEnabled(RULES.FAST_DEAL);
+            fastBetting = AlsaNor.gameManager.IsRuleEnabled(RULES.FAST_BETTING);
+            fastGame = AlsaNor.gameManager.IsRuleEnabled(RULES.FAST_GAME);
         }
-        internal override void OnGamePause()
+        internal override void UnloadContent()
         {
 
         }
-        internal override void OnGameDraw(GameTime gameTime)
+        internal override void Draw(GameTime gameTime)
         {
 
         }
         /// <summary>
         /// Waits a number of updates between steps, then runs the current game step.
         /// </summary>
-        internal override void OnGameEventCheck(GameTime gameTime)
+        internal override void Update(GameTime gameTime)
         {
-            if (AlsaNor.isGamePaused) return;
+            if (AlsaNor.isPauseScreenActive) return;
             try
             {
                 // Each call either runs one game step or only advances the wait counter, so a step
@@ -154,33 +156,33 @@ namespace AlsaNor
                     // repeats on a later call.
                     switch (aiSetup[funcSwitch])
                     {
-                        case GS.SELECT_TABLE_POSITIONS: funcSwitch += LobbyRoundSelectBlinds(tablePosition); break;
-                        case GS.SHUFFLE_CARDS: funcSwitch += RandomizePlayerCards(); break;
-                        case GS.CONTROL_BETTING: funcSwitch += PlayPackageRound(rule, ref currentBet); break;
+                        case GS.SELECT_TABLE_POSITIONS: funcSwitch += SetCarriedPot(tablePosition); break;
+                        case GS.SHUFFLE_CARDS: funcSwitch += AcknowledgeGameOver(); break;
+                        case GS.CONTROL_BETTING: funcSwitch += StartGame(rule, ref currentBet); break;
                         case GS.TRANSFER_ALL_CARDS_IN1:
-                            funcSwitch += TransferDealerCards(rule);
+                            funcSwitch += ResolveGameOver(rule);
                             // Running past the end of the step list after the first card transfer
                             // ends the hand at once.
-                            if (funcSwitch > aiSetup.Length) AlsaNor.gameController.OnHandFinished(null, null);
+                            if (funcSwitch > aiSetup.Length) AlsaNor.gameManager.ReturnToMainMenu(null, null);
                             break;
-                        case GS.BET_ACTIONS: funcSwitch += PlayBettingRound(rule); break;
+                        case GS.BET_ACTIONS: funcSwitch += MoveBlinds(rule); break;
                         case GS.TRANSFER_ALL_CARDS_IN2:
-                            funcSwitch += TransferDealerCardIn2(rule);
+                            funcSwitch += ResolveBankrupt(rule);
                             // A transfer can push funcSwitch past the step list.
                             // CheckRoundOverflow then either ends the hand or moves it to the last
                             // steps.
                             CheckRoundOverflow();
                             break;
-                        case GS.CONTROL_BETTING_AMOUNT: funcSwitch += PlayPackageRound(rule, currentBet); break;
+                        case GS.CONTROL_BETTING_AMOUNT: funcSwitch += SeatPlayers(rule, currentBet); break;
                         case GS.TRANSFER_ALL_CARDS_IN3:
-                            funcSwitch += TransferDealerCardIn3(rule);
+                            funcSwitch += Restart(rule);
                             CheckRoundOverflow();
                             break;
-                        case GS.CONTROL_BETTING_NO_RAISE: funcSwitch += PlayPackageRound(rule, false); break;
+                        case GS.CONTROL_BETTING_NO_RAISE: funcSwitch += StartHand(rule, false); break;
                         case GS.RESET_BETS:
                             ResetBets();
                             counter = 0;
-                            turnPlayer = currentPlayer;
+                            turnPlayer = firstActSeat;
                             funcSwitch++;
                             break;
                         case GS.SET_BLIND_COUNTERS:
@@ -191,19 +193,19 @@ namespace AlsaNor
                                 // With two active players the small blind seat takes the turn, and
                                 // timer keeps the current player. Otherwise timer keeps the small
                                 // blind seat and the big blind seat takes the turn.
-                                if (activePlayers == 2)
+                                if (activeCount == 2)
                                 {
-                                    AlsaNor.currentPlayerIndex = StageSmallBlind;
-                                    timer = currentPlayer;
+                                    AlsaNor.currentPlayerIndex = smallBlindSeat;
+                                    timer = firstActSeat;
                                 }
                                 else
                                 {
-                                    timer = StageSmallBlind;
-                                    AlsaNor.currentPlayerIndex = StageBigBlind;
+                                    timer = smallBlindSeat;
+                                    AlsaNor.currentPlayerIndex = bigBlindSeat;
                                 }
                                 // The pot starts at two blind amounts. With a blind amount of 10
                                 // it opens at 20.
-                                potAmount = blindAmount * 2;
+                                currentBet = blindAmount * 2;
                             }
                             funcSwitch++;
                             break;
@@ -212,31 +214,31 @@ namespace AlsaNor
                             {
                                 // Fewer than two active players leaves nothing to bet on, so the
                                 // hand jumps to the closing steps.
-                                if (activePlayers < 2) SkipToEnd();
-                                else funcSwitch += PostBlinds(ref AlsaNor.currentPlayerIndex, ref counter, ref pendingBlinds);
+                                if (activeCount < 2) SkipToEnd();
+                                else funcSwitch += PlayBlindTurn(ref AlsaNor.currentPlayerIndex, ref counter, ref pendingBlinds);
                             }
                             else funcSwitch++;
                             break;
                         case GS.BLIND_DECISIONS:
                             if (useBlinds)
                             {
-                                if (activePlayers < 2) SkipToEnd();
+                                if (activeCount < 2) SkipToEnd();
                                 else if (pendingBlinds > 0)
                                 {
-                                    Player player = playerList[AlsaNor.currentPlayerIndex];
-                                    if (!player.IsTurnActive)
+                                    Player player = players[AlsaNor.currentPlayerIndex];
+                                    if (!player.isTurnActive)
                                     {
-                                        player.StartTurn();
+                                        player.BeginTurn();
                                     }
                                     else
                                     {
-                                        playerDecision = player.UpdateTurn();
-                                        if (player.IsTurnFinished)
+                                        playerDecision = player.ContinueTurn();
+                                        if (player.turnDone)
                                         {
                                             funcSwitch++;
                                             // The next seat wraps to index 1, not 0, after the
                                             // last player.
-                                            AlsaNor.currentPlayerIndex = AlsaNor.currentPlayerIndex + 1 < numberOfPlayers ? AlsaNor.currentPlayerIndex + 1 : 1;
+                                            AlsaNor.currentPlayerIndex = AlsaNor.currentPlayerIndex + 1 < seatCount ? AlsaNor.currentPlayerIndex + 1 : 1;
                                         }
                                     }
                                 }
@@ -245,41 +247,41 @@ namespace AlsaNor
                             else funcSwitch++;
                             break;
                         case GS.DEAL_SECOND_CARD:
-                            if (activePlayers < 2) SkipToEnd();
+                            if (activeCount < 2) SkipToEnd();
                             else
                             {
-                                DealPlayerCards(2, ref counter, ref turnPlayer);
+                                DealCard(2, ref counter, ref turnPlayer);
                                 // Dealing repeats one player per step until counter reaches
-                                // numberOfPlayers. Then counter and turnPlayer are reset for the
+                                // seatCount. Then counter and turnPlayer are reset for the
                                 // next step.
-                                if (counter == numberOfPlayers)
+                                if (counter == seatCount)
                                 {
                                     counter = 0;
-                                    turnPlayer = currentPlayer;
+                                    turnPlayer = firstActSeat;
                                     funcSwitch++;
                                 }
                             }
                             break;
                         case GS.DEAL_FIRST_CARD:
-                            if (activePlayers < 2) SkipToEnd();
+                            if (activeCount < 2) SkipToEnd();
                             else
                             {
-                                DealPlayerCards(1, ref counter, ref turnPlayer);
-                                if (counter == numberOfPlayers)
+                                DealCard(1, ref counter, ref turnPlayer);
+                                if (counter == seatCount)
                                 {
                                     counter = 0;
-                                    turnPlayer = currentPlayer;
+                                    turnPlayer = firstActSeat;
                                     funcSwitch++;
                                 }
                             }
                             break;
                         case GS.BURN_CARD:
-                            // The burn only happens with two or more active players and burnCards
+                            // The burn only happens with two or more active players and TexasHoldState.BurnCards
                             // set. The step always advances and skips the next wait either way.
-                            if (activePlayers >= 2 && burnCards)
+                            if (activeCount >= 2 && TexasHoldState.BurnCards)
                             {
-                                dealtCard = dealerDeck.Draw(1);
-                                dealer.BurnCard(dealtCard);
+                                dealtCard = dealerPile.Draw(1);
+                                dealer.AddCard(dealtCard);
                             }
                             // Setting the wait to the full delay makes the next call run the next
                             // step without pausing.
@@ -287,14 +289,14 @@ namespace AlsaNor
                             funcSwitch++;
                             break;
                         case GS.DEALER_DRAW_TABLE_CARD:
-                            if (activePlayers < 2) SkipToEnd();
+                            if (activeCount < 2) SkipToEnd();
                             else
                             {
-                                dealtCard = dealerDeck.Draw(2);
-                                dealer.AddTableCard(dealtCard, AlsaNor.communityCardSlot);
+                                dealtCard = dealerPile.Draw(2);
+                                dealer.AddCard(dealtCard);
                                 // Showing the new table card starts from the current player with
                                 // counter cleared, so SHOW_TABLE_CARD walks every seat once.
-                                AlsaNor.currentPlayerIndex = currentPlayer;
+                                AlsaNor.currentPlayerIndex = firstActSeat;
                                 counter = 0;
                                 setWaitingTimeInSeconds = AlsaNor.stepDelay;
                                 funcSwitch++;
@@ -302,23 +304,23 @@ namespace AlsaNor
                             break;
                         case GS.SHOW_TABLE_CARD:
                             setWaitingTimeInSeconds = AlsaNor.stepDelay;
-                            if (activePlayers < 2)
+                            if (activeCount < 2)
                             {
                                 // This jumps to the seventh-from-last step, the same target
                                 // SkipToEnd uses, but it keeps the wait already set above.
                                 funcSwitch = aiSetup.Length - 7;
                             }
-                            else if (counter < numberOfPlayers)
+                            else if (counter < seatCount)
                             {
                                 // cardsSeen counts up for every seat, active or not. Only active
                                 // players get the card shown.
-                                PokerManager.cardsSeen[AlsaNor.currentPlayerIndex]++;
-                                if (AlsaNor.playerActive[AlsaNor.currentPlayerIndex]) playerList[AlsaNor.currentPlayerIndex].ShowTableCard(dealtCard);
+                                PokerManager.dealCounts[AlsaNor.currentPlayerIndex]++;
+                                if (AlsaNor.playerActive[AlsaNor.currentPlayerIndex]) players[AlsaNor.currentPlayerIndex].AddCommunityCard(dealtCard);
                                 AlsaNor.currentPlayerIndex++;
                                 counter++;
                                 // The index wraps to initialPlayerIndex rather than 0 after the
                                 // last seat.
-                                if (AlsaNor.currentPlayerIndex == numberOfPlayers) AlsaNor.currentPlayerIndex = AlsaNor.initialPlayerIndex;
+                                if (AlsaNor.currentPlayerIndex == seatCount) AlsaNor.currentPlayerIndex = AlsaNor.initialPlayerIndex;
                             }
                             else
                             {
@@ -327,25 +329,25 @@ namespace AlsaNor
                             }
                             break;
                         case GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT:
-                            if (activePlayers < 2) SkipToEnd();
-                            else funcSwitch += PackageBlindGroup(1, ref AlsaNor.currentPlayerIndex, ref counter, currentPlayer);
+                            if (activeCount < 2) SkipToEnd();
+                            else funcSwitch += CollectBets(1, ref AlsaNor.currentPlayerIndex, ref counter, firstActSeat);
                             break;
                         case GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT:
-                            if (activePlayers < 2) SkipToEnd();
-                            else funcSwitch += PackageBlindGroup(1, ref AlsaNor.currentPlayerIndex, ref counter, 0, ref firstPlayer);
+                            if (activeCount < 2) SkipToEnd();
+                            else funcSwitch += PlayBettingTurn(1, ref AlsaNor.currentPlayerIndex, ref counter, 0, ref firstPlayer);
                             break;
                         case GS.DEALER_GIVE_DEFAULT_BLIND_VALUES:
-                            if (activePlayers < 2) SkipToEnd();
-                            else funcSwitch += GiveBlindValues(ref AlsaNor.currentPlayerIndex, ref firstPlayer);
+                            if (activeCount < 2) SkipToEnd();
+                            else funcSwitch += PlayCallTurn(ref AlsaNor.currentPlayerIndex, ref firstPlayer);
                             break;
-                        case GS.HIDE_BASIC_GRAPHICS_COMPONENT: funcSwitch += PackageArmBlindGroup(ref AlsaNor.currentPlayerIndex); break;
+                        case GS.HIDE_BASIC_GRAPHICS_COMPONENT: funcSwitch += RevealNext(ref AlsaNor.currentPlayerIndex); break;
                         // This jumps over the next three steps in the list, so it depends on their
                         // order.
                         case GS.SKIP_BLIND_ANIMATIONS: funcSwitch += 3; break;
                         case GS.WAIT_FOR_USER_SETUP:
                             // The game only waits when the user is still in the hand and someone
                             // else is too. Otherwise WAIT_FOR_USER passes straight through.
-                            if (AlsaNor.playerActive[AlsaNor.userIndex] && activePlayers > 1)
+                            if (AlsaNor.playerActive[AlsaNor.humanSeat] && activeCount > 1)
                             {
                                 AlsaNor.waitingForUser = true;
                             }
@@ -366,15 +368,15 @@ namespace AlsaNor
                             break;
                         case GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT:
                             setWaitingTimeInSeconds = AlsaNor.stepDelay;
-                            funcSwitch += PackageNArmBlindGroup(ref AlsaNor.currentPlayerIndex, ref counter);
+                            funcSwitch += ShowdownNext(ref AlsaNor.currentPlayerIndex, ref counter);
                             break;
                         case GS.STATE_GAME_WINNING:
-                            HandCardsValue(ref highestComb, ref numberOfCombs, ref handStage);
+                            SettleHand(ref highestComb, ref numberOfCombs, ref handStage);
                             // When repeatLastRound is set, the third card transfer runs again
                             // instead of moving on.
                             if (repeatLastRound)
                             {
-                                funcSwitch += TransferDealerCardIn3(rule);
+                                funcSwitch += Restart(rule);
                                 CheckRoundOverflow();
                             }
                             else funcSwitch++;
@@ -384,22 +386,22 @@ namespace AlsaNor
                         case GS.SHOW_RESULTS:
                             // Player money is copied into AlsaNor.playerMoney before the results
                             // are shown.
-                            playerList[AlsaNor.userIndex].ShowCards();
+                            players[AlsaNor.humanSeat].ShowCards();
                             AlsaNor.handInProgress = false;
-                            AlsaNor.cfr.quitButton.Visible = true;
-                            ((GameComponent)AlsaNor.cfr.quitButton).Enabled = true;
-                            AlsaNor.cfr.playAgainButton.Visible = true;
-                            ((GameComponent)AlsaNor.cfr.playAgainButton).Enabled = true;
+                            AlsaNor.quitButton.Visible = true;
+                            ((GameComponent)AlsaNor.quitButton).Enabled = true;
+                            AlsaNor.playAgainButton.Visible = true;
+                            ((GameComponent)AlsaNor.playAgainButton).Enabled = true;
                             // The response is cleared so that PROMPT_WINNER only reacts to a
                             // choice made after the buttons appear.
                             AlsaNor.GameResponeByPlayer = Responses.None;
-                            for (int i = 0; i < numberOfPlayers; i++)
+                            for (int i = 0; i < seatCount; i++)
                             {
-                                playerList[i].IsTurnActive = false;
-                                AlsaNor.playerMoney[i] = playerList[i].GetMoney();
+                                players[i].isTurnActive = false;
+                                AlsaNor.playerMoney[i] = players[i].GetChips();
                             }
                             AlsaNor.SetBettingControls(false);
-                            AlsaNor.gameController.ShowResults(handResult);
+                            AlsaNor.gameManager.ShowResults(handStage);
                             funcSwitch++;
                             break;
                         case GS.PROMPT_WINNER:
@@ -410,9 +412,9 @@ namespace AlsaNor
                             // on every step tick until the user picks play again.
                             if (AlsaNor.GameResponeByPlayer == Responses.Allow)
                             {
-                                AlsaNor.gameController.SaveGame();
-                                AlsaNor.gameController.ResetTable();
-                                AlsaNor.gameController.StartNewHand();
+                                AlsaNor.gameManager.SaveGame();
+                                AlsaNor.gameManager.bsd.Reset();
+                                AlsaNor.gameManager.StartNewHand();
                             }
                             break;
                     }
@@ -431,7 +433,7 @@ namespace AlsaNor
                         // With sound on and fast betting or fast game enabled, each waiting call
                         // adds 3 instead of 1. With a stepDelay of 9, a step runs after about 3
                         // waiting calls instead of 9.
-                        if (!AudioManager.IsMuted() && (fastBetting || AlsaNor.gameController.IsRuleEnabled(RULES.FAST_GAME)))
+                        if (!AudioManager.IsMuted() && (fastBetting || AlsaNor.gameManager.IsRuleEnabled(RULES.FAST_GAME)))
                         { setWaitingTimeInSeconds += 2; }
                         // At step index 38 each waiting call after the first adds nothing, so this
                         // step takes longer than the others.
@@ -443,7 +445,7 @@ namespace AlsaNor
             {
                 // Any exception inside a step is logged and swallowed. funcSwitch stays as it was,
                 // so the same step is tried again on the next run.
-                Trace.WriteEvent(EventLevel.Error, "Unmanaged Resource:\n\n" + e.ToString());
+                Trace.WriteLine(EventLevel.Error, "Unmanaged Resource:\n\n" + e.ToString());
             }
         }
 
@@ -463,7 +465,7 @@ namespace AlsaNor
             // second-to-last step.
             if (funcSwitch > aiSetup.Length)
             {
-                if (activePlayers < 2) AlsaNor.gameController.OnHandFinished(null, null);
+                if (activeCount < 2) AlsaNor.gameManager.ReturnToMainMenu(null, null);
                 else funcSwitch = aiSetup.Length - 2;
             }
         }
@@ -474,11 +476,11 @@ namespace AlsaNor
             // TransferTableCard as a table card round.
             if (round > 99)
             {
-                dealer.TransferPlayerCard(ref a, ref b);
+                dealer.SetComponents(ref a, ref b);
             }
             else
             {
-                TransferTableCard(round, a, b);
+                AttachComponents(round, a, b);
             }
             // FinishTransfer runs after both kinds of transfer.
             a.FinishTransfer(b, dealer);

@@ -9,91 +9,91 @@ namespace AlsaNor
         protected int maxRaises;
         protected int numTurns;
 
-        internal TexasHoldBet(ref PokerManager po, ref Player pp, int num_turns) : base(ref po, ref pp)
+        internal TexasHoldBet(ref PokerManager po, ref Player pp, int num_turns) : base(po, pp)
         {
             this.raiseCount = 0;
-            this.maxRaises = kc.lw();
+            this.maxRaises = klPOKERMAN.GetTableLimit();
             this.numTurns = num_turns;
         }
 
-        internal override void __n54f6c2c8befae0d0c8ac7725()
+        internal override void AfterDeal()
         {
-            base.__n54f6c2c8befae0d0c8ac7725();
+            base.AfterDeal();
         }
 
-        internal override void __n50a0f223bb57b1cd177bbcc7(ref int ld)
+        internal override void AfterPause(ref int ld)
         {
-            // Only the player equal to AlsaNor.da chooses a bet here; any other player returns
-            // without changing the dialog or kb.
-            if (kd.__n8cd7613cbba05ca501511efb() != AlsaNor.da)
+            // Only the player equal to AlsaNor.humanSeat chooses a bet here; any other player returns
+            // without changing the dialog or iPressedAButton.
+            if (player.GetSeat() != AlsaNor.humanSeat)
             {
                 return;
             }
 
             ChooseBet(ref ld);
-            kd.bwh();
+            player.DescribeHand();
 
             // If the amount to call exceeds what the player has, the dialog offers only the fold
             // outcome; otherwise the raise option is shown only while raises remain.
-            bool cannot_cover = kd.__nbd382e595cf2cea09881fd52() < kd.__n18ee7070c1f0d51074705149();
+            bool cannot_cover = player.GetChips() < player.GetAmountToCall();
             if (cannot_cover)
             {
-                AlsaNor.db = DialogType.OPPONENT_FOLD;
+                AlsaNor.dialogType = DialogType.OPPONENT_FOLD;
             }
             else if (raiseCount < maxRaises)
             {
-                AlsaNor.db = DialogType.PLAYER_RESPONSE;
+                AlsaNor.dialogType = DialogType.PLAYER_RESPONSE;
             }
             else
             {
-                AlsaNor.db = DialogType.PLAYER_RESPONSE_NO_RAISE;
+                AlsaNor.dialogType = DialogType.PLAYER_RESPONSE_NO_RAISE;
             }
 
-            // Setting kb makes the next handling of this state return itself until the bet has
+            // Setting iPressedAButton makes the next handling of this state return itself until the bet has
             // been resolved.
-            kb = true;
-            __n3750e03a0135a49769112a84(numTurns);
+            iPressedAButton = true;
+            ShowCallDialog(numTurns);
         }
 
-        internal override HandState __na6e6d93557fd8f8dac766a7b(ref int ld)
+        internal override HandState AfterPlayerAction(ref int ld)
         {
             HandState t;
-            int to_call = kd.__n18ee7070c1f0d51074705149();
-            int player = kd.__n8cd7613cbba05ca501511efb();
+            int to_call = player.GetAmountToCall();
+            int seat = player.GetSeat();
 
-            if (player == AlsaNor.da)
+            if (seat == AlsaNor.humanSeat)
             {
-                // When the acting player is AlsaNor.da the amount comes from that player's input;
-                // a negative result leaves kb set and the state returns itself so it waits for
+                // When the acting player is AlsaNor.humanSeat the amount comes from that player's input;
+                // a negative result leaves iPressedAButton set and the state returns itself so it waits for
                 // input again.
-                kb = (lastBet = __n258cf5fc0db750e348b7ab62(ref ld)) < 0;
+                iPressedAButton = (lastBet = GetUserCallResponse(ref ld)) < 0;
             }
-            else if (!kb)
+            else if (!iPressedAButton)
             {
                 lastBet = ChooseBet(ref ld);
             }
 
-            // While kb is set nothing is applied to the pot and the same state is returned, so a
+            // While iPressedAButton is set nothing is applied to the pot and the same state is returned, so a
             // pending bet is never counted twice.
-            if (kb)
+            if (iPressedAButton)
             {
                 return this;
             }
 
             // a raise of nothing is just a call
-            if ((ld == 5 || ld == 26 || ld == 27 || ld == 28) && lastBet == to_call || kd.axe)
+            if ((ld == 5 || ld == 26 || ld == 27 || ld == 28) && lastBet == to_call || player.flagged)
             {
                 // Any raise code whose amount equals to_call is rewritten to 4 so it is applied as
-                // a call and does not use up one of the maxRaises raises; kd.axe forces the same
+                // a call and does not use up one of the maxRaises raises; player.flagged forces the same
                 // conversion once and is then cleared.
                 ld = 4;
-                kd.axe = false;
+                player.flagged = false;
             }
 
             switch (ld)
             {
                 case 4:
-                    kc.__n63af4b98098c7671d356ce63(player, lastBet);
+                    klPOKERMAN.Call(seat, lastBet);
                     t = this;
                     break;
                 case 5:
@@ -103,14 +103,14 @@ namespace AlsaNor
                     // Only raise codes 5, 26, 27 and 28 increase raiseCount, which every raise
                     // branch compares against maxRaises.
                     raiseCount++;
-                    kc.__nab4a78e7d170a1d5a43d304d(player, lastBet);
+                    klPOKERMAN.Raise(seat, lastBet);
                     t = this;
                     break;
                 case 1:
-                    kc.__n134754371a27225b03fea874(player);
-                    // A fold ends this betting round, so a fold state replaces this one with kb
+                    klPOKERMAN.Fold(seat);
+                    // A fold ends this betting round, so a fold state replaces this one with iPressedAButton
                     // cleared.
-                    t = new TexasHoldFold(ref kc, ref kd) { kb = false };
+                    t = new TexasHoldFold(ref klPOKERMAN, ref player) { iPressedAButton = false };
                     break;
                 default:
                     t = this;
@@ -126,9 +126,9 @@ namespace AlsaNor
 
             // A player who cannot cover the amount to call folds at once with a bet of 0, before
             // any hand evaluation runs.
-            if (kd.__n18ee7070c1f0d51074705149() > kd.__nbd382e595cf2cea09881fd52())
+            if (player.GetAmountToCall() > player.GetChips())
             {
-                kd.ayj(1, 0);
+                player.SetAction(1, 0);
                 ld = 1;
                 return 0;
             }
@@ -136,23 +136,23 @@ namespace AlsaNor
             // Each game is mapped onto one street count so the same three betting tables serve
             // them all. For example an Omaha round with numTurns 7 gives street 5 and uses
             // BetFlopTurn.
-            switch (AlsaNor.cu)
+            switch (AlsaNor.CurrentGame)
             {
-                case Games.TEXAS_HOLDEM:
+                case Games.TexasHoldem:
                     street = numTurns;
                     break;
-                case Games.OMAHA:
+                case Games.Omaha:
                     street = numTurns - 2;
                     break;
-                case Games.PINEAPPLE:
-                case Games.CRAZY_PINEAPPLE:
+                case Games.Pineapple:
+                case Games.CrazyPineapple:
                 case Games.LAZY_PINEAPPLE:
                 case Games.TAHOE:
                     street = numTurns - 1;
                     break;
                 // Seven card stud picks a table directly from numTurns; any value outside 4 to 8
                 // bets 0 without setting ld.
-                case Games.SEVEN_CARD_STUD:
+                case Games.SevenCardStud:
                     switch (numTurns)
                     {
                         case 4:
@@ -189,19 +189,19 @@ namespace AlsaNor
 
         internal virtual int BetPreFlop(ref int ld)
         {
-            int player = kd.__n8cd7613cbba05ca501511efb();
-            int small_raise = kc.lq(player, numTurns);
-            int mid_raise = kc.lr(player, numTurns);
-            int big_raise = kc.ls(player, numTurns);
+            int seat = player.GetSeat();
+            int small_raise = klPOKERMAN.GetSmallRaise(seat, numTurns);
+            int mid_raise = klPOKERMAN.GetDoubleRaise(seat, numTurns);
+            int big_raise = klPOKERMAN.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
             int seq_len = 0;
             int bet = 0;
             RANK_INFO ri = new RANK_INFO();
-            int to_call = kd.__n18ee7070c1f0d51074705149();
-            HandValue handV = kd.ayj(ref ri, ref hand_strength, ref seq_len);
-            double win_chance = handV.bwf(kd.aym());
-            kd.ayj(win_chance);
-            double rnd = AlsaNor.fd.gi.ls();
+            int to_call = player.GetAmountToCall();
+            HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
+            double win_chance = handV.WinProbability(player.GetStage());
+            player.SetWinChance(win_chance);
+            double rnd = AlsaNor.gameManager.Poker.GetPot();
             // The random factor scales the threshold: with to_call 20 and rnd 0.5 a raise needs
             // win_chance above 40, and with to_call 0 any positive win_chance counts as
             // aggressive. The division is in double, so an rnd of 0 gives infinity or NaN instead
@@ -214,11 +214,11 @@ namespace AlsaNor
             {
                 if (raiseCount < maxRaises && aggressive)
                 {
-                    // The returned bet is the raise plus the amount to call, while kd.ayj records
+                    // The returned bet is the raise plus the amount to call, while player.SetAction records
                     // only the raise part.
                     bet = big_raise + to_call;
-                    AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[28], big_raise.ToString());
-                    kd.ayj(5, big_raise);
+                    AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[28], big_raise.ToString());
+                    player.SetAction(5, big_raise);
                     ld = 28;
                     return bet;
                 }
@@ -227,17 +227,17 @@ namespace AlsaNor
 
             // This band is checked before the strength bands at 85 and 87, so a hand where bwd
             // reports both 14 and 13 takes it whatever its strength above 83.
-            if (handV.bwd(14) != 0u && handV.bwd(13) != 0u)
+            if (handV.HasRank(14) != 0u && handV.HasRank(13) != 0u)
             {
-                if (kd.__n8cd7613cbba05ca501511efb() == 1)
+                if (player.GetSeat() == 1)
                 {
                     return Call(ref ld, to_call);
                 }
                 if (raiseCount < maxRaises && aggressive)
                 {
                     bet = small_raise + to_call;
-                    AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[3], small_raise.ToString());
-                    kd.ayj(5, small_raise);
+                    AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[3], small_raise.ToString());
+                    player.SetAction(5, small_raise);
                     ld = 26;
                     return bet;
                 }
@@ -249,21 +249,21 @@ namespace AlsaNor
                 if (raiseCount < maxRaises && aggressive)
                 {
                     bet = mid_raise + to_call;
-                    AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[7], mid_raise.ToString());
-                    kd.ayj(5, bet - to_call);
+                    AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[7], mid_raise.ToString());
+                    player.SetAction(5, bet - to_call);
                     ld = 27;
                     return bet;
                 }
                 return CallWithNote(ref ld, to_call, 8);
             }
 
-            if (handV.awr(2) > 9)
+            if (handV.RankAt(2) > 9)
             {
                 if (raiseCount < maxRaises && aggressive)
                 {
                     bet = mid_raise + to_call;
-                    AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[10], mid_raise.ToString());
-                    kd.ayj(5, bet - to_call);
+                    AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[10], mid_raise.ToString());
+                    player.SetAction(5, bet - to_call);
                     ld = 27;
                     return bet;
                 }
@@ -274,27 +274,27 @@ namespace AlsaNor
             {
                 if (raiseCount < maxRaises && aggressive)
                 {
-                    AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[14], small_raise.ToString());
-                    if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                    AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[14], small_raise.ToString());
+                    if (player.GetSeat() == 5)
                     {
                         return Call(ref ld, to_call);
                     }
                     bet = small_raise + to_call;
-                    kd.ayj(5, small_raise);
+                    player.SetAction(5, small_raise);
                     ld = 26;
                     return bet;
                 }
                 return CallWithNote(ref ld, to_call, 15);
             }
 
-            // A weak hand still calls when kd.ayj() is non-zero instead of folding.
-            if (kd.ayj() != 0)
+            // A weak hand still calls when player.GetPlayStyle() is non-zero instead of folding.
+            if (player.GetPlayStyle() != 0)
             {
                 return Call(ref ld, to_call);
             }
 
-            AlsaNor.du = AlsaNorStrategy.bbj[30];
-            if (kd.__n8cd7613cbba05ca501511efb() == 5)
+            AlsaNor.adviceText = AlsaNorStrategy.Hints[30];
+            if (player.GetSeat() == 5)
             {
                 bet = Call(ref ld, to_call);
             }
@@ -302,49 +302,49 @@ namespace AlsaNor
             {
                 // bet is still 0 here, so the fold is recorded with an amount of 0 and the method
                 // returns 0.
-                kd.ayj(1, bet);
+                player.SetAction(1, bet);
                 ld = 1;
             }
-            // kd.axe is cleared on both the fold and the call path so it cannot force the next
+            // player.flagged is cleared on both the fold and the call path so it cannot force the next
             // decision into a call.
-            kd.axe = false;
+            player.flagged = false;
             return bet;
         }
 
         internal virtual int BetFlopTurn(ref int ld)
         {
-            int player = kd.__n8cd7613cbba05ca501511efb();
+            int seat = player.GetSeat();
             // Only the middle raise size is used on these streets; the small and big size lookups
             // are still made but their results are discarded.
-            kc.lq(player, numTurns);
-            int mid_raise = kc.lr(player, numTurns);
-            kc.ls(player, numTurns);
+            klPOKERMAN.GetSmallRaise(seat, numTurns);
+            int mid_raise = klPOKERMAN.GetDoubleRaise(seat, numTurns);
+            klPOKERMAN.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
             int seq_len = 0;
             int bet = 0;
             RANK_INFO ri = new RANK_INFO();
-            int to_call = kd.__n18ee7070c1f0d51074705149();
-            double rnd = AlsaNor.fd.gi.ls();
-            HandValue handV = kd.ayj(ref ri, ref hand_strength, ref seq_len);
-            double win_chance = handV.bwf(kd.aym());
-            kd.ayj(win_chance);
+            int to_call = player.GetAmountToCall();
+            double rnd = AlsaNor.gameManager.Poker.GetPot();
+            HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
+            double win_chance = handV.WinProbability(player.GetStage());
+            player.SetWinChance(win_chance);
             bool aggressive = win_chance > to_call / rnd;
 
             // The 68 to 79 band is tested before the 84 bound, so it takes priority over the lower
             // band that would also match.
             if (hand_strength >= 68 && hand_strength <= 79)
             {
-                if (kd.__n8cd7613cbba05ca501511efb() == 1)
+                if (player.GetSeat() == 1)
                 {
                     return Call(ref ld, to_call);
                 }
                 if (raiseCount < maxRaises && aggressive)
                 {
                     bet = mid_raise + to_call;
-                    AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[22], mid_raise.ToString());
+                    AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[22], mid_raise.ToString());
                     // Unlike the other raise branches this records code 27 and the full bet, not
                     // code 5 and the raise part alone.
-                    kd.ayj(27, bet);
+                    player.SetAction(27, bet);
                     ld = 27;
                     return bet;
                 }
@@ -356,7 +356,7 @@ namespace AlsaNor
                 if (raiseCount < maxRaises && aggressive)
                 {
                     bet = mid_raise + to_call;
-                    kd.ayj(5, mid_raise);
+                    player.SetAction(5, mid_raise);
                     ld = 27;
                     return bet;
                 }
@@ -368,8 +368,8 @@ namespace AlsaNor
                 if (raiseCount < maxRaises && aggressive)
                 {
                     bet = mid_raise + to_call;
-                    AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[31], mid_raise.ToString());
-                    kd.ayj(5, bet - to_call);
+                    AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[31], mid_raise.ToString());
+                    player.SetAction(5, bet - to_call);
                     ld = 27;
                     return bet;
                 }
@@ -380,39 +380,39 @@ namespace AlsaNor
             {
                 if (raiseCount < maxRaises && aggressive)
                 {
-                    AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[33], mid_raise.ToString());
-                    if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                    AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[33], mid_raise.ToString());
+                    if (player.GetSeat() == 5)
                     {
                         return Call(ref ld, to_call);
                     }
                     bet = mid_raise + to_call;
-                    kd.ayj(5, bet - to_call);
+                    player.SetAction(5, bet - to_call);
                     ld = 27;
                     return bet;
                 }
                 return CallWithNote(ref ld, to_call, 34);
             }
 
-            AlsaNor.du = AlsaNorStrategy.bbj[35];
-            if (kd.__n8cd7613cbba05ca501511efb() == 5)
+            AlsaNor.adviceText = AlsaNorStrategy.Hints[35];
+            if (player.GetSeat() == 5)
             {
                 bet = Call(ref ld, to_call);
             }
             else
             {
-                kd.ayj(1, bet);
+                player.SetAction(1, bet);
                 ld = 1;
             }
-            kd.axe = false;
+            player.flagged = false;
             return bet;
         }
 
         internal virtual int BetRiver(ref int ld)
         {
-            int player = kd.__n8cd7613cbba05ca501511efb();
-            int small_raise = kc.lq(player, numTurns);
-            int mid_raise = kc.lr(player, numTurns);
-            int big_raise = kc.ls(player, numTurns);
+            int seat = player.GetSeat();
+            int small_raise = klPOKERMAN.GetSmallRaise(seat, numTurns);
+            int mid_raise = klPOKERMAN.GetDoubleRaise(seat, numTurns);
+            int big_raise = klPOKERMAN.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
             int seq_len = 0;
             int bet = 0;
@@ -420,15 +420,15 @@ namespace AlsaNor
             try
             {
                 RANK_INFO ri = new RANK_INFO();
-                int to_call = kd.__n18ee7070c1f0d51074705149();
-                double rnd = AlsaNor.fd.gi.ls();
-                HandValue handV = kd.ayj(ref ri, ref hand_strength, ref seq_len);
-                double win_chance = handV.bwf(kd.aym());
-                kd.ayj(win_chance);
+                int to_call = player.GetAmountToCall();
+                double rnd = AlsaNor.gameManager.Poker.GetPot();
+                HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
+                double win_chance = handV.WinProbability(player.GetStage());
+                player.SetWinChance(win_chance);
                 bool aggressive = win_chance > to_call / rnd;
                 // The hand is evaluated a second time; the branches below use the strength and ri
                 // from this second call.
-                handV = kd.ayj(ref ri, ref hand_strength, ref seq_len);
+                handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
 
                 // This 55 to 59 band comes first, so the later 55 to 67 branch only sees values
                 // from 60 to 66.
@@ -437,8 +437,8 @@ namespace AlsaNor
                     if (raiseCount < maxRaises && aggressive)
                     {
                         bet = big_raise + to_call;
-                        AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[48], big_raise.ToString());
-                        kd.ayj(5, big_raise);
+                        AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[48], big_raise.ToString());
+                        player.SetAction(5, big_raise);
                         ld = 28;
                     }
                     else
@@ -446,26 +446,26 @@ namespace AlsaNor
                         bet = to_call;
                         if (raiseCount < maxRaises)
                         {
-                            // When kd reports 4 the player makes a small raise even without the
+                            // When player reports 4 the player makes a small raise even without the
                             // aggressive test; the whole bet, not just the raise, is passed to
-                            // kd.ayj here.
-                            if (kd.__n8cd7613cbba05ca501511efb() == 4)
+                            // player.SetAction here.
+                            if (player.GetSeat() == 4)
                             {
                                 bet = small_raise + to_call;
-                                kd.ayj(5, bet);
+                                player.SetAction(5, bet);
                                 ld = 26;
                             }
                             else
                             {
-                                AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[49], to_call.ToString());
-                                kd.ayj(4, bet);
+                                AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[49], to_call.ToString());
+                                player.SetAction(4, bet);
                                 ld = 4;
                             }
                         }
                         else
                         {
-                            AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[0], to_call.ToString());
-                            kd.ayj(4, bet);
+                            AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[0], to_call.ToString());
+                            player.SetAction(4, bet);
                             ld = 4;
                         }
                     }
@@ -475,8 +475,8 @@ namespace AlsaNor
                     if (raiseCount < maxRaises && aggressive)
                     {
                         bet = big_raise + to_call;
-                        AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[37], big_raise.ToString());
-                        kd.ayj(5, big_raise);
+                        AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[37], big_raise.ToString());
+                        player.SetAction(5, big_raise);
                         ld = 28;
                     }
                     else
@@ -484,24 +484,24 @@ namespace AlsaNor
                         bet = to_call;
                         if (raiseCount < maxRaises)
                         {
-                            if (kd.__n8cd7613cbba05ca501511efb() == 4)
+                            if (player.GetSeat() == 4)
                             {
                                 bet = small_raise + to_call;
-                                kd.ayj(5, bet);
+                                player.SetAction(5, bet);
                                 ld = 26;
                             }
                             else
                             {
-                                AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[38], bet.ToString());
-                                kd.ayj(4, bet);
+                                AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[38], bet.ToString());
+                                player.SetAction(4, bet);
                                 ld = 4;
                             }
                         }
                         else
                         {
-                            kd.ayj(4, bet);
+                            player.SetAction(4, bet);
                             ld = 4;
-                            AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[0], bet.ToString());
+                            AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[0], bet.ToString());
                         }
                     }
                 }
@@ -510,8 +510,8 @@ namespace AlsaNor
                     if (raiseCount < maxRaises && aggressive)
                     {
                         bet = mid_raise + to_call;
-                        AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[40], mid_raise.ToString());
-                        kd.ayj(5, bet - to_call);
+                        AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[40], mid_raise.ToString());
+                        player.SetAction(5, bet - to_call);
                         ld = 27;
                     }
                     else
@@ -524,8 +524,8 @@ namespace AlsaNor
                     if (raiseCount < maxRaises && aggressive)
                     {
                         bet = mid_raise + to_call;
-                        AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[43], mid_raise.ToString());
-                        kd.ayj(5, bet - to_call);
+                        AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[43], mid_raise.ToString());
+                        player.SetAction(5, bet - to_call);
                         ld = 27;
                     }
                     else
@@ -535,15 +535,15 @@ namespace AlsaNor
                 }
                 else if (hand_strength >= 68 && hand_strength < 72)
                 {
-                    if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                    if (player.GetSeat() == 5)
                     {
                         bet = Call(ref ld, to_call);
                     }
                     else if (raiseCount < maxRaises && aggressive)
                     {
-                        AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[20], mid_raise.ToString());
+                        AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[20], mid_raise.ToString());
                         bet = mid_raise + to_call;
-                        kd.ayj(5, bet - to_call);
+                        player.SetAction(5, bet - to_call);
                         ld = 27;
                     }
                     else
@@ -553,21 +553,21 @@ namespace AlsaNor
                 }
                 else if (hand_strength >= 55 && hand_strength < 67)
                 {
-                    if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                    if (player.GetSeat() == 5)
                     {
                         bet = Call(ref ld, to_call);
                     }
-                    else if (kd.__n8cd7613cbba05ca501511efb() == 4)
+                    else if (player.GetSeat() == 4)
                     {
                         bet = small_raise + to_call;
-                        kd.ayj(5, bet);
+                        player.SetAction(5, bet);
                         ld = 26;
                     }
                     else if (raiseCount < maxRaises && aggressive)
                     {
                         bet = mid_raise + to_call;
-                        AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[46], bet.ToString());
-                        kd.ayj(5, bet - to_call);
+                        AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[46], bet.ToString());
+                        player.SetAction(5, bet - to_call);
                         ld = 27;
                     }
                     else
@@ -577,15 +577,15 @@ namespace AlsaNor
                 }
                 else if (hand_strength >= 50 && hand_strength <= 54)
                 {
-                    if (kd.__n8cd7613cbba05ca501511efb() == 5 || kd.__n8cd7613cbba05ca501511efb() == 1)
+                    if (player.GetSeat() == 5 || player.GetSeat() == 1)
                     {
                         bet = Call(ref ld, to_call);
                     }
                     else if (raiseCount < maxRaises)
                     {
-                        AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[52], small_raise.ToString());
+                        AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[52], small_raise.ToString());
                         bet = small_raise + to_call;
-                        kd.ayj(5, small_raise);
+                        player.SetAction(5, small_raise);
                         ld = 26;
                     }
                     else
@@ -595,16 +595,16 @@ namespace AlsaNor
                 }
                 else
                 {
-                    // Strengths that fall in no band, such as 85 to 100, call only when kd reports
+                    // Strengths that fall in no band, such as 85 to 100, call only when player reports
                     // 5; every other case folds with a bet of 0.
-                    if (hand_strength < 101 && kd.__n8cd7613cbba05ca501511efb() == 5)
+                    if (hand_strength < 101 && player.GetSeat() == 5)
                     {
                         bet = Call(ref ld, to_call);
                     }
                     else
                     {
-                        AlsaNor.du = AlsaNorStrategy.bbj[54];
-                        kd.ayj(1, bet);
+                        AlsaNor.adviceText = AlsaNorStrategy.Hints[54];
+                        player.SetAction(1, bet);
                         ld = 1;
                     }
                 }
@@ -613,7 +613,7 @@ namespace AlsaNor
             {
                 // A failure in the river logic is logged and bet keeps whatever value it had
                 // reached, so the method still returns normally.
-                Trace.bod(EventLevel.Error, v.bpr(7265) + e.ToString());
+                Trace.WriteLine(EventLevel.Error, v.bpr(7265) + e.ToString());
             }
             return bet;
         }
@@ -622,7 +622,7 @@ namespace AlsaNor
         {
             // Records code 4 with the call amount, sets ld to 4 and returns the amount, so callers
             // get the call as their bet.
-            kd.ayj(4, to_call);
+            player.SetAction(4, to_call);
             ld = 4;
             return to_call;
         }
@@ -633,42 +633,42 @@ namespace AlsaNor
             // and the amount shown is the call amount.
             if (raiseCount < maxRaises)
             {
-                AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[note], to_call.ToString());
+                AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[note], to_call.ToString());
             }
             else
             {
-                AlsaNor.du = string.Concat(AlsaNorStrategy.bbj[0], to_call.ToString());
+                AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[0], to_call.ToString());
             }
             return Call(ref ld, to_call);
         }
 
-        internal override HandState __n31f3e944208936b5ff53cfaf()
+        internal override HandState Continue()
         {
             int street = 0;
 
-            switch (AlsaNor.cu)
+            switch (AlsaNor.CurrentGame)
             {
-                case Games.TEXAS_HOLDEM:
+                case Games.TexasHoldem:
                     street = numTurns;
                     break;
-                case Games.PINEAPPLE:
-                case Games.CRAZY_PINEAPPLE:
+                case Games.Pineapple:
+                case Games.CrazyPineapple:
                 case Games.LAZY_PINEAPPLE:
                 case Games.TAHOE:
                     street = numTurns - 1;
                     break;
-                case Games.OMAHA:
+                case Games.Omaha:
                     street = numTurns - 2;
                     break;
             }
 
             // The last street, or numTurns 8 in seven card stud, goes to the showdown; every other
             // round opens the next one with the same numTurns.
-            if (street == 7 || (AlsaNor.cu == Games.SEVEN_CARD_STUD && numTurns == 8))
+            if (street == 7 || (AlsaNor.CurrentGame == Games.SevenCardStud && numTurns == 8))
             {
-                return new TexasHoldShowDown(ref kc, ref kd);
+                return new TexasHoldShowDown(ref klPOKERMAN, ref player);
             }
-            return new TexasHoldOpen(ref kc, ref kd, numTurns);
+            return new TexasHoldOpen(ref klPOKERMAN, ref player, numTurns);
         }
 
         /// <summary>

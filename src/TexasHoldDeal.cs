@@ -23,28 +23,26 @@ namespace AlsaNor
             TexasHoldBet xTexasHoldBet;
             TexasHoldOpen xTexasHoldOpen;
             // Each check adds one to the count. The state only moves on once the count reaches the
-            // number needed for the current game: 2 for NL_Texas, 3 for 5-card draw and the Omaha
+            // number needed for the current game: 2 for Texas Hold'em, 3 for 5-card draw and the Omaha
             // games, and 4 for the stud games.
             HandCount++;
             // In any other game the count never reaches a threshold, so Check keeps returning
             // this.
-            if ((HandCount >= 2 && AlsaNor.Game == Games.NL_Texas)
-                || (HandCount >= 3 && (AlsaNor.Game == Games.NL_5CardDraw
-                    || AlsaNor.Game == Games.NL_Omaha
-                    || AlsaNor.Game == Games.PL_Omaha
-                    || AlsaNor.Game == Games.FL_Omaha))
-                || (HandCount >= 4 && (AlsaNor.Game == Games.NL_7CardStud
-                    || AlsaNor.Game == Games.NL_5CardStud)))
+            if ((HandCount >= 2 && AlsaNor.CurrentGame == Games.TexasHoldem)
+                || (HandCount >= 3 && (AlsaNor.CurrentGame == Games.FiveCardDraw
+                    || AlsaNor.CurrentGame == Games.Omaha))
+                || (HandCount >= 4 && (AlsaNor.CurrentGame == Games.SevenCardStud
+                    || AlsaNor.CurrentGame == Games.NL_5CardStud)))
             {
-                if (AlsaNor.Rules.IsOn(RULES.BurnCards))
+                if (AlsaNor.gameManager.IsRuleEnabled(RULES.BurnCards))
                 {
                     // With burn cards on, the blind-bet phase starts at seat 1 from the dealer
                     // when more than two others are at the table, or at seat 0 when exactly two
                     // are.
-                    if ((player.SeatToDealer() == 1 && AlsaNor.PlayerCount - 1 > 2)
-                        || (player.SeatToDealer() == 0 && AlsaNor.PlayerCount - 1 == 2))
+                    if ((player.GetStage() == 1 && AlsaNor.PlayerCount - 1 > 2)
+                        || (player.GetStage() == 0 && AlsaNor.PlayerCount - 1 == 2))
                     {
-                        xTexasBlindBet = new TexasBlindBet(ref manager, ref player, HandCount);
+                        xTexasBlindBet = new TexasBlindBet(ref klPOKERMAN, ref player, HandCount);
                         // AfterDeal runs after the next state is built and before it is returned.
                         // This happens on every transition.
                         AfterDeal();
@@ -52,14 +50,14 @@ namespace AlsaNor
                     }
                     else
                     {
-                        xTexasHoldBet = new TexasHoldBet(ref manager, ref player, HandCount);
+                        xTexasHoldBet = new TexasHoldBet(ref klPOKERMAN, ref player, HandCount);
                         AfterDeal();
                         Result = xTexasHoldBet;
                     }
                 }
                 else
                 {
-                    xTexasHoldOpen = new TexasHoldOpen(ref manager, ref player, HandCount);
+                    xTexasHoldOpen = new TexasHoldOpen(ref klPOKERMAN, ref player, HandCount);
                     AfterDeal();
                     Result = xTexasHoldOpen;
                 }

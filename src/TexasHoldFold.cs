@@ -12,17 +12,17 @@ namespace AlsaNor
 {
     class TexasHoldFold : TexasHoldState
     {
-        public TexasHoldFold(ref PokerManager parent,ref Player play) : base(ref parent, ref play) { }
+        public TexasHoldFold(ref PokerManager parent,ref Player play) : base(parent, play) { }
 
-        public override void StateEntry()
+        internal override void AfterDeal()
         {
-            base.StateEntry();
+            base.AfterDeal();
         }
         /// <summary>
         /// Every action returns this same state and betpot is unused, so a folded hand cannot move
-        /// on through ExitLogic.
+        /// on through Reveal.
         /// </summary>
-        public override HandState ExitLogic(int action, int betpot = 0)
+        internal override HandState Reveal(int action, int betpot = 0)
         {
             return this;
         }

@@ -16,23 +16,23 @@ namespace AlsaNor
             round = startRound;
         }
 
-        internal override void __n54f6c2c8befae0d0c8ac7725()
+        internal override void AfterDeal()
         {
-            base.__n54f6c2c8befae0d0c8ac7725();
+            base.AfterDeal();
 
             return;
         }
 
-        internal override void __n50a0f223bb57b1cd177bbcc7(ref int action)
+        internal override void AfterPause(ref int action)
         {
-            bool isCurrent = (kd.__n8cd7613cbba05ca501511efb() == AlsaNor.da);
+            bool isCurrent = (player.GetSeat() == AlsaNor.humanSeat);
 
             if (isCurrent)
             {
                 DecideAction(ref action);
-                kd.bwh();
-                kb = true;
-                __nc1f2b4b3c8d9f1c2cb5cc969(round);
+                player.DescribeHand();
+                iPressedAButton = true;
+                ShowCheckDialog(round);
             }
         }
 
@@ -42,29 +42,29 @@ namespace AlsaNor
         /// </summary>
         protected static int playerDecision = 0;
 
-        internal override HandState __na6e6d93557fd8f8dac766a7b(ref int action)
+        internal override HandState AfterPlayerAction(ref int action)
         {
-            if (kd.__n8cd7613cbba05ca501511efb() == AlsaNor.da)
+            if (player.GetSeat() == AlsaNor.humanSeat)
             {
-                // A negative result keeps kb set, so the method returns this state and waits
+                // A negative result keeps iPressedAButton set, so the method returns this state and waits
                 // instead of switching.
-                playerDecision = __n9c9f2ae96c0bbc0f4f78bd46(ref action);
-                kb = playerDecision < 0;
+                playerDecision = GetUserCheckResponse(ref action);
+                iPressedAButton = playerDecision < 0;
             }
-            else if (kb == false)
+            else if (iPressedAButton == false)
             {
                 playerDecision = DecideAction(ref action);
-                // Sets kd.axe when action 3 comes with a zero decision and RU_DOUBLE_BONUS is off,
+                // Sets player.flagged when action 3 comes with a zero decision and RU_DOUBLE_BONUS is off,
                 // or with a nonzero decision and RU_DOUBLE_BONUS is on.
-                if ((playerDecision == 0 && action == 3 && !AlsaNor.fd.io(RULES.RU_DOUBLE_BONUS))
-                    || (playerDecision != 0 && action == 3 && AlsaNor.fd.io(RULES.RU_DOUBLE_BONUS)))
+                if ((playerDecision == 0 && action == 3 && !AlsaNor.gameManager.IsRuleEnabled(RULES.RU_DOUBLE_BONUS))
+                    || (playerDecision != 0 && action == 3 && AlsaNor.gameManager.IsRuleEnabled(RULES.RU_DOUBLE_BONUS)))
                 {
-                    kd.axe = true;
+                    player.flagged = true;
                 }
             }
 
-            // While kb is true the state never changes, whatever the action code.
-            if (kb == true)
+            // While iPressedAButton is true the state never changes, whatever the action code.
+            if (iPressedAButton == true)
             {
                 return this;
             }
@@ -74,29 +74,29 @@ namespace AlsaNor
             switch (action)
             {
                 case 1:
-                    kc.__n134754371a27225b03fea874(kd.__n8cd7613cbba05ca501511efb());
-                    return new TexasHoldFold(ref kc, ref kd)
+                    klPOKERMAN.Fold(player.GetSeat());
+                    return new TexasHoldFold(ref klPOKERMAN, ref player)
                     {
-                        kb = false
+                        iPressedAButton = false
                     };
                 case 2:
                 case 26:
                 case 27:
                 case 28:
-                    kc.__n5c328662f5e153059e07f17f(kd.__n8cd7613cbba05ca501511efb(), playerDecision);
-                    return new TexasHoldBet(ref kc, ref kd, round)
+                    klPOKERMAN.Bet(player.GetSeat(), playerDecision);
+                    return new TexasHoldBet(ref klPOKERMAN, ref player, round)
                     {
-                        kb = false
+                        iPressedAButton = false
                     };
                 case 3:
-                    kc.__n0a33920c81331508f7339517(kd.__n8cd7613cbba05ca501511efb());
+                    klPOKERMAN.Check(player.GetSeat());
                     return this;
                 default:
                     return this;
             }
         }
 
-        internal override HandState __nbc4142b606ddbf000b649052(int action, int amount)
+        internal override HandState Check(int action, int amount)
         {
             // Only the round counter moves on. The state object is reused, so DecideAction sees
             // the next street on the next call.
@@ -104,9 +104,9 @@ namespace AlsaNor
             return this;
         }
 
-        internal override HandState __n5caa7590fe6c77b43b244ca8(int action, int amount)
+        internal override HandState Bet(int action, int amount)
         {
-            return new TexasHoldBet(ref kc, ref kd, round);
+            return new TexasHoldBet(ref klPOKERMAN, ref player, round);
         }
 
         /// <summary>
@@ -117,11 +117,11 @@ namespace AlsaNor
         {
             int street = 0;
 
-            // When kc.lu() exceeds kd.__nbd382e595cf2cea09881fd52(), no hand is rated. The result
+            // When klPOKERMAN.GetSmallBet() exceeds player.GetChips(), no hand is rated. The result
             // is action 3 with a zero stake.
-            if (kc.lu() > kd.__nbd382e595cf2cea09881fd52())
+            if (klPOKERMAN.GetSmallBet() > player.GetChips())
             {
-                kd.ayj(3, 0);
+                player.SetAction(3, 0);
                 action = 3;
                 return 0;
             }
@@ -129,10 +129,10 @@ namespace AlsaNor
             // Each game counts rounds from a different start, so the offset brings them to one
             // street numbering. Example: CASINO_HOLDEM at round 3 gives street 2, the pre-flop
             // branch.
-            Games game = AlsaNor.cu;
+            Games game = AlsaNor.CurrentGame;
             switch (game)
             {
-                case Games.TEXAS_HOLDEM:
+                case Games.TexasHoldem:
                     street = round;
                     break;
                 case Games.ULTIMATE_TEXAS_HOLDEM:
@@ -186,17 +186,17 @@ namespace AlsaNor
         /// </summary>
         internal virtual int PreFlopAction(ref int action)
         {
-            int player = kd.__n8cd7613cbba05ca501511efb();
-            int smallBet = kc.lq(player, round);
-            int mediumBet = kc.lr(player, round);
-            int largeBet = kc.ls(player, round);
+            int seat = player.GetSeat();
+            int smallBet = klPOKERMAN.GetSmallRaise(seat, round);
+            int mediumBet = klPOKERMAN.GetDoubleRaise(seat, round);
+            int largeBet = klPOKERMAN.GetBigRaise(seat, round);
             int handRank = 0;
             int handInfo = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
-            HandValue hand = kd.ayj(ref rankInfo, ref handRank, ref handInfo);
-            double strength = hand.bwf(kd.aym());
-            kd.ayj(strength);
+            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref handInfo);
+            double strength = hand.WinProbability(player.GetStage());
+            player.SetWinChance(strength);
             // Rank 83 or below takes the top branch before any card checks, even for hands that
             // would also match the checks below.
             bool topHand = handRank <= 83;
@@ -205,7 +205,7 @@ namespace AlsaNor
             {
                 // In every betting branch, the player value 5 gets one size smaller than the
                 // others. Here that is medium instead of large.
-                if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                if (player.GetSeat() == 5)
                 {
                     amount = mediumBet;
                     action = 27;
@@ -215,14 +215,14 @@ namespace AlsaNor
                     amount = largeBet;
                     action = 28;
                 }
-                AlsaNor.du = AlsaNorStrategy.bbj[29] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[29] + amount;
+                player.SetAction(2, amount);
                 return amount;
             }
 
-            if (hand.bwd(14) == 2)
+            if (hand.HasRank(14) == 2)
             {
-                if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                if (player.GetSeat() == 5)
                 {
                     amount = mediumBet;
                     action = 27;
@@ -232,14 +232,14 @@ namespace AlsaNor
                     amount = largeBet;
                     action = 28;
                 }
-                AlsaNor.du = AlsaNorStrategy.bbj[1] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[1] + amount;
+                player.SetAction(2, amount);
                 return amount;
             }
 
-            if (hand.bwd(14) != 0 && hand.bwd(13) != 0)
+            if (hand.HasRank(14) != 0 && hand.HasRank(13) != 0)
             {
-                if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                if (player.GetSeat() == 5)
                 {
                     amount = mediumBet;
                     action = 27;
@@ -249,15 +249,15 @@ namespace AlsaNor
                     amount = largeBet;
                     action = 28;
                 }
-                AlsaNor.du = AlsaNorStrategy.bbj[2] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[2] + amount;
+                player.SetAction(2, amount);
                 return amount;
             }
 
             // Reached only with handRank above 83. The ranks 84 and 85 therefore land here.
             if (!(handRank > 85))
             {
-                if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                if (player.GetSeat() == 5)
                 {
                     amount = smallBet;
                     action = 26;
@@ -267,14 +267,14 @@ namespace AlsaNor
                     amount = mediumBet;
                     action = 27;
                 }
-                AlsaNor.du = AlsaNorStrategy.bbj[6] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[6] + amount;
+                player.SetAction(2, amount);
                 return amount;
             }
 
-            if (hand.awr(2) > 9)
+            if (hand.RankAt(2) > 9)
             {
-                if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                if (player.GetSeat() == 5)
                 {
                     amount = smallBet;
                     action = 26;
@@ -284,8 +284,8 @@ namespace AlsaNor
                     amount = mediumBet;
                     action = 27;
                 }
-                AlsaNor.du = AlsaNorStrategy.bbj[9] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[9] + amount;
+                player.SetAction(2, amount);
                 return amount;
             }
 
@@ -293,42 +293,42 @@ namespace AlsaNor
             // values bet small.
             if (!(handRank > 87))
             {
-                if (kd.__n8cd7613cbba05ca501511efb() == 5)
+                if (player.GetSeat() == 5)
                 {
-                    kd.ayj(3, amount);
+                    player.SetAction(3, amount);
                     action = 3;
                 }
                 else
                 {
                     amount = smallBet;
                     action = 26;
-                    kd.ayj(2, amount);
+                    player.SetAction(2, amount);
                 }
-                AlsaNor.du = AlsaNorStrategy.bbj[13] + amount;
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[13] + amount;
                 return amount;
             }
 
             // Only under RU_DOUBLE_BONUS can player value 4 still bet small with a rank up to 92.
             // Everyone else takes action 3 with a zero stake.
-            if (AlsaNor.fd.io(RULES.RU_DOUBLE_BONUS))
+            if (AlsaNor.gameManager.IsRuleEnabled(RULES.RU_DOUBLE_BONUS))
             {
-                if (kd.__n8cd7613cbba05ca501511efb() == 4 && !(handRank > 92))
+                if (player.GetSeat() == 4 && !(handRank > 92))
                 {
                     amount = smallBet;
-                    kd.ayj(2, amount);
+                    player.SetAction(2, amount);
                     action = 26;
                 }
                 else
                 {
-                    AlsaNor.du = AlsaNorStrategy.bbj[12];
-                    kd.ayj(3, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[12];
+                    player.SetAction(3, amount);
                     action = 3;
                 }
                 return amount;
             }
 
-            AlsaNor.du = AlsaNorStrategy.bbj[12];
-            kd.ayj(3, amount);
+            AlsaNor.adviceText = AlsaNorStrategy.Hints[12];
+            player.SetAction(3, amount);
             action = 3;
             return amount;
         }
@@ -339,23 +339,23 @@ namespace AlsaNor
         /// </summary>
         internal virtual int FlopAction(ref int action)
         {
-            int player = kd.__n8cd7613cbba05ca501511efb();
-            int smallBet = kc.lq(player, round);
-            int mediumBet = kc.lr(player, round);
-            int largeBet = kc.ls(player, round);
+            int seat = player.GetSeat();
+            int smallBet = klPOKERMAN.GetSmallRaise(seat, round);
+            int mediumBet = klPOKERMAN.GetDoubleRaise(seat, round);
+            int largeBet = klPOKERMAN.GetBigRaise(seat, round);
             int handRank = 0;
             int handInfo = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
-            HandValue hand = kd.ayj(ref rankInfo, ref handRank, ref handInfo);
-            double strength = hand.bwf(kd.aym());
-            kd.ayj(strength);
+            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref handInfo);
+            double strength = hand.WinProbability(player.GetStage());
+            player.SetWinChance(strength);
 
             if (handRank <= 92)
             {
                 amount = mediumBet;
-                AlsaNor.du = AlsaNorStrategy.bbj[5] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[5] + amount;
+                player.SetAction(2, amount);
                 action = 27;
                 return amount;
             }
@@ -363,8 +363,8 @@ namespace AlsaNor
             if (rankInfo.apa > 3)
             {
                 amount = mediumBet;
-                AlsaNor.du = AlsaNorStrategy.bbj[24] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[24] + amount;
+                player.SetAction(2, amount);
                 action = 27;
                 return amount;
             }
@@ -372,33 +372,33 @@ namespace AlsaNor
             if (rankInfo.aoz > 3)
             {
                 amount = mediumBet;
-                AlsaNor.du = AlsaNorStrategy.bbj[24] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[24] + amount;
+                player.SetAction(2, amount);
                 action = 27;
                 return amount;
             }
 
             // The hint is set before the branch, so all three fallback actions share hint 26.
-            AlsaNor.du = AlsaNorStrategy.bbj[26];
+            AlsaNor.adviceText = AlsaNorStrategy.Hints[26];
             // Player value 2 folds, player value 4 bets medium with action 2, and any other player
-            // takes action 3 with the amount from kd.
-            if (kd.__n8cd7613cbba05ca501511efb() == 2)
+            // takes action 3 with the amount from player.
+            if (player.GetSeat() == 2)
             {
-                kd.ayj(1, 0);
+                player.SetAction(1, 0);
                 action = 1;
                 return amount;
             }
 
-            if (kd.__n8cd7613cbba05ca501511efb() == 4)
+            if (player.GetSeat() == 4)
             {
                 amount = mediumBet;
-                kd.ayj(2, amount);
+                player.SetAction(2, amount);
                 action = 2;
                 return amount;
             }
 
-            amount = kd.__n18ee7070c1f0d51074705149();
-            kd.ayj(3, amount);
+            amount = player.GetAmountToCall();
+            player.SetAction(3, amount);
             action = 3;
             return amount;
         }
@@ -409,23 +409,23 @@ namespace AlsaNor
         /// </summary>
         internal virtual int TurnAction(ref int action)
         {
-            int player = kd.__n8cd7613cbba05ca501511efb();
-            int smallBet = kc.lq(player, round);
-            int mediumBet = kc.lr(player, round);
-            int largeBet = kc.ls(player, round);
+            int seat = player.GetSeat();
+            int smallBet = klPOKERMAN.GetSmallRaise(seat, round);
+            int mediumBet = klPOKERMAN.GetDoubleRaise(seat, round);
+            int largeBet = klPOKERMAN.GetBigRaise(seat, round);
             int handRank = 0;
             int handInfo = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
-            HandValue hand = kd.ayj(ref rankInfo, ref handRank, ref handInfo);
-            double strength = hand.bwf(kd.aym());
-            kd.ayj(strength);
+            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref handInfo);
+            double strength = hand.WinProbability(player.GetStage());
+            player.SetWinChance(strength);
 
             if (handRank <= 83)
             {
                 amount = mediumBet;
-                AlsaNor.du = AlsaNorStrategy.bbj[29] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[29] + amount;
+                player.SetAction(2, amount);
                 action = 27;
                 return amount;
             }
@@ -433,8 +433,8 @@ namespace AlsaNor
             if (rankInfo.apa > 3)
             {
                 amount = mediumBet;
-                AlsaNor.du = AlsaNorStrategy.bbj[24] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[24] + amount;
+                player.SetAction(2, amount);
                 action = 27;
                 return amount;
             }
@@ -442,30 +442,30 @@ namespace AlsaNor
             if (rankInfo.aoz > 3)
             {
                 amount = mediumBet;
-                AlsaNor.du = AlsaNorStrategy.bbj[24] + amount;
-                kd.ayj(2, amount);
+                AlsaNor.adviceText = AlsaNorStrategy.Hints[24] + amount;
+                player.SetAction(2, amount);
                 action = 27;
                 return amount;
             }
 
-            AlsaNor.du = AlsaNorStrategy.bbj[26];
-            if (kd.__n8cd7613cbba05ca501511efb() == 2)
+            AlsaNor.adviceText = AlsaNorStrategy.Hints[26];
+            if (player.GetSeat() == 2)
             {
-                kd.ayj(1, 0);
+                player.SetAction(1, 0);
                 action = 1;
                 return amount;
             }
 
-            if (kd.__n8cd7613cbba05ca501511efb() == 4)
+            if (player.GetSeat() == 4)
             {
                 amount = mediumBet;
-                kd.ayj(2, amount);
+                player.SetAction(2, amount);
                 action = 2;
                 return amount;
             }
 
-            amount = kd.__n18ee7070c1f0d51074705149();
-            kd.ayj(3, amount);
+            amount = player.GetAmountToCall();
+            player.SetAction(3, amount);
             action = 3;
             return amount;
         }
@@ -476,10 +476,10 @@ namespace AlsaNor
         /// </summary>
         internal virtual int RiverAction(ref int action)
         {
-            int player = kd.__n8cd7613cbba05ca501511efb();
-            int smallBet = kc.lq(player, round);
-            int mediumBet = kc.lr(player, round);
-            int largeBet = kc.ls(player, round);
+            int seat = player.GetSeat();
+            int smallBet = klPOKERMAN.GetSmallRaise(seat, round);
+            int mediumBet = klPOKERMAN.GetDoubleRaise(seat, round);
+            int largeBet = klPOKERMAN.GetBigRaise(seat, round);
             int handRank = 0;
             int handInfo = 0;
             int amount = 0;
@@ -489,94 +489,94 @@ namespace AlsaNor
             try
             {
                 RANK_INFO rankInfo = new RANK_INFO();
-                kd.ayj(ref rankInfo, ref handRank, ref handInfo);
-                kd.ayj(0d);
+                player.GetBestHand(ref rankInfo, ref handRank, ref handInfo);
+                player.SetWinChance(0d);
 
                 // This range is tested first, so ranks 55 to 59 always bet large with hint 48. The
                 // later 55 to 66 branch therefore only ever sees 60 to 66.
                 if (handRank >= 55 && !(handRank > 59))
                 {
                     amount = largeBet;
-                    AlsaNor.du = AlsaNorStrategy.bbj[48] + amount;
-                    kd.ayj(2, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[48] + amount;
+                    player.SetAction(2, amount);
                     action = 28;
                 }
                 else if (!(handRank > 36))
                 {
                     amount = largeBet;
-                    AlsaNor.du = AlsaNorStrategy.bbj[36] + amount;
-                    kd.ayj(2, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[36] + amount;
+                    player.SetAction(2, amount);
                     action = 28;
                 }
                 else if (handRank >= 37 && !(handRank > 44))
                 {
                     amount = mediumBet;
-                    AlsaNor.du = AlsaNorStrategy.bbj[39] + amount;
-                    kd.ayj(2, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[39] + amount;
+                    player.SetAction(2, amount);
                     action = 27;
                 }
                 else if (handRank >= 45 && !(handRank > 49))
                 {
                     amount = mediumBet;
-                    AlsaNor.du = AlsaNorStrategy.bbj[42] + amount;
-                    kd.ayj(2, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[42] + amount;
+                    player.SetAction(2, amount);
                     action = 27;
                 }
                 else if (handRank >= 50 && !(handRank > 54))
                 {
                     amount = smallBet;
-                    AlsaNor.du = AlsaNorStrategy.bbj[50] + amount;
-                    kd.ayj(2, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[50] + amount;
+                    player.SetAction(2, amount);
                     action = 26;
                 }
                 else if (handRank >= 55 && handRank < 67)
                 {
                     amount = mediumBet;
-                    AlsaNor.du = AlsaNorStrategy.bbj[45] + amount;
-                    kd.ayj(2, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[45] + amount;
+                    player.SetAction(2, amount);
                     action = 27;
                 }
                 else if (handRank >= 68 && handRank < 72)
                 {
                     amount = mediumBet;
-                    AlsaNor.du = AlsaNorStrategy.bbj[19] + amount;
-                    kd.ayj(2, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[19] + amount;
+                    player.SetAction(2, amount);
                     action = 27;
                 }
                 else if (handRank >= 68 && !(handRank > 72))
                 {
                     amount = smallBet;
-                    AlsaNor.du = AlsaNorStrategy.bbj[19] + amount;
-                    kd.ayj(2, amount);
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[19] + amount;
+                    player.SetAction(2, amount);
                     action = 26;
                 }
                 else
                 {
                     // Any rank above 72, or exactly 67, lands here. The fallback per player value
                     // is the same as on the flop and turn.
-                    AlsaNor.du = AlsaNorStrategy.bbj[51];
-                    if (kd.__n8cd7613cbba05ca501511efb() == 2)
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[51];
+                    if (player.GetSeat() == 2)
                     {
-                        kd.ayj(1, 0);
+                        player.SetAction(1, 0);
                         action = 1;
                     }
-                    else if (kd.__n8cd7613cbba05ca501511efb() == 4)
+                    else if (player.GetSeat() == 4)
                     {
                         amount = mediumBet;
-                        kd.ayj(2, amount);
+                        player.SetAction(2, amount);
                         action = 2;
                     }
                     else
                     {
-                        amount = kd.__n18ee7070c1f0d51074705149();
-                        kd.ayj(3, amount);
+                        amount = player.GetAmountToCall();
+                        player.SetAction(3, amount);
                         action = 3;
                     }
                 }
             }
             catch (Exception ex)
             {
-                Trace.bod(EventLevel.Error, v.bpr(7255) + ex.ToString());
+                Trace.WriteLine(EventLevel.Error, v.bpr(7255) + ex.ToString());
             }
 
             return amount;

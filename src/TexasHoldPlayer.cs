@@ -21,8 +21,8 @@ namespace AlsaNor
         {
             xAction = null;
             xBetAdd = null;
-            if (LastAction == 0) return;
-            switch (LastAction)
+            if (lastAction == 0) return;
+            switch (lastAction)
             {
                 case 1:
                     xAction = manager.Guide[41];
@@ -31,18 +31,18 @@ namespace AlsaNor
                     xAction = manager.Guide[42];
                     // Only bet-type actions (codes 2, 4 and 5) fill the amount text, formatting
                     // BetAdd through the same template entry.
-                    xBetAdd = string.Format(manager.Guide[56], BetAdd);
+                    xBetAdd = string.Format(manager.Guide[56], actionAmount);
                     break;
                 case 3:
                     xAction = manager.Guide[43];
                     break;
                 case 4:
                     xAction = manager.Guide[44];
-                    xBetAdd = string.Format(manager.Guide[56], BetAdd);
+                    xBetAdd = string.Format(manager.Guide[56], actionAmount);
                     break;
                 case 5:
                     xAction = manager.Guide[45];
-                    xBetAdd = string.Format(manager.Guide[56], BetAdd);
+                    xBetAdd = string.Format(manager.Guide[56], actionAmount);
                     break;
                 case 12:
                     xAction = manager.Guide[46];
@@ -54,14 +54,14 @@ namespace AlsaNor
         {
             // The state that is being replaced gets its AfterDeal step before the new state takes
             // over. On the first call there is no state yet, so this is skipped.
-            if (handState != null)
+            if (state != null)
             {
-                handState.AfterDeal();
+                state.AfterDeal();
             }
-            Action = value;
+            playStyle = value;
             // Each action starts over with a fresh TexasHoldState, so nothing carries over from
             // the state before except what AfterDeal handled.
-            handState = new TexasHoldState(manager, this);
+            state = new TexasHoldState(manager, this);
         }
 
     }

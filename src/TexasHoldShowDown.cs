@@ -15,19 +15,19 @@ namespace AlsaNor
     {
         /// <summary>
         /// Showdown adds nothing on entry beyond the base state; all of its behavior comes from
-        /// ExitLogic returning itself.
+        /// Reveal returning itself.
         /// </summary>
-        public TexasHoldShowDown(ref PokerManager parent,ref Player play) : base(ref parent, ref play) { }
+        public TexasHoldShowDown(ref PokerManager parent,ref Player play) : base(parent, play) { }
 
-        public override void StateEntry()
+        internal override void AfterDeal()
         {
-            base.StateEntry();
+            base.AfterDeal();
         }
         /// <summary>
         /// Returns itself for every action, and betpot is ignored, so this state never leads to
         /// another one.
         /// </summary>
-        public override HandState ExitLogic(int action, int betpot = 0)
+        internal override HandState Reveal(int action, int betpot = 0)
         {
             return this;
         }

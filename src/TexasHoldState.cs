@@ -7,7 +7,7 @@ namespace AlsaNor
         {
             // BurnCards is static, so every new state overwrites one shared value with the current
             // rule setting.
-            BurnCards = AlsaNor.Rules.IsOn(RULES.BurnCards);
+            BurnCards = AlsaNor.gameManager.IsRuleEnabled(RULES.BurnCards);
         }
 
         internal override void AfterDeal()
@@ -23,7 +23,7 @@ namespace AlsaNor
             TexasHoldDeal xTexasHoldDeal;
             HandState Result;
             // When a round ends, play always goes back into dealing through a new TexasHoldDeal.
-            xTexasHoldDeal = new TexasHoldDeal(ref manager, ref player);
+            xTexasHoldDeal = new TexasHoldDeal(ref klPOKERMAN, ref player);
             Result = xTexasHoldDeal;
             return Result;
         }
@@ -33,14 +33,14 @@ namespace AlsaNor
             // Setting xCallStop to zero and marking the state paused keeps the same state object
             // in place.
             xCallStop = 0;
-            Paused = true;
+            iPressedAButton = true;
         }
 
         internal override HandState AfterPlayerAction(ref int xInterval)
         {
             HandState Result;
             // A player action clears the pause and returns this same state with a zero interval.
-            Paused = false;
+            iPressedAButton = false;
             xInterval = 0;
             Result = this;
             return Result;

@@ -9,15 +9,22 @@ namespace AlsaNor.Tests
     public class StartTests
     {
         [Fact]
-        public void TheLauncherStartsTheGameWhichRunsFramesAndExits()
+        public void TheLauncherStartsTheGameToItsMainMenu()
         {
             var activity = new Activity1();
             int frames = 0;
-            activity.ContentViewSet = () => GameRun.ExitWhen(GameRun.Current, count => (frames = count) >= 10);
+            GameScreen[] screens = null;
+            activity.ContentViewSet = () => GameRun.ExitWhen(GameRun.Current, count =>
+            {
+                screens = AlsaNor.screenManager.GetScreens();
+                return (frames = count) >= 10;
+            });
 
             activity.PerformCreate(null);
 
             Assert.Equal(10, frames);
+            Assert.IsType<MainMenuScreen>(screens[^1]);
+            Assert.IsType<BackgroundScreen>(screens[^2]);
             Assert.Same(activity, Game.Activity);
             Assert.NotNull(AlsaNor.AdProvider);
             var frame = (ViewGroup)activity.ContentView;
