@@ -1589,7 +1589,7 @@ namespace AlsaNor
             if (rank == 101)
             {
                 // Razz and Badugi treat a rank 101 match as a tie unless the caller asks for it to
-                // be resolved. With resolveTie set, the higher aou wins.
+                // be resolved. Otherwise the higher aou wins, then the next of the five best cards.
                 if ((AlsaNor.CurrentGame == Games.Razz || AlsaNor.CurrentGame == Games.Badugi) && !resolveTie)
                 {
                     return 0;
@@ -1601,6 +1601,17 @@ namespace AlsaNor
                 if (first.aou < second.aou)
                 {
                     return 2;
+                }
+                for (int i = 1; i < 5; i++)
+                {
+                    if (first.aox[i] > second.aox[i])
+                    {
+                        return 1;
+                    }
+                    if (first.aox[i] < second.aox[i])
+                    {
+                        return 2;
+                    }
                 }
                 return 0;
             }

@@ -238,7 +238,7 @@ namespace AlsaNor
 
         /// <summary>
         /// Takes the highest rank with exactly three cards, then the highest other rank with
-        /// exactly two. A second set of three is not used as the pair.
+        /// two or more: a second set of three serves as the pair.
         /// </summary>
         internal int CheckFullHouse(ref RANK_INFO rs, uint mask)
         {
@@ -285,7 +285,7 @@ namespace AlsaNor
                     count = (int)(grid[rank, 0] + grid[rank, 5]);
                 }
 
-                if (count == 2)
+                if (count >= 2)
                 {
                     // In Omaha, if column 5 supplies four or more of the five cards,
                     // the hand is rejected.

@@ -47,7 +47,16 @@ namespace AlsaNor
                     // Rank value falls as the top card rises, so a stronger flush scores lower:
                     // ace-high gives 44 - 14 + 7 = 37, six-high gives 45.
                     meHand.aot = 44 - meHand.aou + 7;
-                    this.cBest(14, 1, ref meHand, finishStage);
+                    // The best five are the highest cards of the flush suit only, since cards of
+                    // other suits take no part in a flush's tie-break.
+                    int items = 0;
+                    for (int rankValue3 = 14; rankValue3 >= 2 && items < 5; rankValue3--)
+                    {
+                        if (this.grid[rankValue3, suit] != 0u)
+                        {
+                            meHand.aox[items++] = rankValue3;
+                        }
+                    }
                     this.findHighCards(ref meHand);
                     return meHand.aot;
                 }
@@ -206,6 +215,7 @@ namespace AlsaNor
                     // required, so a rank holding four is skipped.
                     meHand.aot = 67 - i + 2;
                     meHand.aou = i;
+                    meHand.aov = 0;
                     this.cBest(14, 1, ref meHand, finishStage);
                     this.findHighCards(ref meHand);
                     return meHand.aot;

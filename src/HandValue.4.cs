@@ -23,6 +23,7 @@ namespace AlsaNor
 					// 80.
 					ds.aot = 94 - bFlushStraight;
 					ds.aou = bFlushStraight;
+					ds.aov = 0;
 					cBest(14, 1, ref ds, suitGame);
 					findHighCards(ref ds);
 					fsHighCard = ds.aot;
@@ -38,6 +39,8 @@ namespace AlsaNor
 			// (80 to 92).
 			ds.aot		= 101;
 			ds.aow		= 0;
+			ds.aou		= 0;
+			ds.aov		= 0;
 			cBest(14, 1, ref ds, suitGame);
 			// The run starts at the top card of the best five, or 0 when no card is held.
 			ds.aou		= ds.aox[0];
@@ -124,13 +127,20 @@ namespace AlsaNor
 			// Clearing first leaves unused slots at 0 when fewer than five cards are found.
 			for (int i = 0; i < 5; i++) ds.aox[i] = 0;
 			int items = 0;
+			// The cards of the made ranks aou and aov (the pair, the trips or the two pairs, else
+			// 0) go first, so that only the highest other cards fill the rest as kickers.
+			for (int j = 1; j <= 4; j++)
+			{
+				if (ds.aou > 0 && grid[ds.aou, j] != 0 && items < 5) ds.aox[items++] = ds.aou;
+				if (ds.aov > 0 && grid[ds.aov, j] != 0 && items < 5) ds.aox[items++] = ds.aov;
+			}
 			// The end rank itself is never scanned, so a downward search skips rank 2 and an
 			// upward one skips rank 14.
 			while (cByte > 0 && cByte != cBestEnd && items < 5)
 			{
 				for (int j = 1; j <= 4; j++)
 				{
-					if (grid[cByte, j] != 0 && items < 5)
+					if (grid[cByte, j] != 0 && items < 5 && cByte != ds.aou && cByte != ds.aov)
 					{
 						ds.aox[items] = cByte;
 						items++;
@@ -145,12 +155,13 @@ namespace AlsaNor
 			int items = 0;
 			for (int rank = 14; rank >= 2; rank--)
 			{
-				// The rank in cByte is skipped so the card already chosen is not picked again.
-				if (grid[rank, 0] == 0 || rank == cByte) continue;
+				// The rank in cByte is skipped so the card already chosen is not picked again. Board
+				// cards (column 5) count as well as held ones, so the board can give the kicker.
+				if (grid[rank, 0] + grid[rank, 5] == 0 || rank == cByte) continue;
 
 				for (int j = 1; j <= 4; j++)
 				{
-					if (grid[rank, 0] != 0
+					if (grid[rank, 0] + grid[rank, 5] != 0
 						&& j != bOffset
 						&& (grid[rank, j] & cSuit) != 0)
 					{

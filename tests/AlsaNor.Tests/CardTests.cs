@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace AlsaNor.Tests
+{
+    public class CardTests : IDisposable
+    {
+        private readonly Games game = AlsaNor.CurrentGame;
+        private readonly int playerCount = AlsaNor.PlayerCount;
+
+        public CardTests()
+        {
+            AlsaNor.CurrentGame = Games.TexasHoldem;
+            AlsaNor.PlayerCount = 6;
+        }
+
+        public void Dispose()
+        {
+            AlsaNor.CurrentGame = game;
+            AlsaNor.PlayerCount = playerCount;
+        }
+
+        // "Ah Kd": rank A=1 .. K=13 as the deck holds it, suit c=1 d=2 h=3 s=4. Hole cards come as
+        // dealerPile.Draw(1) gives them, board cards as Draw(2).
+        private static IEnumerable<Card> Cards(string text, int color) =>
+            text.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(c =>
+                new Card(" cdhs".IndexOf(c[1]), " A23456789TJQK".IndexOf(c[0]), color));
+
+        // Fills the evaluator as Player.AddHoleCard and AddCommunityCard do, then ranks as EvaluateHand.
+        private static RANK_INFO Rank(string hole, string board, HandValue hand = null, int stage = 4)
+        {
+            hand ??= new HandValue();
+            hand.Clear();
+            int rank = 0, suit = 0, flags = 0;
+            foreach (Card card in Cards(hole, 1))
+            {
+                card.GetCardProperties(ref rank, ref suit, ref flags);
+                hand.PlaceCard(rank, suit);
+                hand.ReleaseCard(rank, suit, card.GetPiqueFlag());
+            }
+            foreach (Card card in Cards(board, 2))
+            {
+                card.GetCardProperties(ref rank, ref suit, ref flags);
+                hand.AddBoardCard(rank, suit);
+                hand.ReleaseCard(rank, suit, card.GetPiqueFlag());
+            }
+            var info = new RANK_INFO();
+            hand.awo(ref info, stage, 33u);
+            return info;
+        }
+
+        [Fact]
+        public void TheDeckDealsFiftyTwoDistinctCards()
+        {
+            var deck = new DeckPile(52);
+            deck.FillDeck(ref deck, 1);
+            var dealer = new DealerPile(52);
+            deck.deal(dealer, 52);
+
+            var seen = new HashSet<(int, int)>();
+            for (Card card = dealer.Draw(1); card != null; card = dealer.Draw(1))
+            {
+                Assert.InRange(card.GetIntValue(), 1, 13);
+                Assert.InRange(card.GetValue(), 1, 4);
+                Assert.True(seen.Add((card.GetIntValue(), card.GetValue())));
+            }
+            Assert.Equal(52, seen.Count);
+        }
+
+        [Fact]
+        public void SevenCardHandsRankInPokerOrder()
+        {
+            // Strongest first: each hand's category value, and the showdown comparator says it beats the next.
+            var hands = new (string hole, string board, int value)[]
+            {
+                ("Ah Kh", "Qh Jh Th 2c 3d", 1),      // royal flush
+                ("9s 8s", "7s 6s 5s Ad Ac", 6),      // straight flush, nine high
+                ("Qc Qd", "Qh Qs 5c 9d 2h", 13),     // four queens
+                ("Kc Kd", "Kh Qs Qc Qd 2h", 25),     // two sets of three: kings full of queens
+                ("Jc Jd", "Jh 4s 4c 9d 2h", 27),     // jacks full
+                ("Ad 3d", "Kd 8d 6d 2c 2h", 37),     // ace-high flush
+                ("Ac 2d", "3h 4s 5c Kd Kh", 54),     // five-high straight, the ace low
+                ("7c 7d", "7h Ks 2c 9d 4h", 62),     // trip sevens
+                ("Ac Kd", "Ah Ks 2c 9d 4h", 68),     // aces up
+                ("Tc Td", "Ah Ks 2c 9d 4h", 84),     // a pair of tens
+                ("Ac Qd", "Jh 8s 6c 4d 2h", 101),    // ace high
+            };
+            var manager = new GameManager(6, null);
+            RANK_INFO previous = null;
+            foreach (var (hole, board, value) in hands)
+            {
+                RANK_INFO info = Rank(hole, board);
+                Assert.Equal(value, info.aot);
+                if (previous != null)
+                {
+                    Assert.Equal(1, manager.io(previous, info, true));
+                }
+                previous = info;
+            }
+        }
+
+        [Theory]
+        [InlineData("Ac 9d 6h 4s 2c", "Ah Kd", "As Qd", 1)]   // pair: the first kicker
+        [InlineData("Kc Kd 7h 7s 2c", "Ah 3d", "Qh 3s", 1)]   // two pair: the fifth card
+        [InlineData("9c 9d 9h 5s 2c", "Ah 3d", "Kh 3s", 1)]   // trips
+        [InlineData("Kc Kd Kh 7s 2c", "Qh Qd", "Jh Jd", 1)]   // full house: the pair
+        [InlineData("Ah 9h 5h 2h Kc", "Qh 3d", "Jh Kd", 1)]   // flush: only cards of its suit count
+        [InlineData("Js 6h 4h 7d Kh", "9s Ad", "5d As", 1)]   // high card: the same ace, then the next card
+        [InlineData("5c 5d Ah Ks Qc", "Jh 2d", "Th 3s", 0)]   // both play the board's pair and kickers: split
+        [InlineData("7c 7d 7h 7s Kc", "Qh 2d", "Jh 3s", 0)]   // both play four sevens and the king: split
+        public void KickersBreakTiesAsTheShowdownComparesThem(string board, string first, string second, int result)
+        {
+            var manager = new GameManager(6, null);
+            RANK_INFO a = Rank(first, board), b = Rank(second, board);
+            Assert.Equal(a.aot, b.aot);
+            Assert.Equal(result, manager.io(a, b, true));
+            Assert.Equal(result == 0 ? 0 : 3 - result, manager.io(b, a, true));
+        }
+
+        [Fact]
+        public void PocketAcesGetTheBestStartingHandValue()
+        {
+            // Preflop (stage 0) with six seats the expected value comes from the five-opponent table, row 0 for aces.
+            double aces = Rank("Ac Ad", "", stage: 0).aoq;
+            Assert.Equal(EVTables.aob[0, 0], aces);
+            Assert.True(aces > Rank("Ac Kd", "", stage: 0).aoq);
+        }
+
+        [Fact]
+        public void ClearStartsTheNextHandAfresh()
+        {
+            // Player.StartHand clears the same evaluator every hand.
+            var hand = new HandValue();
+            Rank("Ac Ad", "Kh Ks 2c", hand, 0);
+            RANK_INFO second = Rank("7c 2d", "", hand, 0);
+            Assert.Equal(Rank("7c 2d", "", stage: 0).aoq, second.aoq);
+            Assert.Equal(7, hand.GetHoleCard(0).GetIntValue());
+            Assert.Equal(2, hand.GetHoleCard(1).GetIntValue());
+        }
+
+        [Fact]
+        public void GetHoleCardGivesEachOfFourHoleCards()
+        {
+            // Omaha's four hole cards, read back by PokerManager.SetCardState.
+            var hand = new HandValue();
+            hand.Clear();
+            for (int rank = 2; rank <= 5; rank++)
+            {
+                hand.PlaceCard(rank, 1);
+            }
+            Assert.Equal(new[] { 2, 3, 4, 5 }, Enumerable.Range(0, 4).Select(i => hand.GetHoleCard(i).GetIntValue()));
+        }
+    }
+}
