@@ -80,16 +80,15 @@ namespace AlsaNor
         internal static int GPWaitInteract, textDuration, stepDelay, focusX, focusY, communityCardSlot;
         internal static int offsetPlayer, offsetPlayer2, highestCombination, numberOfCombinations, screenstate;
         internal static bool fastMode, showQuotes, showPlayerTexts, playFortune, isInputEnabled, isMenu, mouseinput;
-        internal static bool awaitingaction, actionchosen, passed, handInProgress, waitingForUser, skipWaiting, resultsShown;
+        internal static bool awaitingaction, actionchosen, passed, handInProgress, skipWaiting, resultsShown;
         internal static bool PlayersLocked, colorenabled, tabletlayout, keepalive, ffa, grandFinalSet, AlternateSuits;
         internal static bool quietmode, soundOn, silent, busy;
         internal static float actionwidth, actionheight;
         internal static string[] ImageNames = new string[6];
 
         // Added by the area helpers: statics that a single file reads under one name.
-        // TexasHold: the cards handed out one per seat (deck), and the quit and play-again buttons shown with the results.
+        // TexasHold: the cards handed out one per seat (deck).
         internal static Card[] cards = new Card[52];
-        internal static Button quitButton, playAgainButton;
 
         // GameUserComponent: the tint of its action/dialog panels and of its menu buttons (Button.Skin).
         internal static Color actionskin = Color.White, menuskin = Color.White;
@@ -140,6 +139,7 @@ namespace AlsaNor
             // fonts, and all of these components are then set up by base.Initialize.
             gameManager.io();
             gameManager.jg();
+            AudioManager.PlayMusic();
             gameUserComponent = new GameUserComponent(this);
             Components.Add(gameUserComponent);
             screenManager.AddScreen(new BackgroundScreen(), null);
@@ -269,40 +269,111 @@ namespace AlsaNor
             return false;
         }
 
+        /// <summary>
+        /// Every seat back to the starting stack (dr keeps it for the game-over restart and the
+        /// profit), and no hints left from the last game.
+        /// </summary>
         internal static void NewGame()
         {
+            gameManager.je();
+            for (int seat = 0; seat < gameManager.numberOfPlayers(); seat++)
+            {
+                dr[seat] = playerMoney[seat];
+            }
+            GeneralTips.Clear();
+            adviceText = "";
         }
 
+        /// <summary>
+        /// The full table: seats 1, 2, 4 and 5 against the user at seat 3, blinds, limit betting.
+        /// </summary>
         internal static void StartTexasHoldem()
         {
+            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
+            gameManager.StartNewHand();
+        }
+
+        /// <summary>
+        /// The menu's Omaha entry: the full table, dealt by GameManager's Omaha starter.
+        /// </summary>
+        internal static void StartOmaha()
+        {
+            StartTable(Games.Omaha, 1, 2, 3, 4, 5);
+            gameManager.iu();
         }
 
         internal static void StartChallenge()
         {
+            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
+            gameManager.StartNewHand();
         }
 
+        /// <summary>
+        /// Two players: the user at seat 3 and seat 1.
+        /// </summary>
         internal static void StartHeadsUp()
         {
+            StartTable(Games.TexasHoldem, 1, 3);
+            gameManager.StartNewHand();
         }
 
         internal static void StartTournament()
         {
+            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
+            gameManager.StartNewHand();
         }
 
         internal static void StartPractice()
         {
+            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
+            gameManager.StartNewHand();
         }
 
         internal static void StartSitAndGo()
         {
+            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
+            gameManager.StartNewHand();
         }
 
         internal static void StartTutorial()
         {
         }
 
+        /// <summary>
+        /// Sets up the table a mode plays at: the game the engine deals (its rules switch on
+        /// CurrentGame), the seats in play (seat 0 is not dealt in; PlayerCount counts it, as the
+        /// players screen does), the stakes the next manager reads from GameManager (ante, small
+        /// bet = small blind, big bet, raises per round, starting stack), fresh stacks, the pot
+        /// display and the layout; the drawers draw from here on.
+        /// </summary>
+        private static void StartTable(Games game, params int[] seats)
+        {
+            CurrentGame = game;
+            PlayerCount = 1;
+            Array.Clear(ActivePlayers);
+            foreach (int seat in seats)
+            {
+                ActivePlayers[seat] = true;
+                PlayerCount++;
+            }
+            gameManager.ip(5);
+            gameManager.it(10);
+            gameManager.iq(20);
+            gameManager.iu(3);
+            gameManager.iw(1000);
+            NewGame();
+            gameManager.Poker.SetPotComponents(cc, gameManager.ga[12]);
+            gameManager.jg();
+            isGameRunning = true;
+        }
+
+        /// <summary>
+        /// Shows or hides the four betting buttons; the Deal button (play again) is not one of them.
+        /// </summary>
         internal static void SetBettingControls(bool visible)
         {
+            CheckButton.Visible = FoldButton.Visible = CallButton.Visible = RaiseButton.Visible = visible;
+            CheckButton.Enabled = FoldButton.Enabled = CallButton.Enabled = RaiseButton.Enabled = visible;
         }
 
         internal static void ExitToMenu()

@@ -106,6 +106,8 @@ namespace AlsaNor
             {
                 // Set from the SDK callback; SetVisibleAd depends on this before acting.
                 isLoaded = true;
+                // The loaded banner shows, so the first SetVisibleAd(false) must hide it.
+                isEnabled = true;
             }
 
             public override void OnAdFailedToLoad(int errorCode)

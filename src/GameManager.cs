@@ -884,9 +884,10 @@ namespace AlsaNor
         /// <summary>
         /// Moves the dealer seat ge to the next eligible seat. Seat 0 is skipped on wrap-around, so
         /// ge cycles through 1 .. playerCount-1. A seat is eligible when its stack is at least
-        /// ante and AlsaNor.ActivePlayers marks it.
+        /// ante and AlsaNor.ActivePlayers marks it. TexasHold calls it between hands, so the next
+        /// hand is dealt from the next seat.
         /// </summary>
-        internal int bvb()
+        internal int ResetTable()
         {
             // The loop makes at most playerCount-1 steps. If no seat qualifies, ge stays on the
             // last seat it tried. The return value is always 0.
@@ -938,7 +939,7 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Seats below this stack are skipped by bvb() when the dealer moves.
+        /// Seats below this stack are skipped by ResetTable() when the dealer moves.
         /// </summary>
         internal void ip(int ante)
         {

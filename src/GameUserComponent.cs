@@ -447,7 +447,7 @@ namespace AlsaNor
             // The shift is measured from KeyAction0's current X but applied to the X values saved
             // in Prepare. For games outside these ranges the method returns, leaving the buttons
             // wherever they were placed last.
-            if (current >= Games.Game6 && current <= Games.Game9)
+            if (current >= Games.Omaha && current <= Games.LAZY_PINEAPPLE)
             {
                 shift = AlsaNor.layoutPositions[3, 0] - (width + 4) - panels[KeyAction0].Position.X;
             }
@@ -510,12 +510,12 @@ namespace AlsaNor
                 panels[KeyAction2].Enabled = true;
 
                 // The inner check for Game13 can never be true inside this branch, because the
-                // outer condition admits only Game6 and Game15.
-                if (AlsaNor.CurrentGame == Games.Game6 || AlsaNor.CurrentGame == Games.Game15)
+                // outer condition admits only Omaha and Game15.
+                if (AlsaNor.CurrentGame == Games.Omaha || AlsaNor.CurrentGame == Games.Game15)
                 {
                     panels[KeyAction3].Enabled = true;
 
-                    if (AlsaNor.CurrentGame == Games.Game6)
+                    if (AlsaNor.CurrentGame == Games.Omaha)
                     {
                         panels[KeyConfirm].Text = v.bpr(11685);
                     }
@@ -531,11 +531,11 @@ namespace AlsaNor
                 }
                 else
                 {
-                    if (AlsaNor.CurrentGame == Games.Game7 || AlsaNor.CurrentGame == Games.Game10 || AlsaNor.CurrentGame == Games.Game8)
+                    if (AlsaNor.CurrentGame == Games.Pineapple || AlsaNor.CurrentGame == Games.Game10 || AlsaNor.CurrentGame == Games.CrazyPineapple)
                     {
                         panels[KeyConfirm].Text = v.bpr(11741);
                     }
-                    else if (AlsaNor.CurrentGame == Games.Game9)
+                    else if (AlsaNor.CurrentGame == Games.LAZY_PINEAPPLE)
                     {
                         panels[KeyConfirm].Text = v.bpr(11756);
                     }
@@ -790,12 +790,12 @@ namespace AlsaNor
 
             switch (AlsaNor.CurrentGame)
             {
-                case Games.Game6:
-                case Games.Game9:
+                case Games.Omaha:
+                case Games.LAZY_PINEAPPLE:
                     limit = 2;
                     break;
-                case Games.Game7:
-                case Games.Game8:
+                case Games.Pineapple:
+                case Games.CrazyPineapple:
                     limit = 1;
                     break;
                 case Games.Game15:
@@ -842,27 +842,33 @@ namespace AlsaNor
 
             switch (AlsaNor.CurrentGame)
             {
-                case Games.Game6:
+                case Games.Omaha:
                     required = 2;
                     count = 4;
                     break;
-                case Games.Game7:
+                case Games.Pineapple:
                     required = 1;
                     count = 3;
                     break;
-                case Games.Game9:
+                case Games.LAZY_PINEAPPLE:
                 case Games.Game10:
                 case Games.Game13:
                     required = 1;
                     break;
             }
 
-            if (AlsaNor.busy)
+            // Refused too once the game has stopped: Confirm lies under the leave button, whose
+            // click in the same frame stops the game (StopGame drops the poker manager).
+            if (AlsaNor.busy || AlsaNor.gameManager.Poker == null)
             {
                 if (soundOn)
                     AudioManager.PlaySound(v.bpr(5235));
                 return;
             }
+
+            // After a hand's results this is the play-again button: the next hand is dealt,
+            // whatever cards are selected.
+            AlsaNor.GameResponeByPlayer = Responses.Allow;
 
             // Confirm is refused with the error sound until at least the game's required number of
             // actions is selected. For games not listed, required stays 0 and any count passes.
@@ -892,7 +898,7 @@ namespace AlsaNor
             AlsaNor.actionchosen = true;
 
             // Only the first count action slots are scanned, and count is 0 for every game except
-            // Game6 (4) and Game7 (3), so for other games no selected action button is hidden
+            // Omaha (4) and Pineapple (3), so for other games no selected action button is hidden
             // here. Slot 4 has no case in the switch below, so it is never hidden by this loop.
             for (int i = 0; i < count; i++)
             {
@@ -962,16 +968,16 @@ namespace AlsaNor
             {
                 switch (AlsaNor.CurrentGame)
                 {
-                    case Games.Game6:
+                    case Games.Omaha:
                         AlsaNor.ExitToMenu();
                         break;
-                    case Games.Game7:
+                    case Games.Pineapple:
                         AlsaNor.ExitToMenu();
                         break;
-                    case Games.Game8:
+                    case Games.CrazyPineapple:
                         AlsaNor.ExitToMenu();
                         break;
-                    case Games.Game9:
+                    case Games.LAZY_PINEAPPLE:
                         AlsaNor.ExitToMenu();
                         break;
                     case Games.Game10:
@@ -1018,23 +1024,23 @@ namespace AlsaNor
             if (soundOn)
                 AudioManager.PlaySound(v.bpr(5225));
 
-            // The round offset depends on the game: none for Game1, Game15 and Game33, minus 1 for
-            // Game7 to Game10, and minus 2 for Game6 and Game13. Game15 and Game33 get a round but
+            // The round offset depends on the game: none for TexasHoldem, Game15 and Game33, minus 1 for
+            // Pineapple to Game10, and minus 2 for Omaha and Game13. Game15 and Game33 get a round but
             // are not in the next switch, so no hint is shown for them.
             switch (AlsaNor.CurrentGame)
             {
-                case Games.Game1:
+                case Games.TexasHoldem:
                 case Games.Game15:
                 case Games.Game33:
                     round = PokerManager.dealCounts[3];
                     break;
-                case Games.Game7:
-                case Games.Game8:
-                case Games.Game9:
+                case Games.Pineapple:
+                case Games.CrazyPineapple:
+                case Games.LAZY_PINEAPPLE:
                 case Games.Game10:
                     round = PokerManager.dealCounts[3] - 1;
                     break;
-                case Games.Game6:
+                case Games.Omaha:
                 case Games.Game13:
                     round = PokerManager.dealCounts[3] - 2;
                     break;
@@ -1042,11 +1048,11 @@ namespace AlsaNor
 
             switch (AlsaNor.CurrentGame)
             {
-                case Games.Game1:
-                case Games.Game6:
-                case Games.Game7:
-                case Games.Game8:
-                case Games.Game9:
+                case Games.TexasHoldem:
+                case Games.Omaha:
+                case Games.Pineapple:
+                case Games.CrazyPineapple:
+                case Games.LAZY_PINEAPPLE:
                 case Games.Game10:
                 case Games.Game13:
                     AlsaNorStrategy.GenerateSuggestions(round);
@@ -1104,17 +1110,16 @@ namespace AlsaNor
 
             switch (AlsaNor.CurrentGame)
             {
-                case Games.Game1:
-                case Games.Game6:
-                case Games.Game7:
-                case Games.Game8:
-                case Games.Game9:
+                case Games.TexasHoldem:
+                case Games.Omaha:
+                case Games.Pineapple:
+                case Games.CrazyPineapple:
+                case Games.LAZY_PINEAPPLE:
                 case Games.Game10:
                 case Games.Game13:
+                default:
                     GameplayScreenTH.Instance.PauseGame();
                     break;
-                default:
-                    return;
             }
         }
 
@@ -1245,11 +1250,12 @@ namespace AlsaNor
 
         internal void ShowDialogA(int first, int second, int third)
         {
+            // Panels left showing (the betting buttons the gameplay screen shows at its start)
+            // are hidden, so Draw shows only this dialog's set.
+            HidePanels();
             amount1 = first;
             amount2 = second;
             amount3 = third;
-            // The human's turn starts here: Draw enables the Confirm button while this is set.
-            AlsaNor.awaitingaction = true;
 
             // Game35 only sets state 7, and Draw has no case for it, so no panels are shown from
             // here in that game.
@@ -1323,8 +1329,6 @@ namespace AlsaNor
             dialogAltOpen = false;
             dialogAltAnswered = false;
             dialogAFixed = false;
-            // The human's turn ends with the answer.
-            AlsaNor.awaitingaction = false;
 
             // The choice codes the panel clicks set are mapped here to a kind and an amount: 1
             // gives kind 1 with 0, 26, 27 and 28 give kind 2 with amount1, amount2 or amount3, 13
@@ -1359,6 +1363,7 @@ namespace AlsaNor
 
         internal void ShowDialogB(int baseValue, int first, int second, int third)
         {
+            HidePanels();
             amount1 = first;
             amount2 = second;
             amount3 = third;
@@ -1366,7 +1371,6 @@ namespace AlsaNor
             baseAmount = baseValue;
             dialogBOpen = true;
             state = 1;
-            AlsaNor.awaitingaction = true;
 
             if (AlsaNor.CurrentGame == Games.Game35)
                 return;
@@ -1395,7 +1399,6 @@ namespace AlsaNor
 
             dialogBOpen = false;
             dialogBAnswered = false;
-            AlsaNor.awaitingaction = false;
 
             // The same choice codes map differently here than in TakeResultA: an amount pick
             // returns baseAmount plus that amount as kind 5, so with baseAmount 20 and amount2 40
@@ -1440,13 +1443,13 @@ namespace AlsaNor
             if (first == 0)
                 return;
 
+            HidePanels();
             amount1 = first;
             amount2 = second;
             amount3 = third;
             baseAmount = baseValue;
             dialogCOpen = true;
             state = 3;
-            AlsaNor.awaitingaction = true;
 
             if (soundOn && !AlsaNor.quietmode && OneInFive())
                 AudioManager.PlaySound(v.bpr(5235));
@@ -1472,10 +1475,10 @@ namespace AlsaNor
 
             dialogCOpen = false;
             dialogCAnswered = false;
-            AlsaNor.awaitingaction = false;
 
-            // An amount pick here returns only the amount as kind 5, without baseAmount added,
-            // unlike TakeResultB. An unmatched choice, including 3, falls to kind 3 with 0.
+            // An amount pick returns, as in TakeResultB, the amount owed (baseAmount) plus the
+            // raise as kind 5: the whole stake, as the computer players' raises are. An unmatched
+            // choice, including 3, falls to kind 3 with 0.
             switch (choice)
             {
                 case 1:
@@ -1486,13 +1489,13 @@ namespace AlsaNor
                     return baseAmount;
                 case 26:
                     kind = 5;
-                    return amount1;
+                    return baseAmount + amount1;
                 case 27:
                     kind = 5;
-                    return amount2;
+                    return baseAmount + amount2;
                 case 28:
                     kind = 5;
-                    return amount3;
+                    return baseAmount + amount3;
                 default:
                     kind = 3;
                     return 0;

@@ -72,6 +72,9 @@ namespace AlsaNor
                 case Games.TexasHoldem:
                     AlsaNor.StartTexasHoldem();
                     break;
+                case Games.Omaha:
+                    AlsaNor.StartOmaha();
+                    break;
                 case Games.Tournament:
                     AlsaNor.StartTournament();
                     break;
@@ -157,7 +160,9 @@ namespace AlsaNor
         {
             // The betting buttons are the GameUserComponent's panels (built in its Prepare), and
             // the cards are dealt by the poker manager's own steps.
-            for (int i = 0; i < AlsaNor.gameManager.numberOfPlayers(); i++)
+            // The manager holds two players a seat (seatCount * 2), and every one of them needs its
+            // components: the next hand's manager copies them all.
+            for (int i = 0; i < AlsaNor.gameManager.numberOfPlayers() * 2; i++)
             {
                 AlsaNor.gameManager.jb(i);
             }

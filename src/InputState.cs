@@ -33,6 +33,12 @@ namespace AlsaNor
         public TouchCollection TouchState;
 
         public readonly List<GestureSample> Gestures = new List<GestureSample>();
+
+        /// <summary>
+        /// The mouse as read on the last update, and whether the press under way has dragged.
+        /// </summary>
+        MouseState LastMouseState;
+        bool mouseDragged;
         #endregion
         #region Initialization
 
@@ -80,6 +86,29 @@ namespace AlsaNor
             while (TouchPanel.IsGestureAvailable)
             {
                 Gestures.Add(TouchPanel.ReadGesture());
+            }
+            // MonoGame's desktop platform never hands the mouse to the TouchPanel, so when the
+            // mouse is to play the finger (EnableMouseGestures) its left button is read here: a
+            // held press that moves up or down is a VerticalDrag by that delta, and a press let
+            // go without dragging is a Tap, each only while the top screen has enabled it.
+            if (TouchPanel.EnableMouseGestures)
+            {
+                MouseState mouse = Mouse.GetState();
+                Vector2 position = new Vector2(mouse.X, mouse.Y);
+                Vector2 delta = new Vector2(0, mouse.Y - LastMouseState.Y);
+                if (mouse.LeftButton == ButtonState.Pressed && LastMouseState.LeftButton == ButtonState.Pressed && delta.Y != 0
+                    && (TouchPanel.EnabledGestures & GestureType.VerticalDrag) != 0)
+                {
+                    mouseDragged = true;
+                    Gestures.Add(new GestureSample(GestureType.VerticalDrag, System.TimeSpan.Zero, position, Vector2.Zero, delta, Vector2.Zero));
+                }
+                else if (mouse.LeftButton == ButtonState.Released && LastMouseState.LeftButton == ButtonState.Pressed)
+                {
+                    if (!mouseDragged && (TouchPanel.EnabledGestures & GestureType.Tap) != 0)
+                        Gestures.Add(new GestureSample(GestureType.Tap, System.TimeSpan.Zero, position, Vector2.Zero, Vector2.Zero, Vector2.Zero));
+                    mouseDragged = false;
+                }
+                LastMouseState = mouse;
             }
         }
         internal bool IsNewKeyPress(Keys key, PlayerIndex? controllingPlayer, out PlayerIndex playerIndex)

@@ -150,7 +150,9 @@ namespace AlsaNor {
 
             MenuEntries.Insert(1, adMenuItem);
 
-            MenuEntries[1].Layout = AlsaNor.bottomPanel;
+            // Its hit area is where its button is drawn: the whole bottom strip would also take
+            // the taps meant for Back and the down arrow.
+            MenuEntries[1].Layout = downbuttonPosition;
 
 
             MenuEntry scrollUpItem = new MenuEntry(v.bpr(5538));

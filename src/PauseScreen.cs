@@ -160,7 +160,7 @@ namespace AlsaNor
             AlsaNor.CurrentGame = Games.None;
             AlsaNor.isGameRunning = false;
             AlsaNor.gameUserComponent.HidePanels();
-            AlsaNor.gameManager.gj = 0;
+            AlsaNor.gameManager.phase = 0;
             AlsaNor.gameManager.ReturnToMainMenu(sender, e);
             if (AlsaNor.IsTiltEnabled())
                 AlsaNor.SetTilt(true);

@@ -121,10 +121,12 @@ namespace AlsaNor {
 
       /// <summary>
       /// The seat the hand is dealt from becomes the small blind; MoveBlinds then moves it on past
-      /// seats that cannot play, and StartHand hands it back to GameManager as the dealer.
+      /// seats that cannot play, and StartHand hands it back to GameManager as the dealer. Every
+      /// seat starts the hand in it, and StartGame drops those that cannot cover the blind.
       /// </summary>
       internal void SetDealerPosition( int seat ) {
          smallBlindSeat = seat ;
+         for( int i = 0 ; i < seatCount ; i++ ) inHand[i] = true ;
       }
 
       internal int AcknowledgeGameOver() {
@@ -581,10 +583,11 @@ namespace AlsaNor {
             if( players[seat].turnDone && ( action == 2 || action == 26 || action == 27 || action == 28 ) ) {
                foldedSeat = seat ;
                if( AlsaNor.CurrentGame == Games.CrazyPineapple ) markedSeat = seat ;
-               // On this exit count is not raised, so the next call goes on from the seat after
-               // the one that acted.
+               // The round goes on in PlayCallTurn from the seat after the one that acted, and
+               // count starts over, as on the other exits, for CollectBets to visit every seat.
                seat = seat + 1 ;
                if( seat >= seatCount ) seat = AlsaNor.initialPlayerIndex ;
+               count = 0 ;
                return 2 ;
             }
          }
@@ -798,6 +801,7 @@ namespace AlsaNor {
 
          if( count >= seatCount - 1 ) {
             needsAction = ( currentBet == smallBet * 2 ) ? 0 : 1 ;
+            count = 0 ;
             return 1 ;
          }
 

@@ -349,15 +349,15 @@ namespace AlsaNor
                             // else is too. Otherwise WAIT_FOR_USER passes straight through.
                             if (AlsaNor.playerActive[AlsaNor.humanSeat] && activeCount > 1)
                             {
-                                AlsaNor.waitingForUser = true;
+                                AlsaNor.awaitingaction = true;
                             }
                             setWaitingTimeInSeconds = AlsaNor.stepDelay;
                             funcSwitch++;
                             break;
                         case GS.WAIT_FOR_USER:
-                            // The step stays here until something else clears waitingForUser. Any
+                            // The step stays here until the user's Confirm clears awaitingaction. Any
                             // wait time spent here has already been used up.
-                            if (AlsaNor.waitingForUser) break;
+                            if (AlsaNor.awaitingaction) break;
                             funcSwitch++;
                             break;
                         case GS.RESET_TURN:
@@ -388,10 +388,10 @@ namespace AlsaNor
                             // are shown.
                             players[AlsaNor.humanSeat].ShowCards();
                             AlsaNor.handInProgress = false;
-                            AlsaNor.quitButton.Visible = true;
-                            ((GameComponent)AlsaNor.quitButton).Enabled = true;
-                            AlsaNor.playAgainButton.Visible = true;
-                            ((GameComponent)AlsaNor.playAgainButton).Enabled = true;
+                            AlsaNor.gameUserComponent.b_leave.Visible = true;
+                            ((GameComponent)AlsaNor.gameUserComponent.b_leave).Enabled = true;
+                            AlsaNor.DealButton.Visible = true;
+                            ((GameComponent)AlsaNor.DealButton).Enabled = true;
                             // The response is cleared so that PROMPT_WINNER only reacts to a
                             // choice made after the buttons appear.
                             AlsaNor.GameResponeByPlayer = Responses.None;
@@ -413,8 +413,10 @@ namespace AlsaNor
                             if (AlsaNor.GameResponeByPlayer == Responses.Allow)
                             {
                                 AlsaNor.gameManager.SaveGame();
-                                AlsaNor.gameManager.bsd.Reset();
-                                AlsaNor.gameManager.StartNewHand();
+                                AlsaNor.gameManager.ResetTable();
+                                // The next hand is dealt by the starter of the game being played.
+                                if (rule == Games.Omaha) AlsaNor.gameManager.iu();
+                                else AlsaNor.gameManager.StartNewHand();
                             }
                             break;
                     }

@@ -34,9 +34,9 @@ namespace AlsaNor
                 || (HandCount >= 4 && (AlsaNor.CurrentGame == Games.SevenCardStud
                     || AlsaNor.CurrentGame == Games.NL_5CardStud)))
             {
-                if (AlsaNor.gameManager.IsRuleEnabled(RULES.BurnCards))
+                if (AlsaNor.gameManager.IsRuleEnabled(RULES.Blinds))
                 {
-                    // With burn cards on, the blind-bet phase starts at seat 1 from the dealer
+                    // With blinds on, the blind-bet phase starts at seat 1 from the dealer
                     // when more than two others are at the table, or at seat 0 when exactly two
                     // are.
                     if ((player.GetStage() == 1 && AlsaNor.PlayerCount - 1 > 2)
