@@ -26,6 +26,7 @@ namespace AlsaNor.Tests
             // The asset lists are read through Game.Activity, which the activity sets in OnCreate.
             Game.Activity ??= new AndroidGameActivity();
             AlsaNor.CurrentGame = Games.None;
+            AlsaNor.PlayerCount = 6;
             AlsaNor.isGameRunning = false;
             AlsaNor.isPauseScreenActive = false;
             AlsaNor.popupShowing = false;

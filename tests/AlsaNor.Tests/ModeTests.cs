@@ -4,14 +4,8 @@ using Xunit;
 
 namespace AlsaNor.Tests
 {
-    public class ModeTests : IDisposable
+    public class ModeTests
     {
-        /// <summary>
-        /// The game manager takes its seats from PlayerCount when a game is created: Heads Up
-        /// leaves it at 3, so the next test's game gets the full table again.
-        /// </summary>
-        public void Dispose() => AlsaNor.PlayerCount = 6;
-
         /// <summary>
         /// Each game mode's main menu entry, tapped, deals its game: the engine's variant, the
         /// hole cards it deals to each seat the mode uses (the user at seat 3 included) and the
