@@ -139,6 +139,9 @@ namespace AlsaNor
             // fonts, and all of these components are then set up by base.Initialize.
             gameManager.io();
             gameManager.jg();
+            // The card-select buttons lie over the user's cards, one card in size.
+            actionwidth = de;
+            actionheight = df;
             AudioManager.PlayMusic();
             gameUserComponent = new GameUserComponent(this);
             Components.Add(gameUserComponent);

@@ -404,7 +404,8 @@ namespace AlsaNor
 
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = v.bpr(11658);
-                off.Position = new Rectangle(AlsaNor.ScreenBounds.Left + 10, AlsaNor.ScreenBounds.Bottom - confirmheight, offwidth2, confirmheight);
+                // Beside the leave button, which shows with it after a hand's results.
+                off.Position = new Rectangle(AlsaNor.ScreenBounds.Left + 10 + offwidth2, AlsaNor.ScreenBounds.Bottom - confirmheight, offwidth2, confirmheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
@@ -857,8 +858,7 @@ namespace AlsaNor
                     break;
             }
 
-            // Refused too once the game has stopped: Confirm lies under the leave button, whose
-            // click in the same frame stops the game (StopGame drops the poker manager).
+            // Refused too once the game has stopped (StopGame drops the poker manager).
             if (AlsaNor.busy || AlsaNor.gameManager.Poker == null)
             {
                 if (soundOn)
