@@ -93,7 +93,7 @@ namespace AlsaNor
         // GameUserComponent: the tint of its action/dialog panels and of its menu buttons (Button.Skin).
         internal static Color actionskin = Color.White, menuskin = Color.White;
 
-        // The activity label marks the free edition: no rewarded video has been watched.
+        // No rewarded video has been watched; only a test sets this.
         private static bool rewarded;
 
         private readonly GraphicsDeviceManager graphics;
@@ -234,6 +234,10 @@ namespace AlsaNor
             AdProvider?.SetVisibleAd(visible);
         }
 
+        /// <summary>
+        /// The activity label marks the free edition, so the full version's entries stay behind
+        /// their dialog.
+        /// </summary>
         internal static bool IsFree()
         {
             return true;
@@ -249,6 +253,10 @@ namespace AlsaNor
             rewarded = value;
         }
 
+        /// <summary>
+        /// Tilt steering needs the device's accelerometer; there is none here and no setting
+        /// turns it on.
+        /// </summary>
         internal static bool IsTiltEnabled()
         {
             return false;
@@ -258,15 +266,26 @@ namespace AlsaNor
         {
         }
 
+        /// <summary>
+        /// The vibration setting is the vibration flag the options screen switches; there is no
+        /// vibrator here to hand it to.
+        /// </summary>
         internal static void SetVibrationManager(bool enabled)
         {
+            vibration = enabled;
         }
 
+        /// <summary>
+        /// Cards keep their colour codes unless the Cowboy mode's alternate suits remap them.
+        /// </summary>
         internal static bool KeepOriginalColors()
         {
             return false;
         }
 
+        /// <summary>
+        /// The program deals shuffled decks; the test-mode deal is not switched on.
+        /// </summary>
         internal static bool isTestMode()
         {
             return false;
@@ -289,6 +308,8 @@ namespace AlsaNor
 
         /// <summary>
         /// The full table: seats 1, 2, 4 and 5 against the user at seat 3, blinds, limit betting.
+        /// Challenge, Tournament, Practice and Sit and Go play this table too: the code gives them
+        /// nothing of their own.
         /// </summary>
         internal static void StartTexasHoldem()
         {
@@ -307,8 +328,7 @@ namespace AlsaNor
 
         internal static void StartChallenge()
         {
-            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
-            gameManager.StartNewHand();
+            StartTexasHoldem();
         }
 
         /// <summary>
@@ -322,20 +342,17 @@ namespace AlsaNor
 
         internal static void StartTournament()
         {
-            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
-            gameManager.StartNewHand();
+            StartTexasHoldem();
         }
 
         internal static void StartPractice()
         {
-            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
-            gameManager.StartNewHand();
+            StartTexasHoldem();
         }
 
         internal static void StartSitAndGo()
         {
-            StartTable(Games.TexasHoldem, 1, 2, 3, 4, 5);
-            gameManager.StartNewHand();
+            StartTexasHoldem();
         }
 
         internal static void StartTutorial()
