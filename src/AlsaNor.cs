@@ -30,7 +30,7 @@ namespace AlsaNor
         // The game being played.
         internal static Games CurrentGame;
         internal static Games previousgame;
-        internal static GameModes CurrentGameMode;
+        internal static GameModes CurrentGameMode = GameModes.GAME_AI;
 
         // Seats.
         internal static int humanSeat = 3;

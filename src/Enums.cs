@@ -184,11 +184,9 @@ namespace AlsaNor
 
     internal enum GameModes
     {
+        GAME_TCPCLIENT = 0,
+        GAME_AI = 1,
         Cowboy,
-        GAME_AI,
-        GAME_TCPCLIENT,
-        Mode1,
-        Single,
         ignition,
     }
 

@@ -486,10 +486,10 @@ namespace AlsaNor
             b_menu.Enabled = true;
 
             // The hint button is hidden while any choice dialog is open. Otherwise it is shown
-            // only in Mode1 and only while the leave button is hidden.
+            // only in the game against the AI and only while the leave button is hidden.
             if (!(dialogBOpen || dialogCOpen || dialogAOpen || dialogAltOpen))
             {
-                if (AlsaNor.CurrentGameMode == GameModes.Mode1 && !b_leave.Visible)
+                if (AlsaNor.CurrentGameMode == GameModes.GAME_AI && !b_leave.Visible)
                 {
                     b_hint.Visible = true;
                     b_hint.Enabled = true;
@@ -545,7 +545,7 @@ namespace AlsaNor
                 panels[KeyConfirm].Enabled = true;
                 panels[KeyConfirm].Visible = true;
 
-                if (AlsaNor.CurrentGameMode == GameModes.Mode1)
+                if (AlsaNor.CurrentGameMode == GameModes.GAME_AI)
                 {
                     b_hint.Visible = true;
                     b_hint.Enabled = true;

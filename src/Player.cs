@@ -365,9 +365,9 @@ namespace AlsaNor
             if (AlsaNor.CurrentGame == (Games)35) {
                 return;
             }
-            // Outside game mode 1, or before any card is held, the bet view gets a null label and
-            // no hints are produced.
-            if (AlsaNor.CurrentGameMode != (GameModes)1 || GetCardCount() <= 0) {
+            // Outside the game against the AI, or before any card is held, the bet view gets a null
+            // label and no hints are produced.
+            if (AlsaNor.CurrentGameMode != GameModes.GAME_AI || GetCardCount() <= 0) {
                 betComponent.ClassSetup(this, betDisplay, handText);
                 return;
             }

@@ -1233,7 +1233,7 @@ namespace AlsaNor {
          for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ ) {
             players[other].OnFold( seat ) ;
             // When humanSeat folds in Single mode with ei set, every seat's cards are shown.
-            if( seat == AlsaNor.humanSeat && AlsaNor.ei && AlsaNor.CurrentGameMode == GameModes.Single )
+            if( seat == AlsaNor.humanSeat && AlsaNor.ei && AlsaNor.CurrentGameMode == GameModes.GAME_AI )
                players[other].ShowCards() ;
          }
 
