@@ -77,14 +77,13 @@ namespace AlsaNor
 
         // Flags and counters, under the single names the code reads.
         internal static bool cr, ei, eq, er, es, ep, eu, eh;
-        internal static int GPWaitInteract, textDuration, stepDelay, focusX, focusY, communityCardSlot;
+        internal static int GPWaitInteract, textDuration, stepDelay, focusX, focusY;
         internal static int offsetPlayer, offsetPlayer2, highestCombination, numberOfCombinations, screenstate;
         internal static bool fastMode, showQuotes, showPlayerTexts, playFortune, isInputEnabled, isMenu, mouseinput;
         internal static bool awaitingaction, actionchosen, passed, handInProgress, skipWaiting, resultsShown;
         internal static bool PlayersLocked, colorenabled, tabletlayout, keepalive, ffa, grandFinalSet, AlternateSuits;
         internal static bool quietmode, soundOn, silent, busy;
         internal static float actionwidth, actionheight;
-        internal static string[] ImageNames = new string[6];
 
         // Added by the area helpers: statics that a single file reads under one name.
         // TexasHold: the cards handed out one per seat (deck).

@@ -78,7 +78,7 @@ namespace AlsaNor {
 
         internal static void PlaySound (string caName) {
             // Only primary sounds honour the sound setting. PlaySecondarySound skips this check.
-            if (AlsaNor.gameManager.IsRuleEnabled(RULES.SOUNDON) == false) return;
+            if (IsMuted ()) return;
             // When the game does not control the media player, no sound effects play at all.
             if (MediaPlayer.GameHasControl == false) return;
             try {

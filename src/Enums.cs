@@ -25,12 +25,6 @@ namespace AlsaNor
         DoubleBoard = 110,
         FREEZEOUT = 113,
         FiveCardDraw = 114,
-        GS_NONE = 115,
-        Game1 = 116,
-        Game6 = 117,
-        Game7 = 118,
-        Game8 = 119,
-        Game9 = 120,
         Game_Blackjack = 121,
         Game_Bonus_Poker = 122,
         Game_Draw_Poker = 123,
@@ -54,7 +48,6 @@ namespace AlsaNor
         STUDHORSE = 151,
         SevenCardStud = 152,
         SevenStudHiLo = 154,
-        ShortDeck = 155,
         SitAndGo = 156,
         TAHOE = 157,
         TEXAS_HOLDEM_BONUS = 159,
@@ -66,7 +59,6 @@ namespace AlsaNor
         Tutorial = 165,
         ULTIMATE_TEXAS_HOLDEM = 166,
         _SpadeFive = 167,
-        am = 168,
     }
 
     internal enum GS

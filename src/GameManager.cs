@@ -1490,8 +1490,6 @@ namespace AlsaNor
         /// </summary>
         internal int io(RANK_INFO first, RANK_INFO second, bool resolveTie)
         {
-            // Short Deck hands are compared like all the others: returning 0 here for Short Deck
-            // made every comparison a tie.
             if (first.aot < second.aot)
             {
                 return 1;

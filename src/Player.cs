@@ -694,7 +694,7 @@ namespace AlsaNor
                 return;
             }
             // Table column from the dealt-card count minus the variant's offset (5, 6 or 7). It
-            // must stay within the bounds of the awc table.
+            // must stay within the bounds of the valueTable table.
             int column = 0;
             switch (AlsaNor.CurrentGame) {
             case Games.TexasHoldem:
@@ -712,7 +712,7 @@ namespace AlsaNor
                 break;
             }
             if (totalOuts > 0 && cardsSeen < fullHand) {
-                // Capped at 22 so that totalOuts - 1 stays within the 0..21 row range of awc. The
+                // Capped at 22 so that totalOuts - 1 stays within the 0..21 row range of valueTable. The
                 // branch only runs when totalOuts is above 0, so the row index never goes below 0.
                 if (totalOuts > 22) {
                     totalOuts = 22;
@@ -1137,7 +1137,7 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Rank 0 resets the board in each active combination with aws(). A non-zero rank adds the
+        /// Rank 0 resets the board in each active combination with End(). A non-zero rank adds the
         /// card, and in games 6 to 9 it also decrements AlsaNor.dw.
         /// </summary>
         internal virtual void UpdateCommunityCard(int rank, int suit) {

@@ -1,7 +1,5 @@
-using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
 
 namespace AlsaNor.Tests
@@ -13,9 +11,7 @@ namespace AlsaNor.Tests
         /// <summary>Hands the top screen one frame of input: a tap at (x, y), as the touch panel would.</summary>
         private static void Tap(int x, int y)
         {
-            var input = new InputState();
-            input.Gestures.Add(new GestureSample(GestureType.Tap, TimeSpan.Zero, new Vector2(x, y), Vector2.Zero, Vector2.Zero, Vector2.Zero));
-            Top.HandleInput(input);
+            SoundTests.Tap(x, y);
         }
 
         /// <summary>Hands the top screen one frame in which this gamepad button or key went down.</summary>

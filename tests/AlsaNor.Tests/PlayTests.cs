@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
 
 namespace AlsaNor.Tests
@@ -20,9 +19,7 @@ namespace AlsaNor.Tests
             // created: the full table, whatever an earlier test's players screen left there.
             AlsaNor.PlayerCount = 6;
             var game = GameRun.Start();
-            var input = new InputState();
-            input.Gestures.Add(new GestureSample(GestureType.Tap, TimeSpan.Zero, new Vector2(x, y), Vector2.Zero, Vector2.Zero, Vector2.Zero));
-            AlsaNor.screenManager.GetScreens()[^1].HandleInput(input);
+            SoundTests.Tap(x, y);
             return game;
         }
 
