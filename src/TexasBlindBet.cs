@@ -109,6 +109,7 @@ namespace AlsaNor
                         TexasHoldBet bet = new TexasHoldBet(ref klPOKERMAN, ref player, betRound) { iPressedAButton = false };
                         return bet;
                     }
+                case 2:
                 case 5:
                 case 26:
                 case 27:

@@ -192,7 +192,7 @@ namespace AlsaNor
                             {
                                 // With two active players the small blind seat takes the turn, and
                                 // timer keeps the current player. Otherwise timer keeps the small
-                                // blind seat and the big blind seat takes the turn.
+                                // blind seat and the seat after the big blind takes the turn.
                                 if (activeCount == 2)
                                 {
                                     AlsaNor.currentPlayerIndex = smallBlindSeat;
@@ -201,7 +201,7 @@ namespace AlsaNor
                                 else
                                 {
                                     timer = smallBlindSeat;
-                                    AlsaNor.currentPlayerIndex = bigBlindSeat;
+                                    AlsaNor.currentPlayerIndex = firstActSeat;
                                 }
                                 // The pot starts at two blind amounts. With a blind amount of 10
                                 // it opens at 20.
@@ -329,8 +329,10 @@ namespace AlsaNor
                             }
                             break;
                         case GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT:
+                            // The seat is left on the table's first seat, where RevealNext starts, so that
+                            // every seat's state moves on to the next street.
                             if (activeCount < 2) SkipToEnd();
-                            else funcSwitch += CollectBets(1, ref AlsaNor.currentPlayerIndex, ref counter, firstActSeat);
+                            else funcSwitch += CollectBets(1, ref AlsaNor.currentPlayerIndex, ref counter, AlsaNor.initialPlayerIndex);
                             break;
                         case GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT:
                             if (activeCount < 2) SkipToEnd();

@@ -81,12 +81,13 @@ namespace AlsaNor
             }
 
             // a raise of nothing is just a call
-            if ((ld == 5 || ld == 26 || ld == 27 || ld == 28) && lastBet == to_call || player.flagged)
+            if ((ld == 5 || ld == 26 || ld == 27 || ld == 28) && (lastBet == to_call || player.flagged))
             {
                 // Any raise code whose amount equals to_call is rewritten to 4 so it is applied as
                 // a call and does not use up one of the maxRaises raises; player.flagged forces the same
-                // conversion once and is then cleared.
+                // conversion of a raise once, to a call of the amount owed, and is then cleared.
                 ld = 4;
+                lastBet = to_call;
                 player.flagged = false;
             }
 

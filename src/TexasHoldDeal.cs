@@ -23,16 +23,15 @@ namespace AlsaNor
             TexasHoldBet xTexasHoldBet;
             TexasHoldOpen xTexasHoldOpen;
             // Each check adds one to the count. The state only moves on once the count reaches the
-            // number needed for the current game: 2 for Texas Hold'em, 3 for 5-card draw and the Omaha
-            // games, and 4 for the stud games.
+            // number needed for the current game: 2 for Texas Hold'em, 3 for 5-card draw, and 4 for
+            // Omaha, whose four hole cards are all dealt before its betting starts, and the stud games.
             HandCount++;
             // In any other game the count never reaches a threshold, so Check keeps returning
             // this.
             if ((HandCount >= 2 && AlsaNor.CurrentGame == Games.TexasHoldem)
-                || (HandCount >= 3 && (AlsaNor.CurrentGame == Games.FiveCardDraw
-                    || AlsaNor.CurrentGame == Games.Omaha))
+                || (HandCount >= 3 && AlsaNor.CurrentGame == Games.FiveCardDraw)
                 || (HandCount >= 4 && (AlsaNor.CurrentGame == Games.SevenCardStud
-                    || AlsaNor.CurrentGame == Games.NL_5CardStud)))
+                    || AlsaNor.CurrentGame == Games.NL_5CardStud || AlsaNor.CurrentGame == Games.Omaha)))
             {
                 if (AlsaNor.gameManager.IsRuleEnabled(RULES.Blinds))
                 {

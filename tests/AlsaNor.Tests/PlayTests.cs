@@ -103,6 +103,35 @@ namespace AlsaNor.Tests
             Assert.IsType<MainMenuScreen>(AlsaNor.screenManager.GetScreens()[^1]);
         }
 
+        /// <summary>
+        /// Texas Hold'em (main menu entry 0) and Omaha (entry 3): the user at seat 3, after the big
+        /// blind at seat 2, is asked first and raises; every seat still in has matched the raise
+        /// or folded when the bets are collected for the flop.
+        /// </summary>
+        [Theory]
+        [InlineData(400, 60)]
+        [InlineData(28, 188)]
+        public void BeforeTheFlopTheSeatAfterTheBigBlindActsFirstAndEverySeatStillInMatchesTheRaise(int x, int y)
+        {
+            var game = StartFromMenu(x, y);
+            Player[] players = AlsaNor.gameManager.Poker.GetPlayers();
+            RunTo(game, () => players.Take(6).Any(player => player.isTurnActive));
+            Assert.Equal(20, players[2].GetRoundBet());
+            Assert.True(players[AlsaNor.humanSeat].isTurnActive);
+
+            AlsaNor.RaiseButton.PressAction();
+            GameRun.Frames(game, 1);
+            // A raise made after the user's is called.
+            RunTo(game, () =>
+            {
+                if (players[AlsaNor.humanSeat].isTurnActive) AlsaNor.CallButton.PressAction();
+                return Step() == GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT;
+            });
+            int[] seats = Enumerable.Range(0, 6).Where(seat => AlsaNor.playerActive[seat]).ToArray();
+            Assert.True(AlsaNor.gameManager.Poker.GetCurrentBet() > 20);
+            Assert.All(seats, seat => Assert.Equal(AlsaNor.gameManager.Poker.GetCurrentBet(), players[seat].GetRoundBet()));
+        }
+
         [Fact]
         public void BlindsCallsRaisesAndFoldsMoveTheChipsTheRulesSay()
         {
