@@ -57,7 +57,6 @@ namespace AlsaNor
         internal static bool popupShowing;
         internal static string adviceText = "";
         internal static List<string> GeneralTips = new List<string>();
-        internal static List<string> Possibilities = new List<string>();
         internal static List<string> History = new List<string>();
 
         // Geometry, for the 800x480 base screen.

@@ -30,7 +30,7 @@ namespace AlsaNor
         };
 
         /// <summary>
-        /// Rebuilds AlsaNor.Possibilities in a fixed order: the general tips first, then the
+        /// Rebuilds AlsaNor.DialogText in a fixed order: the general tips first, then the
         /// situation, then at most one tip per matching check for the stage given by ID. IDs other
         /// than 2, 5, 6 and 7 add nothing past the situation.
         /// </summary>
@@ -38,14 +38,14 @@ namespace AlsaNor
         {
             // Clearing first keeps tips from an earlier call from piling up, since every call
             // appends to the same shared list.
-            AlsaNor.Possibilities.Clear();
+            AlsaNor.DialogText.Clear();
             for (int i = 0; i < AlsaNor.GeneralTips.Count; i++)
-                AlsaNor.Possibilities.Insert(i, AlsaNor.GeneralTips[i]);
+                AlsaNor.DialogText.Insert(i, AlsaNor.GeneralTips[i]);
             // With no situation the list holds only the general tips, and no stage tip is added,
             // whatever the ID.
             if (AlsaNor.adviceText == null)
                 return;
-            AlsaNor.Possibilities.Add(AlsaNor.adviceText);
+            AlsaNor.DialogText.Add(AlsaNor.adviceText);
 
             // Any exception thrown while picking a stage tip is swallowed, so the general tips and
             // the situation stay in the list and only the stage tip is lost.
@@ -63,24 +63,24 @@ namespace AlsaNor
                             switch (random.Next(0, 3))
                             {
                                 case 0:
-                                    AlsaNor.Possibilities.Add(Hints[58]);
+                                    AlsaNor.DialogText.Add(Hints[58]);
                                     break;
                                 case 1:
-                                    AlsaNor.Possibilities.Add(Hints[61]);
+                                    AlsaNor.DialogText.Add(Hints[61]);
                                     break;
                                 case 2:
-                                    AlsaNor.Possibilities.Add(Hints[61]);
+                                    AlsaNor.DialogText.Add(Hints[61]);
                                     break;
                             }
                         }
                         else if (AlsaNor.adviceText.Contains(v.bpr(0x40)))
-                            AlsaNor.Possibilities.Add(Hints[62]);
+                            AlsaNor.DialogText.Add(Hints[62]);
                         else if (AlsaNor.adviceText.Contains(v.bpr(0x53)))
-                            AlsaNor.Possibilities.Add(Hints[63]);
+                            AlsaNor.DialogText.Add(Hints[63]);
                         else if (AlsaNor.adviceText.Contains(v.bpr(0x58)))
-                            AlsaNor.Possibilities.Add(Hints[64]);
+                            AlsaNor.DialogText.Add(Hints[64]);
                         else if (AlsaNor.adviceText.Contains(v.bpr(0x6e)))
-                            AlsaNor.Possibilities.Add(Hints[57]);
+                            AlsaNor.DialogText.Add(Hints[57]);
                         else
                         {
                             // Fallback when none of the named checks match: one of three phrasings
@@ -88,13 +88,13 @@ namespace AlsaNor
                             switch (random.Next(0, 3))
                             {
                                 case 0:
-                                    AlsaNor.Possibilities.Add(Hints[58]);
+                                    AlsaNor.DialogText.Add(Hints[58]);
                                     break;
                                 case 1:
-                                    AlsaNor.Possibilities.Add(Hints[59]);
+                                    AlsaNor.DialogText.Add(Hints[59]);
                                     break;
                                 case 2:
-                                    AlsaNor.Possibilities.Add(Hints[60]);
+                                    AlsaNor.DialogText.Add(Hints[60]);
                                     break;
                             }
                         }
@@ -108,10 +108,10 @@ namespace AlsaNor
                             {
                                 case 0:
                                 case 1:
-                                    AlsaNor.Possibilities.Add(Hints[65]);
+                                    AlsaNor.DialogText.Add(Hints[65]);
                                     break;
                                 case 2:
-                                    AlsaNor.Possibilities.Add(Hints[66]);
+                                    AlsaNor.DialogText.Add(Hints[66]);
                                     break;
                             }
                         }
@@ -125,30 +125,30 @@ namespace AlsaNor
                             {
                                 case 0:
                                 case 1:
-                                    AlsaNor.Possibilities.Add(Hints[67]);
+                                    AlsaNor.DialogText.Add(Hints[67]);
                                     break;
                                 case 2:
-                                    AlsaNor.Possibilities.Add(Hints[68]);
+                                    AlsaNor.DialogText.Add(Hints[68]);
                                     break;
                             }
                         }
                         // This check is separate from the one above, so stage 6 can add two tips
                         // when the situation matches both.
                         if (AlsaNor.adviceText.Contains(v.bpr(0x58)))
-                            AlsaNor.Possibilities.Add(Hints[70]);
+                            AlsaNor.DialogText.Add(Hints[70]);
                         break;
                     // In stage 7 only the first matching check adds a tip, and there is no random
                     // choice.
                     case 7:
                         if (AlsaNor.adviceText.Contains(v.bpr(0x47)))
                         {
-                            AlsaNor.Possibilities.Add(Hints[72]);
+                            AlsaNor.DialogText.Add(Hints[72]);
                         } else if (AlsaNor.adviceText.Contains(v.bpr(0x6a)))
                         {
-                            AlsaNor.Possibilities.Add(Hints[71]);
+                            AlsaNor.DialogText.Add(Hints[71]);
                         } else if (AlsaNor.adviceText.Contains(v.bpr(0x74)))
                         {
-                            AlsaNor.Possibilities.Add(Hints[73]);
+                            AlsaNor.DialogText.Add(Hints[73]);
                         }
                         break;
                 }

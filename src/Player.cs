@@ -343,8 +343,8 @@ namespace AlsaNor
 
         /// <summary>
         /// Builds this seat's hand label and sends it to the bet display. For the seat in
-        /// AlsaNor.humanSeat it also appends hint lines to AlsaNor.GeneralTips. The list is cleared first, so hints
-        /// from an earlier call never pile up.
+        /// AlsaNor.humanSeat it also appends hint lines to AlsaNor.GeneralTips, cleared first so hints
+        /// from an earlier call never pile up; the other seats leave the list alone.
         /// </summary>
         internal void DescribeHand() {
             bool firstMarked = false;
@@ -360,7 +360,9 @@ namespace AlsaNor
             int fullHand = 7;
             string handText = null;
             string oddsText = null;
-            AlsaNor.GeneralTips.Clear();
+            if (seat == AlsaNor.humanSeat) {
+                AlsaNor.GeneralTips.Clear();
+            }
             playerComponent.Init(this, playerDisplay, 0);
             if (AlsaNor.CurrentGame == (Games)35) {
                 return;

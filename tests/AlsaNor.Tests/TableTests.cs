@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Xunit;
@@ -104,6 +105,24 @@ namespace AlsaNor.Tests
                 // The flag is static: the next game must not start paused.
                 AlsaNor.isPauseScreenActive = false;
             }
+        }
+
+        [Fact]
+        public void AfterAFoldTheHintButtonOpensTheBoxWithTheTipsAndTheAdvice()
+        {
+            var game = StartAtTheUsersTurn();
+            AlsaNor.FoldButton.PressAction();
+            // Half a second for the user to reach the button while the other seats play on.
+            GameRun.Frames(game, 30);
+            Button hint = AlsaNor.gameUserComponent.b_hint;
+            Assert.True(hint.Visible);
+
+            hint.PressAction();
+            GameRun.Frames(game, 1);
+            // The box's lines: the user's hand's general tips, then the advice (a stage tip may follow).
+            Assert.IsType<MessageBoxScreenYes>(AlsaNor.screenManager.GetScreens()[^1]);
+            Assert.NotEmpty(AlsaNor.GeneralTips);
+            Assert.Equal(AlsaNor.GeneralTips.Append(AlsaNor.adviceText), AlsaNor.DialogText.Take(AlsaNor.GeneralTips.Count + 1));
         }
 
         /// <summary>
