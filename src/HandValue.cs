@@ -19,6 +19,20 @@ namespace AlsaNor
         private Card thirdCard;
         private Card fourthCard;
         private int cardsPlaced;
+        /// <summary>
+        /// Fills valueTable: row outs - 1 holds the chance of hitting one of that many outs with
+        /// two cards to come after the flop (column 0, 47 unseen cards) or one after the turn
+        /// (column 1, 46 unseen); none come after the river, so column 2 stays 0.
+        /// </summary>
+        internal HandValue()
+        {
+            int unseen = 52 - 2 - 3;
+            for (int outs = 1; outs <= 22; outs++)
+            {
+                valueTable[outs - 1, 0] = 1D - (double)(unseen - outs) * (unseen - outs - 1) / (unseen * (unseen - 1));
+                valueTable[outs - 1, 1] = (double)outs / (unseen - 1);
+            }
+        }
         internal void Begin()
         { }
         internal void Activate()

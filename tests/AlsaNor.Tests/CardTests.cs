@@ -141,6 +141,18 @@ namespace AlsaNor.Tests
         }
 
         [Fact]
+        public void TheChanceOfHittingTheOutsWeighsTheCardsStillToCome()
+        {
+            // Player reads row outs - 1; column 0 after the flop (two to come), 1 after the turn, 2 after the river.
+            double[,] chance = new HandValue().valueTable;
+            Assert.Equal(0.35, chance[8, 0], 2);
+            Assert.Equal(0.196, chance[8, 1], 3);
+            Assert.Equal(0.165, chance[3, 0], 3);
+            Assert.Equal(0.087, chance[3, 1], 3);
+            Assert.Equal(0, chance[8, 2]);
+        }
+
+        [Fact]
         public void GetHoleCardGivesEachOfFourHoleCards()
         {
             // Omaha's four hole cards, read back by PokerManager.SetCardState.
