@@ -299,6 +299,8 @@ namespace AlsaNor
             offsets[2] = offsets[4] = offsets[8] = offsets[10] = (int)(14f * AlsaNor.screenScaleFactorX);
             offsets[3] = offsets[9] = (int)(18f * AlsaNor.screenScaleFactorX);
             offsets[12] = offsets[13] = (int)(18f * AlsaNor.screenScaleFactorX);
+            // The user's cards lie a card's width and 4 apart, each under its card-select button.
+            offsets[AlsaNor.humanSeat] = (int)(AlsaNor.de * AlsaNor.screenScaleFactorX) + 4;
 
             base.LoadContent();
             #endregion

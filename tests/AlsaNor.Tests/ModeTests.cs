@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
 
 namespace AlsaNor.Tests
@@ -50,6 +52,65 @@ namespace AlsaNor.Tests
             }
             Assert.Equal(GS.SET_BLIND_COUNTERS, PlayTests.Step());
             Assert.All(new[] { 1, 2, 4, 5 }, seat => Assert.Equal(4, AlsaNor.gameManager.Poker.GetPlayers()[seat].GetCardCount()));
+        }
+
+        /// <summary>
+        /// At the river of an Omaha hand a tap on the centre of each of the user's four cards, as
+        /// the deal drawer places and sizes it, picks that card (and a second tap lets it go); two
+        /// picked cards are confirmed.
+        /// </summary>
+        [Fact]
+        public void AtOmahasRiverATapOnEachOfTheUsersCardsPicksThatCard()
+        {
+            var game = PlayTests.StartFromMenu(28, 188);
+            Player user = AlsaNor.gameManager.Poker.GetPlayers()[AlsaNor.humanSeat];
+            for (int frame = 0; frame < 1000 && !(PlayTests.Step() == GS.WAIT_FOR_USER && AlsaNor.awaitingaction); frame++)
+            {
+                // The user's betting turns: call what is owed, or check.
+                if (user.isTurnActive)
+                {
+                    (AlsaNor.CallButton.Visible ? AlsaNor.CallButton : AlsaNor.CheckButton).PressAction();
+                }
+                GameRun.Frames(game, 1);
+            }
+            Assert.Equal(GS.WAIT_FOR_USER, PlayTests.Step());
+            Assert.True(AlsaNor.awaitingaction);
+
+            PokerManager poker = AlsaNor.gameManager.Poker;
+            float scale = (float)GameDealComponent.rotations[AlsaNor.humanSeat];
+            var centres = new Vector2[4];
+            for (int card = 0; card < 4; card++)
+            {
+                int x = AlsaNor.gameManager.gb[AlsaNor.humanSeat].BufferX, y = AlsaNor.gameManager.gb[AlsaNor.humanSeat].BufferY;
+                float rotation = 0f;
+                GameDealComponent.Convert(AlsaNor.humanSeat, card, ref x, ref y, ref rotation);
+                int rank = 0, suit = 0, flags = 0;
+                poker.GetCard(AlsaNor.humanSeat, card).GetCardProperties(ref rank, ref suit, ref flags);
+                var face = AlsaNor.gameManager.hw[GameDealComponent.ConvertToString(suit, rank)];
+                centres[card] = new Vector2(x + face.Width * scale / 2, y + face.Height * scale / 2);
+
+                Tap(game, centres[card]);
+                Assert.Equal(1, poker.CountFlaggedCards(AlsaNor.humanSeat));
+                Assert.True((poker.GetCardFlags(AlsaNor.humanSeat, card) & 8) > 0);
+                Tap(game, centres[card]);
+                Assert.Equal(0, poker.CountFlaggedCards(AlsaNor.humanSeat));
+            }
+
+            Tap(game, centres[1]);
+            Tap(game, centres[3]);
+            AlsaNor.DealButton.PressAction();
+            Assert.False(AlsaNor.awaitingaction);
+        }
+
+        /// <summary>A tap at this point, as the buttons read it from the screen manager's input.</summary>
+        private static void Tap(Game game, Vector2 point)
+        {
+            AlsaNor.screenManager.input.Gestures.Clear();
+            AlsaNor.screenManager.input.Gestures.Add(new GestureSample(GestureType.Tap, TimeSpan.Zero, point, Vector2.Zero, Vector2.Zero, Vector2.Zero));
+            foreach (Button button in game.Components.OfType<Button>().Where(button => button.Enabled).ToList())
+            {
+                button.Update(new GameTime());
+            }
         }
     }
 }
