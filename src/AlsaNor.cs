@@ -84,7 +84,7 @@ namespace AlsaNor
         internal static bool quietmode, soundOn, silent, busy;
         internal static float actionwidth, actionheight;
 
-        // Added by the area helpers: statics that a single file reads under one name.
+        // The deck and the button tints.
         // TexasHold: the cards handed out one per seat (deck).
         internal static Card[] cards = new Card[52];
 
