@@ -152,10 +152,12 @@ namespace AlsaNor
             int temp = offsets[player];
             Angles offset1 = angles[player];
 
-            // In the tournament-style modes, seat AlsaNor.humanSeat takes its spacing from AlsaNor.de
+            // In the tournament-style modes, and in Omaha, where each of the user's cards lies under
+            // its card-select button, seat AlsaNor.humanSeat takes its spacing from AlsaNor.de
             // scaled by AlsaNor.screenScaleFactorX, plus 4, instead of the table entry.
             if (player == AlsaNor.humanSeat &&
-                (AlsaNor.CurrentGame == Games.SPEEDTOURNAMENT ||
+                (AlsaNor.CurrentGame == Games.Omaha ||
+                 AlsaNor.CurrentGame == Games.SPEEDTOURNAMENT ||
                  AlsaNor.CurrentGame == Games.TOURNAMENT ||
                  AlsaNor.CurrentGame == Games.FREEZEOUT ||
                  AlsaNor.CurrentGame == Games.SATELLITE ||
@@ -299,8 +301,6 @@ namespace AlsaNor
             offsets[2] = offsets[4] = offsets[8] = offsets[10] = (int)(14f * AlsaNor.screenScaleFactorX);
             offsets[3] = offsets[9] = (int)(18f * AlsaNor.screenScaleFactorX);
             offsets[12] = offsets[13] = (int)(18f * AlsaNor.screenScaleFactorX);
-            // The user's cards lie a card's width and 4 apart, each under its card-select button.
-            offsets[AlsaNor.humanSeat] = (int)(AlsaNor.de * AlsaNor.screenScaleFactorX) + 4;
 
             base.LoadContent();
             #endregion
