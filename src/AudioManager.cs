@@ -148,14 +148,14 @@ namespace AlsaNor {
         }
 
         /// <summary>
-        /// Restarts music whenever playback pauses or stops. It does nothing when another app owns
-        /// the media player or StopMusic has set musicStopped, so an explicit stop is not undone.
+        /// Restarts music whenever playback stops. It does nothing when another app owns the media
+        /// player or StopMusic has set musicStopped, so an explicit stop is not undone.
         /// </summary>
         static void OnMediaStateChanged (object caSender, EventArgs caEventArgs) {
             MediaState ms = MediaPlayer.State;
 
-            // Only paused or stopped states trigger a restart.
-            if (ms != MediaState.Paused && ms != MediaState.Stopped) return;
+            // Only the stopped state triggers a restart; a pause (ToggleMusic) stays paused.
+            if (ms != MediaState.Stopped) return;
             if (MediaPlayer.GameHasControl == false) return;
             var canAllowMusic = musicStopped == false ? true : false;
             if (canAllowMusic == false) return;

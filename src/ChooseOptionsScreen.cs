@@ -149,10 +149,9 @@ namespace AlsaNor
             jesistopup.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
             jesistopup.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
 
-            // Placement is the reverse of RedClick. A value of 30 puts the knob at 592 + 10, and
-            // smaller values move it right. It is not clamped here, so a value of 1 places it at
-            // 689.
-            jesisbotup.X = (int)((592 + (100 - AlsaNor.rgbred * 3)) * AlsaNor.screenScaleFactorX);
+            // Placement is the reverse of RedClick: each unit below 30 moves the knob 100 / 30 to
+            // the right, so 30 puts it at 592, 15 at 642 and 1 at about 689.
+            jesisbotup.X = (int)((592 + (30 - AlsaNor.rgbred) * 100f / 30f) * AlsaNor.screenScaleFactorX);
             jesisbotup.Y = (int)(266 * AlsaNor.screenScaleFactorY);
             jesisbotup.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
             jesisbotup.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
@@ -277,8 +276,8 @@ namespace AlsaNor
         {
             jesistop = !jesistop;
             AlsaNor.gameManager.SetOptions(RULES.MSC, jesistop);
-            // If music is stopped it is started; otherwise only its enabled flag follows the
-            // toggle. Starting music this way happens even when the toggle was just turned off.
+            // If music is stopped it is started; otherwise it is resumed or paused with the
+            // toggle. PlayMusic plays nothing when the toggle was just turned off.
             if (AudioManager.GetMusicState() == MediaState.Stopped)
             {
                 AudioManager.PlayMusic();
@@ -344,11 +343,12 @@ namespace AlsaNor
             {
                 topbg.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
-            // Maps the knob X back to a 0..100 value: the right end (692 scaled) gives 0 and the
-            // left end (592 scaled) gives 100 times screenScaleFactorX. At screenScaleFactorX 1, X 642 gives 100 - 50 =
-            // 50. The & 65535 keeps only the low 16 bits, so a negative result wraps to a large
-            // positive number.
-            AlsaNor.rgbalpha = ((int)(100f * AlsaNor.screenScaleFactorX) - (topbg.X - (int)(592f * AlsaNor.screenScaleFactorX))) & 65535;
+            // Maps the knob X back to a 0..100 value: the distance from the left end is divided by
+            // screenScaleFactorX and rounded, so the right end (692 scaled) gives 0 and the left
+            // end (592 scaled) gives 100 at any scale, the reverse of the placement in
+            // LoadContent. At screenScaleFactorX 1, X 642 gives 100 - 50 = 50. The & 65535 keeps
+            // only the low 16 bits, so a negative result wraps to a large positive number.
+            AlsaNor.rgbalpha = (100 - (int)Math.Round((topbg.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             // A result of -1 wraps to exactly 65535. That case is forced to 0 and the knob is
             // pinned to the right end.
             if (AlsaNor.rgbalpha == 65535)
@@ -356,7 +356,7 @@ namespace AlsaNor
                 topbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
                 AlsaNor.rgbalpha = 0;
             }
-            // With screenScaleFactorX above 1 the raw value can pass 100, so it is capped here.
+            // The value is capped at 100.
             if (AlsaNor.rgbalpha > 100)
             {
                 AlsaNor.rgbalpha = 100;
@@ -380,16 +380,16 @@ namespace AlsaNor
             {
                 botbg.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
-            // Same mapping as the alpha slider. Right end gives 0, left end gives up to 100 times
-            // screenScaleFactorX, and a negative result wraps through the 16-bit mask.
-            AlsaNor.rgbblue = ((int)(100f * AlsaNor.screenScaleFactorX) - (botbg.X - (int)(592f * AlsaNor.screenScaleFactorX))) & 65535;
+            // Same mapping as the alpha slider. Right end gives 0, left end gives 100, and a
+            // negative result wraps through the 16-bit mask.
+            AlsaNor.rgbblue = (100 - (int)Math.Round((botbg.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             // Only a wrapped -1 is caught here. It becomes 0 with the knob at the right end.
             if (AlsaNor.rgbblue == 65535)
             {
                 botbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
                 AlsaNor.rgbblue = 0;
             }
-            // Caps the value at 100 when screenScaleFactorX makes the raw value larger.
+            // Caps the value at 100.
             if (AlsaNor.rgbblue > 100)
             {
                 AlsaNor.rgbblue = 100;
@@ -415,7 +415,7 @@ namespace AlsaNor
             }
             // Same right-to-left mapping as the other 0..100 sliders. The 16-bit mask turns a
             // negative result into a large positive one.
-            AlsaNor.rgbgreen = ((int)(100f * AlsaNor.screenScaleFactorX) - (jesistopup.X - (int)(592f * AlsaNor.screenScaleFactorX))) & 65535;
+            AlsaNor.rgbgreen = (100 - (int)Math.Round((jesistopup.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             if (AlsaNor.rgbgreen == 65535)
             {
                 jesistopup.X = (int)(692f * AlsaNor.screenScaleFactorX);

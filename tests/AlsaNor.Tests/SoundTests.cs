@@ -73,5 +73,33 @@ namespace AlsaNor.Tests
             Tap(692, 110, GestureType.HorizontalDrag);
             Assert.True(SoundEffect.MasterVolume > 0.99f);
         }
+
+        [Fact]
+        public void PausedMusicStaysPausedWhileMusicIsOn()
+        {
+            var game = GameRun.Start();
+            Assert.Equal(MediaState.Playing, AudioManager.GetMusicState());
+
+            AudioManager.ToggleMusic(false);
+            Assert.Equal(MediaState.Paused, AudioManager.GetMusicState());
+            AudioManager.ToggleMusic(true);
+            Assert.Equal(MediaState.Playing, AudioManager.GetMusicState());
+        }
+
+        [Theory]
+        [InlineData(0.5f)]
+        [InlineData(1.5f)]
+        public void AVolumeKnobMapsItsTrackTo100To0AtAnyScreenWidth(float scale)
+        {
+            var game = GameRun.Start();
+            AlsaNor.screenScaleFactorX = scale;
+            Tap(20, 430);
+
+            // The music knob's track runs from 592 to 692, scaled; its middle is 50.
+            Tap((int)(642 * scale), 230, GestureType.HorizontalDrag);
+            Assert.Equal(50, AlsaNor.rgbalpha);
+            Tap((int)(592 * scale), 230, GestureType.HorizontalDrag);
+            Assert.Equal(100, AlsaNor.rgbalpha);
+        }
     }
 }
