@@ -199,7 +199,7 @@ namespace AlsaNor
                 if (textWindowSrc.Y > 0)
                     ScreenManager.SpriteBatch.Draw(scrollUpTexture, MenuEntries[(int)About1Options.ScrollUp].Layout,
                         Color.White);
-                if (textWindowSrc.Y < aboutScreen.Bounds.Height - textWindowDst.Height)
+                if (textWindowSrc.Y < aboutScreen.Bounds.Height - textWindowSrc.Height)
                     ScreenManager.SpriteBatch.Draw(scrollDownTexture, MenuEntries[(int)About1Options.ScrollDown].Layout,
                         Color.White);
             }
@@ -211,7 +211,7 @@ namespace AlsaNor
                 if (textWindowSrc.Y > 0)
                     ScreenManager.SpriteBatch.Draw(scrollUpTexture, MenuEntries[(int)About1Options.ScrollUp].Layout,
                         Color.White);
-                if (textWindowSrc.Y < aboutScreen.Bounds.Height - textWindowDst.Height)
+                if (textWindowSrc.Y < aboutScreen.Bounds.Height - textWindowSrc.Height)
                     ScreenManager.SpriteBatch.Draw(scrollDownTexture, MenuEntries[(int)About1Options.ScrollDown].Layout,
                         Color.White);
 

@@ -353,10 +353,10 @@ namespace AlsaNor {
                     MenuEntries[2].Layout, Color.White);
             }
 
-            // The down button is drawn while unseen rows remain below; this compares against the
-            // destination height, not the source height in texture pixels.
+            // The down button is drawn while unseen rows remain below; the offset and the slice
+            // height are both in texture pixels.
             if (size.Y < menutexture.Bounds.Height -
-                        position.Height) {
+                        size.Height) {
                 ScreenManager.SpriteBatch.Draw(dabutton, MenuEntries[3].Layout, Color.White);
             }
 

@@ -293,7 +293,7 @@ namespace AlsaNor
             }
 
             // Not at the bottom: show the scroll down arrow
-            if (sourceRectangle.Y < (instructionsTexture.Bounds.Height - destinationRectangle.Height))
+            if (sourceRectangle.Y < (instructionsTexture.Bounds.Height - sourceRectangle.Height))
             {
                 ScreenManager.SpriteBatch.Draw(scrollDownTexture, MenuEntries[(int)TH2.ScrollDown].Layout, Color.White);
             }

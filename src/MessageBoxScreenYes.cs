@@ -224,8 +224,9 @@ namespace AlsaNor
                     ScreenManager.SpriteBatch.Draw(jsmOwnerButton, MenuEntries[1].Layout, Color.White);
                     break;
                 case DialogType.Confirm:
-                    ScreenManager.SpriteBatch.Draw(yesButton, MenuEntries[0].Layout, Color.White);
-                    ScreenManager.SpriteBatch.Draw(jsmOwnerButton, MenuEntries[2].Layout, Color.White);
+                    // The yes image lies on entry 2, the one entry that answers YES.
+                    ScreenManager.SpriteBatch.Draw(yesButton, MenuEntries[2].Layout, Color.White);
+                    ScreenManager.SpriteBatch.Draw(jsmOwnerButton, MenuEntries[0].Layout, Color.White);
                     break;
                 default:
                     break;

@@ -1,4 +1,6 @@
+using System;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -180,6 +182,62 @@ namespace AlsaNor.Tests
             Assert.Equal(Responses.No, AlsaNor.GameResponeByPlayer);
             GameRun.Frames(game, 40);
             Assert.IsType<MainMenuScreen>(Top);
+        }
+
+        /// <summary>A texture of one colour, to tell a screen's images apart from the grey placeholders.</summary>
+        private static Texture2D Solid(Game game, int width, int height, Color color)
+        {
+            var texture = new Texture2D(game.GraphicsDevice, width, height);
+            texture.SetData(Array.ConvertAll(new Color[width * height], _ => color));
+            return texture;
+        }
+
+        /// <summary>Draws the top screen into a picture of this size and hands back its pixels, row by row.</summary>
+        private static Color[] Render(Game game, int width, int height)
+        {
+            var target = new RenderTarget2D(game.GraphicsDevice, width, height);
+            game.GraphicsDevice.SetRenderTarget(target);
+            AlsaNor.screenManager.SpriteBatch.Begin();
+            Top.Draw(new GameTime());
+            AlsaNor.screenManager.SpriteBatch.End();
+            game.GraphicsDevice.SetRenderTarget(null);
+            var pixels = new Color[width * height];
+            target.GetData(pixels);
+            return pixels;
+        }
+
+        [Fact]
+        public void TappingAConfirmDialogsYesImageAnswersYes()
+        {
+            var game = GameRun.Start();
+            AlsaNor.gameManager.hy[v.bpr(2373)] = Solid(game, 84, 84, Color.Red);
+            AlsaNor.ShowDialog(DialogType.Confirm);
+
+            int at = Array.IndexOf(Render(game, 800, 480), Color.Red);
+            Assert.True(at >= 0);
+            Tap(at % 800 + 40, at / 800 + 40);
+            Assert.Equal(Responses.Yes, AlsaNor.GameResponeByPlayer);
+        }
+
+        [Fact]
+        public void OnATallScreenAboutShowsItsDownArrowWhileMorePictureLiesBelow()
+        {
+            var game = GameRun.Start();
+            // An 800x960 screen: its 672-row window shows 336 rows of the 1000-row picture.
+            AlsaNor.ScreenBounds = new Rectangle(0, 0, 800, 960);
+            AlsaNor.bottomPanel = new Rectangle(0, 800, 800, 160);
+            AlsaNor.screenScaleFactorY = 2f;
+            AlsaNor.gameManager.hy["AboutScreen"] = Solid(game, 100, 1000, Color.White);
+            AlsaNor.gameManager.hy["soundButton"] = Solid(game, 40, 40, Color.Red);
+            AlsaNor.screenManager.AddScreen(new AboutScreenCS1(), null);
+
+            // 75 steps of 8 down the picture: rows 600 to 936 show, 64 more lie below.
+            for (int step = 0; step < 75; step++)
+            {
+                Tap(400, 820);
+            }
+            GameRun.Frames(game, 10);
+            Assert.Equal(Color.Red, Render(game, 800, 960)[826 * 800 + 400]);
         }
 
         [Fact]
