@@ -253,6 +253,10 @@ namespace AlsaNor
             if (disposing)
             {
                 playersIndex.Clear();
+                foreach (Texture2D color in colors)
+                {
+                    color.Dispose();
+                }
             }
             base.Dispose(disposing);
         }
@@ -300,7 +304,7 @@ namespace AlsaNor
             offsets[0] = offsets[1] = offsets[5] = offsets[7] = offsets[11] = (int)(12f * AlsaNor.screenScaleFactorX);
             offsets[2] = offsets[4] = offsets[8] = offsets[10] = (int)(14f * AlsaNor.screenScaleFactorX);
             offsets[3] = offsets[9] = (int)(18f * AlsaNor.screenScaleFactorX);
-            offsets[12] = offsets[13] = (int)(18f * AlsaNor.screenScaleFactorX);
+            offsets[12] = offsets[13] = (int)(17f * AlsaNor.screenScaleFactorX);
 
             base.LoadContent();
             #endregion
@@ -521,11 +525,18 @@ namespace AlsaNor
         internal void GameDealComponentAttacher(Player p, GameDealComponent temp, CardPile c)
         {
             // Lists are indexed by seat here, unlike AddThingsToGDCMethod, which uses each
-            // component's position in its list.
+            // component's position in its list. Seats below image not in the lists yet are held
+            // by empty entries, so p lands at index image.
             image = p.GetSeat();
 
             if (players.Count <= image)
             {
+                while (players.Count < image)
+                {
+                    players.Add(null);
+                    gameDealComponents.Add(null);
+                    cardPiles.Add(null);
+                }
                 players.Add(p);
                 gameDealComponents.Add(temp);
                 cardPiles.Add(c);
@@ -576,7 +587,7 @@ namespace AlsaNor
         {
             for (int i = 0; i < players.Count; i++)
             {
-                if (players[i].Equals(p))
+                if (players[i] == p)
                 {
                     cardPiles[i] = null;
                     return;

@@ -29,8 +29,9 @@ namespace AlsaNor
         {
             get
             {
-                // The index is ignored, so every seat returns the top-left corner of Ditch.
-                return new Vector2((float)this.Ditch.Left, (float)this.Ditch.Top);
+                // A seat's place is where its cards are dealt (columns 0-1 of its row in
+                // AlsaNor.layoutPositions), taken from the top-left corner of Ditch.
+                return new Vector2((float)(this.Ditch.Left + AlsaNor.layoutPositions[index, 0]), (float)(this.Ditch.Top + AlsaNor.layoutPositions[index, 1]));
             }
         }
 

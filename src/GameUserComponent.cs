@@ -445,18 +445,18 @@ namespace AlsaNor
             int height = (int)(AlsaNor.actionheight * AlsaNor.screenScaleFactorY);
             Games current = AlsaNor.CurrentGame;
 
-            // The shift is measured from KeyAction0's current X but applied to the X values saved
-            // in Prepare. For games outside these ranges the method returns, leaving the buttons
-            // wherever they were placed last.
+            // The shift is measured from KeyAction0's X saved in Prepare and applied to the X values
+            // saved there, so a second call leaves the row where the first put it. For games outside
+            // these ranges the method returns, leaving the buttons wherever they were placed last.
             if (current >= Games.Omaha && current <= Games.LAZY_PINEAPPLE)
             {
-                shift = AlsaNor.layoutPositions[3, 0] - (width + 4) - panels[KeyAction0].Position.X;
+                shift = AlsaNor.layoutPositions[3, 0] - (width + 4) - actionX0;
             }
             else if (current == Games.Game15 || current == Games.Game34)
             {
                 // For Game15 and Game34 the row starts 2 × width minus 44 scaled units left of the
                 // anchor. With width 100 and screenScaleFactorX 1, that puts KeyAction0 at layoutPositions[3,0] minus 56.
-                shift = AlsaNor.layoutPositions[3, 0] - (width * 2 - (int)(44f * AlsaNor.screenScaleFactorX)) - panels[KeyAction0].Position.X;
+                shift = AlsaNor.layoutPositions[3, 0] - (width * 2 - (int)(44f * AlsaNor.screenScaleFactorX)) - actionX0;
             }
             else
                 return;

@@ -125,6 +125,72 @@ namespace AlsaNor.Tests
             Assert.Equal(AlsaNor.GeneralTips.Append(AlsaNor.adviceText), AlsaNor.DialogText.Take(AlsaNor.GeneralTips.Count + 1));
         }
 
+        [Fact]
+        public void WithPlayerTextsShownEachSeatsQuoteDrawsThoughTheShownSeatHasNone()
+        {
+            var game = StartAtTheUsersTurn();
+            Player[] players = AlsaNor.gameManager.Poker.GetPlayers();
+            int other = Enumerable.Range(0, 6).First(seat => seat != AlsaNor.humanSeat && AlsaNor.ActivePlayers[seat] && AlsaNor.playerActive[seat]);
+            AlsaNor.ce.SetPlayer(AlsaNor.humanSeat);
+            AlsaNor.ce.ClassSetup(players[AlsaNor.humanSeat], AlsaNor.ce, "");
+            try
+            {
+                AlsaNor.showPlayerTexts = true;
+                AlsaNor.ce.ClassSetup(players[other], AlsaNor.ce, "");
+                long without = SpritesDrawnBy(game, AlsaNor.ce);
+                AlsaNor.ce.ClassSetup(players[other], AlsaNor.ce, "s1");
+                Assert.True(SpritesDrawnBy(game, AlsaNor.ce) > without);
+            }
+            finally
+            {
+                AlsaNor.showPlayerTexts = false;
+            }
+        }
+
+        [Fact]
+        public void TheDealDrawsEverySeatWhateverOrderTheSeatsAreAttachedIn()
+        {
+            var game = StartAtTheUsersTurn();
+            Player[] players = AlsaNor.gameManager.Poker.GetPlayers();
+            long DrawnAfter(params int[] seats)
+            {
+                AlsaNor.cd.ClearDeal();
+                AlsaNor.cd.ShiftFocus(0);
+                foreach (int seat in seats)
+                {
+                    players[seat].ShowCards();
+                }
+                return SpritesDrawnBy(game, AlsaNor.cd);
+            }
+            // Seat 0 comes first to the empty lists; seat 3 then comes past their end.
+            Assert.Equal(DrawnAfter(0, 1, 2, 3), DrawnAfter(0, 3, 1, 2));
+        }
+
+        [Fact]
+        public void TheTableGivesEachSeatThePlaceItsCardsAreDealtTo()
+        {
+            var game = GameRun.Start();
+            var table = new GameTable(new Rectangle(10, 20, 800, 480), Vector2.Zero, 6, "", game);
+            Assert.Equal(6, Enumerable.Range(0, 6).Select(seat => table[seat]).Distinct().Count());
+            Assert.Equal(new Vector2(10 + AlsaNor.layoutPositions[3, 0], 20 + AlsaNor.layoutPositions[3, 1]), table[3]);
+        }
+
+        [Fact]
+        public void ArrangingTheActionRowAgainLeavesItWhereTheFirstCallPutIt()
+        {
+            var game = GameRun.Start();
+            AlsaNor.CurrentGame = Games.Game15;
+            // Cards wider than the placeholder art's, so the row moves from where it was made.
+            AlsaNor.actionwidth += 20;
+            Button first = game.Components.OfType<Button>().Single(button => button.Text == v.bpr(11542));
+            int made = first.Position.X;
+            AlsaNor.gameUserComponent.ArrangeActionButtons();
+            int arranged = first.Position.X;
+            AlsaNor.gameUserComponent.ArrangeActionButtons();
+            Assert.NotEqual(made, arranged);
+            Assert.Equal(arranged, first.Position.X);
+        }
+
         /// <summary>
         /// Starts the game, takes the main menu's first entry (Texas Hold'em) and plays until the
         /// user's turn has shown its controls.
