@@ -1430,6 +1430,7 @@ namespace AlsaNor
         internal void io(int seatCount, int maxPicks)
         {
             int activeCount = 0;
+            int eligibleCount = 0;
             DateTime now = DateTime.Now;
             // The generator is seeded from the current second alone. Two calls made in the same
             // clock second therefore choose the same seats.
@@ -1440,6 +1441,7 @@ namespace AlsaNor
                 if (AlsaNor.playerActive[i])
                 {
                     activeCount++;
+                    if (i != 0 && i != AlsaNor.humanSeat) eligibleCount++;
                 }
             }
             if (activeCount < 2)
@@ -1447,12 +1449,13 @@ namespace AlsaNor
                 return;
             }
             int upper = seatCount - 1;
-            // target lies in 0 .. maxPicks-1, so a result of 0 leaves every seat unmarked.
-            int target = random.Next(0, maxPicks);
+            // target lies in 0 .. maxPicks-1, and no higher than the seats that can be marked, so
+            // a result of 0 leaves every seat unmarked.
+            int target = Math.Min(random.Next(0, maxPicks), eligibleCount);
             int picked = 0;
             while (picked < target)
             {
-                // Candidate seats come from 1 .. seatCount-2, because the upper bound of
+                // Candidate seats come from 1 .. seatCount-1, because the upper bound of
                 // Random.Next is exclusive. The loop keeps drawing until target different seats
                 // pass the check.
                 int seat = random.Next(0, upper) + 1;

@@ -344,7 +344,7 @@ namespace AlsaNor {
                activeCount++ ;
                AlsaNor.playerActive[seat] = inHand[seat] = true ;
                if( AlsaNor.CurrentGame == Games.CTP ) players[seat].Refresh() ;
-               else players[seat].StartHand( smallBlindSeat, seat, blindAmount ) ;
+               else players[seat].StartHand( smallBlindSeat, bigBlindSeat, blindAmount ) ;
             }
          }
 
@@ -448,9 +448,8 @@ namespace AlsaNor {
                   bigBlindSeat = swap ;
                }
             } else {
-               // Visits seatCount - 1 seats starting at anteSeat, so with six seats only five are
-               // asked for an ante.
-               while( visited < seatCount - 1 ) {
+               // Visits every seat once, starting at anteSeat.
+               while( visited < seatCount ) {
                   if( AlsaNor.playerActive[anteSeat] ) {
                      players[anteSeat].SetChips( players[anteSeat].GetChips() - ante ) ;
                      players[anteSeat].MoveChips( ref potChips, ante ) ;

@@ -296,7 +296,7 @@ namespace AlsaNor
                     // The returned amount is the raise plus what is owed. For example, with a
                     // large raise of 40 and 20 owed, 60 is returned.
                     amount = largeRaise + toCall;
-                    player.SetAction(5, amount);
+                    player.SetAction(5, largeRaise);
                     action = 28;
                 }
                 else

@@ -163,7 +163,7 @@ namespace AlsaNor
                             funcSwitch += ResolveGameOver(rule);
                             // Running past the end of the step list after the first card transfer
                             // ends the hand at once.
-                            if (funcSwitch > aiSetup.Length) AlsaNor.gameManager.ReturnToMainMenu(null, null);
+                            if (funcSwitch >= aiSetup.Length) AlsaNor.gameManager.ReturnToMainMenu(null, null);
                             break;
                         case GS.BET_ACTIONS: funcSwitch += MoveBlinds(rule); break;
                         case GS.TRANSFER_ALL_CARDS_IN2:
@@ -467,7 +467,7 @@ namespace AlsaNor
         {
             // The hand ends with fewer than two active players. Otherwise it jumps to the
             // second-to-last step.
-            if (funcSwitch > aiSetup.Length)
+            if (funcSwitch >= aiSetup.Length)
             {
                 if (activeCount < 2) AlsaNor.gameManager.ReturnToMainMenu(null, null);
                 else funcSwitch = aiSetup.Length - 2;

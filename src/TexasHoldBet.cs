@@ -343,9 +343,7 @@ namespace AlsaNor
                 {
                     bet = mid_raise + to_call;
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[22], mid_raise.ToString());
-                    // Unlike the other raise branches this records code 27 and the full bet, not
-                    // code 5 and the raise part alone.
-                    player.SetAction(27, bet);
+                    player.SetAction(5, bet - to_call);
                     ld = 27;
                     return bet;
                 }
@@ -432,7 +430,7 @@ namespace AlsaNor
                 handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
 
                 // This 55 to 59 band comes first, so the later 55 to 67 branch only sees values
-                // from 60 to 66.
+                // from 60 to 67.
                 if (hand_strength >= 55 && hand_strength <= 59)
                 {
                     if (raiseCount < maxRaises && aggressive)
@@ -552,7 +550,7 @@ namespace AlsaNor
                         bet = CallWithNote(ref ld, to_call, 21);
                     }
                 }
-                else if (hand_strength >= 55 && hand_strength < 67)
+                else if (hand_strength >= 55 && hand_strength < 68)
                 {
                     if (player.GetSeat() == 5)
                     {

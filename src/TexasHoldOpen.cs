@@ -315,6 +315,7 @@ namespace AlsaNor
                 if (player.GetSeat() == 4 && !(handRank > 92))
                 {
                     amount = smallBet;
+                    AlsaNor.adviceText = AlsaNorStrategy.Hints[13] + amount;
                     player.SetAction(2, amount);
                     action = 26;
                 }
@@ -493,7 +494,7 @@ namespace AlsaNor
                 player.SetWinChance(0d);
 
                 // This range is tested first, so ranks 55 to 59 always bet large with hint 48. The
-                // later 55 to 66 branch therefore only ever sees 60 to 66.
+                // later 55 to 67 branch therefore only ever sees 60 to 67.
                 if (handRank >= 55 && !(handRank > 59))
                 {
                     amount = largeBet;
@@ -529,7 +530,7 @@ namespace AlsaNor
                     player.SetAction(2, amount);
                     action = 26;
                 }
-                else if (handRank >= 55 && handRank < 67)
+                else if (handRank >= 55 && handRank < 68)
                 {
                     amount = mediumBet;
                     AlsaNor.adviceText = AlsaNorStrategy.Hints[45] + amount;
@@ -552,7 +553,7 @@ namespace AlsaNor
                 }
                 else
                 {
-                    // Any rank above 72, or exactly 67, lands here. The fallback per player value
+                    // Any rank above 72 lands here. The fallback per player value
                     // is the same as on the flop and turn.
                     AlsaNor.adviceText = AlsaNorStrategy.Hints[51];
                     if (player.GetSeat() == 2)

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -190,6 +192,37 @@ namespace AlsaNor.Tests
             AlsaNor.gameManager.SetOptions(RULES.BurnCards, true);
             AlsaNor.gameManager.SetOptions(RULES.Blinds, false);
             Assert.IsType<TexasHoldOpen>(new TexasHoldDeal(ref poker, ref player).Check(2, 1).Check(3, 2));
+        }
+
+        /// <summary>Without blinds each seat in the hand (1 to 5) antes 5 before the deal.</summary>
+        [Fact]
+        public void WithoutBlindsEverySeatInTheHandPaysTheAnte()
+        {
+            var game = StartFromMenu(400, 60);
+            AlsaNor.gameManager.SetOptions(RULES.Blinds, false);
+            PokerManager poker = AlsaNor.gameManager.Poker;
+            RunTo(game, () => poker.GetPot() > 0);
+            Assert.Equal(new[] { 995, 995, 995, 995, 995 }, Stacks().Skip(1));
+            Assert.Equal(25, poker.GetPot());
+        }
+
+        /// <summary>
+        /// The draw of the seats that play loose ends when no seat but seat 0 and the user's is
+        /// in: the draws span more than three clock seconds, so a draw of one seat comes up.
+        /// </summary>
+        [Fact]
+        public void TheLooseSeatsDrawEndsWhenNoSeatCanBeDrawn()
+        {
+            GameRun.Start();
+            for (int seat = 0; seat < 6; seat++)
+            {
+                AlsaNor.playerActive[seat] = seat == 0 || seat == AlsaNor.humanSeat;
+            }
+            var draws = Task.Run(() =>
+            {
+                for (DateTime end = DateTime.Now.AddSeconds(3.5); DateTime.Now < end;) AlsaNor.gameManager.io(6, 2);
+            });
+            Assert.True(SpinWait.SpinUntil(() => draws.IsCompleted, TimeSpan.FromSeconds(10)));
         }
 
         [Fact]
