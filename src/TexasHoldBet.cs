@@ -446,12 +446,11 @@ namespace AlsaNor
                         if (raiseCount < maxRaises)
                         {
                             // When player reports 4 the player makes a small raise even without the
-                            // aggressive test; the whole bet, not just the raise, is passed to
-                            // player.SetAction here.
+                            // aggressive test.
                             if (player.GetSeat() == 4)
                             {
                                 bet = small_raise + to_call;
-                                player.SetAction(5, bet);
+                                player.SetAction(5, small_raise);
                                 ld = 26;
                             }
                             else
@@ -486,7 +485,7 @@ namespace AlsaNor
                             if (player.GetSeat() == 4)
                             {
                                 bet = small_raise + to_call;
-                                player.SetAction(5, bet);
+                                player.SetAction(5, small_raise);
                                 ld = 26;
                             }
                             else
@@ -559,7 +558,7 @@ namespace AlsaNor
                     else if (player.GetSeat() == 4)
                     {
                         bet = small_raise + to_call;
-                        player.SetAction(5, bet);
+                        player.SetAction(5, small_raise);
                         ld = 26;
                     }
                     else if (raiseCount < maxRaises && aggressive)
