@@ -164,6 +164,12 @@ namespace AlsaNor
 
             if ( cards.Count > 0 )
             {
+                // Fetching the first card leaves pos at -1 for UpdateNext; a second fetch takes the
+                // new first card.
+                if ( pos < 0 )
+                {
+                    pos = 0;
+                }
                 c = cards[pos];
                 cards.RemoveAt(pos);
                 pos--;

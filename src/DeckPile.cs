@@ -43,12 +43,14 @@ namespace AlsaNor
 						p.Add(new Card(cards[i], 1));
 					break;
 				case 2:
-					// Alternates ends, e.g. n=6 gives cards 0,5,1,4,2,3.
+					// Alternates ends, e.g. n=6 gives cards 0,5,1,4,2,3; an odd n ends on the middle card.
 					int half = n >> 1;
 					for (i = 0; i < half; i++) {
 						p.Add(new Card(cards[i], 1));
 						p.Add(new Card(cards[n - i - 1], 1));
 					}
+					if ((n & 1) != 0)
+						p.Add(new Card(cards[half], 1));
 					break;
 				}
 				return;

@@ -19,10 +19,10 @@ namespace AlsaNor
                 }
                 if (num >= 5u)
                 {
-                    // Under Omaha the flush only counts when exactly two of the suit's cards sit
-                    // in row 0; any other count rejects the hand outright and stops checking the
+                    // Under Omaha the flush only counts when two of the suit's cards sit in row 0
+                    // and three in row 15; fewer rejects the hand outright and stops checking the
                     // remaining suits.
-                    if (AlsaNor.CurrentGame == Games.Omaha && this.grid[0, suit] != 2u)
+                    if (AlsaNor.CurrentGame == Games.Omaha && (this.grid[0, suit] < 2u || this.grid[15, suit] < 3u))
                     {
                         return 0;
                     }
@@ -77,12 +77,11 @@ namespace AlsaNor
                 {
                     num = this.grid[0, suit] + this.grid[15, suit];
                 }
-                // Three of one suit returns at once without recording the suit; only a four-card
-                // draw stores the suit in apd.
+                // Three of one suit is noted without its suit and the later suits are still
+                // tried; a four-card draw returns at once and stores the suit in apd.
                 if (num == 3u)
                 {
                     meHand.apa = 3;
-                    return 1;
                 }
                 if (num == 4u)
                 {
@@ -91,7 +90,7 @@ namespace AlsaNor
                     return 1;
                 }
             }
-            return 0;
+            return meHand.apa == 3 ? 1 : 0;
         }
         internal int TestStraight(ref RANK_INFO meHand, uint finishStage)
         {

@@ -116,7 +116,7 @@ namespace AlsaNor
 			if (hSuit != 0)
 			{
 				cBestStep = -1;
-				cBestEnd = 2;
+				cBestEnd = 1;
 			}
 			else
 			{
@@ -134,7 +134,7 @@ namespace AlsaNor
 				if (ds.aou > 0 && grid[ds.aou, j] != 0 && items < 5) ds.aox[items++] = ds.aou;
 				if (ds.aov > 0 && grid[ds.aov, j] != 0 && items < 5) ds.aox[items++] = ds.aov;
 			}
-			// The end rank itself is never scanned, so a downward search skips rank 2 and an
+			// The end rank itself is never scanned, so a downward search ends on rank 2 and an
 			// upward one skips rank 14.
 			while (cByte > 0 && cByte != cBestEnd && items < 5)
 			{

@@ -15,10 +15,10 @@ namespace AlsaNor
   /// <param name="count">Number of cards still to hand over.</param>
   internal void bwc(int count)
   {
-   // The remaining count is checked only here, once per rank.
+   // The remaining count is checked once per rank and once per card.
    for (int rank = 2; rank <= 14 && count > 0; rank++)
    {
-    for (int slot = 1; slot <= 4; slot++)
+    for (int slot = 1; slot <= 4 && count > 0; slot++)
     { //Check each suit slot of this rank
      // Bit 1 marks a card as open and bit 8 as already handed over. Only open, unmarked cards are
      // passed on.

@@ -171,8 +171,8 @@ namespace AlsaNor
             {
                 grid[rank, suit] = 2;
                 // The check reads the count before it is decremented, which mirrors PlaceCard. The
-                // distinct-rank count drops even when other cards of the rank remain.
-                hasRank = grid[rank, 0] != 0;
+                // distinct-rank count drops only with the last card of the rank.
+                hasRank = grid[rank, 0] == 1;
                 if (hasRank)
                 {
                     grid[0, 0]--;

@@ -13,8 +13,8 @@ namespace AlsaNor
                 if (this.grid[0, suit] == 4U)
                 {
                     // Nine cards remain in a suit once four are held; the count in row 15 is
-                    // subtracted too. With 4 held and 1 in row 15, outs is 4.
-                    outs = 9 - (int) (this.grid[0, suit] + this.grid[15, suit]);
+                    // subtracted too. With 4 held and 1 in row 15, outs is 8.
+                    outs = 9 - (int) this.grid[15, suit];
                     break;
                 }
             }

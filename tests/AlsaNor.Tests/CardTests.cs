@@ -70,6 +70,17 @@ namespace AlsaNor.Tests
         }
 
         [Fact]
+        public void FetchingTwiceFromTheFirstCardTakesTheNextCard()
+        {
+            var pile = new CardPile(3);
+            pile.Add(new Card(1, 5, 1));
+            pile.Add(new Card(2, 9, 1));
+            Assert.Equal(5, pile.Fetch().GetIntValue());
+            Assert.Equal(9, pile.Fetch().GetIntValue());
+            Assert.Null(pile.Fetch());
+        }
+
+        [Fact]
         public void SevenCardHandsRankInPokerOrder()
         {
             // Strongest first: each hand's category value, and the showdown comparator says it beats the next.
@@ -117,6 +128,47 @@ namespace AlsaNor.Tests
             Assert.Equal(a.aot, b.aot);
             Assert.Equal(result, manager.io(a, b, true));
             Assert.Equal(result == 0 ? 0 : 3 - result, manager.io(b, a, true));
+        }
+
+        [Fact]
+        public void AfterTheFlopTheDeuceFillsTheBestFive()
+        {
+            Assert.Equal(new[] { 14, 13, 9, 5, 2 }, Rank("Ac Kd", "9h 5s 2c").aox);
+        }
+
+        [Fact]
+        public void AnOmahaHandWithThreeSuitedHoleCardsMakesItsFlush()
+        {
+            // Two of the three hearts in the hand and three on the board: an ace-high flush.
+            AlsaNor.CurrentGame = Games.Omaha;
+            Assert.Equal(37, Rank("Ah Kh Qh 2c", "9h 5h 3h 8d 7c").aot);
+        }
+
+        [Fact]
+        public void HandingOverOneOfTwoDeucesKeepsTheOtherAndItsRank()
+        {
+            var hand = new HandValue();
+            hand.Clear();
+            hand.PlaceCard(2, 1);
+            hand.PlaceCard(2, 2);
+            hand.bwc(1);
+            Assert.Equal(1u, hand.HasRank(2));
+            // Row 0 of column 0 counts the distinct ranks held.
+            Assert.Equal(1u, hand.HasRank(0));
+        }
+
+        [Fact]
+        public void FourHeldCardsOfASuitLeaveNineFlushOuts()
+        {
+            var hand = new HandValue();
+            hand.Clear();
+            foreach (int rank in new[] { 2, 5, 9, 13 })
+            {
+                hand.PlaceCard(rank, 3);
+            }
+            int outs = 0;
+            Assert.Equal(9.0 / 52, hand.awo(ref outs));
+            Assert.Equal(9, outs);
         }
 
         [Fact]
