@@ -176,8 +176,7 @@ namespace AlsaNor
    if (handvalue <= 54)
     return 0d;
 
-   // This first range is tested on info.aot, not on handvalue, so a handvalue above 67 can still
-   // land here.
+   // This first range is tested on info.aot, which awo returned as handvalue: the same value.
    if (handvalue >= 55 && !(info.aot > 67))
    {
     odds = pairOdds;
