@@ -14,9 +14,9 @@ namespace AlsaNor
                 // cards in a suit cannot make a flush, so the rank checks are skipped.
                 if (grid[0, suitI] + grid[15, suitI] >= 5)
                 {
-                    // In Omaha, four or more row-15 cards of this suit reject the
+                    // In Omaha, a royal with four or more board cards in it rejects the
                     // hand outright, and no other suit is tried.
-                    if (AlsaNor.CurrentGame == Games.Omaha && grid[15, suitI] >= 4)
+                    if (AlsaNor.CurrentGame == Games.Omaha && IsBoardCard(10, suitI) + IsBoardCard(11, suitI) + IsBoardCard(12, suitI) + IsBoardCard(13, suitI) + IsBoardCard(14, suitI) >= 4)
                     {
                         return 0;
                     }
@@ -55,9 +55,11 @@ namespace AlsaNor
                             grid[i - 1, suitI] != 0 && (grid[i - 1, suitI] & mask) > 0 &&
                             grid[i, suitI] != 0 && (grid[i, suitI] & mask) != 0)
                         {
-                            if (AlsaNor.CurrentGame == Games.Omaha && grid[15, suitI] > 3)
+                            // In Omaha a run with four or more board cards in it is passed over
+                            // and the lower runs are tried.
+                            if (AlsaNor.CurrentGame == Games.Omaha && IsBoardCard(i - 4, suitI) + IsBoardCard(i - 3, suitI) + IsBoardCard(i - 2, suitI) + IsBoardCard(i - 1, suitI) + IsBoardCard(i, suitI) > 3)
                             {
-                                return 0;
+                                continue;
                             }
 
                             cBest(i - 4, i, suitI, suitI);

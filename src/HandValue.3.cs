@@ -110,10 +110,10 @@ namespace AlsaNor
                 if (found)
                 {
                     // Under Omaha a straight with four or five of its ranks from column 5 is
-                    // rejected, and no lower straight is tried after it.
+                    // passed over, and the lower straights are tried.
                     if (AlsaNor.CurrentGame == Games.Omaha && this.grid[high - 4, 5] + this.grid[high - 3, 5] + this.grid[high - 2, 5] + this.grid[high - 1, 5] + this.grid[high, 5] >= 4u)
                     {
-                        return 0;
+                        continue;
                     }
                     this.cBest(high - 4, high, 1, 4);
                     // Ace-high straight scores 54 - 14 + 5 = 45 and five-high scores 54; the

@@ -144,6 +144,16 @@ namespace AlsaNor.Tests
             Assert.Equal(37, Rank("Ah Kh Qh 2c", "9h 5h 3h 8d 7c").aot);
         }
 
+        [Theory]
+        [InlineData("Kh Ah", "Th Jh Qh 2h 3c", 1)]    // the royal flush takes three of the four board hearts
+        [InlineData("5h 6h", "7h 8h 9h Th 2c", 6)]    // the ten-high run needs four board cards: the nine-high one
+        [InlineData("5c 6d", "7h 8s 9c Td 2c", 50)]   // the same for a straight
+        public void AnOmahaRunWithTwoHoleCardsCountsWhateverTheBoardHolds(string hole, string board, int value)
+        {
+            AlsaNor.CurrentGame = Games.Omaha;
+            Assert.Equal(value, Rank(hole, board).aot);
+        }
+
         [Fact]
         public void HandingOverOneOfTwoDeucesKeepsTheOtherAndItsRank()
         {
