@@ -20,10 +20,10 @@ namespace AlsaNor
         // Managers and the shared drawers.
         internal static GameManager gameManager;
         internal static ScreenManager screenManager;
-        internal static GameChipComponent cc;
-        internal static GameDealComponent cd;
-        internal static GameBetComponent ce;
-        internal static GamePlayerComponent cg;
+        internal static GameChipComponent gameChipComponent;
+        internal static GameDealComponent gameDealComponent;
+        internal static GameBetComponent gameBetComponent;
+        internal static GamePlayerComponent gamePlayerComponent;
         internal static GameUserComponent gameUserComponent;
         internal static Button DealButton, CheckButton, FoldButton, CallButton, RaiseButton;
 
@@ -37,23 +37,23 @@ namespace AlsaNor
         internal static int currentPlayerIndex;
         internal static int initialPlayerIndex;
         internal static int PlayerCount = 6;
-        internal static int cx = 3;
+        internal static int hintSeat = 3;
         internal static int dx, dy;
         internal static bool[] ActivePlayers = new bool[14];
         internal static bool[] playerActive = new bool[14];
         internal static int[] playerMoney = new int[14];
-        internal static int[] dr = new int[14];
+        internal static int[] startingMoney = new int[14];
         internal static int[] SeatMinimums = new int[14];
         internal static int[,] layoutPositions = new int[14, 10];
 
         // Cards and textures.
-        internal static int dw;
-        internal static int de, df, dg, dh;
+        internal static int unseenCards;
+        internal static int cardWidth, cardHeight, dg, dh;
 
         // Dialogs, advice and hints.
         internal static List<string> DialogText = new List<string>();
         internal static DialogType dialogType;
-        internal static Responses GameResponeByPlayer;
+        internal static Responses GameResponseByPlayer;
         internal static bool popupShowing;
         internal static string adviceText = "";
         internal static List<string> GeneralTips = new List<string>();
@@ -71,11 +71,11 @@ namespace AlsaNor
         internal static bool isPauseScreenActive;
 
         // Settings.
-        internal static int rgbalpha, rgbblue, rgbgreen, rgbred = 15;
+        internal static int musicVolume, soundVolume, secondaryVolume, rgbred = 15;
         internal static bool vibration;
 
         // Flags and counters, under the single names the code reads.
-        internal static bool cr, ei, eq, er, es, ep, eu, eh;
+        internal static bool cr, showCardsOnFold, eq, er, es, ep, eu, soundsMuted;
         internal static int GPWaitInteract, textDuration, stepDelay, focusX, focusY;
         internal static int offsetPlayer, offsetPlayer2, highestCombination, numberOfCombinations, screenstate;
         internal static bool fastMode, showQuotes, showPlayerTexts, playFortune, isInputEnabled, isMenu, mouseinput;
@@ -125,21 +125,21 @@ namespace AlsaNor
             screenManager.DrawOrder = 1000;
             Components.Add(screenManager);
             gameManager = new GameManager(PlayerCount, this);
-            cc = new GameChipComponent(this);
-            cd = new GameDealComponent(this);
-            ce = new GameBetComponent(this);
-            cg = new GamePlayerComponent(this);
-            Components.Add(cc);
-            Components.Add(cd);
-            Components.Add(ce);
-            Components.Add(cg);
+            gameChipComponent = new GameChipComponent(this);
+            gameDealComponent = new GameDealComponent(this);
+            gameBetComponent = new GameBetComponent(this);
+            gamePlayerComponent = new GamePlayerComponent(this);
+            Components.Add(gameChipComponent);
+            Components.Add(gameDealComponent);
+            Components.Add(gameBetComponent);
+            Components.Add(gamePlayerComponent);
             // The table, the seat holders, the art, fonts and sounds; the user's buttons need the
             // fonts, and all of these components are then set up by base.Initialize.
             gameManager.io();
             gameManager.jg();
             // The card-select buttons lie over the user's cards, one card in size.
-            actionwidth = de;
-            actionheight = df;
+            actionwidth = cardWidth;
+            actionheight = cardHeight;
             AudioManager.PlayMusic();
             gameUserComponent = new GameUserComponent(this);
             Components.Add(gameUserComponent);
@@ -196,12 +196,12 @@ namespace AlsaNor
 
         /// <summary>
         /// Opens the message box of this kind over the current screen; the game waits on
-        /// GameResponeByPlayer until it is answered.
+        /// GameResponseByPlayer until it is answered.
         /// </summary>
         internal static void ShowDialog(DialogType type)
         {
             dialogType = type;
-            GameResponeByPlayer = Responses.None;
+            GameResponseByPlayer = Responses.None;
             popupShowing = true;
             screenManager.AddScreen(new MessageBoxScreenYes(type), null);
         }
@@ -219,7 +219,7 @@ namespace AlsaNor
                 }
             }
             popupShowing = false;
-            GameResponeByPlayer = confirmed ? Responses.Yes : Responses.No;
+            GameResponseByPlayer = confirmed ? Responses.Yes : Responses.No;
         }
 
         internal static bool DialogShowing()
@@ -290,7 +290,7 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Every seat back to the starting stack (dr keeps it for the game-over restart and the
+        /// Every seat back to the starting stack (startingMoney keeps it for the game-over restart and the
         /// profit), and no hints left from the last game.
         /// </summary>
         internal static void NewGame()
@@ -298,7 +298,7 @@ namespace AlsaNor
             gameManager.je();
             for (int seat = 0; seat < gameManager.numberOfPlayers(); seat++)
             {
-                dr[seat] = playerMoney[seat];
+                startingMoney[seat] = playerMoney[seat];
             }
             GeneralTips.Clear();
             adviceText = "";
@@ -380,7 +380,7 @@ namespace AlsaNor
             gameManager.iu(3);
             gameManager.iw(1000);
             NewGame();
-            gameManager.Poker.SetPotComponents(cc, gameManager.ga[12]);
+            gameManager.Poker.SetPotComponents(gameChipComponent, gameManager.ga[12]);
             gameManager.jg();
             isGameRunning = true;
         }

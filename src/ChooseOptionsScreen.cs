@@ -134,17 +134,17 @@ namespace AlsaNor
 
             // The knob starts at 592 + (100 - value), so 100 is the left end and 0 is the right
             // end. This matches the mapping used in AlphaClick, BlueClick and GreenClick.
-            topbg.X = (int)((592 + (100 - AlsaNor.rgbalpha)) * AlsaNor.screenScaleFactorX);
+            topbg.X = (int)((592 + (100 - AlsaNor.musicVolume)) * AlsaNor.screenScaleFactorX);
             topbg.Y = (int)(210 * AlsaNor.screenScaleFactorY);
             topbg.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
             topbg.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
 
-            botbg.X = (int)((592 + (100 - AlsaNor.rgbblue)) * AlsaNor.screenScaleFactorX);
+            botbg.X = (int)((592 + (100 - AlsaNor.soundVolume)) * AlsaNor.screenScaleFactorX);
             botbg.Y = (int)(94 * AlsaNor.screenScaleFactorY);
             botbg.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
             botbg.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
 
-            jesistopup.X = (int)((592 + (100 - AlsaNor.rgbgreen)) * AlsaNor.screenScaleFactorX);
+            jesistopup.X = (int)((592 + (100 - AlsaNor.secondaryVolume)) * AlsaNor.screenScaleFactorX);
             jesistopup.Y = (int)(152 * AlsaNor.screenScaleFactorY);
             jesistopup.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
             jesistopup.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
@@ -348,18 +348,18 @@ namespace AlsaNor
             // end (592 scaled) gives 100 at any scale, the reverse of the placement in
             // LoadContent. At screenScaleFactorX 1, X 642 gives 100 - 50 = 50. The & 65535 keeps
             // only the low 16 bits, so a negative result wraps to a large positive number.
-            AlsaNor.rgbalpha = (100 - (int)Math.Round((topbg.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
+            AlsaNor.musicVolume = (100 - (int)Math.Round((topbg.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             // A result of -1 wraps to exactly 65535. That case is forced to 0 and the knob is
             // pinned to the right end.
-            if (AlsaNor.rgbalpha == 65535)
+            if (AlsaNor.musicVolume == 65535)
             {
                 topbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
-                AlsaNor.rgbalpha = 0;
+                AlsaNor.musicVolume = 0;
             }
             // The value is capped at 100.
-            if (AlsaNor.rgbalpha > 100)
+            if (AlsaNor.musicVolume > 100)
             {
-                AlsaNor.rgbalpha = 100;
+                AlsaNor.musicVolume = 100;
             }
             // The new level is applied straight away, so the music volume changes while dragging.
             AudioManager.ApplyMusicVolume();
@@ -382,17 +382,17 @@ namespace AlsaNor
             }
             // Same mapping as the alpha slider. Right end gives 0, left end gives 100, and a
             // negative result wraps through the 16-bit mask.
-            AlsaNor.rgbblue = (100 - (int)Math.Round((botbg.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
+            AlsaNor.soundVolume = (100 - (int)Math.Round((botbg.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             // Only a wrapped -1 is caught here. It becomes 0 with the knob at the right end.
-            if (AlsaNor.rgbblue == 65535)
+            if (AlsaNor.soundVolume == 65535)
             {
                 botbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
-                AlsaNor.rgbblue = 0;
+                AlsaNor.soundVolume = 0;
             }
             // Caps the value at 100.
-            if (AlsaNor.rgbblue > 100)
+            if (AlsaNor.soundVolume > 100)
             {
-                AlsaNor.rgbblue = 100;
+                AlsaNor.soundVolume = 100;
             }
             // The new level is applied straight away to sound effects.
             AudioManager.ApplySoundVolume();
@@ -415,15 +415,15 @@ namespace AlsaNor
             }
             // Same right-to-left mapping as the other 0..100 sliders. The 16-bit mask turns a
             // negative result into a large positive one.
-            AlsaNor.rgbgreen = (100 - (int)Math.Round((jesistopup.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
-            if (AlsaNor.rgbgreen == 65535)
+            AlsaNor.secondaryVolume = (100 - (int)Math.Round((jesistopup.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
+            if (AlsaNor.secondaryVolume == 65535)
             {
                 jesistopup.X = (int)(692f * AlsaNor.screenScaleFactorX);
-                AlsaNor.rgbgreen = 0;
+                AlsaNor.secondaryVolume = 0;
             }
-            if (AlsaNor.rgbgreen > 100)
+            if (AlsaNor.secondaryVolume > 100)
             {
-                AlsaNor.rgbgreen = 100;
+                AlsaNor.secondaryVolume = 100;
             }
             // The new level is applied straight away to voice.
             AudioManager.ApplySecondaryVolume();

@@ -6,7 +6,7 @@ namespace AlsaNor
 {
     /// <summary>
     /// Draws the chip amounts of all seats and the pot. Like its siblings, one shared drawer
-    /// (AlsaNor.cc) does the drawing, and the per-seat holders (GameManager.ga) only store a
+    /// (AlsaNor.gameChipComponent) does the drawing, and the per-seat holders (GameManager.ga) only store a
     /// position: the drawer is told which holder shows which amount.
     /// </summary>
     internal class GameChipComponent : DrawableGameComponent

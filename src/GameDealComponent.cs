@@ -153,7 +153,7 @@ namespace AlsaNor
             Angles offset1 = angles[player];
 
             // In the tournament-style modes, and in Omaha, where each of the user's cards lies under
-            // its card-select button, seat AlsaNor.humanSeat takes its spacing from AlsaNor.de
+            // its card-select button, seat AlsaNor.humanSeat takes its spacing from AlsaNor.cardWidth
             // scaled by AlsaNor.screenScaleFactorX, plus 4, instead of the table entry.
             if (player == AlsaNor.humanSeat &&
                 (AlsaNor.CurrentGame == Games.Omaha ||
@@ -163,7 +163,7 @@ namespace AlsaNor
                  AlsaNor.CurrentGame == Games.SATELLITE ||
                  AlsaNor.CurrentGame == Games.SHOOTOUT))
             {
-                temp = (int)(AlsaNor.de * AlsaNor.screenScaleFactorX) + 4;
+                temp = (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX) + 4;
             }
 
             // Seat 12 skips the angle table and always lays out flat along x.
@@ -550,7 +550,7 @@ namespace AlsaNor
 
             // Setting dealing turns on drawing even when no sound plays.
             dealing = true;
-            if (!focused || AlsaNor.eh) return;
+            if (!focused || AlsaNor.soundsMuted) return;
             // r.Next(1, 5) returns 1 to 4, so one of "wood1" to "wood4" is played.
             AudioManager.PlaySound("wood" + r.Next(1, 5));
         }
@@ -613,7 +613,7 @@ namespace AlsaNor
 
         /// <summary>
         /// Reads the deal-sound rule once here. GameDealComponentAttacher plays a sound only when
-        /// this was true and AlsaNor.eh is false.
+        /// this was true and AlsaNor.soundsMuted is false.
         /// </summary>
         internal void ShiftFocus(int Player)
         {

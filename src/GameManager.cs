@@ -202,8 +202,8 @@ namespace AlsaNor
                 this.iq(v.bpr(7013), Path.GetFileNameWithoutExtension(path3));
             }
             // A key that failed to load throws KeyNotFoundException here.
-            AlsaNor.de = this.hw[v.bpr(7008)].Width;
-            AlsaNor.df = this.hw[v.bpr(7008)].Height;
+            AlsaNor.cardWidth = this.hw[v.bpr(7008)].Width;
+            AlsaNor.cardHeight = this.hw[v.bpr(7008)].Height;
             AlsaNor.dg = this.hx[v.bpr(7043)].Width;
             AlsaNor.dh = this.hx[v.bpr(7043)].Height;
             this.regularFont = this.Game.Content.Load<SpriteFont>(string.Format(v.bpr(7053)));
@@ -300,7 +300,7 @@ namespace AlsaNor
             AlsaNor.GeneralTips.Clear();
             AlsaNor.er = false;
             AlsaNor.es = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
             // The variant, the state sequence, the dealer seat ge and the current gf are passed
             // in, and the returned value becomes the new gf.
             this.gf = this.Poker.Decide(Games.TexasHoldem, array, this.ge, this.gf);
@@ -381,7 +381,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
             this.gf = this.Poker.Decide(Games.TexasHoldem, array, this.ge, this.gf);
         }
 
@@ -465,7 +465,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
             this.gf = this.Poker.Decide(Games.Omaha, array, this.ge, this.gf);
         }
 
@@ -558,7 +558,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
             this.gf = this.Poker.Decide(Games.FiveCardDraw, array, this.ge, this.gf);
         }
 
@@ -640,7 +640,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
             this.gf = this.Poker.Decide(Games.OmahaHiLo, array, this.ge, this.gf);
         }
 
@@ -722,7 +722,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
             this.gf = this.Poker.Decide(Games.Pineapple, array, this.ge, this.gf);
         }
 
@@ -804,7 +804,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
             this.gf = this.Poker.Decide(Games.CrazyPineapple, array, this.ge, this.gf);
         }
 
@@ -884,7 +884,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.cd, this.gb[12]);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
             this.gf = this.Poker.Decide(Games.SevenCardStud, array, this.ge, this.gf);
         }
 
@@ -925,9 +925,9 @@ namespace AlsaNor
         internal void io(int playerIndex)
         {
             this.ge = playerIndex;
-            AlsaNor.ce.SetPlayer(this.ge);
-            AlsaNor.cc.bey(this.ge);
-            AlsaNor.cd.ShiftFocus(this.ge);
+            AlsaNor.gameBetComponent.SetPlayer(this.ge);
+            AlsaNor.gameChipComponent.bey(this.ge);
+            AlsaNor.gameDealComponent.ShiftFocus(this.ge);
         }
 
         internal void io(int chipStack, string name)
@@ -1635,10 +1635,10 @@ namespace AlsaNor
         /// </summary>
         internal void jb(int playerIndex)
         {
-            this.Poker.AttachComponents(playerIndex, AlsaNor.cg, this.gd[playerIndex]);
-            this.Poker.AttachComponents(playerIndex, AlsaNor.cc, this.ga[playerIndex]);
-            this.Poker.AttachComponents(playerIndex, AlsaNor.cd, this.gb[playerIndex]);
-            this.Poker.AttachComponents(playerIndex, AlsaNor.ce, this.gc[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.gamePlayerComponent, this.gd[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.gameChipComponent, this.ga[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.gameDealComponent, this.gb[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.gameBetComponent, this.gc[playerIndex]);
         }
 
         /// <summary>
@@ -1656,18 +1656,18 @@ namespace AlsaNor
                     if (game == Games.Omaha || game == Games.OmahaHiLo || game == Games.Pineapple || game == Games.CrazyPineapple)
                     {
                         // For the multi-card variants, the deal and chip markers of seat da are
-                        // moved left by one scaled card width plus 4 pixels. Example: with de 100
+                        // moved left by one scaled card width plus 4 pixels. Example: with cardWidth 100
                         // and fl 0.5, the shift is 54 pixels.
-                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0] - (int)(AlsaNor.de * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 1]);
-                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.de * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 3]);
+                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 1]);
+                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 3]);
                     }
                     else if (game == Games.Razz)
                     {
                         // For Razz, the deal marker shifts by two scaled card widths less 44
                         // scaled pixels. The chip marker shifts by one scaled width less 10 and
                         // moves 20 pixels down.
-                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0] - ((int)(AlsaNor.de * AlsaNor.screenScaleFactorX * 2f) - (int)(44f * AlsaNor.screenScaleFactorX)), AlsaNor.layoutPositions[i, 1]);
-                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.de * AlsaNor.screenScaleFactorX - 10f), AlsaNor.layoutPositions[i, 3] + 20);
+                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0] - ((int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX * 2f) - (int)(44f * AlsaNor.screenScaleFactorX)), AlsaNor.layoutPositions[i, 1]);
+                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX - 10f), AlsaNor.layoutPositions[i, 3] + 20);
                     }
                     else
                     {
@@ -1700,10 +1700,10 @@ namespace AlsaNor
         /// </summary>
         internal void ReturnToMainMenu(object sender, EventArgs e)
         {
-            AlsaNor.cc.bey();
-            AlsaNor.cg.Hide();
-            AlsaNor.cd.ClearDeal();
-            AlsaNor.ce.DrawResume();
+            AlsaNor.gameChipComponent.bey();
+            AlsaNor.gamePlayerComponent.Hide();
+            AlsaNor.gameDealComponent.ClearDeal();
+            AlsaNor.gameBetComponent.DrawResume();
             AlsaNor.gameUserComponent.HidePanels();
             this.jf();
             // The screen list is taken as an array before the loop, so removing screens does not

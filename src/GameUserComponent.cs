@@ -868,7 +868,7 @@ namespace AlsaNor
 
             // After a hand's results this is the play-again button: the next hand is dealt,
             // whatever cards are selected.
-            AlsaNor.GameResponeByPlayer = Responses.Allow;
+            AlsaNor.GameResponseByPlayer = Responses.Allow;
 
             // Confirm is refused with the error sound until at least the game's required number of
             // actions is selected. For games not listed, required stays 0 and any count passes.
@@ -942,7 +942,7 @@ namespace AlsaNor
             AlsaNor.previousgame = AlsaNor.CurrentGame;
             AlsaNor.screenstate = 5;
             AlsaNor.gameManager.bsd.Reset();
-            AlsaNor.cd.ClearDeal();
+            AlsaNor.gameDealComponent.ClearDeal();
 
             // This assumes the player array covers indexes from initialPlayerIndex up to PlayerCount minus 1.
             for (int i = AlsaNor.initialPlayerIndex; i < AlsaNor.PlayerCount; i++)

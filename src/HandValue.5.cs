@@ -261,9 +261,9 @@ namespace AlsaNor
      outs = outs + (int)left;
     }
    }
-   // Odds are outs over the unseen card count dw. For example, 8 outs over 46 unseen cards is
+   // Odds are outs over the unseen card count unseenCards. For example, 8 outs over 46 unseen cards is
    // about 0.174.
-   return (double)outs / (double)AlsaNor.dw;
+   return (double)outs / (double)AlsaNor.unseenCards;
   }
 
   /// <summary>
@@ -296,7 +296,7 @@ namespace AlsaNor
      break;
     }
    }
-   return (double)outs / (double)AlsaNor.dw;
+   return (double)outs / (double)AlsaNor.unseenCards;
   }
 
   /// <summary>
@@ -311,7 +311,7 @@ namespace AlsaNor
     outs = outs + (4 - (int)grid[info.ape, 5]);
    if (info.apf != 0)
     outs = outs + (4 - (int)grid[info.apf, 5]);
-   return (double)outs / (double)AlsaNor.dw;
+   return (double)outs / (double)AlsaNor.unseenCards;
   }
  }
 }

@@ -45,7 +45,7 @@ namespace AlsaNor
         }
         /// <summary>
         /// Zeroes every cell of the 16 by 6 grid, so the grid must be at least that size, forgets
-        /// the placed cards, and resets AlsaNor.dw to 52.
+        /// the placed cards, and resets AlsaNor.unseenCards to 52.
         /// </summary>
         internal void Clear()
         {
@@ -58,7 +58,7 @@ namespace AlsaNor
             }
             cardsPlaced = 0;
             firstCard = secondCard = thirdCard = fourthCard = null;
-            AlsaNor.dw = 52;
+            AlsaNor.unseenCards = 52;
         }
         internal virtual void PlaceCard(int rank, int suit)
         {

@@ -4,7 +4,7 @@ namespace AlsaNor
     {
         /// <summary>
         /// Gives the chance of filling a flush draw: outs of the first suit holding four cards,
-        /// divided by AlsaNor.dw. If no suit has four, outs keeps the caller's value.
+        /// divided by AlsaNor.unseenCards. If no suit has four, outs keeps the caller's value.
         /// </summary>
         internal double awo(ref int outs)
         {
@@ -18,7 +18,7 @@ namespace AlsaNor
                     break;
                 }
             }
-            return (double) outs / (double) AlsaNor.dw;
+            return (double) outs / (double) AlsaNor.unseenCards;
         }
 
         internal int awo(ref RANK_INFO rankInfo, int stage, uint hand)
@@ -28,9 +28,9 @@ namespace AlsaNor
             if (this.CheckRoyalFlush(ref rankInfo, hand) == 0 && this.CheckStraightFlush(ref rankInfo, hand) == 0 && this.CheckFourOfAKind(ref rankInfo, hand) == 0 && this.CheckFullHouse(ref rankInfo, hand) == 0 && this.TestFlush(ref rankInfo, hand) == 0 && this.TestStraight(ref rankInfo, hand) == 0 && this.TestThreeOfKind(ref rankInfo, hand) == 0 && this.TestTwoPair(ref rankInfo, hand) == 0 && this.flushStraight(ref rankInfo, hand) == 0)
                 this.findRank(ref rankInfo, hand);
 
-            // The expected value is looked up only when cx is 3, in games other than the listed
+            // The expected value is looked up only when hintSeat is 3, in games other than the listed
             // draw, Chinese poker and Badugi games, and never for STUDHORSE.
-            if (!(AlsaNor.cx == 3 && AlsaNor.CurrentGame != Games.FiveCardDraw && AlsaNor.CurrentGame != Games.LOWDRAW && AlsaNor.CurrentGame != Games.CHINESEPOKER && AlsaNor.CurrentGame != Games.TRIPLEDRAW && AlsaNor.CurrentGame != Games.Badugi) || AlsaNor.CurrentGame == Games.STUDHORSE)
+            if (!(AlsaNor.hintSeat == 3 && AlsaNor.CurrentGame != Games.FiveCardDraw && AlsaNor.CurrentGame != Games.LOWDRAW && AlsaNor.CurrentGame != Games.CHINESEPOKER && AlsaNor.CurrentGame != Games.TRIPLEDRAW && AlsaNor.CurrentGame != Games.Badugi) || AlsaNor.CurrentGame == Games.STUDHORSE)
                 return rankInfo.aot;
 
             EVRanks rank = this.EvRank();

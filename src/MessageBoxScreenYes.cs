@@ -15,7 +15,7 @@ using Microsoft.Xna.Framework.Input;
 namespace AlsaNor
 {
     /// <summary>
-    /// Modal pop-up over a MenuScreen; sets AlsaNor.GameResponeByPlayer to Yes or No when closed and pauses
+    /// Modal pop-up over a MenuScreen; sets AlsaNor.GameResponseByPlayer to Yes or No when closed and pauses
     /// the ad banner while open.
     /// </summary>
     internal class MessageBoxScreenYes : MenuScreen
@@ -120,7 +120,7 @@ namespace AlsaNor
             }
 
             AlsaNor.popupShowing = false;
-            AlsaNor.GameResponeByPlayer = Responses.Yes;
+            AlsaNor.GameResponseByPlayer = Responses.Yes;
 
             ExitScreen();
         }
@@ -169,7 +169,7 @@ namespace AlsaNor
             AlsaNor.popupShowing = false;
             // Every choice handled by the base menu counts as NO; YES is set only in
             // fnMSGBoxYes_YesClick.
-            AlsaNor.GameResponeByPlayer = Responses.No;
+            AlsaNor.GameResponseByPlayer = Responses.No;
 
             if (AlsaNor.IsFree() && whatDialog == DialogType.Confirm)
             {

@@ -700,17 +700,17 @@ namespace AlsaNor
             int column = 0;
             switch (AlsaNor.CurrentGame) {
             case Games.TexasHoldem:
-                column = PokerManager.dealCounts[AlsaNor.cx] - 5;
+                column = PokerManager.dealCounts[AlsaNor.hintSeat] - 5;
                 break;
             case (Games)7:
             case (Games)8:
             case (Games)9:
             case (Games)10:
-                column = PokerManager.dealCounts[AlsaNor.cx] - 6;
+                column = PokerManager.dealCounts[AlsaNor.hintSeat] - 6;
                 break;
             case (Games)6:
             case (Games)13:
-                column = PokerManager.dealCounts[AlsaNor.cx] - 7;
+                column = PokerManager.dealCounts[AlsaNor.hintSeat] - 7;
                 break;
             }
             if (totalOuts > 0 && cardsSeen < fullHand) {
@@ -884,7 +884,7 @@ namespace AlsaNor
         /// checking the balance, so this can go negative.
         /// </summary>
         internal void PayBlind(int firstSeat, int secondSeat, int amount) {
-            AlsaNor.cc.bey();
+            AlsaNor.gameChipComponent.bey();
             state = state.AfterEndRound();
             if (seat != firstSeat && seat != secondSeat) {
                 return;
@@ -902,14 +902,14 @@ namespace AlsaNor
         internal virtual void ReceiveCard(Card card, bool visible) {
             AddCard(card, visible);
             AddHoleCard(card);
-            // Each delivered card decrements the shared counter AlsaNor.dw.
-            AlsaNor.dw--;
+            // Each delivered card decrements the shared counter AlsaNor.unseenCards.
+            AlsaNor.unseenCards--;
         }
 
         internal virtual void ReceiveCard(Card card) {
             AddCard(card);
             AddHoleCard(card);
-            AlsaNor.dw--;
+            AlsaNor.unseenCards--;
         }
 
         internal virtual void ReceiveExtraCard(Card card) {
@@ -920,7 +920,7 @@ namespace AlsaNor
         internal virtual void RemoveCard(Card card) {
             cards.AddBack(card);
             dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
-            AlsaNor.dw--;
+            AlsaNor.unseenCards--;
         }
 
         internal virtual void AddCard(Card card, bool visible) {
@@ -1140,7 +1140,7 @@ namespace AlsaNor
 
         /// <summary>
         /// Rank 0 resets the board in each active combination with End(). A non-zero rank adds the
-        /// card, and in games 6 to 9 it also decrements AlsaNor.dw.
+        /// card, and in games 6 to 9 it also decrements AlsaNor.unseenCards.
         /// </summary>
         internal virtual void UpdateCommunityCard(int rank, int suit) {
             switch (AlsaNor.CurrentGame) {
@@ -1166,7 +1166,7 @@ namespace AlsaNor
                         handValues[4].AddBoardCard(rank, suit);
                         handValues[5].AddBoardCard(rank, suit);
                     }
-                    AlsaNor.dw--;
+                    AlsaNor.unseenCards--;
                 } else {
                     handValues[0].End();
                     handValues[1].End();
@@ -1361,17 +1361,17 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Profit is measured as current chips minus the entry in AlsaNor.dr. A loss records only
+        /// Profit is measured as current chips minus the entry in AlsaNor.startingMoney. A loss records only
         /// the count and profit, not a chip change.
         /// </summary>
         internal virtual void OnWin(int seatIndex, int amount) {
             if (seatIndex != seat) {
-                profit = chips - AlsaNor.dr[seat];
+                profit = chips - AlsaNor.startingMoney[seat];
                 handsLost++;
                 return;
             }
             chips += amount;
-            profit = chips - AlsaNor.dr[seatIndex];
+            profit = chips - AlsaNor.startingMoney[seatIndex];
             handsWon++;
             if (amount > bestpot) {
                 bestpot = amount;

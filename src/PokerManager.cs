@@ -131,7 +131,7 @@ namespace AlsaNor {
 
       internal int AcknowledgeGameOver() {
          if( !gameOver ) return 1 ;
-         if( AlsaNor.GameResponeByPlayer != Responses.None ) gameOver = false ;
+         if( AlsaNor.GameResponseByPlayer != Responses.None ) gameOver = false ;
          return 0 ;
       }
 
@@ -224,12 +224,12 @@ namespace AlsaNor {
       /// </summary>
       internal int ResolveGameOver( Games game ) {
          if( !gameOver ) return 1 ;
-         if( AlsaNor.GameResponeByPlayer == Responses.None ) return 0 ;
+         if( AlsaNor.GameResponseByPlayer == Responses.None ) return 0 ;
 
-         if( AlsaNor.GameResponeByPlayer == Responses.Yes ) {
-            // On Yes, each seat's playerMoney entry is restored from dr before the restart.
+         if( AlsaNor.GameResponseByPlayer == Responses.Yes ) {
+            // On Yes, each seat's playerMoney entry is restored from startingMoney before the restart.
             for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ )
-               AlsaNor.playerMoney[seat] = AlsaNor.dr[seat] ;
+               AlsaNor.playerMoney[seat] = AlsaNor.startingMoney[seat] ;
             Restart( game ) ;
             return 1 ;
          }
@@ -280,9 +280,9 @@ namespace AlsaNor {
       /// </summary>
       internal int ResolveBankrupt( Games game ) {
          if( !gameOver ) return 1 ;
-         if( AlsaNor.GameResponeByPlayer == Responses.None ) return 0 ;
+         if( AlsaNor.GameResponseByPlayer == Responses.None ) return 0 ;
 
-         if( AlsaNor.GameResponeByPlayer == Responses.Yes ) {
+         if( AlsaNor.GameResponseByPlayer == Responses.Yes ) {
             Restart( game ) ;
             return 1 ;
          }
@@ -329,11 +329,11 @@ namespace AlsaNor {
       /// </summary>
       internal int Restart( Games game ) {
          if( !gameOver ) return 1 ;
-         if( AlsaNor.GameResponeByPlayer == Responses.None ) return 0 ;
+         if( AlsaNor.GameResponseByPlayer == Responses.None ) return 0 ;
 
          gameOver    = false ;
          activeCount = 0 ;
-         if( AlsaNor.GameResponeByPlayer != Responses.Yes ) return 1000 ;
+         if( AlsaNor.GameResponseByPlayer != Responses.Yes ) return 1000 ;
 
          AlsaNor.PlayerCount = seatCount ;
          gameManager.GetStartingStack() ;
@@ -1168,8 +1168,8 @@ namespace AlsaNor {
             return ;
          }
 
-         // No player voice line for a call of 1 or less, or while eh is set.
-         if( !playerVoice || AlsaNor.eh || amount <= 1 ) return ;
+         // No player voice line for a call of 1 or less, or while soundsMuted is set.
+         if( !playerVoice || AlsaNor.soundsMuted || amount <= 1 ) return ;
 
          random = new System.Random( DateTime.Now.Millisecond ) ;
          switch( random.Next( 0, 20 ) ) {
@@ -1207,7 +1207,7 @@ namespace AlsaNor {
             return ;
          }
 
-         if( !playerVoice || AlsaNor.eh ) return ;
+         if( !playerVoice || AlsaNor.soundsMuted ) return ;
 
          random = new System.Random( DateTime.Now.Millisecond ) ;
          switch( random.Next( 0, 15 ) ) {
@@ -1231,15 +1231,15 @@ namespace AlsaNor {
 
          for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ ) {
             players[other].OnFold( seat ) ;
-            // When humanSeat folds in Single mode with ei set, every seat's cards are shown.
-            if( seat == AlsaNor.humanSeat && AlsaNor.ei && AlsaNor.CurrentGameMode == GameModes.GAME_AI )
+            // When humanSeat folds in Single mode with showCardsOnFold set, every seat's cards are shown.
+            if( seat == AlsaNor.humanSeat && AlsaNor.showCardsOnFold && AlsaNor.CurrentGameMode == GameModes.GAME_AI )
                players[other].ShowCards() ;
          }
 
          if( seat != AlsaNor.humanSeat ) players[seat].DescribeHand() ;
 
          if( seat == AlsaNor.humanSeat ) {
-            if( playerVoice && !AlsaNor.eh ) {
+            if( playerVoice && !AlsaNor.soundsMuted ) {
                random = new System.Random( DateTime.Now.Millisecond ) ;
                switch( random.Next( 0, 15 ) ) {
                   case 0: AudioManager.PlaySecondarySound( v.bpr( 7614 ) ) ; break ;

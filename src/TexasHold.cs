@@ -396,7 +396,7 @@ namespace AlsaNor
                             ((GameComponent)AlsaNor.DealButton).Enabled = true;
                             // The response is cleared so that PROMPT_WINNER only reacts to a
                             // choice made after the buttons appear.
-                            AlsaNor.GameResponeByPlayer = Responses.None;
+                            AlsaNor.GameResponseByPlayer = Responses.None;
                             for (int i = 0; i < seatCount; i++)
                             {
                                 players[i].isTurnActive = false;
@@ -412,7 +412,7 @@ namespace AlsaNor
                             AlsaNor.numberOfCombinations = numberOfCombs;
                             // Without an Allow response funcSwitch stays put, so this step repeats
                             // on every step tick until the user picks play again.
-                            if (AlsaNor.GameResponeByPlayer == Responses.Allow)
+                            if (AlsaNor.GameResponseByPlayer == Responses.Allow)
                             {
                                 AlsaNor.gameManager.SaveGame();
                                 AlsaNor.gameManager.ResetTable();

@@ -164,22 +164,22 @@ namespace AlsaNor.Tests
 
             AlsaNor.ShowDialog(DialogType.YesNo);
             Assert.True(AlsaNor.DialogShowing());
-            Assert.Equal(Responses.None, AlsaNor.GameResponeByPlayer);
+            Assert.Equal(Responses.None, AlsaNor.GameResponseByPlayer);
             Tap(490, 300);
             Assert.False(AlsaNor.DialogShowing());
-            Assert.Equal(Responses.Yes, AlsaNor.GameResponeByPlayer);
+            Assert.Equal(Responses.Yes, AlsaNor.GameResponseByPlayer);
 
             // Its other buttons, a message box's whole screen and the caller's own close answer no.
             AlsaNor.ShowDialog(DialogType.YesNo);
             Tap(300, 300);
-            Assert.Equal(Responses.No, AlsaNor.GameResponeByPlayer);
+            Assert.Equal(Responses.No, AlsaNor.GameResponseByPlayer);
             AlsaNor.ShowDialog(DialogType.Message);
             Tap(100, 100);
-            Assert.Equal(Responses.No, AlsaNor.GameResponeByPlayer);
+            Assert.Equal(Responses.No, AlsaNor.GameResponseByPlayer);
             AlsaNor.ShowDialog(DialogType.YesNo);
             AlsaNor.CloseDialog(false);
             Assert.False(AlsaNor.DialogShowing());
-            Assert.Equal(Responses.No, AlsaNor.GameResponeByPlayer);
+            Assert.Equal(Responses.No, AlsaNor.GameResponseByPlayer);
             GameRun.Frames(game, 40);
             Assert.IsType<MainMenuScreen>(Top);
         }
@@ -216,7 +216,7 @@ namespace AlsaNor.Tests
             int at = Array.IndexOf(Render(game, 800, 480), Color.Red);
             Assert.True(at >= 0);
             Tap(at % 800 + 40, at / 800 + 40);
-            Assert.Equal(Responses.Yes, AlsaNor.GameResponeByPlayer);
+            Assert.Equal(Responses.Yes, AlsaNor.GameResponseByPlayer);
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace AlsaNor.Tests
         {
             var player = new TexasHoldPlayer("", null, 3);
             AlsaNor.gameManager.io(0);
-            AlsaNor.cd.GameDealComponentAttacher(player, AlsaNor.cd, player.cards);
+            AlsaNor.gameDealComponent.GameDealComponentAttacher(player, AlsaNor.gameDealComponent, player.cards);
         }
 
         private static bool Playing(params string[] names)
@@ -97,9 +97,9 @@ namespace AlsaNor.Tests
 
             // The music knob's track runs from 592 to 692, scaled; its middle is 50.
             Tap((int)(642 * scale), 230, GestureType.HorizontalDrag);
-            Assert.Equal(50, AlsaNor.rgbalpha);
+            Assert.Equal(50, AlsaNor.musicVolume);
             Tap((int)(592 * scale), 230, GestureType.HorizontalDrag);
-            Assert.Equal(100, AlsaNor.rgbalpha);
+            Assert.Equal(100, AlsaNor.musicVolume);
         }
     }
 }

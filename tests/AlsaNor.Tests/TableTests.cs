@@ -92,7 +92,7 @@ namespace AlsaNor.Tests
                     AlsaNor.gameManager.Poker.GetCard(AlsaNor.humanSeat, index).GetCardProperties(ref rank, ref suit, ref flags);
                     Assert.True(AlsaNor.gameManager.hw.ContainsKey(GameDealComponent.ConvertToString(suit, rank)));
                 }
-                DrawableGameComponent[] drawers = { AlsaNor.cc, AlsaNor.cd, AlsaNor.cg };
+                DrawableGameComponent[] drawers = { AlsaNor.gameChipComponent, AlsaNor.gameDealComponent, AlsaNor.gamePlayerComponent };
                 Assert.All(drawers, drawer => Assert.True(SpritesDrawnBy(game, drawer) > 0));
 
                 // The menu button opens the pause screen.
@@ -131,15 +131,15 @@ namespace AlsaNor.Tests
             var game = StartAtTheUsersTurn();
             Player[] players = AlsaNor.gameManager.Poker.GetPlayers();
             int other = Enumerable.Range(0, 6).First(seat => seat != AlsaNor.humanSeat && AlsaNor.ActivePlayers[seat] && AlsaNor.playerActive[seat]);
-            AlsaNor.ce.SetPlayer(AlsaNor.humanSeat);
-            AlsaNor.ce.ClassSetup(players[AlsaNor.humanSeat], AlsaNor.ce, "");
+            AlsaNor.gameBetComponent.SetPlayer(AlsaNor.humanSeat);
+            AlsaNor.gameBetComponent.ClassSetup(players[AlsaNor.humanSeat], AlsaNor.gameBetComponent, "");
             try
             {
                 AlsaNor.showPlayerTexts = true;
-                AlsaNor.ce.ClassSetup(players[other], AlsaNor.ce, "");
-                long without = SpritesDrawnBy(game, AlsaNor.ce);
-                AlsaNor.ce.ClassSetup(players[other], AlsaNor.ce, "s1");
-                Assert.True(SpritesDrawnBy(game, AlsaNor.ce) > without);
+                AlsaNor.gameBetComponent.ClassSetup(players[other], AlsaNor.gameBetComponent, "");
+                long without = SpritesDrawnBy(game, AlsaNor.gameBetComponent);
+                AlsaNor.gameBetComponent.ClassSetup(players[other], AlsaNor.gameBetComponent, "s1");
+                Assert.True(SpritesDrawnBy(game, AlsaNor.gameBetComponent) > without);
             }
             finally
             {
@@ -154,13 +154,13 @@ namespace AlsaNor.Tests
             Player[] players = AlsaNor.gameManager.Poker.GetPlayers();
             long DrawnAfter(params int[] seats)
             {
-                AlsaNor.cd.ClearDeal();
-                AlsaNor.cd.ShiftFocus(0);
+                AlsaNor.gameDealComponent.ClearDeal();
+                AlsaNor.gameDealComponent.ShiftFocus(0);
                 foreach (int seat in seats)
                 {
                     players[seat].ShowCards();
                 }
-                return SpritesDrawnBy(game, AlsaNor.cd);
+                return SpritesDrawnBy(game, AlsaNor.gameDealComponent);
             }
             // Seat 0 comes first to the empty lists; seat 3 then comes past their end.
             Assert.Equal(DrawnAfter(0, 1, 2, 3), DrawnAfter(0, 3, 1, 2));
