@@ -75,7 +75,7 @@ namespace AlsaNor
         internal static bool vibration;
 
         // Flags and counters, under the single names the code reads.
-        internal static bool cr, showCardsOnFold, eq, er, es, ep, eu, soundsMuted;
+        internal static bool fifthCardFaceDown, showCardsOnFold, highlightUserCards, er, es, ep, eu, soundsMuted;
         internal static int GPWaitInteract, textDuration, stepDelay, focusX, focusY;
         internal static int offsetPlayer, offsetPlayer2, highestCombination, numberOfCombinations, screenstate;
         internal static bool fastMode, showQuotes, showPlayerTexts, playFortune, isInputEnabled, isMenu, mouseinput;

@@ -428,7 +428,7 @@ namespace AlsaNor
                                                 // over the PaleGreen one.
                                                 DrawBlocker(j, rect, Color.Red);
                                             }
-                                            else if (AlsaNor.eq)
+                                            else if (AlsaNor.highlightUserCards)
                                             {
                                                 DrawBlocker(j, rect, Color.PaleGreen);
                                             }

@@ -508,8 +508,8 @@ namespace AlsaNor {
 
          if( AlsaNor.playerActive[seat] ) {
             dealCounts[seat]++ ;
-            // On the fifth card to a seat other than 3, when cr is set, mode is forced to 1.
-            if( dealCounts[seat] == 5 && AlsaNor.cr && seat != 3 ) mode = 1 ;
+            // On the fifth card to a seat other than 3, when fifthCardFaceDown is set, mode is forced to 1.
+            if( dealCounts[seat] == 5 && AlsaNor.fifthCardFaceDown && seat != 3 ) mode = 1 ;
 
             dealerPile.add( ref players[seat], 1, mode, ref cardValue, ref cardFlags ) ;
 
