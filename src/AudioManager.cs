@@ -157,8 +157,7 @@ namespace AlsaNor {
             // Only the stopped state triggers a restart; a pause (ToggleMusic) stays paused.
             if (ms != MediaState.Stopped) return;
             if (MediaPlayer.GameHasControl == false) return;
-            var canAllowMusic = musicStopped == false ? true : false;
-            if (canAllowMusic == false) return;
+            if (musicStopped == true) return;
 
             AudioManager.PlayMusic ();
         }
