@@ -233,21 +233,21 @@ namespace AlsaNor {
             // Slider value x maps as log(x+1)/log(101), so 0..100 becomes 0..1, and the volume is
             // 1 minus that. For example, 0 gives 0.9999 after the clamp, 9 gives about 0.50, and
             // 100 gives 0.
-            var spr = Math.Log ((AlsaNor.musicVolume + 1.0f)) / Math.Log (101);
-            MediaPlayer.Volume = 1 - MathHelper.Clamp ((float) spr, 0.0001f, 1f);
+            var attenuation = Math.Log ((AlsaNor.musicVolume + 1.0f)) / Math.Log (101);
+            MediaPlayer.Volume = 1 - MathHelper.Clamp ((float) attenuation, 0.0001f, 1f);
         }
 
         internal static void ApplySoundVolume () {
-            var spr = Math.Log ((AlsaNor.soundVolume + 1.0f)) / Math.Log (101);
+            var attenuation = Math.Log ((AlsaNor.soundVolume + 1.0f)) / Math.Log (101);
             // SoundEffect.MasterVolume is global, so this and ApplySecondaryVolume overwrite each
             // other. Whichever ran last sets the level for every sound effect.
-            SoundEffect.MasterVolume = 1 - MathHelper.Clamp ((float) spr, 0.0001f, 1f);
+            SoundEffect.MasterVolume = 1 - MathHelper.Clamp ((float) attenuation, 0.0001f, 1f);
         }
 
         internal static void ApplySecondaryVolume () {
-            var spr = Math.Log ((AlsaNor.secondaryVolume + 1.0f)) / Math.Log (101);
+            var attenuation = Math.Log ((AlsaNor.secondaryVolume + 1.0f)) / Math.Log (101);
             // Same curve as ApplySoundVolume, but driven by a separate slider value.
-            SoundEffect.MasterVolume = 1 - MathHelper.Clamp ((float) spr, 0.0001f, 1f);
+            SoundEffect.MasterVolume = 1 - MathHelper.Clamp ((float) attenuation, 0.0001f, 1f);
         }
 
         protected override void Dispose (bool disposing) {
