@@ -1495,34 +1495,34 @@ namespace AlsaNor
 
         /// <summary>
         /// Compares two ranked hands. It returns 1 when the first hand wins, 2 when the second wins
-        /// and 0 for a tie. A lower aot is the stronger class, so a hand with aot 12 beats one with
-        /// aot 20 before any tie-break runs.
+        /// and 0 for a tie. A lower handValue is the stronger class, so a hand with handValue 12 beats one with
+        /// handValue 20 before any tie-break runs.
         /// </summary>
         internal int io(RANK_INFO first, RANK_INFO second, bool resolveTie)
         {
-            if (first.aot < second.aot)
+            if (first.handValue < second.handValue)
             {
                 return 1;
             }
-            if (first.aot > second.aot)
+            if (first.handValue > second.handValue)
             {
                 return 2;
             }
-            int rank = first.aot;
-            // Ranks 1 to 10 are settled by aot alone. Equal values here always split.
+            int rank = first.handValue;
+            // Ranks 1 to 10 are settled by handValue alone. Equal values here always split.
             if (rank >= 1 && rank <= 10)
             {
                 return 0;
             }
-            // In these ranks the single value aou decides, and a higher aou wins. Rank 14 (four
+            // In these ranks the single value topRank decides, and a higher topRank wins. Rank 14 (four
             // jacks) is one of them, like the other ranks of four.
             if (rank >= 11 && rank <= 36)
             {
-                if (first.aou > second.aou)
+                if (first.topRank > second.topRank)
                 {
                     return 1;
                 }
-                if (first.aou < second.aou)
+                if (first.topRank < second.topRank)
                 {
                     return 2;
                 }
@@ -1530,15 +1530,15 @@ namespace AlsaNor
             }
             if (rank >= 37 && rank <= 44)
             {
-                // Starts at index 1, so aox[0] never takes part in the tie-break for ranks 37 to
+                // Starts at index 1, so bestRanks[0] never takes part in the tie-break for ranks 37 to
                 // 44. Indices 1 to 4 are compared from the left, and the first difference decides.
                 for (int i = 1; i < 5; i++)
                 {
-                    if (first.aox[i] > second.aox[i])
+                    if (first.bestRanks[i] > second.bestRanks[i])
                     {
                         return 1;
                     }
-                    if (first.aox[i] < second.aox[i])
+                    if (first.bestRanks[i] < second.bestRanks[i])
                     {
                         return 2;
                     }
@@ -1549,16 +1549,16 @@ namespace AlsaNor
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    // Kickers are the cards of the first hand that differ from its aou. The same
-                    // positions in the second hand are then compared, so both aox arrays must be
+                    // Kickers are the cards of the first hand that differ from its topRank. The same
+                    // positions in the second hand are then compared, so both bestRanks arrays must be
                     // sorted the same way for this to be fair.
-                    if (first.aox[i] != first.aou)
+                    if (first.bestRanks[i] != first.topRank)
                     {
-                        if (first.aox[i] > second.aox[i])
+                        if (first.bestRanks[i] > second.bestRanks[i])
                         {
                             return 1;
                         }
-                        if (first.aox[i] < second.aox[i])
+                        if (first.bestRanks[i] < second.bestRanks[i])
                         {
                             return 2;
                         }
@@ -1568,26 +1568,26 @@ namespace AlsaNor
             }
             if (rank >= 68 && rank <= 79)
             {
-                // For ranks 68 to 79, aou has already matched because aot was equal. aov is the
-                // next decider, and only after that do the remaining cards, excluding both aou and
-                // aov, act as kickers.
-                if (first.aov > second.aov)
+                // For ranks 68 to 79, topRank has already matched because handValue was equal. bottomRank is the
+                // next decider, and only after that do the remaining cards, excluding both topRank and
+                // bottomRank, act as kickers.
+                if (first.bottomRank > second.bottomRank)
                 {
                     return 1;
                 }
-                if (first.aov < second.aov)
+                if (first.bottomRank < second.bottomRank)
                 {
                     return 2;
                 }
                 for (int i = 0; i < 5; i++)
                 {
-                    if (first.aox[i] != first.aou && first.aox[i] != first.aov)
+                    if (first.bestRanks[i] != first.topRank && first.bestRanks[i] != first.bottomRank)
                     {
-                        if (first.aox[i] > second.aox[i])
+                        if (first.bestRanks[i] > second.bestRanks[i])
                         {
                             return 1;
                         }
-                        if (first.aox[i] < second.aox[i])
+                        if (first.bestRanks[i] < second.bestRanks[i])
                         {
                             return 2;
                         }
@@ -1598,26 +1598,26 @@ namespace AlsaNor
             if (rank == 101)
             {
                 // Razz and Badugi treat a rank 101 match as a tie unless the caller asks for it to
-                // be resolved. Otherwise the higher aou wins, then the next of the five best cards.
+                // be resolved. Otherwise the higher topRank wins, then the next of the five best cards.
                 if ((AlsaNor.CurrentGame == Games.Razz || AlsaNor.CurrentGame == Games.Badugi) && !resolveTie)
                 {
                     return 0;
                 }
-                if (first.aou > second.aou)
+                if (first.topRank > second.topRank)
                 {
                     return 1;
                 }
-                if (first.aou < second.aou)
+                if (first.topRank < second.topRank)
                 {
                     return 2;
                 }
                 for (int i = 1; i < 5; i++)
                 {
-                    if (first.aox[i] > second.aox[i])
+                    if (first.bestRanks[i] > second.bestRanks[i])
                     {
                         return 1;
                     }
-                    if (first.aox[i] < second.aox[i])
+                    if (first.bestRanks[i] < second.bestRanks[i])
                     {
                         return 2;
                     }

@@ -28,9 +28,9 @@ namespace AlsaNor
                         grid[14, suitI] != 0 && (grid[14, suitI] & mask) != 0)
                     {
                         cBest(10, 14, suitI, suitI);
-                        rs.aot = 1;
-                        rs.aow = suitI;
-                        return rs.aot;
+                        rs.handValue = 1;
+                        rs.flushSuit = suitI;
+                        return rs.handValue;
                     }
                 }
             }
@@ -65,12 +65,12 @@ namespace AlsaNor
                             cBest(i - 4, i, suitI, suitI);
                             // Gives 15 minus the top rank. A king-high run scores 2, just below
                             // the royal flush's 1, and a five-high run scores 10.
-                            rs.aot = 10 - i + 5;
-                            rs.aou = i;
-                            rs.aov = i - 4;
-                            rs.aow = suitI;
+                            rs.handValue = 10 - i + 5;
+                            rs.topRank = i;
+                            rs.bottomRank = i - 4;
+                            rs.flushSuit = suitI;
                             findHighCards(ref rs);
-                            return rs.aot;
+                            return rs.handValue;
                         }
                     }
                 }
@@ -79,15 +79,16 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Sets apc to 4 for an open four-card run and apb to 4 for a run with a gap. ape and apf
-        /// mark the ranks involved. Returns 1 when either is set.
+        /// Sets openStraightFlushDraw to 4 for an open four-card run and insideStraightFlushDraw
+        /// to 4 for a run with a gap. outRank and secondOutRank mark the ranks involved. Returns 1
+        /// when either is set.
         /// </summary>
         internal int CheckStraightFlushDraw(ref RANK_INFO rs, uint mask)
         {
             int count;
 
-            rs.apc = 0;
-            rs.apb = 0;
+            rs.openStraightFlushDraw = 0;
+            rs.insideStraightFlushDraw = 0;
 
             for (int suitI = 1; suitI <= 4; suitI++)
             {
@@ -109,15 +110,15 @@ namespace AlsaNor
                         {
                             if (grid[i - 3, suitI] != 0)
                             {
-                                rs.apc = 4;
-                                rs.ape = i - 4;
+                                rs.openStraightFlushDraw = 4;
+                                rs.outRank = i - 4;
                                 if (i != 14)
                                 {
-                                    // Above an ace there is no rank, so apf stays unchanged when i
-                                    // is 14.
-                                    rs.apf = i + 1;
+                                    // Above an ace there is no rank, so secondOutRank stays unchanged
+                                    // when i is 14.
+                                    rs.secondOutRank = i + 1;
                                 }
-                                rs.apd = suitI;
+                                rs.drawSuit = suitI;
                                 // This break leaves only the rank loop. Later suits are still
                                 // scanned and may overwrite the result.
                                 break;
@@ -125,27 +126,27 @@ namespace AlsaNor
 
                             if (i <= 12 && grid[i + 2, suitI] != 0)
                             {
-                                rs.apb = 4;
-                                rs.ape = i + 1;
-                                rs.apf = 0;
-                                rs.apd = suitI;
+                                rs.insideStraightFlushDraw = 4;
+                                rs.outRank = i + 1;
+                                rs.secondOutRank = 0;
+                                rs.drawSuit = suitI;
                                 break;
                             }
 
                             if (i >= 5 && grid[i - 4, suitI] != 0)
                             {
-                                rs.apb = 4;
-                                rs.ape = i - 3;
-                                rs.apf = 0;
-                                rs.apd = suitI;
+                                rs.insideStraightFlushDraw = 4;
+                                rs.outRank = i - 3;
+                                rs.secondOutRank = 0;
+                                rs.drawSuit = suitI;
                                 break;
                             }
 
                             // Three suited cards in a row are recorded only when no four-card draw
                             // has been found yet.
-                            if (rs.apc == 0 && rs.apb == 0)
+                            if (rs.openStraightFlushDraw == 0 && rs.insideStraightFlushDraw == 0)
                             {
-                                rs.apc = 3;
+                                rs.openStraightFlushDraw = 3;
                             }
                         }
                     }
@@ -154,7 +155,7 @@ namespace AlsaNor
 
             // A four-card draw takes priority and skips the split two-plus-two pattern search
             // below.
-            if (rs.apc == 4 || rs.apb != 0)
+            if (rs.openStraightFlushDraw == 4 || rs.insideStraightFlushDraw != 0)
             {
                 return 1;
             }
@@ -176,21 +177,21 @@ namespace AlsaNor
                     {
                         if (grid[i, suitI] != 0 && grid[i - 1, suitI] != 0)
                         {
-                            // Matches ranks i, i-1, i-3 and i-4, with the gap at i-2. ape records
-                            // that missing rank.
+                            // Matches ranks i, i-1, i-3 and i-4, with the gap at i-2. outRank
+                            // records that missing rank.
                             if (i >= 5 && grid[i - 3, suitI] != 0 && grid[i - 4, suitI] != 0)
                             {
-                                rs.apb = 4;
-                                rs.ape = i - 2;
-                                rs.apf = 0;
-                                rs.apd = suitI;
+                                rs.insideStraightFlushDraw = 4;
+                                rs.outRank = i - 2;
+                                rs.secondOutRank = 0;
+                                rs.drawSuit = suitI;
                             }
                         }
                     }
                 }
             }
 
-            if (rs.apc != 0 || rs.apb != 0)
+            if (rs.openStraightFlushDraw != 0 || rs.insideStraightFlushDraw != 0)
             {
                 return 1;
             }
@@ -226,13 +227,13 @@ namespace AlsaNor
                     cBest(rank, rank, 1, 4);
                     // Gives 25 minus the rank. Four aces score 11, directly after the weakest
                     // straight flush's 10, and four twos score 23.
-                    rs.aot = 23 - rank + 2;
+                    rs.handValue = 23 - rank + 2;
                     int quadRank = rank;
                     int kicker = 0;
                     cBest(1, ref quadRank, ref kicker, mask);
-                    rs.aou = quadRank;
+                    rs.topRank = quadRank;
                     findHighCards(ref rs);
-                    return rs.aot;
+                    return rs.handValue;
                 }
             }
             return 0;
@@ -300,10 +301,10 @@ namespace AlsaNor
                     cBest(tripsRank, tripsRank, 1, 4);
                     // Gives 38 minus the trips rank. Aces full scores 24, right after four twos at
                     // 23, and twos full scores 36.
-                    rs.aot = 36 - tripsRank + 2;
-                    rs.aou = rank;
+                    rs.handValue = 36 - tripsRank + 2;
+                    rs.topRank = rank;
                     findHighCards(ref rs);
-                    return rs.aot;
+                    return rs.handValue;
                 }
             }
             return 0;

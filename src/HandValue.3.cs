@@ -27,12 +27,12 @@ namespace AlsaNor
                         return 0;
                     }
                     this.cBest(1, 14, suit, suit);
-                    meHand.aow = suit;
+                    meHand.flushSuit = suit;
                     for (int rankValue = 2; rankValue <= 14; rankValue++)
                     {
                         if (this.grid[rankValue, suit] != 0u)
                         {
-                            meHand.aov = rankValue;
+                            meHand.bottomRank = rankValue;
                             break;
                         }
                     }
@@ -40,13 +40,13 @@ namespace AlsaNor
                     {
                         if (this.grid[rankValue2, suit] != 0u)
                         {
-                            meHand.aou = rankValue2;
+                            meHand.topRank = rankValue2;
                             break;
                         }
                     }
                     // Rank value falls as the top card rises, so a stronger flush scores lower:
                     // ace-high gives 44 - 14 + 7 = 37, six-high gives 45.
-                    meHand.aot = 44 - meHand.aou + 7;
+                    meHand.handValue = 44 - meHand.topRank + 7;
                     // The best five are the highest cards of the flush suit only, since cards of
                     // other suits take no part in a flush's tie-break.
                     int items = 0;
@@ -54,18 +54,18 @@ namespace AlsaNor
                     {
                         if (this.grid[rankValue3, suit] != 0u)
                         {
-                            meHand.aox[items++] = rankValue3;
+                            meHand.bestRanks[items++] = rankValue3;
                         }
                     }
                     this.findHighCards(ref meHand);
-                    return meHand.aot;
+                    return meHand.handValue;
                 }
             }
             return 0;
         }
         internal int TestFlushDraw(ref RANK_INFO meHand, uint finishStage)
         {
-            meHand.apa = 0;
+            meHand.flushDraw = 0;
             for (int suit = 1; suit <= 4; suit++)
             {
                 uint num;
@@ -78,19 +78,19 @@ namespace AlsaNor
                     num = this.grid[0, suit] + this.grid[15, suit];
                 }
                 // Three of one suit is noted without its suit and the later suits are still
-                // tried; a four-card draw returns at once and stores the suit in apd.
+                // tried; a four-card draw returns at once and stores the suit in drawSuit.
                 if (num == 3u)
                 {
-                    meHand.apa = 3;
+                    meHand.flushDraw = 3;
                 }
                 if (num == 4u)
                 {
-                    meHand.apa = 4;
-                    meHand.apd = suit;
+                    meHand.flushDraw = 4;
+                    meHand.drawSuit = suit;
                     return 1;
                 }
             }
-            return meHand.apa == 3 ? 1 : 0;
+            return meHand.flushDraw == 3 ? 1 : 0;
         }
         internal int TestStraight(ref RANK_INFO meHand, uint finishStage)
         {
@@ -118,32 +118,32 @@ namespace AlsaNor
                     this.cBest(high - 4, high, 1, 4);
                     // Ace-high straight scores 54 - 14 + 5 = 45 and five-high scores 54; the
                     // straight search starts at the ace so the first match is the best.
-                    meHand.aot = 54 - high + 5;
-                    meHand.aou = high;
-                    meHand.aov = high - 4;
+                    meHand.handValue = 54 - high + 5;
+                    meHand.topRank = high;
+                    meHand.bottomRank = high - 4;
                     this.findHighCards(ref meHand);
-                    return meHand.aot;
+                    return meHand.handValue;
                 }
             }
             return 0;
         }
         internal int TestStraightDraw(ref RANK_INFO meHand, uint finishStage)
         {
-            meHand.aoz = 0;
-            meHand.aoy = 0;
+            meHand.openStraightDraw = 0;
+            meHand.insideStraightDraw = 0;
             for (int high = 14; high >= 3; high--)
             {
                 if ((this.grid[high, 0] != 0u || this.grid[high, 5] != 0u) && (this.grid[high - 1, 0] != 0u || this.grid[high - 1, 5] != 0u) && (this.grid[high - 2, 0] != 0u || this.grid[high - 2, 5] != 0u))
                 {
-                    // Four in a row takes priority over any gap shape; at the ace-high run apf is
-                    // left as it was, since no card exists above the ace.
+                    // Four in a row takes priority over any gap shape; at the ace-high run
+                    // secondOutRank is left as it was, since no card exists above the ace.
                     if (high >= 4 && (this.grid[high - 3, 0] != 0u || this.grid[high - 3, 5] != 0u))
                     {
-                        meHand.aoz = 4;
-                        meHand.ape = high - 4;
+                        meHand.openStraightDraw = 4;
+                        meHand.outRank = high - 4;
                         if (high < 14)
                         {
-                            meHand.apf = high + 1;
+                            meHand.secondOutRank = high + 1;
                         }
                         break;
                     }
@@ -151,44 +151,44 @@ namespace AlsaNor
                     // recorded as a gutshot needing high + 1.
                     if (high <= 12 && (this.grid[high + 2, 0] != 0u || this.grid[high + 2, 5] != 0u))
                     {
-                        meHand.aoy = 4;
-                        meHand.ape = high + 1;
-                        meHand.apf = 0;
+                        meHand.insideStraightDraw = 4;
+                        meHand.outRank = high + 1;
+                        meHand.secondOutRank = 0;
                         break;
                     }
                     if (high >= 5 && (this.grid[high - 4, 0] != 0u || this.grid[high - 4, 5] != 0u))
                     {
-                        meHand.aoy = 4;
-                        meHand.ape = high - 3;
-                        meHand.apf = 0;
+                        meHand.insideStraightDraw = 4;
+                        meHand.outRank = high - 3;
+                        meHand.secondOutRank = 0;
                         break;
                     }
-                    // A bare three-card run only marks aoz = 3 when no stronger draw was found,
-                    // and the scan keeps going looking for one.
-                    if (meHand.aoz == 0 && meHand.aoy == 0)
+                    // A bare three-card run only marks openStraightDraw = 3 when no stronger draw
+                    // was found, and the scan keeps going looking for one.
+                    if (meHand.openStraightDraw == 0 && meHand.insideStraightDraw == 0)
                     {
-                        meHand.aoz = 3;
+                        meHand.openStraightDraw = 3;
                     }
                 }
             }
-            if (meHand.aoz == 4 || meHand.aoy != 0)
+            if (meHand.openStraightDraw == 4 || meHand.insideStraightDraw != 0)
             {
                 return 1;
             }
             // Second pass finds the split shape with the middle rank missing, for example 5-6 and
-            // 8-9 needing the 7, stored in ape.
+            // 8-9 needing the 7, stored in outRank.
             for (int high = 14; high >= 5; high--)
             {
                 if ((this.grid[high, 0] != 0u || this.grid[high, 5] != 0u) && (this.grid[high - 1, 0] != 0u || this.grid[high - 1, 5] != 0u) && (this.grid[high - 3, 0] != 0u || this.grid[high - 3, 5] != 0u) && (this.grid[high - 4, 0] != 0u || this.grid[high - 4, 5] != 0u))
                 {
-                    meHand.aoy = 4;
-                    meHand.aoz = 0;
-                    meHand.ape = high - 2;
-                    meHand.apf = 0;
+                    meHand.insideStraightDraw = 4;
+                    meHand.openStraightDraw = 0;
+                    meHand.outRank = high - 2;
+                    meHand.secondOutRank = 0;
                     break;
                 }
             }
-            if (meHand.aoz != 0 || meHand.aoy != 0)
+            if (meHand.openStraightDraw != 0 || meHand.insideStraightDraw != 0)
             {
                 return 1;
             }
@@ -212,12 +212,12 @@ namespace AlsaNor
                     this.cBest(i, i, 1, 4);
                     // Trip aces score 67 - 14 + 2 = 55 and trip twos 67; exactly three are
                     // required, so a rank holding four is skipped.
-                    meHand.aot = 67 - i + 2;
-                    meHand.aou = i;
-                    meHand.aov = 0;
+                    meHand.handValue = 67 - i + 2;
+                    meHand.topRank = i;
+                    meHand.bottomRank = 0;
                     this.cBest(14, 1, ref meHand, finishStage);
                     this.findHighCards(ref meHand);
-                    return meHand.aot;
+                    return meHand.handValue;
                 }
             }
             return 0;
@@ -270,14 +270,15 @@ namespace AlsaNor
                     this.cBest(j, j, 1, 4);
                     this.cBest(highPair, highPair, 1, 4);
                     // Only the higher pair sets the value, so aces-up scores 82 - 14 = 68 whatever
-                    // the second pair is; aov keeps the second pair for tie handling elsewhere.
-                    meHand.aot = 82 - highPair;
-                    meHand.aou = highPair;
-                    meHand.aov = j;
-                    meHand.aow = 0;
+                    // the second pair is; bottomRank keeps the second pair for tie handling
+                    // elsewhere.
+                    meHand.handValue = 82 - highPair;
+                    meHand.topRank = highPair;
+                    meHand.bottomRank = j;
+                    meHand.flushSuit = 0;
                     this.cBest(14, 1, ref meHand, finishStage);
                     this.findHighCards(ref meHand);
-                    return meHand.aot;
+                    return meHand.handValue;
                 }
             }
             return 0;

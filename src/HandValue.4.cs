@@ -21,12 +21,12 @@ namespace AlsaNor
 					cBest(bFlushStraight, bFlushStraight, 1, 4);
 					// The kicker falls as the rank rises, e.g. rank 2 gives 92 and rank 14 gives
 					// 80.
-					ds.aot = 94 - bFlushStraight;
-					ds.aou = bFlushStraight;
-					ds.aov = 0;
+					ds.handValue = 94 - bFlushStraight;
+					ds.topRank = bFlushStraight;
+					ds.bottomRank = 0;
 					cBest(14, 1, ref ds, suitGame);
 					findHighCards(ref ds);
-					fsHighCard = ds.aot;
+					fsHighCard = ds.handValue;
 					return fsHighCard;
 				}
 			}
@@ -37,23 +37,23 @@ namespace AlsaNor
 		{
 			// Reset before any rank test runs; 101 is above every value flushStraight can produce
 			// (80 to 92).
-			ds.aot		= 101;
-			ds.aow		= 0;
-			ds.aou		= 0;
-			ds.aov		= 0;
+			ds.handValue		= 101;
+			ds.flushSuit		= 0;
+			ds.topRank		= 0;
+			ds.bottomRank		= 0;
 			cBest(14, 1, ref ds, suitGame);
 			// The run starts at the top card of the best five, or 0 when no card is held.
-			ds.aou		= ds.aox[0];
+			ds.topRank		= ds.bestRanks[0];
 
-			ds.aoy		= 0; 
-			ds.aoz		= 0; 
-			ds.apa		= 0; 
-			ds.apb		= 0; 
-			ds.apc		= 0; 
-			ds.apd	= 0; 
-			ds.ape	= 0; 
-			ds.apf		= 0; 
-			ds.apg		= 0; 
+			ds.insideStraightDraw		= 0; 
+			ds.openStraightDraw		= 0; 
+			ds.flushDraw		= 0; 
+			ds.insideStraightFlushDraw		= 0; 
+			ds.openStraightFlushDraw		= 0; 
+			ds.drawSuit	= 0; 
+			ds.outRank	= 0; 
+			ds.secondOutRank		= 0; 
+			ds.holdsKing		= 0; 
 			ds.aph			= 0; 
 			ds.api		= 0; 
 			ds.apj			= 0; 
@@ -74,37 +74,37 @@ namespace AlsaNor
 		{
 			if (grid[14, 0] != 0)
 			{
-				ds.apf = 1;
-				ds.apd = 14;
+				ds.secondOutRank = 1;
+				ds.drawSuit = 14;
 			}
 
 			if (grid[13, 0] != 0)
 			{
-				ds.apg = 1;
-				if (ds.apd < 13) ds.apd = 13;
+				ds.holdsKing = 1;
+				if (ds.drawSuit < 13) ds.drawSuit = 13;
 			}
 
 			if (grid[12, 0] != 0)
 			{
-				if (ds.apd < 12) ds.apd = 12;
+				if (ds.drawSuit < 12) ds.drawSuit = 12;
 			}
 
 			if (grid[11, 0] != 0)
 			{
-				if (ds.apd < 11) ds.apd = 11;
+				if (ds.drawSuit < 11) ds.drawSuit = 11;
 			}
 
 			for (int i = 2; i <= 14; i++)
 			{
 				int uCardCount = (int) grid[i, 0];
-				// twoPairBot is reset to 0 in findRank, so after that reset this test never
+				// outRank is reset to 0 in findRank, so after that reset this test never
 				// passes.
 				if (uCardCount != 0
-					&& uCardCount < ds.ape
-					&& uCardCount != ds.apd
+					&& uCardCount < ds.outRank
+					&& uCardCount != ds.drawSuit
 					)
 				{
-					ds.ape = i;
+					ds.outRank = i;
 				}
 			}
 		}
@@ -125,14 +125,14 @@ namespace AlsaNor
 			}
 
 			// Clearing first leaves unused slots at 0 when fewer than five cards are found.
-			for (int i = 0; i < 5; i++) ds.aox[i] = 0;
+			for (int i = 0; i < 5; i++) ds.bestRanks[i] = 0;
 			int items = 0;
-			// The cards of the made ranks aou and aov (the pair, the trips or the two pairs, else
-			// 0) go first, so that only the highest other cards fill the rest as kickers.
+			// The cards of the made ranks topRank and bottomRank (the pair, the trips or the two
+			// pairs, else 0) go first, so that only the highest other cards fill the rest as kickers.
 			for (int j = 1; j <= 4; j++)
 			{
-				if (ds.aou > 0 && grid[ds.aou, j] != 0 && items < 5) ds.aox[items++] = ds.aou;
-				if (ds.aov > 0 && grid[ds.aov, j] != 0 && items < 5) ds.aox[items++] = ds.aov;
+				if (ds.topRank > 0 && grid[ds.topRank, j] != 0 && items < 5) ds.bestRanks[items++] = ds.topRank;
+				if (ds.bottomRank > 0 && grid[ds.bottomRank, j] != 0 && items < 5) ds.bestRanks[items++] = ds.bottomRank;
 			}
 			// The end rank itself is never scanned, so a downward search ends on rank 2 and an
 			// upward one skips rank 14.
@@ -140,9 +140,9 @@ namespace AlsaNor
 			{
 				for (int j = 1; j <= 4; j++)
 				{
-					if (grid[cByte, j] != 0 && items < 5 && cByte != ds.aou && cByte != ds.aov)
+					if (grid[cByte, j] != 0 && items < 5 && cByte != ds.topRank && cByte != ds.bottomRank)
 					{
-						ds.aox[items] = cByte;
+						ds.bestRanks[items] = cByte;
 						items++;
 					}
 				}

@@ -148,7 +148,8 @@ namespace AlsaNor
    info = new RANK_INFO();
    odds = 0d;
    outs = 0;
-   // Rank info is filled here before the out counters below read its ape and apf ranks.
+   // Rank info is filled here before the out counters below read its outRank and secondOutRank
+   // ranks.
    handvalue = awo(ref info, player, 1u);
    // extra ends up as the total outs of every kind found in this call.
    extra = 0;
@@ -176,8 +177,8 @@ namespace AlsaNor
    if (handvalue <= 54)
     return 0d;
 
-   // This first range is tested on info.aot, which awo returned as handvalue: the same value.
-   if (handvalue >= 55 && !(info.aot > 67))
+   // This first range is tested on info.handValue, which awo returned as handvalue: the same value.
+   if (handvalue >= 55 && !(info.handValue > 67))
    {
     odds = pairOdds;
     odds += quadsOdds;
@@ -194,9 +195,9 @@ namespace AlsaNor
     odds += tripsOdds;
     return odds;
    }
-   // Straight and flush draws are checked from apc down to aoy. The first field that equals 4
-   // picks which odds are summed.
-   if (info.apc == 4)
+   // Straight and flush draws are checked from openStraightFlushDraw down to insideStraightDraw.
+   // The first field that equals 4 picks which odds are summed.
+   if (info.openStraightFlushDraw == 4)
    {
     odds = pairOdds;
     odds += rankOdds;
@@ -204,7 +205,7 @@ namespace AlsaNor
     odds += drawOdds;
     return odds;
    }
-   if (info.apb == 4)
+   if (info.insideStraightFlushDraw == 4)
    {
     odds = pairOdds;
     odds += rankOdds;
@@ -212,20 +213,20 @@ namespace AlsaNor
     odds += drawOdds;
     return odds;
    }
-   if (info.apa == 4)
+   if (info.flushDraw == 4)
    {
     odds = pairOdds;
     odds += drawOdds;
     return odds;
    }
-   if (info.aoz == 4)
+   if (info.openStraightDraw == 4)
    {
     odds = pairOdds;
     odds += straightOdds;
     odds += drawOdds;
     return odds;
    }
-   if (info.aoy == 4)
+   if (info.insideStraightDraw == 4)
    {
     odds = pairOdds;
     odds += straightOdds;
@@ -282,15 +283,15 @@ namespace AlsaNor
     // the loop breaks after it.
     if (grid[0, suit] == 4u)
     {
-     if (info.ape != 0)
+     if (info.outRank != 0)
      {
       // A zero entry means no card of this rank and suit has been seen, so it is still an out.
-      if (grid[info.ape, suit] == 0u)
+      if (grid[info.outRank, suit] == 0u)
        outs = outs + 1;
      }
-     if (info.apf != 0)
+     if (info.secondOutRank != 0)
      {
-      if (grid[info.apf, suit] == 0u)
+      if (grid[info.secondOutRank, suit] == 0u)
        outs = outs + 1;
      }
      break;
@@ -307,10 +308,10 @@ namespace AlsaNor
   /// <returns></returns>
   internal double awp(RANK_INFO info, ref int outs)
   {
-   if (info.ape != 0)
-    outs = outs + (4 - (int)grid[info.ape, 5]);
-   if (info.apf != 0)
-    outs = outs + (4 - (int)grid[info.apf, 5]);
+   if (info.outRank != 0)
+    outs = outs + (4 - (int)grid[info.outRank, 5]);
+   if (info.secondOutRank != 0)
+    outs = outs + (4 - (int)grid[info.secondOutRank, 5]);
    return (double)outs / (double)AlsaNor.unseenCards;
   }
  }

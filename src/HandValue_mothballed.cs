@@ -31,30 +31,30 @@ namespace AlsaNor
             // The expected value is looked up only when hintSeat is 3, in games other than the listed
             // draw, Chinese poker and Badugi games, and never for STUDHORSE.
             if (!(AlsaNor.hintSeat == 3 && AlsaNor.CurrentGame != Games.FiveCardDraw && AlsaNor.CurrentGame != Games.LOWDRAW && AlsaNor.CurrentGame != Games.CHINESEPOKER && AlsaNor.CurrentGame != Games.TRIPLEDRAW && AlsaNor.CurrentGame != Games.Badugi) || AlsaNor.CurrentGame == Games.STUDHORSE)
-                return rankInfo.aot;
+                return rankInfo.handValue;
 
             EVRanks rank = this.EvRank();
             if (stage < 5)
             {
-                // The table is chosen by dd minus 1 (2 to 5). Any other value leaves aoq
-                // unchanged.
+                // The table is chosen by PlayerCount minus 1 (2 to 5). Any other value leaves
+                // expectedValue unchanged.
                 switch (AlsaNor.PlayerCount - 1)
                 {
                     case 2:
-                        rankInfo.aoq = EVTables.any[(int) rank, stage];
+                        rankInfo.expectedValue = EVTables.any[(int) rank, stage];
                         break;
                     case 3:
-                        rankInfo.aoq = EVTables.anz[(int) rank, stage];
+                        rankInfo.expectedValue = EVTables.anz[(int) rank, stage];
                         break;
                     case 4:
-                        rankInfo.aoq = EVTables.aoa[(int) rank, stage];
+                        rankInfo.expectedValue = EVTables.aoa[(int) rank, stage];
                         break;
                     case 5:
-                        rankInfo.aoq = EVTables.aob[(int) rank, stage];
+                        rankInfo.expectedValue = EVTables.aob[(int) rank, stage];
                         break;
                 }
             }
-            return rankInfo.aot;
+            return rankInfo.handValue;
         }
     }
 }

@@ -425,25 +425,25 @@ namespace AlsaNor
                             bestRank = rank;
                             bestInfo.aoo = info.aoo;
                             bestInfo.aop = info.aop;
-                            bestInfo.aoq = info.aoq;
+                            bestInfo.expectedValue = info.expectedValue;
                             bestInfo.aor = info.aor;
-                            bestInfo.aot = info.aot;
-                            bestInfo.aou = info.aou;
-                            bestInfo.aov = info.aov;
-                            bestInfo.aow = info.aow;
-                            bestInfo.aox[0] = info.aox[0];
-                            bestInfo.aox[1] = info.aox[1];
-                            bestInfo.aox[2] = info.aox[2];
-                            bestInfo.aox[3] = info.aox[3];
-                            bestInfo.aox[4] = info.aox[4];
-                            bestInfo.aoy = info.aoy;
-                            bestInfo.aoz = info.aoz;
-                            bestInfo.apa = info.apa;
-                            bestInfo.apb = info.apb;
-                            bestInfo.apc = info.apc;
-                            bestInfo.apd = info.apd;
-                            bestInfo.ape = info.ape;
-                            bestInfo.apf = info.apf;
+                            bestInfo.handValue = info.handValue;
+                            bestInfo.topRank = info.topRank;
+                            bestInfo.bottomRank = info.bottomRank;
+                            bestInfo.flushSuit = info.flushSuit;
+                            bestInfo.bestRanks[0] = info.bestRanks[0];
+                            bestInfo.bestRanks[1] = info.bestRanks[1];
+                            bestInfo.bestRanks[2] = info.bestRanks[2];
+                            bestInfo.bestRanks[3] = info.bestRanks[3];
+                            bestInfo.bestRanks[4] = info.bestRanks[4];
+                            bestInfo.insideStraightDraw = info.insideStraightDraw;
+                            bestInfo.openStraightDraw = info.openStraightDraw;
+                            bestInfo.flushDraw = info.flushDraw;
+                            bestInfo.insideStraightFlushDraw = info.insideStraightFlushDraw;
+                            bestInfo.openStraightFlushDraw = info.openStraightFlushDraw;
+                            bestInfo.drawSuit = info.drawSuit;
+                            bestInfo.outRank = info.outRank;
+                            bestInfo.secondOutRank = info.secondOutRank;
                             bestInfo.api = info.api;
                             bestInfo.apj = info.apj;
                             bestIndex = i;
@@ -502,11 +502,11 @@ namespace AlsaNor
             // fields of bestInfo instead of a hand name.
             if (bestRank == 101 && cardsSeen < fullHand) {
                 oddsText = string.Format(v.bpr(4043), singleOdds);
-                if (bestInfo.apc != 0 || bestInfo.apb != 0) {
-                    if (bestInfo.apb != 0) {
-                        handText = string.Concat(v.bpr(4076), bestInfo.apb, v.bpr(4084));
+                if (bestInfo.openStraightFlushDraw != 0 || bestInfo.insideStraightFlushDraw != 0) {
+                    if (bestInfo.insideStraightFlushDraw != 0) {
+                        handText = string.Concat(v.bpr(4076), bestInfo.insideStraightFlushDraw, v.bpr(4084));
                     } else {
-                        handText = string.Concat(v.bpr(3588), bestInfo.apc, v.bpr(4084));
+                        handText = string.Concat(v.bpr(3588), bestInfo.openStraightFlushDraw, v.bpr(4084));
                     }
                     if (drawOdds > 0D) {
                         oddsText += string.Format(v.bpr(3598), drawOdds);
@@ -518,14 +518,14 @@ namespace AlsaNor
                         oddsText += string.Format(v.bpr(3634), anyOdds);
                     }
                 }
-                if (bestInfo.aoy != 0) {
-                    handText = string.Concat(v.bpr(4076), bestInfo.aoy, v.bpr(3650));
+                if (bestInfo.insideStraightDraw != 0) {
+                    handText = string.Concat(v.bpr(4076), bestInfo.insideStraightDraw, v.bpr(3650));
                     if (drawOdds > 0D) {
                         oddsText += string.Format(v.bpr(3598), drawOdds);
                     }
                 }
-                if (bestInfo.aoz != 0) {
-                    handText = string.Concat(v.bpr(3588), bestInfo.aoz, v.bpr(3650));
+                if (bestInfo.openStraightDraw != 0) {
+                    handText = string.Concat(v.bpr(3588), bestInfo.openStraightDraw, v.bpr(3650));
                     if (drawOdds > 0D) {
                         oddsText += string.Format(v.bpr(3598), drawOdds);
                     }
@@ -533,8 +533,8 @@ namespace AlsaNor
                         oddsText += string.Format(v.bpr(3634), anyOdds);
                     }
                 }
-                if (bestInfo.apa != 0 && anyOdds > 0D) {
-                    handText = string.Concat(handText, v.bpr(6516), bestInfo.apa, v.bpr(3656));
+                if (bestInfo.flushDraw != 0 && anyOdds > 0D) {
+                    handText = string.Concat(handText, v.bpr(6516), bestInfo.flushDraw, v.bpr(3656));
                     oddsText += string.Format(v.bpr(3634), anyOdds);
                 }
             } else {
@@ -656,7 +656,7 @@ namespace AlsaNor
             }
             // With fewer than five cards seen, the hints are the hand label, a suited note when
             // the first and next suits match (not shown for games 10, 13, 15, 33, 34), a strength
-            // band from bestInfo.aoq, and the odds text.
+            // band from bestInfo.expectedValue, and the odds text.
             if (cardsSeen < 5) {
                 if (firstSuit == nextSuit) {
                     if (AlsaNor.CurrentGame != (Games)10 && AlsaNor.CurrentGame != (Games)15 && AlsaNor.CurrentGame != (Games)33 && AlsaNor.CurrentGame != (Games)34 && AlsaNor.CurrentGame != (Games)13) {
@@ -667,21 +667,21 @@ namespace AlsaNor
                 text.Clear();
                 if (AlsaNor.CurrentGame != (Games)10 && AlsaNor.CurrentGame != (Games)13 && AlsaNor.CurrentGame != (Games)33 && AlsaNor.CurrentGame != (Games)34) {
                     text.Append(v.bpr(305));
-                    // The aoq bands are tested from most extreme to least. Values between 0 and 1
+                    // The expectedValue bands are tested from most extreme to least. Values between 0 and 1
                     // fall into the last band, and exactly 0 has a band of its own.
-                    if (bestInfo.aoq < -0.3) {
+                    if (bestInfo.expectedValue < -0.3) {
                         text.Append(v.bpr(314));
-                    } else if (bestInfo.aoq < -0.2) {
+                    } else if (bestInfo.expectedValue < -0.2) {
                         text.Append(v.bpr(342));
-                    } else if (bestInfo.aoq < 0D) {
+                    } else if (bestInfo.expectedValue < 0D) {
                         text.Append(v.bpr(354));
-                    } else if (bestInfo.aoq == 0D) {
+                    } else if (bestInfo.expectedValue == 0D) {
                         text.Append(v.bpr(373));
-                    } else if (bestInfo.aoq > 2D) {
+                    } else if (bestInfo.expectedValue > 2D) {
                         text.Append(v.bpr(382));
-                    } else if (bestInfo.aoq > 1D) {
+                    } else if (bestInfo.expectedValue > 1D) {
                         text.Append(v.bpr(394));
-                    } else if (bestInfo.aoq > 0D) {
+                    } else if (bestInfo.expectedValue > 0D) {
                         text.Append(v.bpr(422));
                     }
                     AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, text.ToString());
@@ -1484,27 +1484,27 @@ namespace AlsaNor
             bestRank = adjusted;
             best.aoo = candidate.aoo;
             best.aop = candidate.aop;
-            best.aoq = candidate.aoq;
+            best.expectedValue = candidate.expectedValue;
             best.aor = candidate.aor;
             best.aos = candidate.aos;
-            best.aot = candidate.aot;
-            best.aou = candidate.aou;
-            best.aov = candidate.aov;
-            best.aow = candidate.aow;
-            best.aox[0] = candidate.aox[0];
-            best.aox[1] = candidate.aox[1];
-            best.aox[2] = candidate.aox[2];
-            best.aox[3] = candidate.aox[3];
-            best.aox[4] = candidate.aox[4];
-            best.aoy = candidate.aoy;
-            best.aoz = candidate.aoz;
-            best.apa = candidate.apa;
-            best.apb = candidate.apb;
-            best.apc = candidate.apc;
-            best.apd = candidate.apd;
-            best.ape = candidate.ape;
-            best.apf = candidate.apf;
-            best.apg = candidate.apg;
+            best.handValue = candidate.handValue;
+            best.topRank = candidate.topRank;
+            best.bottomRank = candidate.bottomRank;
+            best.flushSuit = candidate.flushSuit;
+            best.bestRanks[0] = candidate.bestRanks[0];
+            best.bestRanks[1] = candidate.bestRanks[1];
+            best.bestRanks[2] = candidate.bestRanks[2];
+            best.bestRanks[3] = candidate.bestRanks[3];
+            best.bestRanks[4] = candidate.bestRanks[4];
+            best.insideStraightDraw = candidate.insideStraightDraw;
+            best.openStraightDraw = candidate.openStraightDraw;
+            best.flushDraw = candidate.flushDraw;
+            best.insideStraightFlushDraw = candidate.insideStraightFlushDraw;
+            best.openStraightFlushDraw = candidate.openStraightFlushDraw;
+            best.drawSuit = candidate.drawSuit;
+            best.outRank = candidate.outRank;
+            best.secondOutRank = candidate.secondOutRank;
+            best.holdsKing = candidate.holdsKing;
             best.aph = candidate.aph;
             best.api = candidate.api;
             best.apj = candidate.apj;

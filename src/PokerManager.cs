@@ -668,7 +668,7 @@ namespace AlsaNor {
          bool        split     = false ;
 
          // 999 marks seats that were never ranked; such seats are left out of the tie scan.
-         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) ranks[seat] = new RANK_INFO() { aot = 999 } ;
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) ranks[seat] = new RANK_INFO() { handValue = 999 } ;
 
          for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
             if( !AlsaNor.playerActive[seat] ) continue ;
@@ -1269,7 +1269,7 @@ namespace AlsaNor {
          RANK_INFO[] ranks     = new RANK_INFO[6] ;
          int[]       handRanks = new int[6] ;
 
-         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) ranks[seat] = new RANK_INFO() { aot = 999 } ;
+         for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) ranks[seat] = new RANK_INFO() { handValue = 999 } ;
 
          for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
             if( AlsaNor.playerActive[seat] && players[seat].GetSeat() != excludedTeam )
@@ -1297,7 +1297,7 @@ namespace AlsaNor {
             }
          }
 
-         rank = ranks[best].aot ;
+         rank = ranks[best].handValue ;
          return best ;
       }
 

@@ -10,25 +10,25 @@ namespace AlsaNor
         /// Always allocated with exactly five slots, so it is never null on a new instance and
         /// indexes must stay within 0 to 4.
         /// </summary>
-        internal int[] aox = new int[5];
+        internal int[] bestRanks = new int[5];
         internal double aoo;
         internal double aop;
-        internal double aoq;
+        internal double expectedValue;
         internal int aor;
         internal int aos;
-        internal int aot;
-        internal int aou;
-        internal int aov;
-        internal int aow;
-        internal int aoy;
-        internal int aoz;
-        internal int apa;
-        internal int apb;
-        internal int apc;
-        internal int apd;
-        internal int ape;
-        internal int apf;
-        internal int apg;
+        internal int handValue;
+        internal int topRank;
+        internal int bottomRank;
+        internal int flushSuit;
+        internal int insideStraightDraw;
+        internal int openStraightDraw;
+        internal int flushDraw;
+        internal int insideStraightFlushDraw;
+        internal int openStraightFlushDraw;
+        internal int drawSuit;
+        internal int outRank;
+        internal int secondOutRank;
+        internal int holdsKing;
         internal int aph;
         internal int api;
         internal int apj;

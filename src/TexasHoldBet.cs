@@ -362,7 +362,7 @@ namespace AlsaNor
                 return CallWithNote(ref ld, to_call, 18);
             }
 
-            if (ri.apa > 3)
+            if (ri.flushDraw > 3)
             {
                 if (raiseCount < maxRaises && aggressive)
                 {
@@ -375,7 +375,7 @@ namespace AlsaNor
                 return CallWithNote(ref ld, to_call, 32);
             }
 
-            if (ri.aoz > 3)
+            if (ri.openStraightDraw > 3)
             {
                 if (raiseCount < maxRaises && aggressive)
                 {

@@ -335,7 +335,7 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Rank 92 or below bets medium. Otherwise a value above 3 in rankInfo.apa or rankInfo.aoz
+        /// Rank 92 or below bets medium. Otherwise a value above 3 in rankInfo.flushDraw or rankInfo.openStraightDraw
         /// also bets medium, and both share hint 24.
         /// </summary>
         internal virtual int FlopAction(ref int action)
@@ -361,7 +361,7 @@ namespace AlsaNor
                 return amount;
             }
 
-            if (rankInfo.apa > 3)
+            if (rankInfo.flushDraw > 3)
             {
                 amount = mediumBet;
                 AlsaNor.adviceText = AlsaNorStrategy.Hints[24] + amount;
@@ -370,7 +370,7 @@ namespace AlsaNor
                 return amount;
             }
 
-            if (rankInfo.aoz > 3)
+            if (rankInfo.openStraightDraw > 3)
             {
                 amount = mediumBet;
                 AlsaNor.adviceText = AlsaNorStrategy.Hints[24] + amount;
@@ -431,7 +431,7 @@ namespace AlsaNor
                 return amount;
             }
 
-            if (rankInfo.apa > 3)
+            if (rankInfo.flushDraw > 3)
             {
                 amount = mediumBet;
                 AlsaNor.adviceText = AlsaNorStrategy.Hints[24] + amount;
@@ -440,7 +440,7 @@ namespace AlsaNor
                 return amount;
             }
 
-            if (rankInfo.aoz > 3)
+            if (rankInfo.openStraightDraw > 3)
             {
                 amount = mediumBet;
                 AlsaNor.adviceText = AlsaNorStrategy.Hints[24] + amount;

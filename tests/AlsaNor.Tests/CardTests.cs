@@ -103,7 +103,7 @@ namespace AlsaNor.Tests
             foreach (var (hole, board, value) in hands)
             {
                 RANK_INFO info = Rank(hole, board);
-                Assert.Equal(value, info.aot);
+                Assert.Equal(value, info.handValue);
                 if (previous != null)
                 {
                     Assert.Equal(1, manager.io(previous, info, true));
@@ -125,7 +125,7 @@ namespace AlsaNor.Tests
         {
             var manager = new GameManager(6, null);
             RANK_INFO a = Rank(first, board), b = Rank(second, board);
-            Assert.Equal(a.aot, b.aot);
+            Assert.Equal(a.handValue, b.handValue);
             Assert.Equal(result, manager.io(a, b, true));
             Assert.Equal(result == 0 ? 0 : 3 - result, manager.io(b, a, true));
         }
@@ -133,7 +133,7 @@ namespace AlsaNor.Tests
         [Fact]
         public void AfterTheFlopTheDeuceFillsTheBestFive()
         {
-            Assert.Equal(new[] { 14, 13, 9, 5, 2 }, Rank("Ac Kd", "9h 5s 2c").aox);
+            Assert.Equal(new[] { 14, 13, 9, 5, 2 }, Rank("Ac Kd", "9h 5s 2c").bestRanks);
         }
 
         [Fact]
@@ -141,7 +141,7 @@ namespace AlsaNor.Tests
         {
             // Two of the three hearts in the hand and three on the board: an ace-high flush.
             AlsaNor.CurrentGame = Games.Omaha;
-            Assert.Equal(37, Rank("Ah Kh Qh 2c", "9h 5h 3h 8d 7c").aot);
+            Assert.Equal(37, Rank("Ah Kh Qh 2c", "9h 5h 3h 8d 7c").handValue);
         }
 
         [Theory]
@@ -151,7 +151,7 @@ namespace AlsaNor.Tests
         public void AnOmahaRunWithTwoHoleCardsCountsWhateverTheBoardHolds(string hole, string board, int value)
         {
             AlsaNor.CurrentGame = Games.Omaha;
-            Assert.Equal(value, Rank(hole, board).aot);
+            Assert.Equal(value, Rank(hole, board).handValue);
         }
 
         [Fact]
@@ -185,9 +185,9 @@ namespace AlsaNor.Tests
         public void PocketAcesGetTheBestStartingHandValue()
         {
             // Preflop (stage 0) with six seats the expected value comes from the five-opponent table, row 0 for aces.
-            double aces = Rank("Ac Ad", "", stage: 0).aoq;
+            double aces = Rank("Ac Ad", "", stage: 0).expectedValue;
             Assert.Equal(EVTables.aob[0, 0], aces);
-            Assert.True(aces > Rank("Ac Kd", "", stage: 0).aoq);
+            Assert.True(aces > Rank("Ac Kd", "", stage: 0).expectedValue);
         }
 
         [Fact]
@@ -197,7 +197,7 @@ namespace AlsaNor.Tests
             var hand = new HandValue();
             Rank("Ac Ad", "Kh Ks 2c", hand, 0);
             RANK_INFO second = Rank("7c 2d", "", hand, 0);
-            Assert.Equal(Rank("7c 2d", "", stage: 0).aoq, second.aoq);
+            Assert.Equal(Rank("7c 2d", "", stage: 0).expectedValue, second.expectedValue);
             Assert.Equal(7, hand.GetHoleCard(0).GetIntValue());
             Assert.Equal(2, hand.GetHoleCard(1).GetIntValue());
         }
