@@ -196,14 +196,14 @@ namespace AlsaNor {
         /// <summary>
         /// A voice clip named after the Sounds value.
         /// </summary>
-        internal static void sfx (Sounds caSound) {
+        internal static void PlaySecondarySound (Sounds caSound) {
             PlaySecondarySound (caSound.ToString ());
         }
 
         /// <summary>
         /// A song named after the Musics value.
         /// </summary>
-        internal static void mus (Musics caMusic) {
+        internal static void PlaySong (Musics caMusic) {
             PlaySong (caMusic.ToString ());
         }
 

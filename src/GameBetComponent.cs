@@ -165,27 +165,27 @@ namespace AlsaNor
 										switch (textTypes[player])
 										{
 											case 20:
-												AudioManager.sfx(Sounds.f3);
+												AudioManager.PlaySecondarySound(Sounds.f3);
 												break;
 
 											case 1:
-												AudioManager.sfx(Sounds.f3);
+												AudioManager.PlaySecondarySound(Sounds.f3);
 												break;
 
 											case 2:
-												AudioManager.sfx(Sounds.f3);
+												AudioManager.PlaySecondarySound(Sounds.f3);
 												break;
 
 											case 3:
-												AudioManager.sfx(Sounds.f3);
+												AudioManager.PlaySecondarySound(Sounds.f3);
 												break;
 
 											case 4:
-												AudioManager.sfx(Sounds.f2);
+												AudioManager.PlaySecondarySound(Sounds.f2);
 												break;
 
 											case 5:
-												AudioManager.sfx(Sounds.j4);
+												AudioManager.PlaySecondarySound(Sounds.j4);
 												break;
 
 										}
@@ -195,7 +195,7 @@ namespace AlsaNor
 										switch (textTypes[player])
 										{
 											case 20:
-												AudioManager.sfx(Sounds.j11);
+												AudioManager.PlaySecondarySound(Sounds.j11);
 												break;
 
 											case 1:
@@ -207,39 +207,39 @@ namespace AlsaNor
 													case 1:
 														if (AlsaNor.gameManager.gj > 100)
 														{
-															AudioManager.sfx(Sounds.j2);
+															AudioManager.PlaySecondarySound(Sounds.j2);
 														}
 														else
 														{
-															AudioManager.sfx(Sounds.j2);
+															AudioManager.PlaySecondarySound(Sounds.j2);
 														}
 
 														break;
 
 													case 2:
-														AudioManager.sfx(Sounds.f7);
+														AudioManager.PlaySecondarySound(Sounds.f7);
 														break;
 
 													case 3:
-														AudioManager.sfx(Sounds.j2);
+														AudioManager.PlaySecondarySound(Sounds.j2);
 														break;
 												}
 												break;
 
 											case 2:
-												AudioManager.sfx(Sounds.f2);
+												AudioManager.PlaySecondarySound(Sounds.f2);
 												break;
 
 											case 3:
-												AudioManager.sfx(Sounds.j6);
+												AudioManager.PlaySecondarySound(Sounds.j6);
 												break;
 
 											case 4:
-												AudioManager.sfx(Sounds.j12);
+												AudioManager.PlaySecondarySound(Sounds.j12);
 												break;
 
 											case 5:
-												AudioManager.sfx(Sounds.j4);
+												AudioManager.PlaySecondarySound(Sounds.j4);
 												break;
 										}
 										break;
@@ -248,44 +248,44 @@ namespace AlsaNor
 										switch (textTypes[player])
 										{
 											case 20:
-												AudioManager.sfx(Sounds.j30);
+												AudioManager.PlaySecondarySound(Sounds.j30);
 												break;
 
 											case 1:
 												switch (textrand.Next(0, 4))
 												{
 													case 0:
-														AudioManager.sfx(Sounds.j5);
+														AudioManager.PlaySecondarySound(Sounds.j5);
 														break;
 
 													case 1:
-														AudioManager.sfx(Sounds.f3);
+														AudioManager.PlaySecondarySound(Sounds.f3);
 														break;
 
 													case 2:
-														AudioManager.sfx(Sounds.j13);
+														AudioManager.PlaySecondarySound(Sounds.j13);
 														break;
 
 													case 3:
-														AudioManager.sfx(Sounds.j5);
+														AudioManager.PlaySecondarySound(Sounds.j5);
 														break;
 												}
 												break;
 
 											case 2:
-												AudioManager.sfx(Sounds.f5);
+												AudioManager.PlaySecondarySound(Sounds.f5);
 												break;
 
 											case 3:
-												AudioManager.sfx(Sounds.j6);
+												AudioManager.PlaySecondarySound(Sounds.j6);
 												break;
 
 											case 4:
-												AudioManager.sfx(Sounds.j7);
+												AudioManager.PlaySecondarySound(Sounds.j7);
 												break;
 
 											case 5:
-												AudioManager.sfx(Sounds.j10);
+												AudioManager.PlaySecondarySound(Sounds.j10);
 												break;
 										}
 										break;
@@ -294,34 +294,34 @@ namespace AlsaNor
 										switch (textTypes[player])
 										{
 											case 20:
-												AudioManager.sfx(Sounds.f4);
+												AudioManager.PlaySecondarySound(Sounds.f4);
 												break;
 
 											case 1:
 												if (AlsaNor.gameManager.gj > 100)
 												{
-													AudioManager.sfx(Sounds.j3);
+													AudioManager.PlaySecondarySound(Sounds.j3);
 												}
 												else
 												{
-													AudioManager.sfx(Sounds.j8);
+													AudioManager.PlaySecondarySound(Sounds.j8);
 												}
 												break;
 
 											case 2:
-												AudioManager.sfx(Sounds.j14);
+												AudioManager.PlaySecondarySound(Sounds.j14);
 												break;
 
 											case 3:
-												AudioManager.sfx(Sounds.j17);
+												AudioManager.PlaySecondarySound(Sounds.j17);
 												break;
 
 											case 4:
-												AudioManager.sfx(Sounds.j18);
+												AudioManager.PlaySecondarySound(Sounds.j18);
 												break;
 
 											case 5:
-												AudioManager.sfx(Sounds.j21);
+												AudioManager.PlaySecondarySound(Sounds.j21);
 												break;
 										}
 										break;
@@ -336,31 +336,31 @@ namespace AlsaNor
 												switch (textrand.Next(0, 15))
 												{
 													case 0:
-														AudioManager.sfx(Sounds.g8);
+														AudioManager.PlaySecondarySound(Sounds.g8);
 														break;
 
 													case 1:
-														AudioManager.sfx(Sounds.g9);
+														AudioManager.PlaySecondarySound(Sounds.g9);
 														break;
 
 													case 2:
-														AudioManager.sfx(Sounds.g10);
+														AudioManager.PlaySecondarySound(Sounds.g10);
 														break;
 
 													case 3:
-														AudioManager.sfx(Sounds.g12);
+														AudioManager.PlaySecondarySound(Sounds.g12);
 														break;
 
 													case 4:
-														AudioManager.sfx(Sounds.g13);
+														AudioManager.PlaySecondarySound(Sounds.g13);
 														break;
 
 													case 5:
-														AudioManager.sfx(Sounds.g15);
+														AudioManager.PlaySecondarySound(Sounds.g15);
 														break;
 
 													case 6:
-														AudioManager.sfx(Sounds.g3);
+														AudioManager.PlaySecondarySound(Sounds.g3);
 														break;
 												}
 												break;
@@ -370,39 +370,39 @@ namespace AlsaNor
 												switch (textrand.Next(0, 20))
 												{
 													case 0:
-														AudioManager.sfx(Sounds.g5);
+														AudioManager.PlaySecondarySound(Sounds.g5);
 														break;
 
 													case 1:
-														AudioManager.sfx(Sounds.g7);
+														AudioManager.PlaySecondarySound(Sounds.g7);
 														break;
 
 													case 2:
-														AudioManager.sfx(Sounds.g2);
+														AudioManager.PlaySecondarySound(Sounds.g2);
 														break;
 
 													case 3:
-														AudioManager.sfx(Sounds.g14);
+														AudioManager.PlaySecondarySound(Sounds.g14);
 														break;
 
 													case 4:
-														AudioManager.sfx(Sounds.g11);
+														AudioManager.PlaySecondarySound(Sounds.g11);
 														break;
 
 													case 5:
-														AudioManager.sfx(Sounds.g17);
+														AudioManager.PlaySecondarySound(Sounds.g17);
 														break;
 
 													case 6:
-														AudioManager.sfx(Sounds.g4);
+														AudioManager.PlaySecondarySound(Sounds.g4);
 														break;
 
 													case 7:
-														AudioManager.sfx(Sounds.g16);
+														AudioManager.PlaySecondarySound(Sounds.g16);
 														break;
 
 													case 8:
-														AudioManager.sfx(Sounds.g3);
+														AudioManager.PlaySecondarySound(Sounds.g3);
 														break;
 												}
 												break;
@@ -413,23 +413,23 @@ namespace AlsaNor
 												switch (textrand.Next(0, 15))
 												{
 													case 0:
-														AudioManager.mus(Musics.g20);
+														AudioManager.PlaySong(Musics.g20);
 														break;
 
 													case 1:
-														AudioManager.mus(Musics.g21);
+														AudioManager.PlaySong(Musics.g21);
 														break;
 
 													case 2:
-														AudioManager.mus(Musics.g18);
+														AudioManager.PlaySong(Musics.g18);
 														break;
 
 													case 3:
-														AudioManager.mus(Musics.g10);
+														AudioManager.PlaySong(Musics.g10);
 														break;
 
 													case 4:
-														AudioManager.mus(Musics.g19);
+														AudioManager.PlaySong(Musics.g19);
 														break;
 												}
 												break;
