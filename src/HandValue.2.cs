@@ -6,7 +6,7 @@ namespace AlsaNor
         /// Returns 1 when some suit holds 10 through ace, all passing the mask test, and returns 0
         /// otherwise. Lower category values mean stronger hands.
         /// </summary>
-        internal int CheckRoyalFlush(ref RANK_INFO rs, uint mask)
+        internal int CheckRoyalFlush(ref RANK_INFO info, uint mask)
         {
             for (int suitI = 1; suitI <= 4; suitI++)
             {
@@ -27,10 +27,10 @@ namespace AlsaNor
                         grid[13, suitI] != 0 && (grid[13, suitI] & mask) > 0 &&
                         grid[14, suitI] != 0 && (grid[14, suitI] & mask) != 0)
                     {
-                        cBest(10, 14, suitI, suitI);
-                        rs.handValue = 1;
-                        rs.flushSuit = suitI;
-                        return rs.handValue;
+                        MarkCards(10, 14, suitI, suitI);
+                        info.handValue = 1;
+                        info.flushSuit = suitI;
+                        return info.handValue;
                     }
                 }
             }
@@ -41,7 +41,7 @@ namespace AlsaNor
         /// Scans each suit from the highest top rank down, so the first run found is the best
         /// straight flush in that suit. Ace-high runs are left to CheckRoyalFlush.
         /// </summary>
-        internal int CheckStraightFlush(ref RANK_INFO rs, uint mask)
+        internal int CheckStraightFlush(ref RANK_INFO info, uint mask)
         {
             for (int suitI = 1; suitI <= 4; suitI++)
             {
@@ -62,15 +62,15 @@ namespace AlsaNor
                                 continue;
                             }
 
-                            cBest(i - 4, i, suitI, suitI);
+                            MarkCards(i - 4, i, suitI, suitI);
                             // Gives 15 minus the top rank. A king-high run scores 2, just below
                             // the royal flush's 1, and a five-high run scores 10.
-                            rs.handValue = 10 - i + 5;
-                            rs.topRank = i;
-                            rs.bottomRank = i - 4;
-                            rs.flushSuit = suitI;
-                            findHighCards(ref rs);
-                            return rs.handValue;
+                            info.handValue = 10 - i + 5;
+                            info.topRank = i;
+                            info.bottomRank = i - 4;
+                            info.flushSuit = suitI;
+                            findHighCards(ref info);
+                            return info.handValue;
                         }
                     }
                 }
@@ -83,12 +83,12 @@ namespace AlsaNor
         /// to 4 for a run with a gap. outRank and secondOutRank mark the ranks involved. Returns 1
         /// when either is set.
         /// </summary>
-        internal int CheckStraightFlushDraw(ref RANK_INFO rs, uint mask)
+        internal int CheckStraightFlushDraw(ref RANK_INFO info, uint mask)
         {
             int count;
 
-            rs.openStraightFlushDraw = 0;
-            rs.insideStraightFlushDraw = 0;
+            info.openStraightFlushDraw = 0;
+            info.insideStraightFlushDraw = 0;
 
             for (int suitI = 1; suitI <= 4; suitI++)
             {
@@ -110,15 +110,15 @@ namespace AlsaNor
                         {
                             if (grid[i - 3, suitI] != 0)
                             {
-                                rs.openStraightFlushDraw = 4;
-                                rs.outRank = i - 4;
+                                info.openStraightFlushDraw = 4;
+                                info.outRank = i - 4;
                                 if (i != 14)
                                 {
                                     // Above an ace there is no rank, so secondOutRank stays unchanged
                                     // when i is 14.
-                                    rs.secondOutRank = i + 1;
+                                    info.secondOutRank = i + 1;
                                 }
-                                rs.drawSuit = suitI;
+                                info.drawSuit = suitI;
                                 // This break leaves only the rank loop. Later suits are still
                                 // scanned and may overwrite the result.
                                 break;
@@ -126,27 +126,27 @@ namespace AlsaNor
 
                             if (i <= 12 && grid[i + 2, suitI] != 0)
                             {
-                                rs.insideStraightFlushDraw = 4;
-                                rs.outRank = i + 1;
-                                rs.secondOutRank = 0;
-                                rs.drawSuit = suitI;
+                                info.insideStraightFlushDraw = 4;
+                                info.outRank = i + 1;
+                                info.secondOutRank = 0;
+                                info.drawSuit = suitI;
                                 break;
                             }
 
                             if (i >= 5 && grid[i - 4, suitI] != 0)
                             {
-                                rs.insideStraightFlushDraw = 4;
-                                rs.outRank = i - 3;
-                                rs.secondOutRank = 0;
-                                rs.drawSuit = suitI;
+                                info.insideStraightFlushDraw = 4;
+                                info.outRank = i - 3;
+                                info.secondOutRank = 0;
+                                info.drawSuit = suitI;
                                 break;
                             }
 
                             // Three suited cards in a row are recorded only when no four-card draw
                             // has been found yet.
-                            if (rs.openStraightFlushDraw == 0 && rs.insideStraightFlushDraw == 0)
+                            if (info.openStraightFlushDraw == 0 && info.insideStraightFlushDraw == 0)
                             {
-                                rs.openStraightFlushDraw = 3;
+                                info.openStraightFlushDraw = 3;
                             }
                         }
                     }
@@ -155,7 +155,7 @@ namespace AlsaNor
 
             // A four-card draw takes priority and skips the split two-plus-two pattern search
             // below.
-            if (rs.openStraightFlushDraw == 4 || rs.insideStraightFlushDraw != 0)
+            if (info.openStraightFlushDraw == 4 || info.insideStraightFlushDraw != 0)
             {
                 return 1;
             }
@@ -181,17 +181,17 @@ namespace AlsaNor
                             // records that missing rank.
                             if (i >= 5 && grid[i - 3, suitI] != 0 && grid[i - 4, suitI] != 0)
                             {
-                                rs.insideStraightFlushDraw = 4;
-                                rs.outRank = i - 2;
-                                rs.secondOutRank = 0;
-                                rs.drawSuit = suitI;
+                                info.insideStraightFlushDraw = 4;
+                                info.outRank = i - 2;
+                                info.secondOutRank = 0;
+                                info.drawSuit = suitI;
                             }
                         }
                     }
                 }
             }
 
-            if (rs.openStraightFlushDraw != 0 || rs.insideStraightFlushDraw != 0)
+            if (info.openStraightFlushDraw != 0 || info.insideStraightFlushDraw != 0)
             {
                 return 1;
             }
@@ -202,7 +202,7 @@ namespace AlsaNor
         /// Returns the first rank from 2 upward whose count is exactly 4. A mask of 4 counts only
         /// column 5.
         /// </summary>
-        internal int CheckFourOfAKind(ref RANK_INFO rs, uint mask)
+        internal int CheckFourOfAKind(ref RANK_INFO info, uint mask)
         {
             int count;
 
@@ -224,16 +224,16 @@ namespace AlsaNor
                         return 0;
                     }
 
-                    cBest(rank, rank, 1, 4);
+                    MarkCards(rank, rank, 1, 4);
                     // Gives 25 minus the rank. Four aces score 11, directly after the weakest
                     // straight flush's 10, and four twos score 23.
-                    rs.handValue = 23 - rank + 2;
+                    info.handValue = 23 - rank + 2;
                     int quadRank = rank;
                     int kicker = 0;
-                    cBest(1, ref quadRank, ref kicker, mask);
-                    rs.topRank = quadRank;
-                    findHighCards(ref rs);
-                    return rs.handValue;
+                    FindKicker(1, ref quadRank, ref kicker, mask);
+                    info.topRank = quadRank;
+                    findHighCards(ref info);
+                    return info.handValue;
                 }
             }
             return 0;
@@ -243,7 +243,7 @@ namespace AlsaNor
         /// Takes the highest rank with exactly three cards, then the highest other rank with
         /// two or more: a second set of three serves as the pair.
         /// </summary>
-        internal int CheckFullHouse(ref RANK_INFO rs, uint mask)
+        internal int CheckFullHouse(ref RANK_INFO info, uint mask)
         {
             int tripsRank = 0;
             int count = 0;
@@ -297,14 +297,14 @@ namespace AlsaNor
                         return 0;
                     }
 
-                    cBest(rank, rank, 1, 4);
-                    cBest(tripsRank, tripsRank, 1, 4);
+                    MarkCards(rank, rank, 1, 4);
+                    MarkCards(tripsRank, tripsRank, 1, 4);
                     // Gives 38 minus the trips rank. Aces full scores 24, right after four twos at
                     // 23, and twos full scores 36.
-                    rs.handValue = 36 - tripsRank + 2;
-                    rs.topRank = rank;
-                    findHighCards(ref rs);
-                    return rs.handValue;
+                    info.handValue = 36 - tripsRank + 2;
+                    info.topRank = rank;
+                    findHighCards(ref info);
+                    return info.handValue;
                 }
             }
             return 0;

@@ -2,14 +2,14 @@ namespace AlsaNor
 {
     internal partial class HandValue
     {
-        internal int TestFlush(ref RANK_INFO meHand, uint finishStage)
+        internal int TestFlush(ref RANK_INFO meHand, uint mask)
         {
             for (int suit = 1; suit <= 4; suit++)
             {
                 uint num;
-                if (finishStage == 4u)
+                if (mask == 4u)
                 {
-                    // At finishStage 4 only row 15 is counted, so row 0 cards cannot add to the
+                    // With mask 4 only row 15 is counted, so row 0 cards cannot add to the
                     // suit total at that stage.
                     num = this.grid[15, suit];
                 }
@@ -26,7 +26,7 @@ namespace AlsaNor
                     {
                         return 0;
                     }
-                    this.cBest(1, 14, suit, suit);
+                    this.MarkCards(1, 14, suit, suit);
                     meHand.flushSuit = suit;
                     for (int rankValue = 2; rankValue <= 14; rankValue++)
                     {
@@ -63,13 +63,13 @@ namespace AlsaNor
             }
             return 0;
         }
-        internal int TestFlushDraw(ref RANK_INFO meHand, uint finishStage)
+        internal int TestFlushDraw(ref RANK_INFO meHand, uint mask)
         {
             meHand.flushDraw = 0;
             for (int suit = 1; suit <= 4; suit++)
             {
                 uint num;
-                if (finishStage == 4u)
+                if (mask == 4u)
                 {
                     num = this.grid[15, suit];
                 }
@@ -92,7 +92,7 @@ namespace AlsaNor
             }
             return meHand.flushDraw == 3 ? 1 : 0;
         }
-        internal int TestStraight(ref RANK_INFO meHand, uint finishStage)
+        internal int TestStraight(ref RANK_INFO meHand, uint mask)
         {
             for (int high = 14; high >= 5; high--)
             {
@@ -115,7 +115,7 @@ namespace AlsaNor
                     {
                         continue;
                     }
-                    this.cBest(high - 4, high, 1, 4);
+                    this.MarkCards(high - 4, high, 1, 4);
                     // Ace-high straight scores 54 - 14 + 5 = 45 and five-high scores 54; the
                     // straight search starts at the ace so the first match is the best.
                     meHand.handValue = 54 - high + 5;
@@ -127,7 +127,7 @@ namespace AlsaNor
             }
             return 0;
         }
-        internal int TestStraightDraw(ref RANK_INFO meHand, uint finishStage)
+        internal int TestStraightDraw(ref RANK_INFO meHand, uint mask)
         {
             meHand.openStraightDraw = 0;
             meHand.insideStraightDraw = 0;
@@ -194,12 +194,12 @@ namespace AlsaNor
             }
             return 0;
         }
-        internal int TestThreeOfKind(ref RANK_INFO meHand, uint finishStage)
+        internal int TestThreeOfKind(ref RANK_INFO meHand, uint mask)
         {
             for (int i = 14; i >= 2; i--)
             {
                 uint num;
-                if (finishStage == 4u)
+                if (mask == 4u)
                 {
                     num = this.grid[i, 5];
                 }
@@ -209,26 +209,26 @@ namespace AlsaNor
                 }
                 if (num == 3u)
                 {
-                    this.cBest(i, i, 1, 4);
+                    this.MarkCards(i, i, 1, 4);
                     // Trip aces score 67 - 14 + 2 = 55 and trip twos 67; exactly three are
                     // required, so a rank holding four is skipped.
                     meHand.handValue = 67 - i + 2;
                     meHand.topRank = i;
                     meHand.bottomRank = 0;
-                    this.cBest(14, 1, ref meHand, finishStage);
+                    this.FillBestRanks(14, 1, ref meHand, mask);
                     this.findHighCards(ref meHand);
                     return meHand.handValue;
                 }
             }
             return 0;
         }
-        internal int TestTwoPair(ref RANK_INFO meHand, uint finishStage)
+        internal int TestTwoPair(ref RANK_INFO meHand, uint mask)
         {
             int highPair = 0;
             for (int i = 14; i >= 2; i--)
             {
                 uint num;
-                if (finishStage == 4u)
+                if (mask == 4u)
                 {
                     num = this.grid[i, 5];
                 }
@@ -251,7 +251,7 @@ namespace AlsaNor
             for (int j = highPair - 1; j >= 2; j--)
             {
                 uint num;
-                if (finishStage == 4u)
+                if (mask == 4u)
                 {
                     num = this.grid[j, 5];
                 }
@@ -267,8 +267,8 @@ namespace AlsaNor
                     {
                         return 0;
                     }
-                    this.cBest(j, j, 1, 4);
-                    this.cBest(highPair, highPair, 1, 4);
+                    this.MarkCards(j, j, 1, 4);
+                    this.MarkCards(highPair, highPair, 1, 4);
                     // Only the higher pair sets the value, so aces-up scores 82 - 14 = 68 whatever
                     // the second pair is; bottomRank keeps the second pair for tie handling
                     // elsewhere.
@@ -276,7 +276,7 @@ namespace AlsaNor
                     meHand.topRank = highPair;
                     meHand.bottomRank = j;
                     meHand.flushSuit = 0;
-                    this.cBest(14, 1, ref meHand, finishStage);
+                    this.FillBestRanks(14, 1, ref meHand, mask);
                     this.findHighCards(ref meHand);
                     return meHand.handValue;
                 }

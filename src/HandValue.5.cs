@@ -13,7 +13,7 @@ namespace AlsaNor
   /// going from the lowest rank upwards.
   /// </summary>
   /// <param name="count">Number of cards still to hand over.</param>
-  internal void bwc(int count)
+  internal void DiscardLowest(int count)
   {
    // The remaining count is checked once per rank and once per card.
    for (int rank = 2; rank <= 14 && count > 0; rank++)
@@ -36,7 +36,7 @@ namespace AlsaNor
   /// Returns 1 when some rank holds exactly two cards, otherwise 0.
   /// </summary>
   /// <returns></returns>
-  internal int bvx()
+  internal int HasPair()
   {
    for (int rank = 1; rank <= 14; rank++)
    {
@@ -52,7 +52,7 @@ namespace AlsaNor
   /// <param name="rank"></param>
   /// <param name="slot"></param>
   /// <returns></returns>
-  internal int bwa(int rank, int slot)
+  internal int IsOpenCard(int rank, int slot)
   {
    if ((grid[rank, slot] & 1u) <= 0u)
     return 0;
@@ -67,7 +67,7 @@ namespace AlsaNor
   /// <param name="lastRank"></param>
   /// <param name="firstSlot"></param>
   /// <param name="lastSlot"></param>
-  internal void cBest(int firstRank, int lastRank, int firstSlot, int lastSlot)
+  internal void MarkCards(int firstRank, int lastRank, int firstSlot, int lastSlot)
   {
    int rank, slot;
    // A nonzero active sets bit 8 and zero clears it. All other bits of each entry are kept.
@@ -125,9 +125,9 @@ namespace AlsaNor
   /// </summary>
   /// <param name="index"></param>
   /// <returns></returns>
-  internal string bwe(int index)
+  internal string HandName(int index)
   {
-   return awf[index];
+   return handNames[index];
   }
 
   /// <summary>
@@ -150,34 +150,34 @@ namespace AlsaNor
    outs = 0;
    // Rank info is filled here before the out counters below read its outRank and secondOutRank
    // ranks.
-   handvalue = awo(ref info, player, 1u);
+   handvalue = RankHand(ref info, player, 1u);
    // extra ends up as the total outs of every kind found in this call.
    extra = 0;
    // Each counter adds to outs and divides the running value, so outs is reset to 0 before every
    // call. Otherwise each odds value would also include the outs of the kinds before it.
-   pairOdds = awo(1u, ref outs);
+   pairOdds = MatchOdds(1u, ref outs);
    extra += outs;
    outs = 0;
-   tripsOdds = awo(2u, ref outs);
+   tripsOdds = MatchOdds(2u, ref outs);
    extra += outs;
    outs = 0;
-   quadsOdds = awo(3u, ref outs);
+   quadsOdds = MatchOdds(3u, ref outs);
    extra += outs;
    outs = 0;
-   straightOdds = awp(info, ref outs);
+   straightOdds = StraightOdds(info, ref outs);
    extra += outs;
    outs = 0;
-   drawOdds = awo(ref outs);
+   drawOdds = FlushOdds(ref outs);
    extra += outs;
    outs = 0;
-   rankOdds = awo(info, ref outs);
+   rankOdds = StraightFlushOdds(info, ref outs);
    extra += outs;
 
    // Hand values up to 54 get no drawing odds at all.
    if (handvalue <= 54)
     return 0d;
 
-   // This first range is tested on info.handValue, which awo returned as handvalue: the same value.
+   // This first range is tested on info.handValue, which RankHand returned as handvalue: the same value.
    if (handvalue >= 55 && !(info.handValue > 67))
    {
     odds = pairOdds;
@@ -244,7 +244,7 @@ namespace AlsaNor
   /// <param name="count">1 to 3 cards of a rank; any other value gives 0.</param>
   /// <param name="outs">Raised by the number of outs found.</param>
   /// <returns></returns>
-  internal double awo(uint count, ref int outs)
+  internal double MatchOdds(uint count, ref int outs)
   {
    uint left = 0;
    int rank;
@@ -274,7 +274,7 @@ namespace AlsaNor
   /// <param name="info"></param>
   /// <param name="outs">Raised by the number of outs found.</param>
   /// <returns></returns>
-  internal double awo(RANK_INFO info, ref int outs)
+  internal double StraightFlushOdds(RANK_INFO info, ref int outs)
   {
    int suit;
    for (suit = 1; suit <= 4; suit++)
@@ -306,7 +306,7 @@ namespace AlsaNor
   /// <param name="info"></param>
   /// <param name="outs">Raised by the number of outs found.</param>
   /// <returns></returns>
-  internal double awp(RANK_INFO info, ref int outs)
+  internal double StraightOdds(RANK_INFO info, ref int outs)
   {
    if (info.outRank != 0)
     outs = outs + (4 - (int)grid[info.outRank, 5]);

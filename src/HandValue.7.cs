@@ -32,7 +32,7 @@ namespace AlsaNor
     partial class HandValue
     {
         /** Possible values of a hand (sorted, 0 is junk) */
-        internal static String [] awf = {
+        internal static String [] handNames = {
         v.bpr(2487), v.bpr(2480), v.bpr(2500), v.bpr(2525), /* Junk */v.bpr(2547), v.bpr(2056), v.bpr(2083),
         v.bpr(2109), v.bpr(2135), v.bpr(2145), v.bpr(2171), v.bpr(2197), v.bpr(2203), v.bpr(2222), v.bpr(2226), v.bpr(2233), 
         v.bpr(2254), v.bpr(2262), v.bpr(2270), v.bpr(2278), v.bpr(2286), v.bpr(2294), v.bpr(2302), v.bpr(2822), 

@@ -6,7 +6,7 @@ namespace AlsaNor
         /// Gives the chance of filling a flush draw: outs of the first suit holding four cards,
         /// divided by AlsaNor.unseenCards. If no suit has four, outs keeps the caller's value.
         /// </summary>
-        internal double awo(ref int outs)
+        internal double FlushOdds(ref int outs)
         {
             for (int suit = 1; suit <= 4; ++suit)
             {
@@ -21,12 +21,12 @@ namespace AlsaNor
             return (double) outs / (double) AlsaNor.unseenCards;
         }
 
-        internal int awo(ref RANK_INFO rankInfo, int stage, uint hand)
+        internal int RankHand(ref RANK_INFO rankInfo, int stage, uint mask)
         {
             // Each check is tried in turn and stops at the first nonzero result; findRank runs only
             // when all return zero.
-            if (this.CheckRoyalFlush(ref rankInfo, hand) == 0 && this.CheckStraightFlush(ref rankInfo, hand) == 0 && this.CheckFourOfAKind(ref rankInfo, hand) == 0 && this.CheckFullHouse(ref rankInfo, hand) == 0 && this.TestFlush(ref rankInfo, hand) == 0 && this.TestStraight(ref rankInfo, hand) == 0 && this.TestThreeOfKind(ref rankInfo, hand) == 0 && this.TestTwoPair(ref rankInfo, hand) == 0 && this.flushStraight(ref rankInfo, hand) == 0)
-                this.findRank(ref rankInfo, hand);
+            if (this.CheckRoyalFlush(ref rankInfo, mask) == 0 && this.CheckStraightFlush(ref rankInfo, mask) == 0 && this.CheckFourOfAKind(ref rankInfo, mask) == 0 && this.CheckFullHouse(ref rankInfo, mask) == 0 && this.TestFlush(ref rankInfo, mask) == 0 && this.TestStraight(ref rankInfo, mask) == 0 && this.TestThreeOfKind(ref rankInfo, mask) == 0 && this.TestTwoPair(ref rankInfo, mask) == 0 && this.TestPair(ref rankInfo, mask) == 0)
+                this.findRank(ref rankInfo, mask);
 
             // The expected value is looked up only when hintSeat is 3, in games other than the listed
             // draw, Chinese poker and Badugi games, and never for STUDHORSE.

@@ -397,9 +397,9 @@ namespace AlsaNor
             // and the rest pass 33.
             if (handCount == 0) {
                 if (AlsaNor.CurrentGame == (Games)33 || AlsaNor.CurrentGame == (Games)34) {
-                    bestRank = handValues[0].awo(ref bestInfo, stage, 5u);
+                    bestRank = handValues[0].RankHand(ref bestInfo, stage, 5u);
                 } else {
-                    bestRank = handValues[0].awo(ref bestInfo, stage, 33u);
+                    bestRank = handValues[0].RankHand(ref bestInfo, stage, 33u);
                 }
                 bestIndex = 0;
             } else {
@@ -419,7 +419,7 @@ namespace AlsaNor
                     // Combinations whose first or second card has flag bit 8 set are skipped.
                     // EvaluateHand sets that bit on cards outside the chosen pair.
                     if (!firstMarked && !secondMarked) {
-                        int rank = handValues[i].awo(ref info, stage, 33u);
+                        int rank = handValues[i].RankHand(ref info, stage, 33u);
                         // Uses <= so that on a tie the later combination wins.
                         if (rank <= bestRank) {
                             bestRank = rank;
@@ -481,22 +481,22 @@ namespace AlsaNor
             }
             // Every probability call adds its out count into totalOuts, and outs is reset between
             // calls. The grand total later indexes the hit-chance table.
-            double singleOdds = handValues[bestIndex].awo(1u, ref outs);
+            double singleOdds = handValues[bestIndex].MatchOdds(1u, ref outs);
             totalOuts += outs;
             outs = 0;
-            double doubleOdds = handValues[bestIndex].awo(2u, ref outs);
+            double doubleOdds = handValues[bestIndex].MatchOdds(2u, ref outs);
             totalOuts += outs;
             outs = 0;
-            double tripleOdds = handValues[bestIndex].awo(3u, ref outs);
+            double tripleOdds = handValues[bestIndex].MatchOdds(3u, ref outs);
             totalOuts += outs;
             outs = 0;
-            double drawOdds = handValues[bestIndex].awp(bestInfo, ref outs);
+            double drawOdds = handValues[bestIndex].StraightOdds(bestInfo, ref outs);
             totalOuts += outs;
             outs = 0;
-            double anyOdds = handValues[bestIndex].awo(ref outs);
+            double anyOdds = handValues[bestIndex].FlushOdds(ref outs);
             totalOuts += outs;
             outs = 0;
-            double rankOdds = handValues[bestIndex].awo(bestInfo, ref outs);
+            double rankOdds = handValues[bestIndex].StraightFlushOdds(bestInfo, ref outs);
             totalOuts += outs;
             // No made hand with cards still to come: show draw information based on the draw
             // fields of bestInfo instead of a hand name.
@@ -538,7 +538,7 @@ namespace AlsaNor
                     oddsText += string.Format(v.bpr(3634), anyOdds);
                 }
             } else {
-                handText = handValues[bestIndex].bwe(bestRank);
+                handText = handValues[bestIndex].HandName(bestRank);
                 if (cardsSeen < fullHand) {
                     // The rank bands 55-67, 68-79 and 80-92 choose which improvement odds are
                     // shown. When the first odds value is zero, the second line starts the text
@@ -1216,7 +1216,7 @@ namespace AlsaNor
             }
             int rank = 101;
             if (handCount == 0) {
-                rank = handValues[0].awo(ref info, stage, mode);
+                rank = handValues[0].RankHand(ref info, stage, mode);
                 if (adjust) {
                     rank = AdjustRank(seat, rank);
                 }
@@ -1407,7 +1407,7 @@ namespace AlsaNor
         /// Name of the best hand this seat has won with (high card until it wins one).
         /// </summary>
         internal string BestHand() {
-            return handValues[0].bwe(bestRank);
+            return handValues[0].HandName(bestRank);
         }
 
         internal virtual int GetHandsLost() {
@@ -1431,11 +1431,11 @@ namespace AlsaNor
                 handCount = 3;
             }
             if (handCount == 0) {
-                lowRank = handValues[0].awo(ref info, stage, 4u);
+                lowRank = handValues[0].RankHand(ref info, stage, 4u);
                 if (AlsaNor.CurrentGame == (Games)33 || AlsaNor.CurrentGame == (Games)34) {
-                    rank = handValues[0].awo(ref info, stage, 5u);
+                    rank = handValues[0].RankHand(ref info, stage, 5u);
                 } else {
-                    rank = handValues[0].awo(ref info, stage, 33u);
+                    rank = handValues[0].RankHand(ref info, stage, 33u);
                 }
                 rank = AdjustRank(seat, rank);
             } else {
@@ -1468,11 +1468,11 @@ namespace AlsaNor
             if (firstMarked || secondMarked) {
                 return;
             }
-            int low = handValues[index].awo(ref candidate, stage, 4u);
+            int low = handValues[index].RankHand(ref candidate, stage, 4u);
             if (low < lowRank) {
                 lowRank = low;
             }
-            int rank = handValues[index].awo(ref candidate, stage, 33u);
+            int rank = handValues[index].RankHand(ref candidate, stage, 33u);
             int adjusted = rank;
             if (adjust) {
                 adjusted = AdjustRank(seat, rank);

@@ -47,7 +47,7 @@ namespace AlsaNor.Tests
                 hand.ReleaseCard(rank, suit, card.GetPiqueFlag());
             }
             var info = new RANK_INFO();
-            hand.awo(ref info, stage, 33u);
+            hand.RankHand(ref info, stage, 33u);
             return info;
         }
 
@@ -161,7 +161,7 @@ namespace AlsaNor.Tests
             hand.Clear();
             hand.PlaceCard(2, 1);
             hand.PlaceCard(2, 2);
-            hand.bwc(1);
+            hand.DiscardLowest(1);
             Assert.Equal(1u, hand.HasRank(2));
             // Row 0 of column 0 counts the distinct ranks held.
             Assert.Equal(1u, hand.HasRank(0));
@@ -177,7 +177,7 @@ namespace AlsaNor.Tests
                 hand.PlaceCard(rank, 3);
             }
             int outs = 0;
-            Assert.Equal(9.0 / 52, hand.awo(ref outs));
+            Assert.Equal(9.0 / 52, hand.FlushOdds(ref outs));
             Assert.Equal(9, outs);
         }
 
