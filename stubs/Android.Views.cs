@@ -7,7 +7,7 @@ using Android.Views;
 namespace Android.Views
 {
     /// <summary>
-    /// A view that draws nothing. HandValue.7.cs has "using static Android.Views.View", so this
+    /// A view that draws nothing. HandValue.HandNames.cs has "using static Android.Views.View", so this
     /// class keeps no nested types and no static members.
     /// </summary>
     public class View

@@ -1,6 +1,6 @@
 // Stand-in for the namespaces that the game's files only import (Android, Java, Xamarin, System.Json, XNA GamerServices; no type of theirs is used); desktop build only.
 // Each holds one placeholder type, so that its using line compiles. Each name is unique, because
-// HandValue.7.cs imports many of these namespaces at once; none takes a name the code uses
+// HandValue.HandNames.cs imports many of these namespaces at once; none takes a name the code uses
 // (Color, Point, Rectangle, Game, Uri, String, Math, Exception, Object, Timer, Message, ...).
 
 namespace Android.Util
