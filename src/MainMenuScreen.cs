@@ -56,29 +56,29 @@ challenge.Selected += ChallengeMenuEntrySelected;
 MenuEntries.Insert(1, challenge);
 MenuEntries[1].Layout = new Rectangle((int)(130 * AlsaNor.screenScaleFactorX), (int)(43 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
-MenuEntry export = new MenuEntry(CSStrings.zf);
-export.Selected += ExportMenuEntrySelected;
-MenuEntries.Insert(2, export);
+MenuEntry headsUp = new MenuEntry(CSStrings.zf);
+headsUp.Selected += HeadsUpMenuEntrySelected;
+MenuEntries.Insert(2, headsUp);
 MenuEntries[2].Layout = new Rectangle((int)(530 * AlsaNor.screenScaleFactorX), (int)(43 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
-MenuEntry import = new MenuEntry(CSStrings.zg);
-import.Selected += ImportMenuEntrySelected;
-MenuEntries.Insert(3, import);
+MenuEntry omaha = new MenuEntry(CSStrings.zg);
+omaha.Selected += OmahaMenuEntrySelected;
+MenuEntries.Insert(3, omaha);
 MenuEntries[3].Layout = new Rectangle((int)(4 * AlsaNor.screenScaleFactorX), (int)(156 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
-MenuEntry platform = new MenuEntry(CSStrings.zh);
-platform.Selected += PlatformMenuEntrySelected;
-MenuEntries.Insert(4, platform);
+MenuEntry tournament = new MenuEntry(CSStrings.zh);
+tournament.Selected += TournamentMenuEntrySelected;
+MenuEntries.Insert(4, tournament);
 MenuEntries[4].Layout = new Rectangle((int)(620 * AlsaNor.screenScaleFactorX), (int)(156 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
-MenuEntry backup = new MenuEntry(CSStrings.zi);
-backup.Selected += BackupMenuEntrySelected;
-MenuEntries.Insert(5, backup);
+MenuEntry practice = new MenuEntry(CSStrings.zi);
+practice.Selected += PracticeMenuEntrySelected;
+MenuEntries.Insert(5, practice);
 MenuEntries[5].Layout = new Rectangle((int)(26 * AlsaNor.screenScaleFactorX), (int)(290 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
-MenuEntry difficultyEntry = new MenuEntry(CSStrings.zk);
-difficultyEntry.Selected += DifficultyMenuEntrySelected;
-MenuEntries.Insert(6, difficultyEntry);
+MenuEntry sitAndGo = new MenuEntry(CSStrings.zk);
+sitAndGo.Selected += SitAndGoMenuEntrySelected;
+MenuEntries.Insert(6, sitAndGo);
 MenuEntries[6].Layout = new Rectangle((int)(614 * AlsaNor.screenScaleFactorX), (int)(290 * AlsaNor.screenScaleFactorY), (int)(ScreenManager.MenuButtonTexture.Bounds.Width * AlsaNor.screenScaleFactorX), (int)(ScreenManager.MenuButtonTexture.Bounds.Height * AlsaNor.screenScaleFactorY));
 
 MenuEntry gameplayOptions = new MenuEntry(CSStrings.zj);
@@ -110,7 +110,7 @@ base.LoadContent();
 }
 
 #region MenuEvents
-internal void PlayGameMenuEntrySelected() {
+internal void ShowPlayGameDialog() {
 // used to check nulls
 string temp = null;
 System.Collections.Generic.List<string> list = AlsaNor.DialogText;
@@ -138,7 +138,7 @@ AlsaNor.CurrentGame = Games.TexasHoldem;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
-internal void ImportMenuEntrySelected(object sender, EventArgs e) {
+internal void OmahaMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
@@ -146,7 +146,7 @@ AlsaNor.CurrentGame = Games.Omaha;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
-internal void ExportMenuEntrySelected(object sender, EventArgs e) {
+internal void HeadsUpMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
@@ -154,7 +154,7 @@ AlsaNor.CurrentGame = Games.HeadsUp;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
-internal void PlatformMenuEntrySelected(object sender, EventArgs e) {
+internal void TournamentMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
@@ -162,7 +162,7 @@ AlsaNor.CurrentGame = Games.Tournament;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
-internal void BackupMenuEntrySelected(object sender, EventArgs e) {
+internal void PracticeMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
@@ -170,7 +170,7 @@ AlsaNor.CurrentGame = Games.Practice;
 
 ScreenManager.AddScreen(new GameplayScreenTH(), null);
 }
-internal void DifficultyMenuEntrySelected(object sender, EventArgs e) {
+internal void SitAndGoMenuEntrySelected(object sender, EventArgs e) {
 foreach (GameScreen screen in ScreenManager.GetScreens())
 	screen.ExitScreen();
 
