@@ -16,11 +16,11 @@ namespace AlsaNor
     {
         #region Variables
 
-        Texture2D top, topup, topdown, bottom;
-        Rectangle topbg = new Rectangle(), botbg = new Rectangle(),
-            jesistopup = new Rectangle(), jesisbotup = new Rectangle();
+        Texture2D background, toggleOn, toggleOff, knob;
+        Rectangle musicKnob = new Rectangle(), soundKnob = new Rectangle(),
+            secondaryKnob = new Rectangle(), redKnob = new Rectangle();
 
-        static bool sound, jesistop, jesisbot, tutorial;
+        static bool sound, music, soundEffects, tutorial;
 
         /// <summary>
         /// A list of options this menu has.
@@ -50,7 +50,7 @@ namespace AlsaNor
         #region Initialization
 
         /// <summary>
-        /// Constructs the options screen.
+        /// Loads the options screen: its art, entries, knob positions and toggles.
         /// </summary>
         internal override void LoadContent()
         {
@@ -61,10 +61,10 @@ namespace AlsaNor
                 AlsaNor.ShowAds(false);
             }
 
-            top = AlsaNor.gameManager.hy[image.top];
-            topup = AlsaNor.gameManager.hy[image.onbrn];
-            topdown = AlsaNor.gameManager.hy[image.offbrn];
-            bottom = AlsaNor.gameManager.hy[image.bottom];
+            background = AlsaNor.gameManager.hy[image.top];
+            toggleOn = AlsaNor.gameManager.hy[image.onbrn];
+            toggleOff = AlsaNor.gameManager.hy[image.offbrn];
+            knob = AlsaNor.gameManager.hy[image.bottom];
 
             // Entries are inserted at fixed indices. The layout code and Draw address them
             // by index, so reordering needs all three kept in step.
@@ -80,17 +80,17 @@ namespace AlsaNor
             keepAliveMenuEntry.Selected += KeepAliveClick;
             MenuEntries.Insert(2, keepAliveMenuEntry);
 
-            MenuEntry botMenuEntry = new MenuEntry(text.turnonsound);
-            botMenuEntry.Selected += BottomClick;
-            MenuEntries.Insert(3, botMenuEntry);
+            MenuEntry soundEffectsMenuEntry = new MenuEntry(text.turnonsound);
+            soundEffectsMenuEntry.Selected += SoundEffectsClick;
+            MenuEntries.Insert(3, soundEffectsMenuEntry);
 
             MenuEntry tutorialMenuEntry = new MenuEntry(text.buttonimpressive);
             tutorialMenuEntry.Selected += TutorialClick;
             MenuEntries.Insert(4, tutorialMenuEntry);
 
-            MenuEntry topMenuEntry = new MenuEntry(text.buttonmusic);
-            topMenuEntry.Selected += TopClick;
-            MenuEntries.Insert(5, topMenuEntry);
+            MenuEntry musicMenuEntry = new MenuEntry(text.buttonmusic);
+            musicMenuEntry.Selected += MusicClick;
+            MenuEntries.Insert(5, musicMenuEntry);
 
             MenuEntry backMenuEntry = new MenuEntry(text.buttonroundtrip);
             backMenuEntry.Selected += OnCancel;
@@ -134,27 +134,27 @@ namespace AlsaNor
 
             // The knob starts at 592 + (100 - value), so 100 is the left end and 0 is the right
             // end. This matches the mapping used in AlphaClick, BlueClick and GreenClick.
-            topbg.X = (int)((592 + (100 - AlsaNor.musicVolume)) * AlsaNor.screenScaleFactorX);
-            topbg.Y = (int)(210 * AlsaNor.screenScaleFactorY);
-            topbg.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
-            topbg.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
+            musicKnob.X = (int)((592 + (100 - AlsaNor.musicVolume)) * AlsaNor.screenScaleFactorX);
+            musicKnob.Y = (int)(210 * AlsaNor.screenScaleFactorY);
+            musicKnob.Width = (int)(knob.Bounds.Width * AlsaNor.screenScaleFactorX);
+            musicKnob.Height = (int)(knob.Bounds.Height * AlsaNor.screenScaleFactorY);
 
-            botbg.X = (int)((592 + (100 - AlsaNor.soundVolume)) * AlsaNor.screenScaleFactorX);
-            botbg.Y = (int)(94 * AlsaNor.screenScaleFactorY);
-            botbg.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
-            botbg.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
+            soundKnob.X = (int)((592 + (100 - AlsaNor.soundVolume)) * AlsaNor.screenScaleFactorX);
+            soundKnob.Y = (int)(94 * AlsaNor.screenScaleFactorY);
+            soundKnob.Width = (int)(knob.Bounds.Width * AlsaNor.screenScaleFactorX);
+            soundKnob.Height = (int)(knob.Bounds.Height * AlsaNor.screenScaleFactorY);
 
-            jesistopup.X = (int)((592 + (100 - AlsaNor.secondaryVolume)) * AlsaNor.screenScaleFactorX);
-            jesistopup.Y = (int)(152 * AlsaNor.screenScaleFactorY);
-            jesistopup.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
-            jesistopup.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
+            secondaryKnob.X = (int)((592 + (100 - AlsaNor.secondaryVolume)) * AlsaNor.screenScaleFactorX);
+            secondaryKnob.Y = (int)(152 * AlsaNor.screenScaleFactorY);
+            secondaryKnob.Width = (int)(knob.Bounds.Width * AlsaNor.screenScaleFactorX);
+            secondaryKnob.Height = (int)(knob.Bounds.Height * AlsaNor.screenScaleFactorY);
 
             // Placement is the reverse of RedClick: each unit below 30 moves the knob 100 / 30 to
             // the right, so 30 puts it at 592, 15 at 642 and 1 at about 689.
-            jesisbotup.X = (int)((592 + (30 - AlsaNor.rgbred) * 100f / 30f) * AlsaNor.screenScaleFactorX);
-            jesisbotup.Y = (int)(266 * AlsaNor.screenScaleFactorY);
-            jesisbotup.Width = (int)(bottom.Bounds.Width * AlsaNor.screenScaleFactorX);
-            jesisbotup.Height = (int)(bottom.Bounds.Height * AlsaNor.screenScaleFactorY);
+            redKnob.X = (int)((592 + (30 - AlsaNor.rgbred) * 100f / 30f) * AlsaNor.screenScaleFactorX);
+            redKnob.Y = (int)(266 * AlsaNor.screenScaleFactorY);
+            redKnob.Width = (int)(knob.Bounds.Width * AlsaNor.screenScaleFactorX);
+            redKnob.Height = (int)(knob.Bounds.Height * AlsaNor.screenScaleFactorY);
 
             // Hit areas are placed in a 800x480-style layout and scaled per axis. The indices must
             // match the Insert order above.
@@ -196,8 +196,8 @@ namespace AlsaNor
             // The toggles are static, so they keep their last values between openings. Here they
             // are reloaded from stored options each time the screen opens.
             sound = AlsaNor.gameManager.IsRuleEnabled(RULES.SOUNDON);
-            jesistop = AlsaNor.gameManager.IsRuleEnabled(RULES.MSC);
-            jesisbot = AlsaNor.gameManager.IsRuleEnabled(RULES.SoundEffects);
+            music = AlsaNor.gameManager.IsRuleEnabled(RULES.MSC);
+            soundEffects = AlsaNor.gameManager.IsRuleEnabled(RULES.SoundEffects);
             tutorial = AlsaNor.gameManager.IsRuleEnabled(RULES.TUTORIAL);
             base.LoadContent();
         }
@@ -206,9 +206,9 @@ namespace AlsaNor
         {
             sound = !sound;
             AlsaNor.gameManager.SetOptions(RULES.SOUNDON, sound);
-            // Click feedback plays only when the BOT option is on. The same gate is used in every
+            // Click feedback plays only when the sound effects option is on. The same gate is used in every
             // handler.
-            if (jesisbot)
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
@@ -220,7 +220,7 @@ namespace AlsaNor
             // unless silent mode is set.
             if (AlsaNor.isGameRunning)
             {
-                if (jesisbot && !AlsaNor.silent)
+                if (soundEffects && !AlsaNor.silent)
                 {
                     AudioManager.PlaySound("sound_menu_invalid");
                 }
@@ -228,7 +228,7 @@ namespace AlsaNor
             }
             // Switches between TCP client and AI. Any other mode also becomes TCP client.
             AlsaNor.CurrentGameMode = AlsaNor.CurrentGameMode == GameModes.GAME_TCPCLIENT ? GameModes.GAME_AI : GameModes.GAME_TCPCLIENT;
-            if (jesisbot)
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
@@ -242,7 +242,7 @@ namespace AlsaNor
             if (!AlsaNor.isGameRunning && !free)
             {
                 AlsaNor.keepalive = !AlsaNor.keepalive;
-                if (jesisbot)
+                if (soundEffects)
                 {
                     AudioManager.PlaySound("sound_menu_back");
                 }
@@ -262,20 +262,20 @@ namespace AlsaNor
             }
         }
 
-        private void BottomClick(object sender, EventArgs e)
+        private void SoundEffectsClick(object sender, EventArgs e)
         {
-            jesisbot = !jesisbot;
-            AlsaNor.gameManager.SetOptions(RULES.SoundEffects, jesisbot);
-            if (jesisbot)
+            soundEffects = !soundEffects;
+            AlsaNor.gameManager.SetOptions(RULES.SoundEffects, soundEffects);
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
         }
 
-        private void TopClick(object sender, EventArgs e)
+        private void MusicClick(object sender, EventArgs e)
         {
-            jesistop = !jesistop;
-            AlsaNor.gameManager.SetOptions(RULES.MSC, jesistop);
+            music = !music;
+            AlsaNor.gameManager.SetOptions(RULES.MSC, music);
             // If music is stopped it is started; otherwise it is resumed or paused with the
             // toggle. PlayMusic plays nothing when the toggle was just turned off.
             if (AudioManager.GetMusicState() == MediaState.Stopped)
@@ -284,9 +284,9 @@ namespace AlsaNor
             }
             else
             {
-                AudioManager.ToggleMusic(jesistop);
+                AudioManager.ToggleMusic(music);
             }
-            if (jesisbot)
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
@@ -295,7 +295,7 @@ namespace AlsaNor
         private void ColorClick(object sender, EventArgs e)
         {
             AlsaNor.colorenabled = !AlsaNor.colorenabled;
-            if (jesisbot)
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
@@ -309,7 +309,7 @@ namespace AlsaNor
                 return;
             }
             AlsaNor.tabletlayout = !AlsaNor.tabletlayout;
-            if (jesisbot)
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
@@ -319,7 +319,7 @@ namespace AlsaNor
         {
             tutorial = !tutorial;
             AlsaNor.gameManager.SetOptions(RULES.TUTORIAL, tutorial);
-            if (jesisbot)
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
@@ -329,31 +329,31 @@ namespace AlsaNor
         {
             // The knob moves only while its toggle is on. This matches Draw, which draws the
             // knob only in that state.
-            if (!jesistop)
+            if (!music)
             {
                 return;
             }
             // The knob follows the touch X and is then clamped to the scaled track, 592..692.
-            topbg.X = e.TouchPoint.X;
-            if (topbg.X > (int)(692f * AlsaNor.screenScaleFactorX))
+            musicKnob.X = e.TouchPoint.X;
+            if (musicKnob.X > (int)(692f * AlsaNor.screenScaleFactorX))
             {
-                topbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
+                musicKnob.X = (int)(692f * AlsaNor.screenScaleFactorX);
             }
-            if (topbg.X < (int)(592f * AlsaNor.screenScaleFactorX))
+            if (musicKnob.X < (int)(592f * AlsaNor.screenScaleFactorX))
             {
-                topbg.X = (int)(592f * AlsaNor.screenScaleFactorX);
+                musicKnob.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
             // Maps the knob X back to a 0..100 value: the distance from the left end is divided by
             // screenScaleFactorX and rounded, so the right end (692 scaled) gives 0 and the left
             // end (592 scaled) gives 100 at any scale, the reverse of the placement in
             // LoadContent. At screenScaleFactorX 1, X 642 gives 100 - 50 = 50. The & 65535 keeps
             // only the low 16 bits, so a negative result wraps to a large positive number.
-            AlsaNor.musicVolume = (100 - (int)Math.Round((topbg.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
+            AlsaNor.musicVolume = (100 - (int)Math.Round((musicKnob.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             // A result of -1 wraps to exactly 65535. That case is forced to 0 and the knob is
             // pinned to the right end.
             if (AlsaNor.musicVolume == 65535)
             {
-                topbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
+                musicKnob.X = (int)(692f * AlsaNor.screenScaleFactorX);
                 AlsaNor.musicVolume = 0;
             }
             // The value is capped at 100.
@@ -367,26 +367,26 @@ namespace AlsaNor
 
         private void BlueClick(object sender, PlayerIndexEventArgs e)
         {
-            if (!jesisbot)
+            if (!soundEffects)
             {
                 return;
             }
-            botbg.X = e.TouchPoint.X;
-            if (botbg.X > (int)(692f * AlsaNor.screenScaleFactorX))
+            soundKnob.X = e.TouchPoint.X;
+            if (soundKnob.X > (int)(692f * AlsaNor.screenScaleFactorX))
             {
-                botbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
+                soundKnob.X = (int)(692f * AlsaNor.screenScaleFactorX);
             }
-            if (botbg.X < (int)(592f * AlsaNor.screenScaleFactorX))
+            if (soundKnob.X < (int)(592f * AlsaNor.screenScaleFactorX))
             {
-                botbg.X = (int)(592f * AlsaNor.screenScaleFactorX);
+                soundKnob.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
             // Same mapping as the alpha slider. Right end gives 0, left end gives 100, and a
             // negative result wraps through the 16-bit mask.
-            AlsaNor.soundVolume = (100 - (int)Math.Round((botbg.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
+            AlsaNor.soundVolume = (100 - (int)Math.Round((soundKnob.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             // Only a wrapped -1 is caught here. It becomes 0 with the knob at the right end.
             if (AlsaNor.soundVolume == 65535)
             {
-                botbg.X = (int)(692f * AlsaNor.screenScaleFactorX);
+                soundKnob.X = (int)(692f * AlsaNor.screenScaleFactorX);
                 AlsaNor.soundVolume = 0;
             }
             // Caps the value at 100.
@@ -404,21 +404,21 @@ namespace AlsaNor
             {
                 return;
             }
-            jesistopup.X = e.TouchPoint.X;
-            if (jesistopup.X > (int)(692f * AlsaNor.screenScaleFactorX))
+            secondaryKnob.X = e.TouchPoint.X;
+            if (secondaryKnob.X > (int)(692f * AlsaNor.screenScaleFactorX))
             {
-                jesistopup.X = (int)(692f * AlsaNor.screenScaleFactorX);
+                secondaryKnob.X = (int)(692f * AlsaNor.screenScaleFactorX);
             }
-            if (jesistopup.X < (int)(592f * AlsaNor.screenScaleFactorX))
+            if (secondaryKnob.X < (int)(592f * AlsaNor.screenScaleFactorX))
             {
-                jesistopup.X = (int)(592f * AlsaNor.screenScaleFactorX);
+                secondaryKnob.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
             // Same right-to-left mapping as the other 0..100 sliders. The 16-bit mask turns a
             // negative result into a large positive one.
-            AlsaNor.secondaryVolume = (100 - (int)Math.Round((jesistopup.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
+            AlsaNor.secondaryVolume = (100 - (int)Math.Round((secondaryKnob.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             if (AlsaNor.secondaryVolume == 65535)
             {
-                jesistopup.X = (int)(692f * AlsaNor.screenScaleFactorX);
+                secondaryKnob.X = (int)(692f * AlsaNor.screenScaleFactorX);
                 AlsaNor.secondaryVolume = 0;
             }
             if (AlsaNor.secondaryVolume > 100)
@@ -435,18 +435,18 @@ namespace AlsaNor
             {
                 return;
             }
-            jesisbotup.X = e.TouchPoint.X;
-            if (jesisbotup.X > (int)(692f * AlsaNor.screenScaleFactorX))
+            redKnob.X = e.TouchPoint.X;
+            if (redKnob.X > (int)(692f * AlsaNor.screenScaleFactorX))
             {
-                jesisbotup.X = (int)(692f * AlsaNor.screenScaleFactorX);
+                redKnob.X = (int)(692f * AlsaNor.screenScaleFactorX);
             }
-            if (jesisbotup.X < (int)(592f * AlsaNor.screenScaleFactorX))
+            if (redKnob.X < (int)(592f * AlsaNor.screenScaleFactorX))
             {
-                jesisbotup.X = (int)(592f * AlsaNor.screenScaleFactorX);
+                redKnob.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
             // Fraction of the track from the left end: 0 at 592 scaled and 1 at 692 scaled.
             // Dividing by the scaled width keeps it independent of screen size.
-            float fraction = (jesisbotup.X - 592f * AlsaNor.screenScaleFactorX) / (692f * AlsaNor.screenScaleFactorX - 592f * AlsaNor.screenScaleFactorX);
+            float fraction = (redKnob.X - 592f * AlsaNor.screenScaleFactorX) / (692f * AlsaNor.screenScaleFactorX - 592f * AlsaNor.screenScaleFactorX);
             // Left end gives 30 and right end gives 0. For example, fraction 0.5 gives 15.
             AlsaNor.rgbred = (int)(30f - 30f * fraction);
             // The value is kept within 1..30, so the right end yields 1, not 0.
@@ -463,7 +463,7 @@ namespace AlsaNor
         private void VibrationClick(object sender, EventArgs e)
         {
             AlsaNor.vibration = !AlsaNor.vibration;
-            if (jesisbot)
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
@@ -472,7 +472,7 @@ namespace AlsaNor
         private void FFAClick(object sender, EventArgs e)
         {
             AlsaNor.ffa = !AlsaNor.ffa;
-            if (jesisbot)
+            if (soundEffects)
             {
                 AudioManager.PlaySound("sound_menu_back");
             }
@@ -495,7 +495,7 @@ namespace AlsaNor
         /// <summary>
         /// Restores the banner in the free version, applies the vibration setting and closes the screen.
         /// </summary>
-        protected override void OnCancel(PlayerIndex pExitPlayer)
+        protected override void OnCancel(PlayerIndex playerIndex)
         {
             // The banner comes back only when no game is active, so it is not shown over a game in
             // progress.
@@ -528,11 +528,11 @@ namespace AlsaNor
 
             if (AlsaNor.FullScreen)
             {
-                gfx.Draw(top, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
+                gfx.Draw(background, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
             }
             else
             {
-                gfx.Draw(top, AlsaNor.ScreenBounds, Color.White * TransitionAlpha);
+                gfx.Draw(background, AlsaNor.ScreenBounds, Color.White * TransitionAlpha);
             }
 
             // The left column of check marks sits at X 58. Rows are spaced 58 units apart,
@@ -566,39 +566,39 @@ namespace AlsaNor
 
             // Each toggle image reflects its flag, and the knob is drawn only when the slider is
             // active.
-            gfx.Draw((jesisbot ? topup : topdown), MenuEntries[10].Layout, Color.White);
-            if (jesisbot)
+            gfx.Draw((soundEffects ? toggleOn : toggleOff), MenuEntries[10].Layout, Color.White);
+            if (soundEffects)
             {
-                gfx.Draw(bottom, botbg, Color.White);
+                gfx.Draw(knob, soundKnob, Color.White);
             }
 
-            gfx.Draw((tutorial ? topup : topdown), MenuEntries[11].Layout, Color.White);
+            gfx.Draw((tutorial ? toggleOn : toggleOff), MenuEntries[11].Layout, Color.White);
             if (tutorial)
             {
-                gfx.Draw(bottom, jesistopup, Color.White);
+                gfx.Draw(knob, secondaryKnob, Color.White);
             }
 
-            gfx.Draw((jesistop ? topup : topdown), MenuEntries[12].Layout, Color.White);
-            if (jesistop)
+            gfx.Draw((music ? toggleOn : toggleOff), MenuEntries[12].Layout, Color.White);
+            if (music)
             {
-                gfx.Draw(bottom, topbg, Color.White);
+                gfx.Draw(knob, musicKnob, Color.White);
             }
             else
             {
                 // When this toggle is off, the off image is drawn a second time over the same
                 // rectangle.
-                gfx.Draw(topdown, MenuEntries[12].Layout, Color.White);
+                gfx.Draw(toggleOff, MenuEntries[12].Layout, Color.White);
             }
 
-            gfx.Draw((AlsaNor.colorenabled ? topup : topdown), MenuEntries[13].Layout, Color.White);
+            gfx.Draw((AlsaNor.colorenabled ? toggleOn : toggleOff), MenuEntries[13].Layout, Color.White);
             if (AlsaNor.colorenabled)
             {
-                gfx.Draw(bottom, jesisbotup, Color.White);
+                gfx.Draw(knob, redKnob, Color.White);
             }
 
             // The right column of check marks uses the same row spacing at X 412.
             location.X = (int)(412 * AlsaNor.screenScaleFactorX);
-            if (jesisbot)
+            if (soundEffects)
             {
                 location.Y = (int)(84 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
@@ -608,7 +608,7 @@ namespace AlsaNor
                 location.Y = (int)(142 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
             }
-            if (jesistop)
+            if (music)
             {
                 location.Y = (int)(200 * AlsaNor.screenScaleFactorY);
                 gfx.Draw(check, location, Color.White);
