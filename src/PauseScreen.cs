@@ -8,8 +8,8 @@ namespace AlsaNor
 {
     class PauseScreen : MenuScreen
     {
-        Texture2D angleImg;
-        Rectangle angleImgDimentions;
+        Texture2D background;
+        Rectangle buttonBounds;
 
         private enum Pause
         {
@@ -38,8 +38,8 @@ namespace AlsaNor
 
             AlsaNor.isPauseScreenActive = true;
 
-            angleImgDimentions = ScreenManager.OptionsButtonTexture.Bounds;
-            angleImg = AlsaNor.gameManager.hy[v.bpr(2426)];
+            buttonBounds = ScreenManager.OptionsButtonTexture.Bounds;
+            background = AlsaNor.gameManager.hy[v.bpr(2426)];
 
             MenuEntry optionsMenuEntry = new MenuEntry(v.bpr(5825));
             MenuEntry instructionsMenuEntry = new MenuEntry(v.bpr(5762));
@@ -69,17 +69,17 @@ namespace AlsaNor
 
             // Entries are indexed by the Pause enum values, so index 0 is options and 1 is
             // instructions; these rects are what Draw uses to place the button textures. The four
-            // top buttons sit on one row at y = 186 scaled by dh, each sized at 1.35 times the
-            // options button texture scaled by dw and dh. For example, with a 100x50 texture and
-            // dw = dh = 1 each button is 135x67.
+            // top buttons sit on one row at y = 186 scaled by screenScaleFactorY, each sized at 1.35
+            // times the options button texture scaled by screenScaleFactorX and screenScaleFactorY.
+            // For example, with a 100x50 texture and both factors at 1 each button is 135x67.
             MenuEntries[1].Layout = new Rectangle((int)(260 * AlsaNor.screenScaleFactorX), (int)(186 * AlsaNor.screenScaleFactorY),
-                                                   (int)(angleImgDimentions.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.screenScaleFactorY * 1.35f));
+                                                   (int)(buttonBounds.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(buttonBounds.Height * AlsaNor.screenScaleFactorY * 1.35f));
             MenuEntries[0].Layout = new Rectangle((int)(100 * AlsaNor.screenScaleFactorX), (int)(186 * AlsaNor.screenScaleFactorY),
-                                                   (int)(angleImgDimentions.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.screenScaleFactorY * 1.35f));
+                                                   (int)(buttonBounds.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(buttonBounds.Height * AlsaNor.screenScaleFactorY * 1.35f));
             MenuEntries[2].Layout = new Rectangle((int)(420 * AlsaNor.screenScaleFactorX), (int)(186 * AlsaNor.screenScaleFactorY),
-                                                    (int)(angleImgDimentions.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.screenScaleFactorY * 1.35f));
+                                                    (int)(buttonBounds.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(buttonBounds.Height * AlsaNor.screenScaleFactorY * 1.35f));
             MenuEntries[3].Layout = new Rectangle((int)(570 * AlsaNor.screenScaleFactorX), (int)(186 * AlsaNor.screenScaleFactorY),
-                                                    (int)(angleImgDimentions.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(angleImgDimentions.Height * AlsaNor.screenScaleFactorY * 1.35f));
+                                                    (int)(buttonBounds.Width * AlsaNor.screenScaleFactorX * 1.35f), (int)(buttonBounds.Height * AlsaNor.screenScaleFactorY * 1.35f));
             // Resume and quit use shared rects from AlsaNor rather than the row layout above, and
             // Draw draws no texture for them.
             MenuEntries[4].Layout = AlsaNor.resumeRect;
@@ -98,7 +98,7 @@ namespace AlsaNor
             GameScreen[] screens = ScreenManager.GetScreens();
             GameplayScreenTH pokerScreen = null;
 
-            var hasBackgroundRunningScreens = new List<GameScreen>();
+            var otherScreens = new List<GameScreen>();
             for (int i = 0; i < screens.Length; i++)
             {
                 switch (AlsaNor.CurrentGame)
@@ -114,12 +114,12 @@ namespace AlsaNor
                         if (screens[i] is GameplayScreenTH)
                             pokerScreen = (GameplayScreenTH)screens[i];
                         else
-                            hasBackgroundRunningScreens.Add(screens[i]);
+                            otherScreens.Add(screens[i]);
                         break;
                 }
             }
 
-            foreach (var screen in hasBackgroundRunningScreens)
+            foreach (var screen in otherScreens)
             {
                 ScreenManager.RemoveScreen(screen);
             }
@@ -128,7 +128,7 @@ namespace AlsaNor
             // isPauseScreenActive sees the menu as closed.
             AlsaNor.isPauseScreenActive = false;
             // Tilt goes back on only when the setting is enabled and a game is actually running
-            // (currentGame is not None).
+            // (CurrentGame is not None).
             if (AlsaNor.IsTiltEnabled() && AlsaNor.CurrentGame != Games.None)
             {
                 AlsaNor.SetTilt(true);
@@ -155,7 +155,7 @@ namespace AlsaNor
 
         void QuitGame(object sender, EventArgs e)
         {
-            // Clearing currentGame first means a later resume cannot re-enable tilt or call
+            // Clearing CurrentGame first means a later resume cannot re-enable tilt or call
             // Refresh on a gameplay screen.
             AlsaNor.CurrentGame = Games.None;
             AlsaNor.isGameRunning = false;
@@ -193,8 +193,7 @@ namespace AlsaNor
 
         internal override void Draw(GameTime gameTime)
         {
-            bool tempWhiteBG = AlsaNor.FullScreen;
-            if (tempWhiteBG == true)
+            if (AlsaNor.FullScreen == true)
                 ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
             else
                 ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
@@ -202,9 +201,9 @@ namespace AlsaNor
             // The image fades in with TransitionAlpha, while the background drawn before it is
             // always fully opaque.
             if (AlsaNor.FullScreen == true)
-                ScreenManager.SpriteBatch.Draw(angleImg, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * this.TransitionAlpha);
+                ScreenManager.SpriteBatch.Draw(background, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * this.TransitionAlpha);
             else
-                ScreenManager.SpriteBatch.Draw(angleImg, AlsaNor.ScreenBounds, Color.White * this.TransitionAlpha);
+                ScreenManager.SpriteBatch.Draw(background, AlsaNor.ScreenBounds, Color.White * this.TransitionAlpha);
 
             ScreenManager.SpriteBatch.Draw(ScreenManager.OptionsButtonTexture, MenuEntries[0].Layout, Color.White);
             ScreenManager.SpriteBatch.Draw(ScreenManager.InstructionsButtonTexture, MenuEntries[1].Layout, Color.White);
