@@ -16,30 +16,30 @@ namespace AlsaNor {
     internal class InstructionScreenTH1 : MenuScreen {
         #region Fields
 
-        Texture2D dabutton;
-        Texture2D menutexture;
-        Texture2D upperbutton;
-        Texture2D downbutton;
+        Texture2D scrollDownButton;
+        Texture2D pageTexture;
+        Texture2D scrollUpButton;
+        Texture2D adButton;
 
         Vector2 origin;                  // Origin of texture
 
-        Rectangle size;                  // Rectangle that defines the visible
+        Rectangle visibleRegion;         // Rectangle that defines the visible
         // region of the instruction texture
 
         Rectangle position;              // Rectangle where the instruction
         // texture is drawn
 
-        Rectangle downbuttonPosition;    // Rectangle where the down button is drawn
+        Rectangle adButtonPosition;      // Rectangle where the ad button is drawn
 
         Point pageswipe = new Point(0);      // How much the page has moved during a gesture
 
-        double inshelper;                // Helper number
+        double pageHeight;               // Height of the page area above the buttons
 
 
-        int ScrollUpDown;              // Which way we are scrolling
+        int scrollStep;                  // Which way we are scrolling, and how far
 
-        Vector2 activescroll = new Vector2(0, 0);
-        Vector2 scrollItUp = new Vector2(0, 0);
+        Vector2 currentScroll = new Vector2(0, 0);
+        Vector2 targetScroll = new Vector2(0, 0);
 
         #endregion
 
@@ -65,46 +65,46 @@ namespace AlsaNor {
             if (isHere)
                 AlsaNor.ShowAds(false);
 
-            // A missing texture is swallowed here, but menutexture is dereferenced below, so the
+            // A missing texture is swallowed here, but pageTexture is dereferenced below, so the
             // lookup still has to succeed.
             try {
-                menutexture = AlsaNor.gameManager.hy[v.bpr(5709)];
+                pageTexture = AlsaNor.gameManager.hy[v.bpr(5709)];
             }
 
             catch (Exception) {
             }
 
 
-            upperbutton = AlsaNor.gameManager.hy[v.bpr(5515)];
+            scrollUpButton = AlsaNor.gameManager.hy[v.bpr(5515)];
 
-            downbutton = AlsaNor.gameManager.hy[v.bpr(5734)];
+            adButton = AlsaNor.gameManager.hy[v.bpr(5734)];
 
-            dabutton = AlsaNor.gameManager.hy[v.bpr(5523)];
+            scrollDownButton = AlsaNor.gameManager.hy[v.bpr(5523)];
 
-            downbuttonPosition = new Rectangle((int)(550 * AlsaNor.screenScaleFactorX),
+            adButtonPosition = new Rectangle((int)(550 * AlsaNor.screenScaleFactorX),
                                             (int)(380 * AlsaNor.screenScaleFactorY),
-                                            (int)(downbutton.Width * AlsaNor.screenScaleFactorX),
-                                            (int)(downbutton.Height * AlsaNor.screenScaleFactorY));
+                                            (int)(adButton.Width * AlsaNor.screenScaleFactorX),
+                                            (int)(adButton.Height * AlsaNor.screenScaleFactorY));
 
 
 
-            bool freeHTC = AlsaNor.FullScreen;
+            bool fullScreen = AlsaNor.FullScreen;
 
             float scale;
 
-            if (freeHTC) {
-                Viewport viewpoints = ScreenManager.GraphicsDevice.Viewport;
+            if (fullScreen) {
+                Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
 
                 // Available height is the screen height minus the bottom button strip and a
                 // 64-unit top margin scaled by screenScaleFactorY; it sets both the visible slice and the swipe
                 // area.
-                inshelper = viewpoints.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.screenScaleFactorY;
+                pageHeight = viewport.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.screenScaleFactorY;
 
                 // The heights are relative to a 480-pixel reference, so a 960-pixel screen gives
                 // scale 2 and a slice of half the available height in texture pixels.
-                scale = viewpoints.Height / 480f;
+                scale = viewport.Height / 480f;
             } else {
-                inshelper = AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.screenScaleFactorY;
+                pageHeight = AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - 64 * AlsaNor.screenScaleFactorY;
 
                 scale = AlsaNor.ScreenBounds.Height / 480f;
             }
@@ -112,27 +112,27 @@ namespace AlsaNor {
             // The origin is in texture pixels; x at half the width centres the page on the screen
             // midpoint, and y is the 32-unit offset divided back by scale.
             origin = new Vector2(
-                 menutexture.Width / 2 - 8,
+                 pageTexture.Width / 2 - 8,
                  (32 * AlsaNor.screenScaleFactorY) / scale);
 
-            size =
+            visibleRegion =
                 new Rectangle(0,
                 0,
-                menutexture.Width,
-                (int)(inshelper / scale));
+                pageTexture.Width,
+                (int)(pageHeight / scale));
 
-            if (freeHTC) {
+            if (fullScreen) {
                 position =
                     new Rectangle(ScreenManager.GraphicsDevice.Viewport.Width / 2,
                     (int)(64 * AlsaNor.screenScaleFactorY),
-                    (int)(menutexture.Width * AlsaNor.screenScaleFactorX),
-                    (int)inshelper);
+                    (int)(pageTexture.Width * AlsaNor.screenScaleFactorX),
+                    (int)pageHeight);
             } else {
                 position =
                     new Rectangle(AlsaNor.ScreenBounds.Width / 2,
                     (int)(64 * AlsaNor.screenScaleFactorY),
-                    (int)(menutexture.Width * AlsaNor.screenScaleFactorX),
-                    (int)inshelper);
+                    (int)(pageTexture.Width * AlsaNor.screenScaleFactorX),
+                    (int)pageHeight);
             }
 
             MenuEntry backMenuItem = new MenuEntry(v.bpr(5529));
@@ -146,72 +146,72 @@ namespace AlsaNor {
 
 
             MenuEntry adMenuItem = new MenuEntry(v.bpr(5728));
-            adMenuItem.Selected += DownButtonSelected;
+            adMenuItem.Selected += AdButtonSelected;
 
             MenuEntries.Insert(1, adMenuItem);
 
             // Its hit area is where its button is drawn: the whole bottom strip would also take
             // the taps meant for Back and the down arrow.
-            MenuEntries[1].Layout = downbuttonPosition;
+            MenuEntries[1].Layout = adButtonPosition;
 
 
             MenuEntry scrollUpItem = new MenuEntry(v.bpr(5538));
-            scrollUpItem.Selected += DoubleTapSelected;
+            scrollUpItem.Selected += ScrollUpSelected;
             MenuEntries.Insert(2, scrollUpItem);
 
 
-            if (freeHTC) {
+            if (fullScreen) {
                 MenuEntries[2].Layout =
-                    new Rectangle((ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - upperbutton.Width / 2),
-                    (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height - upperbutton.Height),
-                   upperbutton.Width,
-                   upperbutton.Height);
+                    new Rectangle((ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollUpButton.Width / 2),
+                    (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height - scrollUpButton.Height),
+                   scrollUpButton.Width,
+                   scrollUpButton.Height);
             } else {
                 MenuEntries[2].Layout =
-                    new Rectangle((AlsaNor.ScreenBounds.Width / 2 - upperbutton.Width / 2),
-                    (AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - upperbutton.Height),
-                   upperbutton.Width,
-                   upperbutton.Height);
+                    new Rectangle((AlsaNor.ScreenBounds.Width / 2 - scrollUpButton.Width / 2),
+                    (AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - scrollUpButton.Height),
+                   scrollUpButton.Width,
+                   scrollUpButton.Height);
             }
 
 
             MenuEntry scrollDownItem = new MenuEntry(v.bpr(5537));
-            scrollDownItem.Selected += FlickHorizontalSelected;
+            scrollDownItem.Selected += ScrollDownSelected;
             MenuEntries.Insert(3, scrollDownItem);
 
-            if (freeHTC) {
+            if (fullScreen) {
                 MenuEntries[3].Layout =
-                    new Rectangle((ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - dabutton.Width / 2),
+                    new Rectangle((ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - scrollDownButton.Width / 2),
                     (ScreenManager.GraphicsDevice.Viewport.Bounds.Height - AlsaNor.bottomPanel.Height + 6),
-                    dabutton.Width,
-                    dabutton.Height);
+                    scrollDownButton.Width,
+                    scrollDownButton.Height);
             } else {
                 MenuEntries[3].Layout =
-                    new Rectangle((AlsaNor.ScreenBounds.Width / 2 - dabutton.Width / 2),
+                    new Rectangle((AlsaNor.ScreenBounds.Width / 2 - scrollDownButton.Width / 2),
                     (AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height + 6),
-                    dabutton.Width,
-                    dabutton.Height);
+                    scrollDownButton.Width,
+                    scrollDownButton.Height);
             }
 
 
             // The swipe entry covers the whole page area above the button strip, so a vertical
             // drag there scrolls the page by its delta.
             MenuEntry swipeItem = new MenuEntry(v.bpr(5546));
-            swipeItem.Selected += UpperButtonSelected;
+            swipeItem.Selected += SwipeSelected;
             MenuEntries.Insert(4, swipeItem);
 
-            if (freeHTC) {
+            if (fullScreen) {
                 MenuEntries[4].Layout =
                     new Rectangle(0,
                     0,
                     ScreenManager.GraphicsDevice.Viewport.Bounds.Width,
-                    (int)inshelper);
+                    (int)pageHeight);
             } else {
                 MenuEntries[4].Layout =
                     new Rectangle(0,
                     0,
                     AlsaNor.ScreenBounds.Width,
-                    (int)inshelper);
+                    (int)pageHeight);
             }
 
             base.LoadContent();
@@ -220,14 +220,14 @@ namespace AlsaNor {
         /// <summary>
         /// The scroll up button is pressed
         /// </summary>
-        void DoubleTapSelected(object sender, PlayerIndexEventArgs
+        void ScrollUpSelected(object sender, PlayerIndexEventArgs
             e) {
             // One press of the up button scrolls by 8, and the sign selects the direction in
-            // UpperButtonSelected.
+            // SwipeSelected.
             pageswipe.Y = 8;
 
 
-            UpperButtonSelected(sender,
+            SwipeSelected(sender,
                     new PlayerIndexEventArgs(PlayerIndex.One,
                     pageswipe));
         }
@@ -235,12 +235,12 @@ namespace AlsaNor {
         /// <summary>
         /// The scroll down button is pressed
         /// </summary>
-        void FlickHorizontalSelected(object sender, PlayerIndexEventArgs
+        void ScrollDownSelected(object sender, PlayerIndexEventArgs
             e) {
             pageswipe.Y = -8;
 
 
-            UpperButtonSelected(sender,
+            SwipeSelected(sender,
                     new PlayerIndexEventArgs(PlayerIndex.One,
                     pageswipe));
         }
@@ -248,33 +248,33 @@ namespace AlsaNor {
         /// <summary>
         /// The page is scrolled by the swipe of the event
         /// </summary>
-        void UpperButtonSelected(object sender, PlayerIndexEventArgs
+        void SwipeSelected(object sender, PlayerIndexEventArgs
             e) {
             // Positive Y scrolls toward the top and negative Y toward the bottom; taps pass ±8 per
             // press, while drags pass the gesture delta.
-            ScrollUpDown = e.TouchPoint.Y;
+            scrollStep = e.TouchPoint.Y;
 
-            if (ScrollUpDown > 0) {
+            if (scrollStep > 0) {
                 // Scrolling up only moves while the offset is above zero, then clamps at zero, so
                 // an overshoot such as 5 - 8 = -3 becomes 0.
-                scrollItUp.Y -= scrollItUp.Y > 0 ? ScrollUpDown : 0;
-                if (scrollItUp.Y < 0) {
-                    scrollItUp.Y = 0;
+                targetScroll.Y -= targetScroll.Y > 0 ? scrollStep : 0;
+                if (targetScroll.Y < 0) {
+                    targetScroll.Y = 0;
                 }
             } else {
                 // Scrolling down stops once the offset reaches the texture height minus half the
                 // visible height, which leaves the last half page on screen; because the check
                 // runs before the step, one step can overshoot by up to one delta.
-                scrollItUp.Y -= scrollItUp.Y < menutexture.Height - (int)inshelper / 2 ? ScrollUpDown : 0;
-                if (scrollItUp.Y < 0)
-                    scrollItUp.Y = 0;
+                targetScroll.Y -= targetScroll.Y < pageTexture.Height - (int)pageHeight / 2 ? scrollStep : 0;
+                if (targetScroll.Y < 0)
+                    targetScroll.Y = 0;
             }
         }
 
         /// <summary>
         /// The advertisement button is pressed
         /// </summary>
-        void DownButtonSelected(object sender, System.EventArgs
+        void AdButtonSelected(object sender, System.EventArgs
     e) {
             bool isHere = AlsaNor.IsFree();
 
@@ -318,13 +318,13 @@ namespace AlsaNor {
                                                        bool coveredByOtherScreen) {
             // Each update moves the drawn offset 80% of the way toward the target, so a jump from
             // 0 to 8 is drawn as 6.4, then 7.68, then about 7.94.
-            activescroll = Vector2.Lerp(activescroll, scrollItUp, 0.8f);
+            currentScroll = Vector2.Lerp(currentScroll, targetScroll, 0.8f);
 
             // Once the gap is under 0.05 the offset snaps to the target, so the lerp does not keep
             // creeping in ever smaller steps.
-            bool closeEnough = Vector2.Distance(activescroll, scrollItUp) < 0.05f;
+            bool closeEnough = Vector2.Distance(currentScroll, targetScroll) < 0.05f;
             if (closeEnough)
-                activescroll = scrollItUp;
+                currentScroll = targetScroll;
 
             base.Update(gametime, otherScreenHasFocus, coveredByOtherScreen);
         }
@@ -334,9 +334,7 @@ namespace AlsaNor {
         /// Draws the instruction screen.
         /// </summary>
         internal override void Draw(GameTime gametime) {
-            bool freeHTC = AlsaNor.FullScreen;
-
-            if (freeHTC) {
+            if (AlsaNor.FullScreen) {
                 ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
             } else {
                 ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
@@ -344,29 +342,29 @@ namespace AlsaNor {
 
             // The scroll offset becomes the top row of the source rectangle, so scrolling picks a
             // different slice of the instruction texture rather than moving the destination.
-            size.Y = (int)activescroll.Y;
+            visibleRegion.Y = (int)currentScroll.Y;
 
             // The up button is only drawn when there is content above the visible slice, but its
             // entry stays in the list, so it can still be tapped while hidden.
-            if (size.Y > 0) {
-                ScreenManager.SpriteBatch.Draw(upperbutton,
+            if (visibleRegion.Y > 0) {
+                ScreenManager.SpriteBatch.Draw(scrollUpButton,
                     MenuEntries[2].Layout, Color.White);
             }
 
             // The down button is drawn while unseen rows remain below; the offset and the slice
             // height are both in texture pixels.
-            if (size.Y < menutexture.Bounds.Height -
-                        size.Height) {
-                ScreenManager.SpriteBatch.Draw(dabutton, MenuEntries[3].Layout, Color.White);
+            if (visibleRegion.Y < pageTexture.Bounds.Height -
+                        visibleRegion.Height) {
+                ScreenManager.SpriteBatch.Draw(scrollDownButton, MenuEntries[3].Layout, Color.White);
             }
 
-            ScreenManager.SpriteBatch.Draw(menutexture,
-                                                        position, size,
+            ScreenManager.SpriteBatch.Draw(pageTexture,
+                                                        position, visibleRegion,
                                                         Color.White, 0,
                                                         origin, SpriteEffects.None, 0);
 
-            ScreenManager.SpriteBatch.Draw(downbutton,
-                                                        downbuttonPosition, Color.White);
+            ScreenManager.SpriteBatch.Draw(adButton,
+                                                        adButtonPosition, Color.White);
              base.Draw(gametime);
         }
 
