@@ -3,42 +3,42 @@ namespace AlsaNor {
     /// Holder for four fixed tables of expected values, kept only in static fields. The class is
     /// abstract and has no instance members, so it is never created; callers read the arrays
     /// through the type name. All four tables have the same 169 rows in the same order, so a row
-    /// index means the same hand category in every table. Only the number of columns differs: any
-    /// has 2, anz has 3, aoa has 4 and aob has 5. Each value is an expected payout, so a negative
-    /// entry means the expected result is a loss. Across all four tables the values run from -0.38
-    /// up to 2.36.
+    /// index means the same hand category in every table. Only the number of columns differs:
+    /// twoOpponents has 2, threeOpponents has 3, fourOpponents has 4 and fiveOpponents has 5. Each
+    /// value is an expected payout, so a negative entry means the expected result is a loss. Across
+    /// all four tables the values run from -0.38 up to 2.36.
     /// </summary>
     internal abstract class EVTables {
         /// <summary>
-        /// Table of 169 rows by 2 columns, so any.GetLength(0) is 169 and any.GetLength(1) is 2.
-        /// Example: any[0,0] is 1.16 and any[0,1] is 1.13. A column index of 2 or more, or a row
-        /// index of 169 or more, throws IndexOutOfRangeException. The field is not readonly and the
-        /// array is mutable, so a write through it changes the value for every later reader for as
-        /// long as the process runs.
+        /// Table of 169 rows by 2 columns, so twoOpponents.GetLength(0) is 169 and
+        /// twoOpponents.GetLength(1) is 2. Example: twoOpponents[0,0] is 1.16 and twoOpponents[0,1]
+        /// is 1.13. A column index of 2 or more, or a row index of 169 or more, throws
+        /// IndexOutOfRangeException. The field is not readonly and the array is mutable, so a write
+        /// through it changes the value for every later reader for as long as the process runs.
         /// </summary>
-        internal static double[,] any;
+        internal static double[,] twoOpponents;
         /// <summary>
         /// Table of 169 rows by 3 columns, read with the same row index as the other tables.
-        /// Example: anz[0,0] is 1.65, anz[0,1] is 1.64 and anz[0,2] is 1.73. Column 2 holds the
-        /// highest value of the row in many rows, but not in all of them, so code must not assume
-        /// any order across the columns. Like the other fields it is writable, and any change to an
-        /// entry is shared with every caller.
+        /// Example: threeOpponents[0,0] is 1.65, threeOpponents[0,1] is 1.64 and
+        /// threeOpponents[0,2] is 1.73. Column 2 holds the highest value of the row in many rows,
+        /// but not in all of them, so code must not assume any order across the columns. Like the
+        /// other fields it is writable, and any change to an entry is shared with every caller.
         /// </summary>
-        internal static double[,] anz;
+        internal static double[,] threeOpponents;
         /// <summary>
         /// Table of 169 rows by 4 columns, so valid column indices are 0 to 3. Example: the first
         /// row is 1.99, 1.97, 1.92 and 2.10, so the values within a row do not rise steadily from
         /// left to right. Row 0 holds this table's largest value, 2.10, in column 3. The field is
         /// writable, so replacing the array here replaces it for every reader.
         /// </summary>
-        internal static double[,] aoa;
+        internal static double[,] fourOpponents;
         /// <summary>
         /// Table of 169 rows by 5 columns, the widest of the four, so valid column indices are 0 to
-        /// 4. Example: aob[0,4] is 2.36, the largest value in any table, and column 1 holds the
-        /// smallest, -0.38. Every row must stay at exactly five entries, because a rectangular
-        /// array initializer with a row of a different length does not compile.
+        /// 4. Example: fiveOpponents[0,4] is 2.36, the largest value in any table, and column 1
+        /// holds the smallest, -0.38. Every row must stay at exactly five entries, because a
+        /// rectangular array initializer with a row of a different length does not compile.
         /// </summary>
-        internal static double[,] aob;
+        internal static double[,] fiveOpponents;
 
         /// <summary>
         /// The static constructor runs once, before the first access to any field of the type, and
@@ -55,7 +55,7 @@ namespace AlsaNor {
             // tables at once. In column 0 the first 13 rows fall step by step, from 1.16 down to
             // -0.12. Every element is a double literal, so new[,] infers double[,]. Each inner
             // brace is one row, and its entries are the columns in order.
-            any =
+            twoOpponents =
                 new[,]
                     {
                         {
@@ -736,14 +736,14 @@ namespace AlsaNor {
                         }
                     };
 
-            // This table is laid out like any, with the same 169 rows in the same order and one
-            // more column per row. Some entries are written -0.00. C# reads these as a negative
-            // zero. It compares equal to 0.0, so tests such as value < 0 or value == 0 treat it as
-            // zero. However, 1.0 divided by it gives negative infinity instead of positive
-            // infinity. Example: anz[11,2] is written -0.00 and equals 0.0 in any comparison. When
-            // editing, keep every row at exactly three entries, or the initializer fails to
-            // compile.
-            anz =
+            // This table is laid out like twoOpponents, with the same 169 rows in the same order
+            // and one more column per row. Some entries are written -0.00. C# reads these as a
+            // negative zero. It compares equal to 0.0, so tests such as value < 0 or value == 0
+            // treat it as zero. However, 1.0 divided by it gives negative infinity instead of
+            // positive infinity. Example: threeOpponents[11,2] is written -0.00 and equals 0.0 in
+            // any comparison. When editing, keep every row at exactly three entries, or the
+            // initializer fails to compile.
+            threeOpponents =
                 new[,]
                     {
                         {
@@ -1593,12 +1593,12 @@ namespace AlsaNor {
                         }
                     };
 
-            // Same 169 rows as any and anz, with four columns. Negative-zero entries such as -0.00
-            // appear here too and behave as zero in comparisons. Example: aoa[9,0] is written
-            // -0.00, while aoa[9,3] is 0.13, so one row can hold both a zero and a positive value.
-            // Editing one value changes only that cell, because the arrays share no storage with
-            // each other.
-            aoa =
+            // Same 169 rows as twoOpponents and threeOpponents, with four columns. Negative-zero
+            // entries such as -0.00 appear here too and behave as zero in comparisons. Example:
+            // fourOpponents[9,0] is written -0.00, while fourOpponents[9,3] is 0.13, so one row can
+            // hold both a zero and a positive value. Editing one value changes only that cell,
+            // because the arrays share no storage with each other.
+            fourOpponents =
                 new[,]
                     {
                         {
@@ -2617,13 +2617,13 @@ namespace AlsaNor {
                         }
                     };
 
-            // Same 169 rows again, with five columns, the last of the four tables to be built.
-            // This table holds both the largest entry in the file, aob[0,4] = 2.36, and the
-            // smallest, -0.38 in column 1. Code that clamps or scales these values has to allow
-            // for that full range. It also contains -0.00 entries, such as aob[11,3], which
-            // compare equal to zero. Every row must keep exactly five entries, in the same order
-            // as the other tables' rows.
-            aob =
+            // Same 169 rows again, with five columns, the last of the four tables to be built. This
+            // table holds both the largest entry in the file, fiveOpponents[0,4] = 2.36, and the
+            // smallest, -0.38 in column 1. Code that clamps or scales these values has to allow for
+            // that full range. It also contains -0.00 entries, such as fiveOpponents[11,3], which
+            // compare equal to zero. Every row must keep exactly five entries, in the same order as
+            // the other tables' rows.
+            fiveOpponents =
                 new[,]
                     {
                         {

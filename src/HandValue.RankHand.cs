@@ -41,16 +41,16 @@ namespace AlsaNor
                 switch (AlsaNor.PlayerCount - 1)
                 {
                     case 2:
-                        rankInfo.expectedValue = EVTables.any[(int) rank, stage];
+                        rankInfo.expectedValue = EVTables.twoOpponents[(int) rank, stage];
                         break;
                     case 3:
-                        rankInfo.expectedValue = EVTables.anz[(int) rank, stage];
+                        rankInfo.expectedValue = EVTables.threeOpponents[(int) rank, stage];
                         break;
                     case 4:
-                        rankInfo.expectedValue = EVTables.aoa[(int) rank, stage];
+                        rankInfo.expectedValue = EVTables.fourOpponents[(int) rank, stage];
                         break;
                     case 5:
-                        rankInfo.expectedValue = EVTables.aob[(int) rank, stage];
+                        rankInfo.expectedValue = EVTables.fiveOpponents[(int) rank, stage];
                         break;
                 }
             }

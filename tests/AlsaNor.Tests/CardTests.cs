@@ -186,7 +186,7 @@ namespace AlsaNor.Tests
         {
             // Preflop (stage 0) with six seats the expected value comes from the five-opponent table, row 0 for aces.
             double aces = Rank("Ac Ad", "", stage: 0).expectedValue;
-            Assert.Equal(EVTables.aob[0, 0], aces);
+            Assert.Equal(EVTables.fiveOpponents[0, 0], aces);
             Assert.True(aces > Rank("Ac Kd", "", stage: 0).expectedValue);
         }
 
