@@ -7,9 +7,9 @@ using System;
 /// </summary>
 internal sealed class DeflateTables
 {
-    internal static ad[] FixedLiteralCodes;
-    internal static ad[] FixedDistanceCodes;
-    internal static af FixedTrees;
+    internal static HuffmanCode[] FixedLiteralCodes;
+    internal static HuffmanCode[] FixedDistanceCodes;
+    internal static HuffmanTrees FixedTrees;
     internal static readonly int[] CodeLengthOrder;
     internal static readonly int[] LengthBase;
     internal static readonly int[] LengthExtraBits;
@@ -122,39 +122,39 @@ internal sealed class DeflateTables
             distanceExtra += distanceIndex % 2 == 0 ? 1 : 0;
             DistanceExtraBits[distanceIndex] = distanceExtra;
         }
-        FixedLiteralCodes = new ad[288];
+        FixedLiteralCodes = new HuffmanCode[288];
         int literal;
         // The fixed literal code uses four ranges whose code values are chosen to fit together
         // into one prefix code. For example, literal 0 gets 8-bit code 48, literal 144 gets 9-bit
         // code 400, and symbol 256 gets 7-bit code 0.
         for (literal = 0; literal <= 143; ++literal)
         {
-            FixedLiteralCodes[literal].bqr = 48 + literal;
-            FixedLiteralCodes[literal].bqs = 8;
+            FixedLiteralCodes[literal].Bits = 48 + literal;
+            FixedLiteralCodes[literal].Length = 8;
         }
         for (literal = 144; literal <= 255; ++literal)
         {
-            FixedLiteralCodes[literal].bqr = 400 + literal - 144;
-            FixedLiteralCodes[literal].bqs = 9;
+            FixedLiteralCodes[literal].Bits = 400 + literal - 144;
+            FixedLiteralCodes[literal].Length = 9;
         }
         for (literal = 256; literal <= 279; ++literal)
         {
-            FixedLiteralCodes[literal].bqr = literal - 256;
-            FixedLiteralCodes[literal].bqs = 7;
+            FixedLiteralCodes[literal].Bits = literal - 256;
+            FixedLiteralCodes[literal].Length = 7;
         }
         for (literal = 280; literal <= 287; ++literal)
         {
-            FixedLiteralCodes[literal].bqr = 192 + literal - 280;
-            FixedLiteralCodes[literal].bqs = 8;
+            FixedLiteralCodes[literal].Bits = 192 + literal - 280;
+            FixedLiteralCodes[literal].Length = 8;
         }
-        FixedDistanceCodes = new ad[32];
+        FixedDistanceCodes = new HuffmanCode[32];
         int distance;
         // All 32 distance slots get a flat 5-bit code equal to the index, including the two slots
         // beyond DistanceBase.
         for (distance = 0; distance <= 31; ++distance)
         {
-            FixedDistanceCodes[distance].bqr = distance;
-            FixedDistanceCodes[distance].bqs = 5;
+            FixedDistanceCodes[distance].Bits = distance;
+            FixedDistanceCodes[distance].Length = 5;
         }
         FixedTrees = BuildTrees(FixedLiteralCodes, FixedDistanceCodes);
     }
@@ -181,23 +181,23 @@ internal sealed class DeflateTables
         int total = 0;
         for (int index = 0; index < literalFrequencies.Length; index++)
         {
-            total += literalFrequencies[index] * FixedLiteralCodes[index].bqs;
+            total += literalFrequencies[index] * FixedLiteralCodes[index].Length;
         }
         int distanceIndex;
         for (distanceIndex = 0; distanceIndex < distanceFrequencies.Length; distanceIndex++)
         {
-            total += distanceFrequencies[distanceIndex] * FixedDistanceCodes[distanceIndex].bqs;
+            total += distanceFrequencies[distanceIndex] * FixedDistanceCodes[distanceIndex].Length;
         }
         return total;
     }
 
-    internal static ad[] CodesFromLengths(int[] lengths)
+    internal static HuffmanCode[] CodesFromLengths(int[] lengths)
     {
         int index;
-        ad[] codes = new ad[lengths.Length];
+        HuffmanCode[] codes = new HuffmanCode[lengths.Length];
         for (index = 0; index < lengths.Length; index++)
         {
-            codes[index].bqs = lengths[index];
+            codes[index].Length = lengths[index];
         }
         AssignCanonicalCodes(codes);
         return codes;
@@ -208,21 +208,21 @@ internal sealed class DeflateTables
     /// order. Zero-length entries get no code. codes must not be empty, because element 0 seeds the
     /// maximum.
     /// </summary>
-    internal static void AssignCanonicalCodes(ad[] codes)
+    internal static void AssignCanonicalCodes(HuffmanCode[] codes)
     {
-        int maxLength = codes[0].bqs;
+        int maxLength = codes[0].Length;
         int index;
         for (index = 1; index < codes.Length; index++)
         {
-            if (maxLength < codes[index].bqs)
+            if (maxLength < codes[index].Length)
             {
-                maxLength = codes[index].bqs;
+                maxLength = codes[index].Length;
             }
         }
         int[] lengthCounts = new int[maxLength + 1];
         for (int countIndex = 0; countIndex < codes.Length; countIndex++)
         {
-            lengthCounts[codes[countIndex].bqs]++;
+            lengthCounts[codes[countIndex].Length]++;
         }
         int[] nextCode = new int[maxLength + 1];
         int code = 0;
@@ -239,21 +239,21 @@ internal sealed class DeflateTables
         }
         for (int symbol = 0; symbol < codes.Length; symbol++)
         {
-            int length = codes[symbol].bqs;
+            int length = codes[symbol].Length;
             if (length != 0)
             {
-                codes[symbol].bqr = nextCode[length];
+                codes[symbol].Bits = nextCode[length];
                 nextCode[length]++;
             }
         }
     }
 
-    internal static af BuildTrees(ad[] literalCodes, ad[] distanceCodes)
+    internal static HuffmanTrees BuildTrees(HuffmanCode[] literalCodes, HuffmanCode[] distanceCodes)
     {
-        return new af
+        return new HuffmanTrees
         {
-            bqx = BuildTree(literalCodes),
-            bqy = BuildTree(distanceCodes)
+            Literals = BuildTree(literalCodes),
+            Distances = BuildTree(distanceCodes)
         };
     }
 
@@ -261,13 +261,13 @@ internal sealed class DeflateTables
     /// Builds a binary decoding tree that holds only symbols with a nonzero length. If no symbol
     /// has a length, the root is a node with no children.
     /// </summary>
-    internal static ae BuildTree(ad[] codes)
+    internal static HuffmanNode BuildTree(HuffmanCode[] codes)
     {
         NodeEntry[] entries = new NodeEntry[codes.Length];
         int count = 0;
         for (int symbol = 0; symbol < codes.Length; symbol++)
         {
-            if (codes[symbol].bqs > 0)
+            if (codes[symbol].Length > 0)
             {
                 NodeEntry entry = default(NodeEntry);
                 entry.Code = codes[symbol];
@@ -283,23 +283,23 @@ internal sealed class DeflateTables
     /// entry whose full length equals depth and whose code equals prefix makes this node a leaf.
     /// Any other entries passed to a leaf are dropped.
     /// </summary>
-    private static ae BuildNode(NodeEntry[] entries, int count, int prefix, int depth)
+    private static HuffmanNode BuildNode(NodeEntry[] entries, int count, int prefix, int depth)
     {
         NodeEntry[] zeroBranch = new NodeEntry[count];
         NodeEntry[] oneBranch = new NodeEntry[count];
-        ae node = new ae();
-        node.bqt = false;
+        HuffmanNode node = new HuffmanNode();
+        node.IsLeaf = false;
         int zeroCount = 0;
         int oneCount = 0;
         for (int index = 0; index < count; index++)
         {
             NodeEntry entry = entries[index];
-            if (entry.Code.bqs == depth && entry.Code.bqr == prefix)
+            if (entry.Code.Length == depth && entry.Code.Bits == prefix)
             {
-                node.bqt = true;
-                node.bqu = entry.Symbol;
+                node.IsLeaf = true;
+                node.Symbol = entry.Symbol;
             }
-            else if (((entry.Code.bqr >> entry.Code.bqs - depth - 1) & 1) != 0)
+            else if (((entry.Code.Bits >> entry.Code.Length - depth - 1) & 1) != 0)
             {
                 oneBranch[oneCount++] = entry;
             }
@@ -308,17 +308,17 @@ internal sealed class DeflateTables
                 zeroBranch[zeroCount++] = entry;
             }
         }
-        if (node.bqt)
+        if (node.IsLeaf)
         {
             return node;
         }
         if (zeroCount > 0)
         {
-            node.bqv = BuildNode(zeroBranch, zeroCount, prefix << 1, depth + 1);
+            node.Zero = BuildNode(zeroBranch, zeroCount, prefix << 1, depth + 1);
         }
         if (oneCount > 0)
         {
-            node.bqw = BuildNode(oneBranch, oneCount, prefix << 1 | 1, depth + 1);
+            node.One = BuildNode(oneBranch, oneCount, prefix << 1 | 1, depth + 1);
         }
         return node;
     }
@@ -398,7 +398,7 @@ internal sealed class DeflateTables
     /// </summary>
     internal static int[] EncodeCodeLengths(int[] lengths, int offset, int count)
     {
-        ac output = new ac();
+        IntList output = new IntList();
         int index = 0;
         while (index < count)
         {
@@ -415,29 +415,29 @@ internal sealed class DeflateTables
                 {
                     if (run >= 1)
                     {
-                        output.bqq(0);
+                        output.Add(0);
                     }
                     if (run >= 2)
                     {
-                        output.bqq(0);
+                        output.Add(0);
                     }
                 }
                 else if (run < 11)
                 {
-                    output.bqq(17);
-                    output.bqq(run - 3);
+                    output.Add(17);
+                    output.Add(run - 3);
                 }
                 else
                 {
-                    output.bqq(18);
-                    output.bqq(run - 11);
+                    output.Add(18);
+                    output.Add(run - 11);
                 }
                 index += run;
             }
             else
             {
                 int current = lengths[offset + index++];
-                output.bqq(current);
+                output.Add(current);
                 int repeat = 0;
                 while (index + repeat < count && repeat < 6 && lengths[offset + index + repeat] == current)
                 {
@@ -447,13 +447,13 @@ internal sealed class DeflateTables
                 // passes.
                 if (repeat >= 3)
                 {
-                    output.bqq(16);
-                    output.bqq(repeat - 3);
+                    output.Add(16);
+                    output.Add(repeat - 3);
                     index += repeat;
                 }
             }
         }
-        return output.bqq();
+        return output.ToArray();
     }
 
     private sealed class LengthLimitedCoder
@@ -590,54 +590,54 @@ internal sealed class DeflateTables
 
     private struct NodeEntry
     {
-        internal ad Code;
+        internal HuffmanCode Code;
         internal ushort Symbol;
     }
 }
 
 /// <summary>
-/// A Huffman code: its bits (bqr) and its bit length (bqs).
+/// A Huffman code: its bits and its bit length.
 /// </summary>
-internal struct ad
+internal struct HuffmanCode
 {
-    internal int bqr;
-    internal int bqs;
+    internal int Bits;
+    internal int Length;
 }
 
 /// <summary>
-/// A node of a decode tree: a leaf (bqt) holds its symbol (bqu); an inner node has a 0-branch
-/// (bqv) and a 1-branch (bqw).
+/// A node of a decode tree: a leaf holds its symbol; an inner node has a 0-branch (Zero) and a
+/// 1-branch (One).
 /// </summary>
-internal sealed class ae
+internal sealed class HuffmanNode
 {
-    internal bool bqt;
-    internal int bqu;
-    internal ae bqv;
-    internal ae bqw;
+    internal bool IsLeaf;
+    internal int Symbol;
+    internal HuffmanNode Zero;
+    internal HuffmanNode One;
 }
 
 /// <summary>
-/// The literal/length decode tree (bqx) and the distance decode tree (bqy).
+/// The literal/length decode tree and the distance decode tree.
 /// </summary>
-internal sealed class af
+internal sealed class HuffmanTrees
 {
-    internal ae bqx;
-    internal ae bqy;
+    internal HuffmanNode Literals;
+    internal HuffmanNode Distances;
 }
 
 /// <summary>
-/// A growing list of ints: bqq(int) appends, bqq() returns the values as an array.
+/// A growing list of ints: Add appends, ToArray returns the values as an array.
 /// </summary>
-internal sealed class ac
+internal sealed class IntList
 {
     private readonly System.Collections.Generic.List<int> values = new System.Collections.Generic.List<int>();
 
-    internal void bqq(int value)
+    internal void Add(int value)
     {
         values.Add(value);
     }
 
-    internal int[] bqq()
+    internal int[] ToArray()
     {
         return values.ToArray();
     }
