@@ -134,9 +134,9 @@ namespace AlsaNor
   /// Collects the outs of every kind for the hand and sums the odds
   /// that fit the hand value found.
   /// </summary>
-  /// <param name="player"></param>
+  /// <param name="stage"></param>
   /// <returns></returns>
-  internal double WinProbability(int player)
+  internal double WinProbability(int stage)
   {
    //Variables
    RANK_INFO info;
@@ -150,28 +150,28 @@ namespace AlsaNor
    outs = 0;
    // Rank info is filled here before the out counters below read its outRank and secondOutRank
    // ranks.
-   handvalue = RankHand(ref info, player, 1u);
-   // extra ends up as the total outs of every kind found in this call.
-   extra = 0;
+   handvalue = RankHand(ref info, stage, 1u);
+   // totalOuts ends up as the total outs of every kind found in this call.
+   totalOuts = 0;
    // Each counter adds to outs and divides the running value, so outs is reset to 0 before every
    // call. Otherwise each odds value would also include the outs of the kinds before it.
    pairOdds = MatchOdds(1u, ref outs);
-   extra += outs;
+   totalOuts += outs;
    outs = 0;
    tripsOdds = MatchOdds(2u, ref outs);
-   extra += outs;
+   totalOuts += outs;
    outs = 0;
    quadsOdds = MatchOdds(3u, ref outs);
-   extra += outs;
+   totalOuts += outs;
    outs = 0;
    straightOdds = StraightOdds(info, ref outs);
-   extra += outs;
+   totalOuts += outs;
    outs = 0;
    drawOdds = FlushOdds(ref outs);
-   extra += outs;
+   totalOuts += outs;
    outs = 0;
    rankOdds = StraightFlushOdds(info, ref outs);
-   extra += outs;
+   totalOuts += outs;
 
    // Hand values up to 54 get no drawing odds at all.
    if (handvalue <= 54)

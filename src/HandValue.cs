@@ -13,7 +13,7 @@ namespace AlsaNor
         /// </summary>
         private uint[,] grid = new uint[16, 6];
         private int active;
-        private int extra;
+        private int totalOuts;
         private Card firstCard;
         private Card secondCard;
         private Card thirdCard;
