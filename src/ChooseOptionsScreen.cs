@@ -108,17 +108,17 @@ namespace AlsaNor
             vibrationMenuEntry.Selected += VibrationClick;
             MenuEntries.Insert(9, vibrationMenuEntry);
 
-            MenuEntry blueMenuEntry = new MenuEntry(text.buttonfreebruh);
-            blueMenuEntry.Selected += BlueClick;
-            MenuEntries.Insert(10, blueMenuEntry);
+            MenuEntry soundVolumeMenuEntry = new MenuEntry(text.buttonfreebruh);
+            soundVolumeMenuEntry.Selected += SoundVolumeClick;
+            MenuEntries.Insert(10, soundVolumeMenuEntry);
 
-            MenuEntry greenMenuEntry = new MenuEntry(text.buttongamewifi);
-            greenMenuEntry.Selected += GreenClick;
-            MenuEntries.Insert(11, greenMenuEntry);
+            MenuEntry secondaryVolumeMenuEntry = new MenuEntry(text.buttongamewifi);
+            secondaryVolumeMenuEntry.Selected += SecondaryVolumeClick;
+            MenuEntries.Insert(11, secondaryVolumeMenuEntry);
 
-            MenuEntry alphaMenuEntry = new MenuEntry(text.buttongameholdem);
-            alphaMenuEntry.Selected += AlphaClick;
-            MenuEntries.Insert(12, alphaMenuEntry);
+            MenuEntry musicVolumeMenuEntry = new MenuEntry(text.buttongameholdem);
+            musicVolumeMenuEntry.Selected += MusicVolumeClick;
+            MenuEntries.Insert(12, musicVolumeMenuEntry);
 
             MenuEntry redMenuEntry = new MenuEntry(text.buttongame);
             redMenuEntry.Selected += RedClick;
@@ -133,7 +133,8 @@ namespace AlsaNor
             MenuEntries.Insert(15, tabletMenuEntry);
 
             // The knob starts at 592 + (100 - value), so 100 is the left end and 0 is the right
-            // end. This matches the mapping used in AlphaClick, BlueClick and GreenClick.
+            // end. This matches the mapping used in MusicVolumeClick, SoundVolumeClick and
+            // SecondaryVolumeClick.
             musicKnob.X = (int)((592 + (100 - AlsaNor.musicVolume)) * AlsaNor.screenScaleFactorX);
             musicKnob.Y = (int)(210 * AlsaNor.screenScaleFactorY);
             musicKnob.Width = (int)(knob.Bounds.Width * AlsaNor.screenScaleFactorX);
@@ -325,7 +326,7 @@ namespace AlsaNor
             }
         }
 
-        private void AlphaClick(object sender, PlayerIndexEventArgs e)
+        private void MusicVolumeClick(object sender, PlayerIndexEventArgs e)
         {
             // The knob moves only while its toggle is on. This matches Draw, which draws the
             // knob only in that state.
@@ -365,7 +366,7 @@ namespace AlsaNor
             AudioManager.ApplyMusicVolume();
         }
 
-        private void BlueClick(object sender, PlayerIndexEventArgs e)
+        private void SoundVolumeClick(object sender, PlayerIndexEventArgs e)
         {
             if (!soundEffects)
             {
@@ -380,7 +381,7 @@ namespace AlsaNor
             {
                 soundKnob.X = (int)(592f * AlsaNor.screenScaleFactorX);
             }
-            // Same mapping as the alpha slider. Right end gives 0, left end gives 100, and a
+            // Same mapping as the music volume slider. Right end gives 0, left end gives 100, and a
             // negative result wraps through the 16-bit mask.
             AlsaNor.soundVolume = (100 - (int)Math.Round((soundKnob.X - (int)(592f * AlsaNor.screenScaleFactorX)) / AlsaNor.screenScaleFactorX)) & 65535;
             // Only a wrapped -1 is caught here. It becomes 0 with the knob at the right end.
@@ -398,7 +399,7 @@ namespace AlsaNor
             AudioManager.ApplySoundVolume();
         }
 
-        private void GreenClick(object sender, PlayerIndexEventArgs e)
+        private void SecondaryVolumeClick(object sender, PlayerIndexEventArgs e)
         {
             if (!tutorial)
             {
