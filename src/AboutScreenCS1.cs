@@ -11,14 +11,14 @@ using Microsoft.Xna.Framework.Media;
 namespace AlsaNor
 {
     /// <summary>
-    /// Scrolls a tall picture through a fixed window. currentVelocity and targetVelocity hold the
-    /// scroll offset in picture pixels, which Draw uses as the source Y, and not a speed.
+    /// Scrolls a tall picture through a fixed window. currentOffset and targetOffset hold the
+    /// scroll offset in picture pixels, which Draw uses as the source Y.
     /// </summary>
     class AboutScreenCS1 : MenuScreen
     {
         #region Fields
         int touchY = 0;
-        Point touchP = new Point(0);
+        Point scrollPoint = new Point(0);
 
         Vector2 textPosition;
         Rectangle textWindowSrc;
@@ -33,8 +33,8 @@ namespace AlsaNor
         /// </summary>
         double textBottom;
 
-        Vector2 currentVelocity = new Vector2(0f, 0f);
-        Vector2 targetVelocity = new Vector2(0f, 0f);
+        Vector2 currentOffset = new Vector2(0f, 0f);
+        Vector2 targetOffset = new Vector2(0f, 0f);
         #endregion
 
         #region Init
@@ -122,17 +122,17 @@ namespace AlsaNor
         void OnScrollUpTouched(object sender, PlayerIndexEventArgs e)
         {
             // A positive step moves toward the top of the picture and a negative step moves toward
-            // the bottom. The shared touchP field is reused for both buttons.
-            touchP.Y = 8;
-            OnScrollTouched(sender, new PlayerIndexEventArgs(PlayerIndex.One, touchP));
+            // the bottom. The shared scrollPoint field is reused for both buttons.
+            scrollPoint.Y = 8;
+            OnScrollTouched(sender, new PlayerIndexEventArgs(PlayerIndex.One, scrollPoint));
         }
         #endregion
 
         #region Handle Scroll Down
         void OnScrollDownTouched(object sender, PlayerIndexEventArgs e)
         {
-            touchP.Y = -8;
-            OnScrollTouched(sender, new PlayerIndexEventArgs(PlayerIndex.One, touchP));
+            scrollPoint.Y = -8;
+            OnScrollTouched(sender, new PlayerIndexEventArgs(PlayerIndex.One, scrollPoint));
         }
         #endregion
 
@@ -142,9 +142,9 @@ namespace AlsaNor
             // Each frame closes 80% of the remaining gap to the target. A gap of 8 becomes 1.6,
             // then 0.32, then 0.064, then 0.0128. At that point it is under 0.05 and snaps exactly
             // to the target, so the drawn offset settles.
-            currentVelocity = Vector2.Lerp(currentVelocity, targetVelocity, 0.8f);
-            if (Vector2.Distance(currentVelocity, targetVelocity) < 0.05f)
-                currentVelocity = targetVelocity;
+            currentOffset = Vector2.Lerp(currentOffset, targetOffset, 0.8f);
+            if (Vector2.Distance(currentOffset, targetOffset) < 0.05f)
+                currentOffset = targetOffset;
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
         }
 
@@ -169,8 +169,8 @@ namespace AlsaNor
             if (touchY > 0)
             {
                 // Scrolling up stops at offset 0. A step that would pass 0 is clamped back to 0.
-                targetVelocity.Y -= (targetVelocity.Y > 0) ? touchY : 0;
-                if (targetVelocity.Y < 0) targetVelocity.Y = 0;
+                targetOffset.Y -= (targetOffset.Y > 0) ? touchY : 0;
+                if (targetOffset.Y < 0) targetOffset.Y = 0;
             }
             else
             {
@@ -178,8 +178,8 @@ namespace AlsaNor
                 // window, so the last step may go past that limit. The cast applies before the
                 // division: with a height of 1000 and a textBottom of 400, steps stop once the
                 // target reaches 800.
-                targetVelocity.Y -= (targetVelocity.Y < (aboutScreen.Height - (int)textBottom / 2)) ? touchY : 0;
-                if (targetVelocity.Y < 0) targetVelocity.Y = 0;
+                targetOffset.Y -= (targetOffset.Y < (aboutScreen.Height - (int)textBottom / 2)) ? touchY : 0;
+                if (targetOffset.Y < 0) targetOffset.Y = 0;
             }
         }
 
@@ -194,7 +194,7 @@ namespace AlsaNor
             {
                 ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
                 // this is a portrait text window
-                textWindowSrc.Y = (int)currentVelocity.Y;
+                textWindowSrc.Y = (int)currentOffset.Y;
                 // Each arrow is drawn only when there is more picture in its direction.
                 if (textWindowSrc.Y > 0)
                     ScreenManager.SpriteBatch.Draw(scrollUpTexture, MenuEntries[(int)About1Options.ScrollUp].Layout,
@@ -207,7 +207,7 @@ namespace AlsaNor
             {
                 ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
                 // this is a landscape window
-                textWindowSrc.Y = (int)currentVelocity.Y;
+                textWindowSrc.Y = (int)currentOffset.Y;
                 if (textWindowSrc.Y > 0)
                     ScreenManager.SpriteBatch.Draw(scrollUpTexture, MenuEntries[(int)About1Options.ScrollUp].Layout,
                         Color.White);
