@@ -67,7 +67,7 @@ namespace AlsaNor
 
             #endregion
 
-            float baseScreenHeight;
+            float scale;
 
             if (AlsaNor.FullScreen)
             {
@@ -75,24 +75,24 @@ namespace AlsaNor
                 // scaled by screenScaleFactorY; the touch area and destination rectangle both use this value.
                 visibleHeight = ScreenManager.GraphicsDevice.Viewport.Height - AlsaNor.bottomPanel.Height - (64f * AlsaNor.screenScaleFactorY);
 
-                baseScreenHeight = ScreenManager.GraphicsDevice.Viewport.Height / 480f;
+                scale = ScreenManager.GraphicsDevice.Viewport.Height / 480f;
             }
             else
             {
                 visibleHeight = AlsaNor.ScreenBounds.Height - AlsaNor.bottomPanel.Height - (64f * AlsaNor.screenScaleFactorY);
 
-                baseScreenHeight = AlsaNor.ScreenBounds.Height / 480f;
+                scale = AlsaNor.ScreenBounds.Height / 480f;
             }
 
             // The origin is in source-texture pixels, so the 32-pixel shift is divided by the
             // height scale to undo scaling; the X of half the width less 8 centres the image on
             // the destination X, which is half the screen width.
-            origin = new Vector2(instructionsTexture.Width / 2 - 8, 32f * AlsaNor.screenScaleFactorY / baseScreenHeight);
+            origin = new Vector2(instructionsTexture.Width / 2 - 8, 32f * AlsaNor.screenScaleFactorY / scale);
 
             #region Starting positions of cuttable and scalable instructions
 
             // Source rectangle (for cutting)
-            sourceRectangle = new Rectangle(0, 0, instructionsTexture.Width, (int)(visibleHeight / baseScreenHeight));
+            sourceRectangle = new Rectangle(0, 0, instructionsTexture.Width, (int)(visibleHeight / scale));
 
             // Destination rectangle (for scaling)
             if (AlsaNor.FullScreen)
@@ -113,20 +113,20 @@ namespace AlsaNor
 
             #region Back button
 
-            var menuEntry = new MenuEntry(v.bpr(5529));
-            menuEntry.Selected += new EventHandler<PlayerIndexEventArgs>(OnCancel);
+            var backEntry = new MenuEntry(v.bpr(5529));
+            backEntry.Selected += new EventHandler<PlayerIndexEventArgs>(OnCancel);
             // Entries are inserted at their enum index, so the insertion order here must follow
             // the TH2 values or the indexed lookups below hit the wrong entry.
-            MenuEntries.Insert((int)TH2.Back, menuEntry);
+            MenuEntries.Insert((int)TH2.Back, backEntry);
             MenuEntries[(int)TH2.Back].Layout = AlsaNor.DoneButtonBounds;
 
             #endregion
 
             #region Scroll up button
             // to move image up by 8 pixels
-            var menuEntry1 = new MenuEntry(v.bpr(5538));
-            menuEntry1.Selected += new EventHandler<PlayerIndexEventArgs>(ScrollUpSelected);
-            MenuEntries.Insert((int)TH2.ScrollUp, menuEntry1);
+            var scrollUpEntry = new MenuEntry(v.bpr(5538));
+            scrollUpEntry.Selected += new EventHandler<PlayerIndexEventArgs>(ScrollUpSelected);
+            MenuEntries.Insert((int)TH2.ScrollUp, scrollUpEntry);
 
             if (AlsaNor.FullScreen)
             {
@@ -147,9 +147,9 @@ namespace AlsaNor
 
             #region Scroll down button
             // to move image down by 8 pixels
-            var menuEntry2 = new MenuEntry(v.bpr(5537));
-            menuEntry2.Selected += new EventHandler<PlayerIndexEventArgs>(ScrollDownSelected);
-            MenuEntries.Insert((int)TH2.ScrollDown, menuEntry2);
+            var scrollDownEntry = new MenuEntry(v.bpr(5537));
+            scrollDownEntry.Selected += new EventHandler<PlayerIndexEventArgs>(ScrollDownSelected);
+            MenuEntries.Insert((int)TH2.ScrollDown, scrollDownEntry);
 
             if (AlsaNor.FullScreen)
             {
@@ -169,9 +169,9 @@ namespace AlsaNor
             #endregion
 
             #region Touch area
-            var menuEntry3 = new MenuEntry(v.bpr(5546));
-            menuEntry3.Selected += new EventHandler<PlayerIndexEventArgs>(TouchSelected);
-            MenuEntries.Insert((int)TH2.Touch, menuEntry3);
+            var touchEntry = new MenuEntry(v.bpr(5546));
+            touchEntry.Selected += new EventHandler<PlayerIndexEventArgs>(TouchSelected);
+            MenuEntries.Insert((int)TH2.Touch, touchEntry);
 
             if (AlsaNor.FullScreen)
             {
