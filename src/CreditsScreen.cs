@@ -48,19 +48,19 @@ namespace AlsaNor
 			// the insertion order must match the Layout assignments that follow.
 			MenuEntries.Insert(0, item);
 			MenuEntries[0].Layout = AlsaNor.DoneButtonBounds;
-			MenuEntry item2 = new MenuEntry(CSStrings.om);
-			item2.Selected += OnFirstLinkSelected;
-			MenuEntries.Insert(1, item2);
+			MenuEntry firstLinkEntry = new MenuEntry(CSStrings.om);
+			firstLinkEntry.Selected += OnFirstLinkSelected;
+			MenuEntries.Insert(1, firstLinkEntry);
 			// Rectangles are authored in base coordinates and scaled per axis: screenScaleFactorX for X and width,
 			// screenScaleFactorY for Y and height. With screenScaleFactorX = 1.5, the X of 312 becomes 468.
 			MenuEntries[1].Layout = new Rectangle((int)(312f * AlsaNor.screenScaleFactorX), (int)(136f * AlsaNor.screenScaleFactorY), (int)(384f * AlsaNor.screenScaleFactorX), (int)(30f * AlsaNor.screenScaleFactorY));
-			MenuEntry menuEntry2 = new MenuEntry(CSStrings.oq);
-			menuEntry2.Selected += OnTrackedLinkSelected;
-			MenuEntries.Insert(2, menuEntry2);
+			MenuEntry trackedLinkEntry = new MenuEntry(CSStrings.oq);
+			trackedLinkEntry.Selected += OnTrackedLinkSelected;
+			MenuEntries.Insert(2, trackedLinkEntry);
 			MenuEntries[2].Layout = new Rectangle((int)(118f * AlsaNor.screenScaleFactorX), (int)(270f * AlsaNor.screenScaleFactorY), (int)(332f * AlsaNor.screenScaleFactorX), (int)(30f * AlsaNor.screenScaleFactorY));
-			MenuEntry menuEntry = new MenuEntry(CSStrings.ou);
-			menuEntry.Selected += OnSecondLinkSelected;
-			MenuEntries.Insert(3, menuEntry);
+			MenuEntry secondLinkEntry = new MenuEntry(CSStrings.ou);
+			secondLinkEntry.Selected += OnSecondLinkSelected;
+			MenuEntries.Insert(3, secondLinkEntry);
 			MenuEntries[3].Layout = new Rectangle((int)(342f * AlsaNor.screenScaleFactorX), (int)(378f * AlsaNor.screenScaleFactorY), (int)(136f * AlsaNor.screenScaleFactorX), (int)(64f * AlsaNor.screenScaleFactorY));
 			item = new MenuEntry(CSStrings.ov);
 			item.Selected += OnFourthLinkSelected;
@@ -71,7 +71,7 @@ namespace AlsaNor
 			MenuEntries.Insert(5, item);
 			// Horizontally centered on the viewport minus a fixed 32 pixels, while the width
 			// scales with screenScaleFactorX, so the box is only exactly centered when 80 * screenScaleFactorX equals 64.
-			MenuEntries[5].Layout = new Rectangle(((GameScreen)this).ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - 32, 12, (int)(80f * AlsaNor.screenScaleFactorX), (int)(80f * AlsaNor.screenScaleFactorY));
+			MenuEntries[5].Layout = new Rectangle(ScreenManager.GraphicsDevice.Viewport.Bounds.Width / 2 - 32, 12, (int)(80f * AlsaNor.screenScaleFactorX), (int)(80f * AlsaNor.screenScaleFactorY));
 			leftTextPosition = new Vector2(110f * AlsaNor.screenScaleFactorX, 40f * AlsaNor.screenScaleFactorY);
 			rightTextPosition = new Vector2(550f * AlsaNor.screenScaleFactorX, 40f * AlsaNor.screenScaleFactorY);
 			// The logo shares the X of the entry at index 5, so moving that entry moves the logo
@@ -156,27 +156,27 @@ namespace AlsaNor
 		{
 			if (AlsaNor.FullScreen)
 			{
-				((GameScreen)this).ScreenManager.SpriteBatch.Draw(whitebackground, ((GameScreen)this).ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
+				ScreenManager.SpriteBatch.Draw(whitebackground, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White);
 			}
 			else
 			{
-				((GameScreen)this).ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
+				ScreenManager.SpriteBatch.Draw(whitebackground, AlsaNor.ScreenBounds, Color.White);
 			}
 			if (AlsaNor.FullScreen)
 			{
-				((GameScreen)this).ScreenManager.SpriteBatch.Draw(backgroundTexture, ((GameScreen)this).ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
+				ScreenManager.SpriteBatch.Draw(backgroundTexture, ScreenManager.GraphicsDevice.Viewport.Bounds, Color.White * TransitionAlpha);
 			}
 			else
 			{
-				((GameScreen)this).ScreenManager.SpriteBatch.Draw(backgroundTexture, AlsaNor.ScreenBounds, Color.White * TransitionAlpha);
+				ScreenManager.SpriteBatch.Draw(backgroundTexture, AlsaNor.ScreenBounds, Color.White * TransitionAlpha);
 			}
 			// Both positions draw the same string, chosen by the snapshot taken at load.
 			statusText = featureEnabled ? CSStrings.om : CSStrings.oo;
-			((GameScreen)this).ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, statusText, leftTextPosition, Color.DarkOrange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
-			((GameScreen)this).ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, statusText, rightTextPosition, Color.DarkOrange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
+			ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, statusText, leftTextPosition, Color.DarkOrange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
+			ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, statusText, rightTextPosition, Color.DarkOrange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 			if (featureEnabled)
 			{
-				((GameScreen)this).ScreenManager.SpriteBatch.Draw(logoTexture, logoPosition, Color.White);
+				ScreenManager.SpriteBatch.Draw(logoTexture, logoPosition, Color.White);
 			}
 			// Called last so the base menu drawing lands on top of the background and text.
 			base.Draw(gameTime);
