@@ -22,7 +22,7 @@ namespace AlsaNor
     {
         int offset;
         double popHeight;
-        Point sizeMsg;
+        Point scrollPoint;
         Texture2D popmsg;
         Vector2 currentPos;
         Vector2 finalPos;
@@ -99,10 +99,10 @@ namespace AlsaNor
 
             // The pop-up area is the viewport minus a 122-unit margin at top and bottom; at
             // screenScaleFactorY 1.0 and a height of 480 this gives 480 - 244 = 236.
-            popHeight = (double)(ScreenManager.GraphicsDevice.Viewport.Height - 2 * (int)(122 * AlsaNor.screenScaleFactorY));
+            popHeight = ScreenManager.GraphicsDevice.Viewport.Height - 2 * (int)(122 * AlsaNor.screenScaleFactorY);
 
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            popPos = new Vector2((float)(popmsg.Width / 2), 122 * AlsaNor.screenScaleFactorY);
+            popPos = new Vector2(popmsg.Width / 2, 122 * AlsaNor.screenScaleFactorY);
             msgPos = new Vector2(54 * AlsaNor.screenScaleFactorX, 122 * AlsaNor.screenScaleFactorY);
             msgRect = new Rectangle(0, 0, popmsg.Width, (int)popHeight);
             msgRect2 = new Rectangle(viewport.Width / 2, (int)(64 * AlsaNor.screenScaleFactorY), popmsg.Width, (int)popHeight);
@@ -127,18 +127,18 @@ namespace AlsaNor
 
         private void fnMSGBox_ScrollUp(object sender, System.EventArgs args)
         {
-            // sizeMsg.Y carries the scroll step of 8 to fnMSGBoxPoint; a positive value scrolls
+            // scrollPoint.Y carries the scroll step of 8 to fnMSGBoxPoint; a positive value scrolls
             // up, a negative value scrolls down.
-            sizeMsg.Y = 8;
-            PlayerIndexEventArgs neweArg = new PlayerIndexEventArgs(PlayerIndex.One, sizeMsg);
-            fnMSGBoxPoint(sender, neweArg);
+            scrollPoint.Y = 8;
+            PlayerIndexEventArgs scrollArgs = new PlayerIndexEventArgs(PlayerIndex.One, scrollPoint);
+            fnMSGBoxPoint(sender, scrollArgs);
         }
 
         private void fnMSGBox_ScrollDown(object sender, System.EventArgs args)
         {
-            sizeMsg.Y = -8;
-            PlayerIndexEventArgs neweArg = new PlayerIndexEventArgs(PlayerIndex.One, sizeMsg);
-            fnMSGBoxPoint(sender, neweArg);
+            scrollPoint.Y = -8;
+            PlayerIndexEventArgs scrollArgs = new PlayerIndexEventArgs(PlayerIndex.One, scrollPoint);
+            fnMSGBoxPoint(sender, scrollArgs);
         }
 
         private void fnMSGBoxPoint(object sender, System.EventArgs args)
@@ -239,11 +239,11 @@ namespace AlsaNor
 
             // At most 11 lines are drawn; null or out-of-range entries are skipped without
             // advancing the pen.
-            for (int mmx = firstLine; mmx < firstLine + 11; mmx++)
+            for (int line = firstLine; line < firstLine + 11; line++)
             {
-                if (mmx < AlsaNor.DialogText.Count && AlsaNor.DialogText[mmx] != null)
+                if (line < AlsaNor.DialogText.Count && AlsaNor.DialogText[line] != null)
                 {
-                    ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, AlsaNor.DialogText[mmx], msgPos, Color.DarkBlue,
+                    ScreenManager.SpriteBatch.DrawString(AlsaNor.gameManager.regularFont, AlsaNor.DialogText[line], msgPos, Color.DarkBlue,
                                  0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
                     // The line step is 24 scaled units plus 2 unscaled pixels.
                     msgPos.Y += 24 * AlsaNor.screenScaleFactorY + 2;
