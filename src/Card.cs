@@ -5,29 +5,29 @@ namespace AlsaNor
 	public class Card : System.IComparable
 	{
 
-		private int intValue;
-		private int value;
+		private int rank;
+		private int suit;
 		private int color;
 
-		internal Card (int myValue, int myIntValue, int byteColor)
+		internal Card (int mySuit, int myRank, int myColor)
 		{
-			this.value = myValue;
-			this.intValue = myIntValue;
-			this.color = byteColor;
+			this.suit = mySuit;
+			this.rank = myRank;
+			this.color = myColor;
 
 			if (AlsaNor.KeepOriginalColors())
 				return;
 
 			// In Cowboy mode with alternate suits, any colour code with bit 1 set becomes 4;
 			// KeepOriginalColors skips this remap.
-			if (AlsaNor.CurrentGameMode == GameModes.Cowboy && AlsaNor.AlternateSuits && ((byteColor & 1) > 0))
+			if (AlsaNor.CurrentGameMode == GameModes.Cowboy && AlsaNor.AlternateSuits && ((myColor & 1) > 0))
 				this.color = 4;
 		}
 
 		internal Card(Card myCard, int myColor)
 		{
-			this.intValue = myCard.intValue;
-			this.value = myCard.value;
+			this.rank = myCard.rank;
+			this.suit = myCard.suit;
 			this.color = myColor;
 
 			if (AlsaNor.KeepOriginalColors())
@@ -61,14 +61,14 @@ namespace AlsaNor
 				this.color = 2;
 		}
 
-		internal int GetIntValue()
+		internal int GetRank()
 		{
-			return this.intValue;
+			return this.rank;
 		}
 
-		internal int GetValue()
+		internal int GetSuit()
 		{
-			return this.value;
+			return this.suit;
 		}
 
 		internal int GetColor()
@@ -81,20 +81,19 @@ namespace AlsaNor
 			this.color = myColor;
 		}
 
-		internal void GetCardProperties(ref int intValue, ref int value, ref int myColor)
+		internal void GetCardProperties(ref int rank, ref int suit, ref int myColor)
 		{
-			intValue = this.intValue;
-			value = this.value;
+			rank = this.rank;
+			suit = this.suit;
 			myColor = this.color;
 		}
 
 		public int CompareTo(Object obj)
 		{
-			// Ordering uses intValue only; a non-Card argument throws InvalidCastException, and
+			// Ordering uses rank only; a non-Card argument throws InvalidCastException, and
 			// null throws NullReferenceException.
 			Card what = (Card)obj;
-			int returnValue = this.intValue.CompareTo(what.intValue);
-			return (returnValue);
+			return this.rank.CompareTo(what.rank);
 		}
 	}
 }

@@ -180,7 +180,7 @@ namespace AlsaNor
 
         protected int CompareNum(Card x, Card y)
         {
-            return x.GetIntValue().CompareTo(y.GetIntValue());
+            return x.GetRank().CompareTo(y.GetRank());
         }
     }
 }

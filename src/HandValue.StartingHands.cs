@@ -25,10 +25,10 @@ namespace AlsaNor
             if (cardsPlaced != 2)
                 return evrank;
 
-            a = firstCard.GetIntValue();
-            c = firstCard.GetValue();
-            b = secondCard.GetIntValue();
-            d = secondCard.GetValue();
+            a = firstCard.GetRank();
+            c = firstCard.GetSuit();
+            b = secondCard.GetRank();
+            d = secondCard.GetSuit();
 
             // Pairs are handled first because the table below has no case where a equals b. Suits
             // are ignored for a pair.

@@ -1234,14 +1234,14 @@ namespace AlsaNor
                 if (game >= (Games)6 && game <= (Games)9) {
                     Card first = handValues[bestIndex].GetHoleCard(0);
                     Card second = handValues[bestIndex].GetHoleCard(1);
-                    int firstRank = first.GetIntValue();
-                    int firstSuit = first.GetValue();
-                    int secondRank = second.GetIntValue();
-                    int secondSuit = second.GetValue();
+                    int firstRank = first.GetRank();
+                    int firstSuit = first.GetSuit();
+                    int secondRank = second.GetRank();
+                    int secondSuit = second.GetSuit();
                     for (int i = 0; i < cards.Count(); i++) {
                         Card card = cards.GetCard(i);
-                        int cardRank = card.GetIntValue();
-                        int cardSuit = card.GetValue();
+                        int cardRank = card.GetRank();
+                        int cardSuit = card.GetSuit();
                         if ((cardRank != firstRank || cardSuit != firstSuit) && (cardRank != secondRank || cardSuit != secondSuit)) {
                             cards.SetCard(i, 8);
                             AlsaNor.eu = false;

@@ -931,13 +931,13 @@ namespace AlsaNor {
                fourth = players[seat].handValues[hand].GetHoleCard( 3 ) ;
             }
 
-            if( first != null && card.GetIntValue() == first.GetIntValue() && card.GetValue() == first.GetValue() )
+            if( first != null && card.GetRank() == first.GetRank() && card.GetSuit() == first.GetSuit() )
                players[seat].handValues[hand].SetCardState( 0, state ) ;
-            if( second != null && card.GetIntValue() == second.GetIntValue() && card.GetValue() == second.GetValue() )
+            if( second != null && card.GetRank() == second.GetRank() && card.GetSuit() == second.GetSuit() )
                players[seat].handValues[hand].SetCardState( 1, state ) ;
-            if( third != null && card.GetIntValue() == third.GetIntValue() && card.GetValue() == third.GetValue() )
+            if( third != null && card.GetRank() == third.GetRank() && card.GetSuit() == third.GetSuit() )
                players[seat].handValues[hand].SetCardState( 2, state ) ;
-            if( fourth != null && card.GetIntValue() == fourth.GetIntValue() && card.GetValue() == fourth.GetValue() )
+            if( fourth != null && card.GetRank() == fourth.GetRank() && card.GetSuit() == fourth.GetSuit() )
                players[seat].handValues[hand].SetCardState( 3, state ) ;
          }
       }

@@ -62,9 +62,9 @@ namespace AlsaNor.Tests
             var seen = new HashSet<(int, int)>();
             for (Card card = dealer.Draw(1); card != null; card = dealer.Draw(1))
             {
-                Assert.InRange(card.GetIntValue(), 1, 13);
-                Assert.InRange(card.GetValue(), 1, 4);
-                Assert.True(seen.Add((card.GetIntValue(), card.GetValue())));
+                Assert.InRange(card.GetRank(), 1, 13);
+                Assert.InRange(card.GetSuit(), 1, 4);
+                Assert.True(seen.Add((card.GetRank(), card.GetSuit())));
             }
             Assert.Equal(52, seen.Count);
         }
@@ -75,8 +75,8 @@ namespace AlsaNor.Tests
             var pile = new CardPile(3);
             pile.Add(new Card(1, 5, 1));
             pile.Add(new Card(2, 9, 1));
-            Assert.Equal(5, pile.Fetch().GetIntValue());
-            Assert.Equal(9, pile.Fetch().GetIntValue());
+            Assert.Equal(5, pile.Fetch().GetRank());
+            Assert.Equal(9, pile.Fetch().GetRank());
             Assert.Null(pile.Fetch());
         }
 
@@ -198,8 +198,8 @@ namespace AlsaNor.Tests
             Rank("Ac Ad", "Kh Ks 2c", hand, 0);
             RANK_INFO second = Rank("7c 2d", "", hand, 0);
             Assert.Equal(Rank("7c 2d", "", stage: 0).expectedValue, second.expectedValue);
-            Assert.Equal(7, hand.GetHoleCard(0).GetIntValue());
-            Assert.Equal(2, hand.GetHoleCard(1).GetIntValue());
+            Assert.Equal(7, hand.GetHoleCard(0).GetRank());
+            Assert.Equal(2, hand.GetHoleCard(1).GetRank());
         }
 
         [Fact]
@@ -224,7 +224,7 @@ namespace AlsaNor.Tests
             {
                 hand.PlaceCard(rank, 1);
             }
-            Assert.Equal(new[] { 2, 3, 4, 5 }, Enumerable.Range(0, 4).Select(i => hand.GetHoleCard(i).GetIntValue()));
+            Assert.Equal(new[] { 2, 3, 4, 5 }, Enumerable.Range(0, 4).Select(i => hand.GetHoleCard(i).GetRank()));
         }
     }
 }
