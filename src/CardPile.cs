@@ -11,21 +11,19 @@ namespace AlsaNor
         protected List<Card> cards = new List<Card>();
         protected List<Card> buffCards = new List<Card>();
 
-        internal CardPile(int mc)
+        internal CardPile(int size)
         {
-            maxCards = mc;
+            maxCards = size;
         }
 
         internal virtual void Shuffle()
         {
-            Draw();
+            Empty();
         }
 
         internal virtual int Count()
         {
-            int ret = 0;
-            ret = cards.Count;
-            return ret;
+            return cards.Count;
         }
 
         internal virtual void Add(Card c) 
@@ -79,7 +77,7 @@ namespace AlsaNor
             }
         }
 
-        internal void Draw()
+        internal void Empty()
         {
             buffCards.Clear();
             cards.Clear();
@@ -99,20 +97,17 @@ namespace AlsaNor
 
         internal Card GetCard(int index)
         {
-            Card c = cards[index];
-            return c;
+            return cards[index];
         }
 
-        internal void SetCard(int index, int offset)
+        internal void SetCard(int index, int color)
         {
-            cards[index].SetColor(offset);
+            cards[index].SetColor(color);
         }
 
         internal int BuffStackCount()
         {
-            int ret = 0;
-            ret = buffCards.Count;
-            return ret;
+            return buffCards.Count;
         }
 
         internal void ActiveCardReset()
@@ -123,7 +118,7 @@ namespace AlsaNor
             }
         }
 
-        internal int UpdateFirst(ref int x, ref int y, ref int z)
+        internal int UpdateFirst(ref int rank, ref int suit, ref int color)
         {
             if ( cards.Count == 0 )
             {
@@ -131,30 +126,30 @@ namespace AlsaNor
             }
 
             pos = 0;
-            cards[0].GetCardProperties(ref x, ref y, ref z);
+            cards[0].GetCardProperties(ref rank, ref suit, ref color);
             return cards.Count;
         }
 
-        internal int UpdateNext(ref int x, ref int y, ref int z)
+        internal int UpdateNext(ref int rank, ref int suit, ref int color)
         {
             if ( pos < cards.Count - 1 )
             {
                 pos++;
-                cards[pos].GetCardProperties(ref x, ref y, ref z);
+                cards[pos].GetCardProperties(ref rank, ref suit, ref color);
                 return 1;
             }
 
             return 0;
         }
 
-        internal int UpdateLast(ref int x, ref int y, ref int z)
+        internal int UpdateLast(ref int rank, ref int suit, ref int color)
         {
             if ( cards.Count == 0 )
             {
                 return 0;
             }
 
-            cards[cards.Count -1].GetCardProperties(ref x, ref y, ref z);
+            cards[cards.Count -1].GetCardProperties(ref rank, ref suit, ref color);
             return cards.Count;
         }
 

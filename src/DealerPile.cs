@@ -10,7 +10,7 @@ namespace AlsaNor
 		}
 
 		internal void clear() {
-			base.Draw();
+			base.Empty();
 		}
 		
 		internal override void Add(Card c) {
@@ -26,24 +26,24 @@ namespace AlsaNor
         /// <summary>
         /// Hands up to n cards from the top downward, stopping once offset passes below zero.
         /// </summary>
-        internal void add(ref CardPile p, int n, int d)
+        internal void DealTo(ref CardPile p, int n, int color)
         {
             while (n > 0 && offset >= 0)
             {
-                p.Add(new Card(cards[offset], d));
+                p.Add(new Card(cards[offset], color));
                 offset--;
                 n--;
             }
         }
         /// <summary>
-        /// Hands cards to a player and lets each card update the running l and r positions.
+        /// Hands cards to a player and gives back the rank and suit of the last card handed.
         /// </summary>
-        internal void add(ref Player p, int n, int d, ref int l, ref int r) {
-			int k = 0;
+        internal void DealTo(ref Player p, int n, int color, ref int rank, ref int suit) {
+			int cardColor = 0;
 			while (n > 0 && offset >= 0) {
-				Card c = new Card(cards[offset], d);
+				Card c = new Card(cards[offset], color);
 				p.ReceiveCard(c);
-				c.GetCardProperties(ref l, ref r, ref k);
+				c.GetCardProperties(ref rank, ref suit, ref cardColor);
 				offset--;
 				n--;
 			}
@@ -52,18 +52,18 @@ namespace AlsaNor
 		/// <summary>
 		/// Takes the card at index n without moving offset, so the top stays where it was.
 		/// </summary>
-		internal void add (ref Player p, int n, int d) {
-			Card c = new Card(cards[n], d);
+		internal void DealCardAt (ref Player p, int n, int color) {
+			Card c = new Card(cards[n], color);
 			p.ReceiveCard(c);
 			return;
 		}
 
-		internal Card Draw (int d) {
+		internal Card Draw (int color) {
 
 			// A negative offset means the pile is used up.
 			if (offset < 0) return null;
 
-			Card c = new Card(cards[offset], d);
+			Card c = new Card(cards[offset], color);
 			offset--;
 			return c;
 		}

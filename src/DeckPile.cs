@@ -18,7 +18,7 @@ namespace AlsaNor
 
 		internal void clear() {
 			used = null;
-			base.Draw();
+			base.Empty();
 		}
 
 		/// <summary>
@@ -60,11 +60,11 @@ namespace AlsaNor
 			while (j < n && j < maxCards) {
 				// Draws by rejection, retrying until an unpicked index turns up, so late draws
 				// take longer.
-				int dp = gen.Next (0, n);
-				if (used[dp] == 0) {
-					p.Add(new Card(cards[dp], 1));
+				int pick = gen.Next (0, n);
+				if (used[pick] == 0) {
+					p.Add(new Card(cards[pick], 1));
 					j++;
-					used[dp] = 1;
+					used[pick] = 1;
 				}
 			}
 			return;

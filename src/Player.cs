@@ -1357,7 +1357,7 @@ namespace AlsaNor
             handsFolded++;
             ShowAction(1, 0);
             dealComponent.DetachPile(this, dealDisplay, (CardPile)cards);
-            cards.Draw();
+            cards.Empty();
         }
 
         /// <summary>

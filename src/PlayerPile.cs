@@ -8,7 +8,7 @@ namespace AlsaNor
 		internal PlayerPile (int size) : base (size) {	}
 
 		internal void clear() {
-			base.Draw();
+			base.Empty();
 		}
 		
 		internal override void Add(Card c) {

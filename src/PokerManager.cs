@@ -511,7 +511,7 @@ namespace AlsaNor {
             // On the fifth card to a seat other than 3, when fifthCardFaceDown is set, mode is forced to 1.
             if( dealCounts[seat] == 5 && AlsaNor.fifthCardFaceDown && seat != 3 ) mode = 1 ;
 
-            dealerPile.add( ref players[seat], 1, mode, ref cardValue, ref cardFlags ) ;
+            dealerPile.DealTo( ref players[seat], 1, mode, ref cardValue, ref cardFlags ) ;
 
             for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ ) {
                if( other != seat && AlsaNor.playerActive[other] ) {
