@@ -23,13 +23,13 @@ namespace AlsaNor
     class MenuEntry
     {
         String text;
-        Rectangle layTxt1;
-        Rectangle layTxt2;
-		Rectangle layTxt3;
-        Rectangle layTxt4;
-        Rectangle layTxt5;
-        Rectangle layTxt6;
-        Rectangle layTxt7;
+        Rectangle animArea1;
+        Rectangle animArea2;
+		Rectangle animArea3;
+        Rectangle animArea4;
+        Rectangle animArea5;
+        Rectangle animArea6;
+        Rectangle animArea7;
         Color darkGray;
         Color white;
         ScreenManager screenMgr;
@@ -74,41 +74,41 @@ namespace AlsaNor
         {
             white = Color.White;
             darkGray = Color.DarkGray;
-            // Each rectangle scales a base layout by AlsaNor.screenScaleFactorX and sizeY, and the int cast
-            // cuts off fractions. For example, with sizeX = 1.5, X = 31 * 1.5 = 46.5, which
-            // becomes 46. layTxt4 uses a Y of -1, so after scaling it can start slightly above the
-            // top edge.
-            layTxt1 = new Rectangle(
+            // Each rectangle scales a base layout by AlsaNor.screenScaleFactorX and screenScaleFactorY,
+            // and the int cast cuts off fractions. For example, with screenScaleFactorX = 1.5,
+            // X = 31 * 1.5 = 46.5, which becomes 46. animArea4 uses a Y of -1, so after scaling it
+            // can start slightly above the top edge.
+            animArea1 = new Rectangle(
                (int)(31.0f * AlsaNor.screenScaleFactorX), // X
                (int)(286.0f * AlsaNor.screenScaleFactorY), // Y
               (int)(115.0f * AlsaNor.screenScaleFactorX), // width
              (int)(115.0f * AlsaNor.screenScaleFactorY));// height
-            layTxt2 = new Rectangle(
+            animArea2 = new Rectangle(
 				(int)(14.0f * AlsaNor.screenScaleFactorX), // X
 				(int)(152.0f * AlsaNor.screenScaleFactorY), // Y
               (int)(115.0f * AlsaNor.screenScaleFactorX), // width
              (int)(115.0f * AlsaNor.screenScaleFactorY));// height
-			layTxt3 = new Rectangle(
+			animArea3 = new Rectangle(
 			(int)(140.0f * AlsaNor.screenScaleFactorX), // X
 			(int)(39.0f * AlsaNor.screenScaleFactorY), // Y
 			(int)(115.0f * AlsaNor.screenScaleFactorX), // width
 			(int)(115.0f * AlsaNor.screenScaleFactorY));// height
-			layTxt4 = new Rectangle(
+			animArea4 = new Rectangle(
 				(int)(336.0f * AlsaNor.screenScaleFactorX), // X
 				(int)(-1.0f * AlsaNor.screenScaleFactorY), // Y
 			 (int)(128.0f * AlsaNor.screenScaleFactorX), // width
 			(int)(128.0f * AlsaNor.screenScaleFactorY));// height
-			layTxt5 = new Rectangle(
+			animArea5 = new Rectangle(
 				(int)(540.0f * AlsaNor.screenScaleFactorX), // X
 				(int)(39.0f * AlsaNor.screenScaleFactorY), // Y
 			 (int)(115.0f * AlsaNor.screenScaleFactorX), // width
 			(int)(115.0f * AlsaNor.screenScaleFactorY));// height
-			layTxt6 = new Rectangle(
+			animArea6 = new Rectangle(
 				(int)(630.0f * AlsaNor.screenScaleFactorX), // X
 				(int)(152.0f * AlsaNor.screenScaleFactorY), // Y
 			(int)(115.0f * AlsaNor.screenScaleFactorX), // width
 			(int)(115.0f * AlsaNor.screenScaleFactorY));// height
-			layTxt7 = new Rectangle((int)(624.0f * AlsaNor.screenScaleFactorX), // X
+			animArea7 = new Rectangle((int)(624.0f * AlsaNor.screenScaleFactorX), // X
 				(int)(286.0f * AlsaNor.screenScaleFactorY), // Y
 			(int)(115.0f * AlsaNor.screenScaleFactorX), // width
 			(int)(115.0f * AlsaNor.screenScaleFactorY));// height
@@ -156,7 +156,7 @@ namespace AlsaNor
 		/// <summary>
 		/// Draws the menu entry. This can be overridden to customize the appearance.
 		/// </summary>
-		internal virtual void Draw(MenuScreen screen, bool selected, GameTime gameTime, int x)
+		internal virtual void Draw(MenuScreen screen, bool selected, GameTime gameTime, int index)
 		{
 			// Both flags are cleared on every call, so a screen found on an earlier frame does not
 			// carry over.
@@ -177,7 +177,7 @@ namespace AlsaNor
 			// in.
 			spriteBatch = (SpriteBatch)AlsaNor.screenManager.Game.Services.GetService(typeof(SpriteBatch));
 			selected = false;
-			switch (x) 
+			switch (index) 
 			{
 					case 0:// Loading screen cowboy
 						// isResting, timeClicked and animCycle belong to this entry, so each
@@ -201,11 +201,11 @@ namespace AlsaNor
 							// X and its value mod 8 sets the source Y. For example, counter 7
 							// gives X = 2 * 148 = 296 and Y = 7 * 148 = 1036.
 							int counter = animCycle++ % 41;
-							int row = counter % 5 * 148;
-							int col = counter % 8 * 148;
+							int frameX = counter % 5 * 148;
+							int frameY = counter % 8 * 148;
 						// Cases 0 to 6 each draw the animation into a different fixed rectangle
 						// from the constructor, while the idle sprite and overlay use Layout.
-						spriteBatch.Draw(screenMgr.SpriteSheet, layTxt4, new Rectangle(row, col, 148, 148), white);
+						spriteBatch.Draw(screenMgr.SpriteSheet, animArea4, new Rectangle(frameX, frameY, 148, 148), white);
 						// Frame 38 ends a run. The rest starts here, and animCycle is set back to
 						// 0 when the rest ends, so the counter only covers 0 to 38 (39 frames) and
 						// the modulo 41 never wraps.
@@ -235,10 +235,10 @@ namespace AlsaNor
 						else
 						{
                         int counter = animCycle++ % 41;
-                        int row = counter % 5 * 148;
-                        int col = counter % 8 * 148;
+                        int frameX = counter % 5 * 148;
+                        int frameY = counter % 8 * 148;
 
-                        spriteBatch.Draw(screenMgr.SpriteSheet, layTxt3, new Rectangle(row, col, 148, 148), white);
+                        spriteBatch.Draw(screenMgr.SpriteSheet, animArea3, new Rectangle(frameX, frameY, 148, 148), white);
 
 						if (counter == 38)
 						{
@@ -261,9 +261,9 @@ namespace AlsaNor
 						else
 						{
 							int counter = animCycle++ % 41;
-							int row = counter % 5 * 148;
-							int col = counter % 8 * 148;
-						spriteBatch.Draw(screenMgr.SpriteSheet, layTxt5, new Rectangle(row, col, 148, 148), white);
+							int frameX = counter % 5 * 148;
+							int frameY = counter % 8 * 148;
+						spriteBatch.Draw(screenMgr.SpriteSheet, animArea5, new Rectangle(frameX, frameY, 148, 148), white);
 
                         if (counter == 38)
 						{
@@ -286,9 +286,9 @@ namespace AlsaNor
 						else
 						{
 						int counter = animCycle++ % 41;
-							int row = counter % 5 * 148;
-							int col = counter % 8 * 148;
-						spriteBatch.Draw(screenMgr.SpriteSheet, layTxt2, new Rectangle(row, col, 148, 148), white);
+							int frameX = counter % 5 * 148;
+							int frameY = counter % 8 * 148;
+						spriteBatch.Draw(screenMgr.SpriteSheet, animArea2, new Rectangle(frameX, frameY, 148, 148), white);
 							
 						if (counter == 38)
 						{
@@ -312,9 +312,9 @@ namespace AlsaNor
 						{
 							int counter = animCycle++ % 41;
 							
-							int row = counter % 5 * 148;
-							int col = counter % 8 * 148;
-						spriteBatch.Draw(screenMgr.SpriteSheet, layTxt6, new Rectangle(row, col, 148, 148), white);
+							int frameX = counter % 5 * 148;
+							int frameY = counter % 8 * 148;
+						spriteBatch.Draw(screenMgr.SpriteSheet, animArea6, new Rectangle(frameX, frameY, 148, 148), white);
 
 						if (counter == 38)
 						{
@@ -337,9 +337,9 @@ namespace AlsaNor
 						else
 						{
 						int counter = animCycle++ % 41;
-							int row = counter % 5 * 148;
-							int col = counter % 8 * 148;
-						spriteBatch.Draw(screenMgr.SpriteSheet, layTxt1, new Rectangle(row, col, 148, 148), white);
+							int frameX = counter % 5 * 148;
+							int frameY = counter % 8 * 148;
+						spriteBatch.Draw(screenMgr.SpriteSheet, animArea1, new Rectangle(frameX, frameY, 148, 148), white);
 
                         if (counter == 38)
 						{
@@ -362,9 +362,9 @@ namespace AlsaNor
 						else
 						{
 						int counter = animCycle++ % 41;
-							int row = counter % 5 * 148;
-							int col = counter % 8 * 148;
-						spriteBatch.Draw(screenMgr.SpriteSheet, layTxt7, new Rectangle(row, col, 148, 148), white);
+							int frameX = counter % 5 * 148;
+							int frameY = counter % 8 * 148;
+						spriteBatch.Draw(screenMgr.SpriteSheet, animArea7, new Rectangle(frameX, frameY, 148, 148), white);
 							if (counter == 38)
 							{
 							timeClicked = gameTime.TotalGameTime.TotalSeconds;
@@ -374,7 +374,7 @@ namespace AlsaNor
                         spriteBatch.Draw(screenMgr.ShopTop, Layout, white);
 						break;
 					// Cases 7 to 10 draw a single static texture and keep no animation state. Any
-					// other value of x draws nothing.
+					// other value of index draws nothing.
 					case 7:// Google
 						spriteBatch.Draw(screenMgr.GooglePlay, Layout, white);
 						break;
