@@ -23,7 +23,7 @@ namespace AlsaNor
 
         SpriteFont font;
 
-        Rectangle size;
+        Rectangle position;
 
         string text;
 
@@ -35,8 +35,8 @@ namespace AlsaNor
         internal event EventHandler MouseClick;
 
         InputState input;
-        InputHelper ih;
-        SpriteBatch sb;
+        InputHelper inputHelper;
+        SpriteBatch spriteBatch;
 
         MouseState prevMstate;
         MouseState mstate;
@@ -61,8 +61,8 @@ namespace AlsaNor
         }
         internal Rectangle Position
         {
-            get { return size; }
-            set { size = value; }
+            get { return position; }
+            set { position = value; }
         }
 
         internal string Text
@@ -93,7 +93,7 @@ namespace AlsaNor
             this.font = font;
             // The screen manager's single input state, so the taps are not read twice.
             this.input = AlsaNor.screenManager.input;
-            sb = (SpriteBatch)game.Services.GetService(typeof(SpriteBatch));
+            spriteBatch = (SpriteBatch)game.Services.GetService(typeof(SpriteBatch));
             this.Initialize();
         }
         #endregion
@@ -107,14 +107,14 @@ namespace AlsaNor
         public override void Initialize()
         {
             TouchPanel.EnabledGestures = GestureType.Tap;
-            ih = null;
+            inputHelper = null;
 
             //Find input helper in game components
             for (int i = 0; i < Game.Components.Count; ++i)
             {
                 if (Game.Components[i] is InputHelper)
                 {
-                    ih = (InputHelper)Game.Components[i];
+                    inputHelper = (InputHelper)Game.Components[i];
                     break;
                 }
             }
@@ -155,15 +155,15 @@ namespace AlsaNor
         }
         private void ButtonAction()
         {
-            GestureSample gs;
+            GestureSample gesture;
             bool haveGesture = false;
             Vector2 pos = Vector2.Zero;
             // Check if button was tapped
             if (input.Gestures.Count > 0 && input.Gestures[0].GestureType == GestureType.Tap)
             {
                 haveGesture = true;
-                gs = input.Gestures[0];
-                pos = gs.Position;
+                gesture = input.Gestures[0];
+                pos = gesture.Position;
             }
             if (mstate.LeftButton == ButtonState.Released && prevMstate.LeftButton == ButtonState.Pressed)
             {
@@ -171,17 +171,17 @@ namespace AlsaNor
                 pos = new Vector2(prevMstate.X, prevMstate.Y);
                 wasPressed = false;
             }
-            else if (ih != null && ih.IsPressedKey)
+            else if (inputHelper != null && inputHelper.aPressed)
             {
                 haveGesture = true;
-                pos = ih.VirtualMousePosition;
+                pos = inputHelper.VirtualMousePosition;
             }
             else
             {
                 if (isPressed)
                 {
                     if (Contains(new Vector2(prevMstate.X, prevMstate.Y)) ||
-                        Contains(ih.VirtualMousePosition))
+                        Contains(inputHelper.VirtualMousePosition))
                         PressAction();
                     isPressed = false;
                 }
@@ -222,7 +222,7 @@ namespace AlsaNor
         public override void Draw(GameTime gameTime)
         {
             Vector2 tdim = new Vector2();
-            sb.Draw(isPressed ? PressedDesign : UnpressedDesign, Position, Skin);
+            spriteBatch.Draw(isPressed ? PressedDesign : UnpressedDesign, Position, Skin);
             if (Font != null)
             {
                 tdim = Font.MeasureString(text);
@@ -230,7 +230,7 @@ namespace AlsaNor
                 tdim /= 2;
                 tdim.X += Position.X;
                 tdim.Y += Position.Y;
-                sb.DrawString(Font, text, tdim, Color.White, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
+                spriteBatch.DrawString(Font, text, tdim, Color.White, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
             }
             base.Draw(gameTime);
         }

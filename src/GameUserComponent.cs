@@ -746,7 +746,7 @@ namespace AlsaNor
 
             if (mouse.LeftButton == ButtonState.Pressed)
                 down = true;
-            else if (input.IsPressedKey)
+            else if (input.aPressed)
                 down = true;
 
             if (!down)

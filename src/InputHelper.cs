@@ -20,7 +20,7 @@ namespace AlsaNor
         /// so (0, 0) is the top left corner of the screen.
         /// </summary>
         Vector2 cursorPosition = new Vector2(200, 400);
-            internal bool usingMouse = false,IsPressedKey=false;
+            internal bool backPressed = false,aPressed=false;
         /// <summary>
         /// Speed at which the virtual cursor moves, in pixels per millisecond.
         /// </summary>
@@ -56,12 +56,12 @@ namespace AlsaNor
             GamePadState gamePadState = GamePad.GetState(PlayerIndex.One);
 
             // This is set every frame rather than latched, so it is true only while Back is held.
-            usingMouse = gamePadState.Buttons.Back==ButtonState.Pressed;
+            backPressed = gamePadState.Buttons.Back==ButtonState.Pressed;
             // Stick Y is positive upward while screen Y grows downward, hence the -1. Milliseconds
             // is the 0 to 999 component of the elapsed TimeSpan, not its total.
             cursorPosition += gamePadState.ThumbSticks.Left * new Vector2(1, -1) * gameTime.ElapsedGameTime.Milliseconds * cursorSpeed;
             // This is held state, not a new press: it stays true on every frame A is down.
-            IsPressedKey = gamePadState.Buttons.A == ButtonState.Pressed;
+            aPressed = gamePadState.Buttons.A == ButtonState.Pressed;
             // Clamp the cursor to the edges of the screen.
             cursorPosition = Vector2.Clamp(cursorPosition, Vector2.Zero,
                        new Vector2(Game.GraphicsDevice.Viewport.Width,
