@@ -44,7 +44,7 @@ namespace AlsaNor
         /// <summary>
         /// The dealer marker follows this seat.
         /// </summary>
-        internal void bey(int seat)
+        internal void SetDealer(int seat)
         {
             dealer = seat;
         }
@@ -52,7 +52,7 @@ namespace AlsaNor
         /// <summary>
         /// Clears the pot display and any chip move.
         /// </summary>
-        internal void bey()
+        internal void ClearPot()
         {
             pot = null;
             potAmount = 0;
@@ -62,7 +62,7 @@ namespace AlsaNor
         /// <summary>
         /// Shows amount on the pot holder.
         /// </summary>
-        internal void bey(GameChipComponent chips, int amount)
+        internal void ShowPot(GameChipComponent chips, int amount)
         {
             pot = chips;
             potAmount = amount;
@@ -71,15 +71,15 @@ namespace AlsaNor
         /// <summary>
         /// Moves the pot to the winner's holder.
         /// </summary>
-        internal void bey(GameChipComponent winnerView)
+        internal void MovePotTo(GameChipComponent winnerView)
         {
-            bey(pot, winnerView, potAmount);
+            MoveChips(pot, winnerView, potAmount);
         }
 
         /// <summary>
         /// Chip stack of a seat.
         /// </summary>
-        internal void bey(Player player, GameChipComponent view, int chips)
+        internal void ShowStack(Player player, GameChipComponent view, int chips)
         {
             amounts[view] = chips;
         }
@@ -87,7 +87,7 @@ namespace AlsaNor
         /// <summary>
         /// Chip count of a seat.
         /// </summary>
-        internal void bez(Player player, GameChipComponent view, int chips)
+        internal void ShowCount(Player player, GameChipComponent view, int chips)
         {
             amounts[view] = chips;
         }
@@ -95,7 +95,7 @@ namespace AlsaNor
         /// <summary>
         /// Moves amount chips from one holder to another, drawn over MoveFrames frames.
         /// </summary>
-        internal void bey(GameChipComponent from, GameChipComponent to, int amount)
+        internal void MoveChips(GameChipComponent from, GameChipComponent to, int amount)
         {
             moveFrom = from;
             moveTo = to;

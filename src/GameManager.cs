@@ -926,7 +926,7 @@ namespace AlsaNor
         {
             this.ge = playerIndex;
             AlsaNor.gameBetComponent.SetPlayer(this.ge);
-            AlsaNor.gameChipComponent.bey(this.ge);
+            AlsaNor.gameChipComponent.SetDealer(this.ge);
             AlsaNor.gameDealComponent.ShiftFocus(this.ge);
         }
 
@@ -1700,7 +1700,7 @@ namespace AlsaNor
         /// </summary>
         internal void ReturnToMainMenu(object sender, EventArgs e)
         {
-            AlsaNor.gameChipComponent.bey();
+            AlsaNor.gameChipComponent.ClearPot();
             AlsaNor.gamePlayerComponent.Hide();
             AlsaNor.gameDealComponent.ClearDeal();
             AlsaNor.gameBetComponent.DrawResume();

@@ -810,9 +810,9 @@ namespace AlsaNor
                 return;
             }
             if (mode != 0) {
-                chipComponent.bez(this, chipDisplay, chips);
+                chipComponent.ShowCount(this, chipDisplay, chips);
             } else if (chips != 0) {
-                chipComponent.bey(this, chipDisplay, chips);
+                chipComponent.ShowStack(this, chipDisplay, chips);
             }
         }
 
@@ -827,8 +827,8 @@ namespace AlsaNor
             if (amount == 0) {
                 return;
             }
-            chipComponent.bey(chipDisplay, target, amount);
-            chipComponent.bez(this, chipDisplay, chips);
+            chipComponent.MoveChips(chipDisplay, target, amount);
+            chipComponent.ShowCount(this, chipDisplay, chips);
         }
 
         internal virtual void DealCards() {
@@ -844,7 +844,7 @@ namespace AlsaNor
                 return;
             }
             betComponent.staticTextVari(this, betDisplay, action, amount);
-            chipComponent.bez(this, chipDisplay, chips);
+            chipComponent.ShowCount(this, chipDisplay, chips);
         }
 
         internal virtual void SetRoundBet(int amount) {
@@ -860,7 +860,7 @@ namespace AlsaNor
         /// </summary>
         internal virtual int StartHand(int firstSeat, int secondSeat, int amount) {
             handsPlayed++;
-            chipComponent.bez(this, chipDisplay, chips);
+            chipComponent.ShowCount(this, chipDisplay, chips);
             cards.Shuffle();
             if (AlsaNor.CurrentGame == Games.TexasHoldem || AlsaNor.CurrentGame == (Games)10 || AlsaNor.CurrentGame == (Games)13) {
                 handValues[0].Clear();
@@ -874,8 +874,8 @@ namespace AlsaNor
             state = state.AfterEndRound();
             playerComponent.Init(this, playerDisplay, 1);
             ShowAction(7, 0);
-            chipComponent.bey(this, chipDisplay, chips);
-            chipComponent.bez(this, chipDisplay, chips);
+            chipComponent.ShowStack(this, chipDisplay, chips);
+            chipComponent.ShowCount(this, chipDisplay, chips);
             return 1;
         }
 
@@ -884,15 +884,15 @@ namespace AlsaNor
         /// checking the balance, so this can go negative.
         /// </summary>
         internal void PayBlind(int firstSeat, int secondSeat, int amount) {
-            AlsaNor.gameChipComponent.bey();
+            AlsaNor.gameChipComponent.ClearPot();
             state = state.AfterEndRound();
             if (seat != firstSeat && seat != secondSeat) {
                 return;
             }
             chips -= amount;
             ShowAction(7, 0);
-            chipComponent.bey(this, chipDisplay, chips);
-            chipComponent.bez(this, chipDisplay, chips);
+            chipComponent.ShowStack(this, chipDisplay, chips);
+            chipComponent.ShowCount(this, chipDisplay, chips);
         }
 
         /// <summary>
@@ -1732,7 +1732,7 @@ namespace AlsaNor
             if (seat > 5) {
                 return;
             }
-            chipComponent.bez(this, chipDisplay, chips);
+            chipComponent.ShowCount(this, chipDisplay, chips);
         }
 
         internal void ShowActive() {

@@ -383,7 +383,7 @@ namespace AlsaNor {
             int seat      = smallBlindSeat - 1 ;
             if( seat < 0 ) seat = seatCount - 1 ;
 
-            potView.bey( potChips, carriedPot ) ;
+            potView.ShowPot( potChips, carriedPot ) ;
 
             while( remaining > 1 ) {
                if( AlsaNor.playerActive[seat] ) {
@@ -464,7 +464,7 @@ namespace AlsaNor {
                }
             }
 
-            potView.bey( potChips, pot ) ;
+            potView.ShowPot( potChips, pot ) ;
             // After posting, seat 0 is taken out of play and initialPlayerIndex is set to 0, so later loops start
             // at seat 0.
             AlsaNor.playerActive[0] = inHand[0] = AlsaNor.ActivePlayers[0] = false ;
@@ -760,8 +760,8 @@ namespace AlsaNor {
          }
 
          try {
-            potView.bey( players[best].GetChipDisplay() ) ;
-            if( split ) potView.bey( players[tie].GetChipDisplay() ) ;
+            potView.MovePotTo( players[best].GetChipDisplay() ) ;
+            if( split ) potView.MovePotTo( players[tie].GetChipDisplay() ) ;
 
             for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
                // With a split, the first share is half the pot rounded down and the second gets
@@ -783,7 +783,7 @@ namespace AlsaNor {
             // The pot is emptied only after the payout loop; if it throws, the error is logged and
             // pot keeps its value.
             pot = 0 ;
-            potView.bey( potChips, pot ) ;
+            potView.ShowPot( potChips, pot ) ;
             players[best].UpdateChips( 1 ) ;
          }
          catch( Exception e ) {
@@ -847,7 +847,7 @@ namespace AlsaNor {
       internal virtual void ResetPlayers() {
          for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ )
             players[seat].Refresh() ;
-         potView.bey( potChips, pot ) ;
+         potView.ShowPot( potChips, pot ) ;
       }
 
       internal int GetActiveCount() {
@@ -1134,7 +1134,7 @@ namespace AlsaNor {
 
          players[seat].ShowAction( 2, amount ) ;
          players[seat].MoveChips( ref potChips, amount ) ;
-         potView.bey( potChips, pot ) ;
+         potView.ShowPot( potChips, pot ) ;
 
          // Seats other than humanSeat are updated after acting.
          if( seat != AlsaNor.humanSeat ) players[seat].DescribeHand() ;
@@ -1158,7 +1158,7 @@ namespace AlsaNor {
 
          players[seat].ShowAction( 4, amount ) ;
          players[seat].MoveChips( ref potChips, amount ) ;
-         potView.bey( potChips, pot ) ;
+         potView.ShowPot( potChips, pot ) ;
 
          for( int other = AlsaNor.initialPlayerIndex ; other < seatCount ; other++ )
             players[other].OnCall( seat, amount ) ;
@@ -1200,7 +1200,7 @@ namespace AlsaNor {
 
          players[seat].ShowAction( 5, raiseBy ) ;
          players[seat].MoveChips( ref potChips, raiseBy ) ;
-         potView.bey( potChips, pot ) ;
+         potView.ShowPot( potChips, pot ) ;
 
          if( seat != AlsaNor.humanSeat ) {
             players[seat].DescribeHand() ;
