@@ -23,16 +23,16 @@ namespace AlsaNor
         private List<CardPile> cardPiles = new List<CardPile>();
         private List<Player> players = new List<Player>();
         private List<int> playersIndex = new List<int>();
-        private static Random r;
-        private Rectangle mouseArea = new Rectangle();
+        private static Random random;
+        private Rectangle cardArea = new Rectangle();
         private Rectangle rect = new Rectangle();
         private Vector2 displayPos = Vector2.Zero;
-        private Vector2 message = Vector2.Zero;
-        private bool focused;
-        private Texture2D[] colors = new Texture2D[7];
-        private int image = 0;
+        private Vector2 stackLabelPos = Vector2.Zero;
+        private bool dealSoundsOn;
+        private Texture2D[] highlights = new Texture2D[7];
+        private int seat = 0;
         private int rank = 0;
-        private int suite = 0;
+        private int suit = 0;
         private bool dealing = false;
         private int startPos = 0;
         private Game game;
@@ -55,7 +55,7 @@ namespace AlsaNor
         #endregion
         #region fields
 
-        private static string[] tensPlace = new string[]
+        private static string[] rankNames = new string[]
         {
             "Ace",
             "Two",
@@ -72,7 +72,7 @@ namespace AlsaNor
             "King"
         };
 
-        private static string[] onesPlace = new string[]
+        private static string[] suitNames = new string[]
         {
             "Clubs",
             "Diamonds",
@@ -104,7 +104,7 @@ namespace AlsaNor
             Angles.TOP_BOTTOM_UPSIDE_HALF
         };
 
-        internal static double[] rotations = new double[]
+        internal static double[] cardScales = new double[]
         {
             0.66, 0.66, 0.75, 1.0, 0.75, 0.66, 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 0.9, 0.9
         };
@@ -143,14 +143,14 @@ namespace AlsaNor
         /// <summary>
         /// Moves (x, y) from a seat's base point to the spot of card number offset in that seat's
         /// hand, and sets rotation from the seat's angle. Card 0 stays on the base point. The step
-        /// per card is offsets[player]. For example, LEFT_RIGHT_TOP with temp 12 and offset 2 adds
+        /// per card is offsets[player]. For example, LEFT_RIGHT_TOP with spacing 12 and offset 2 adds
         /// 24 to both x and y, and TOP_BOTTOM_UPSIDE_HALF with the same values adds 2 * 13 = 26 to
         /// x only.
         /// </summary>
-        internal static void Convert(int player, int offset, ref int x, ref int y, ref float rotation)
+        internal static void PlaceCard(int player, int offset, ref int x, ref int y, ref float rotation)
         {
-            int temp = offsets[player];
-            Angles offset1 = angles[player];
+            int spacing = offsets[player];
+            Angles angle = angles[player];
 
             // In the tournament-style modes, and in Omaha, where each of the user's cards lies under
             // its card-select button, seat AlsaNor.humanSeat takes its spacing from AlsaNor.cardWidth
@@ -163,73 +163,73 @@ namespace AlsaNor
                  AlsaNor.CurrentGame == Games.SATELLITE ||
                  AlsaNor.CurrentGame == Games.SHOOTOUT))
             {
-                temp = (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX) + 4;
+                spacing = (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX) + 4;
             }
 
             // Seat 12 skips the angle table and always lays out flat along x.
             if (player == 12)
             {
-                x += (offset * temp);
+                x += (offset * spacing);
                 rotation = angleOffsets[0];
             }
 
             else
             {
-                rotation = angleOffsets[(int)offset1];
+                rotation = angleOffsets[(int)angle];
 
-                switch (offset1)
+                switch (angle)
                 {
                     case Angles.BOTTOM_TOP:
-                        y -= (offset * temp);
+                        y -= (offset * spacing);
                         break;
                     case Angles.TOP_BOTTOM:
-                        x += (offset * temp);
-                        y -= (offset * temp) * 4;
+                        x += (offset * spacing);
+                        y -= (offset * spacing) * 4;
                         break;
                     case Angles.LEFT_RIGHT:
-                        x += (offset * temp) - 4 * offset;
-                        y -= (offset * temp * 2 - 4 * offset);
+                        x += (offset * spacing) - 4 * offset;
+                        y -= (offset * spacing * 2 - 4 * offset);
                         break;
                     case Angles.RIGHT_LEFT:
-                        x += (offset * temp);
-                        y -= (offset * temp);
+                        x += (offset * spacing);
+                        y -= (offset * spacing);
                         break;
                     case Angles.RIGHT_LEFT_TOP:
-                        x += (offset * temp);
-                        y -= (offset * temp) / 2;
+                        x += (offset * spacing);
+                        y -= (offset * spacing) / 2;
                         break;
                     case Angles.TOP_BOTTOM_UPSIDE:
-                        x += (offset * temp);
-                        y -= (offset * temp) / 4 + 2 * offset;
+                        x += (offset * spacing);
+                        y -= (offset * spacing) / 4 + 2 * offset;
                         break;
                     case Angles.TOP_BOTTOM_UPSIDE_HALF:
-                        x += offset * (temp + 1);
+                        x += offset * (spacing + 1);
                         break;
                     case Angles.RIGHT_LEFT_BOTTOM:
-                        x += (offset * temp);
-                        y += (offset * temp) / 4 + 2 * offset;
+                        x += (offset * spacing);
+                        y += (offset * spacing) / 4 + 2 * offset;
                         break;
                     case Angles.LEFT_RIGHT_BOTTOM:
-                        x += (offset * temp);
-                        y += (offset * temp) / 2;
+                        x += (offset * spacing);
+                        y += (offset * spacing) / 2;
                         break;
                     case Angles.LEFT_RIGHT_TOP:
-                        x += (offset * temp);
-                        y += (offset * temp);
+                        x += (offset * spacing);
+                        y += (offset * spacing);
                         break;
                     case Angles.TOP_BOTTOM_UPSIDE_ONEQUARTER:
-                        x += (offset * temp) - 4 * offset;
-                        y += (offset * temp * 2 - 4 * offset);
+                        x += (offset * spacing) - 4 * offset;
+                        y += (offset * spacing * 2 - 4 * offset);
                         break;
                     case Angles.TOP_BOTTOM_UPSIDE_ONEQUARTER_PRIME:
-                        x += (offset * temp);
-                        y += (offset * temp) * 4;
+                        x += (offset * spacing);
+                        y += (offset * spacing) * 4;
                         break;
                     case Angles.RIGHT_LEFT_TOP_HALF:
-                        y += (offset * temp);
+                        y += (offset * spacing);
                         break;
                     default:
-                        x += offset * (temp + 1);
+                        x += offset * (spacing + 1);
                         break;
                 }
             }
@@ -242,7 +242,7 @@ namespace AlsaNor
             this.game = game;
             for (int i = 0; i < 7; i++)
             {
-                colors[i] = new Texture2D(game.GraphicsDevice, 1, 1);
+                highlights[i] = new Texture2D(game.GraphicsDevice, 1, 1);
             }
             bufferX = 0;
             bufferY = 0;
@@ -253,7 +253,7 @@ namespace AlsaNor
             if (disposing)
             {
                 playersIndex.Clear();
-                foreach (Texture2D color in colors)
+                foreach (Texture2D color in highlights)
                 {
                     color.Dispose();
                 }
@@ -264,7 +264,7 @@ namespace AlsaNor
         internal void ClearDeal()
         {
             // The lists are emptied before dealing is cleared.
-            TransferPiles();
+            ClearLists();
             playersIndex.Clear();
             dealing = false;
         }
@@ -273,7 +273,7 @@ namespace AlsaNor
         {
             // The generator is static and is seeded from the current second only, so instances
             // created within the same second get the same sequence.
-            r = new Random(DateTime.Now.Second);
+            random = new Random(DateTime.Now.Second);
             base.Initialize();
         }
 
@@ -284,22 +284,22 @@ namespace AlsaNor
             // These tables are static, so every instance shares them. Each entry is set from its
             // base number times AlsaNor.screenScaleFactorX, not multiplied in place, so loading content again does
             // not compound the scale.
-            rotations[0] =
-                rotations[1] =
-                rotations[5] = 0.66 * AlsaNor.screenScaleFactorX;
+            cardScales[0] =
+                cardScales[1] =
+                cardScales[5] = 0.66 * AlsaNor.screenScaleFactorX;
 
-            rotations[2] =
-                rotations[4] = 0.75 * AlsaNor.screenScaleFactorX;
+            cardScales[2] =
+                cardScales[4] = 0.75 * AlsaNor.screenScaleFactorX;
 
-            rotations[3] =
-                rotations[6] =
-                rotations[7] =
-                rotations[8] =
-                rotations[9] =
-                rotations[10] =
-                rotations[11] =
-                rotations[12] =
-                rotations[13] = 1.0 * AlsaNor.screenScaleFactorX;
+            cardScales[3] =
+                cardScales[6] =
+                cardScales[7] =
+                cardScales[8] =
+                cardScales[9] =
+                cardScales[10] =
+                cardScales[11] =
+                cardScales[12] =
+                cardScales[13] = 1.0 * AlsaNor.screenScaleFactorX;
 
             offsets[0] = offsets[1] = offsets[5] = offsets[7] = offsets[11] = (int)(12f * AlsaNor.screenScaleFactorX);
             offsets[2] = offsets[4] = offsets[8] = offsets[10] = (int)(14f * AlsaNor.screenScaleFactorX);
@@ -311,27 +311,27 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Changes the static angles as well as the scales. LoadContent resets only rotations and
+        /// Changes the static angles as well as the scales. LoadContent resets only cardScales and
         /// offsets, so after this call seats 2, 4, 8 and 10 keep their compact angles.
         /// </summary>
         internal void ApplyCompactLayout()
         {
-            rotations[0] =
-                rotations[1] =
-                rotations[5] =
-                rotations[6] =
-                rotations[7] =
-                rotations[11] = 0.58f * AlsaNor.screenScaleFactorX;
+            cardScales[0] =
+                cardScales[1] =
+                cardScales[5] =
+                cardScales[6] =
+                cardScales[7] =
+                cardScales[11] = 0.58f * AlsaNor.screenScaleFactorX;
 
-            rotations[2] =
-                rotations[4] =
-                rotations[8] =
-                rotations[10] = 0.63 * AlsaNor.screenScaleFactorX;
+            cardScales[2] =
+                cardScales[4] =
+                cardScales[8] =
+                cardScales[10] = 0.63 * AlsaNor.screenScaleFactorX;
 
-            rotations[3] =
-                rotations[9] =
-                rotations[12] =
-                rotations[13] = 0.95 * AlsaNor.screenScaleFactorX;
+            cardScales[3] =
+                cardScales[9] =
+                cardScales[12] =
+                cardScales[13] = 0.95 * AlsaNor.screenScaleFactorX;
 
             angles[2] = angles[8] = Angles.LEFT_RIGHT_TOP;
             angles[4] = angles[10] = Angles.TOP_BOTTOM_UPSIDE_HALF;
@@ -357,10 +357,10 @@ namespace AlsaNor
                     // be drawn twice in one frame.
                     for (int i = startPos; playersCalculated <= max * 2; playersCalculated++)
                     {
-                        image = players[i].GetSeat();
-                        // rotations is indexed by PlayerID and used as the sprite scale, while the
+                        seat = players[i].GetSeat();
+                        // cardScales is indexed by PlayerID and used as the sprite scale, while the
                         // lists are indexed by i.
-                        float newScale = (float)rotations[image];
+                        float newScale = (float)cardScales[seat];
 
                         if (players[i].folded)
                         {
@@ -391,19 +391,19 @@ namespace AlsaNor
                                 for (int j = 0; j < cardPiles[i].Count(); j++)
                                 {
                                     Card t = cardPiles[i].GetCard(j);
-                                    t.GetCardProperties(ref rank, ref suite, ref flags);
+                                    t.GetCardProperties(ref rank, ref suit, ref flags);
 
-                                    mouseArea.X = gameDealComponents[i].BufferX;
-                                    mouseArea.Y = gameDealComponents[i].BufferY;
+                                    cardArea.X = gameDealComponents[i].BufferX;
+                                    cardArea.Y = gameDealComponents[i].BufferY;
 
-                                    Convert(image, j, ref mouseArea.X, ref mouseArea.Y, ref angle);
-                                    displayPos.X = mouseArea.X;
-                                    displayPos.Y = mouseArea.Y;
+                                    PlaceCard(seat, j, ref cardArea.X, ref cardArea.Y, ref angle);
+                                    displayPos.X = cardArea.X;
+                                    displayPos.Y = cardArea.Y;
 
                                     // Flag bit 1 or bit 8 draws the card back for every seat
                                     // except AlsaNor.humanSeat. That seat always sees its face, with a
                                     // highlight behind it where needed.
-                                    if (((flags & 1) > 0 || (flags & 8) > 0) && image != AlsaNor.humanSeat)
+                                    if (((flags & 1) > 0 || (flags & 8) > 0) && seat != AlsaNor.humanSeat)
                                     {
                                         // The layer depth (j + 1) * 0.1 puts later cards above
                                         // earlier ones. SpriteBatch depth must stay within 0 to 1,
@@ -412,7 +412,7 @@ namespace AlsaNor
                                     }
                                     else
                                     {
-                                        if (image == AlsaNor.humanSeat)
+                                        if (seat == AlsaNor.humanSeat)
                                         {
                                             // The highlight is 2 pixels larger than the scaled
                                             // card on every side, which is why 4 is added to the
@@ -426,20 +426,20 @@ namespace AlsaNor
                                             {
                                                 // Bit 8 on the local seat takes the red highlight
                                                 // over the PaleGreen one.
-                                                DrawBlocker(j, rect, Color.Red);
+                                                DrawHighlight(j, rect, Color.Red);
                                             }
                                             else if (AlsaNor.highlightUserCards)
                                             {
-                                                DrawBlocker(j, rect, Color.PaleGreen);
+                                                DrawHighlight(j, rect, Color.PaleGreen);
                                             }
                                         }
 
-                                        spriteBatch.Draw(AlsaNor.gameManager.hw[ConvertToString(suite, rank)], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                        spriteBatch.Draw(AlsaNor.gameManager.hw[CardTextureKey(suit, rank)], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                     }
 
                                     // Texture "79" is laid over the card: for other seats on bit
                                     // 4, for seat AlsaNor.humanSeat on bit 8.
-                                    if (((flags & 4) > 0 && image != AlsaNor.humanSeat) || ((flags & 8) > 0 && image == AlsaNor.humanSeat))
+                                    if (((flags & 4) > 0 && seat != AlsaNor.humanSeat) || ((flags & 8) > 0 && seat == AlsaNor.humanSeat))
                                     {
                                         spriteBatch.Draw(AlsaNor.gameManager.hw["79"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 2) * 0.1f);
                                     }
@@ -448,21 +448,21 @@ namespace AlsaNor
                                     {
                                         pos = cardPiles[i].BuffStackCount();
                                         displayPos.X = 210f * AlsaNor.screenScaleFactorX;
-                                        message = displayPos;
-                                        message.X += 13f * AlsaNor.screenScaleFactorX + 4;
-                                        message.Y += 32f * AlsaNor.screenScaleFactorX + 8;
+                                        stackLabelPos = displayPos;
+                                        stackLabelPos.X += 13f * AlsaNor.screenScaleFactorX + 4;
+                                        stackLabelPos.Y += 32f * AlsaNor.screenScaleFactorX + 8;
 
                                         // Draws one card back per card in the pile, each shifted 1
                                         // pixel down and right, so the pile shows as a diagonal
-                                        // stack. The message position moves the same way.
+                                        // stack. The label position moves the same way.
                                         while (pos-- > 0)
                                         {
                                             spriteBatch.Draw(AlsaNor.gameManager.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                             displayPos.X += 1;
-                                            message.X += 1;
+                                            stackLabelPos.X += 1;
                                             displayPos.Y += 1;
-                                            message.Y += 1;
-                                            spriteBatch.DrawString(AlsaNor.gameManager.regularFont, "", message, Color.Orange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
+                                            stackLabelPos.Y += 1;
+                                            spriteBatch.DrawString(AlsaNor.gameManager.regularFont, "", stackLabelPos, Color.Orange, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
                                         }
                                     }
                                 }
@@ -492,20 +492,20 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// The index must be below 7, the length of colors. Each call rewrites that 1x1 texture
+        /// The index must be below 7, the length of highlights. Each call rewrites that 1x1 texture
         /// with the colour given.
         /// </summary>
-        void DrawBlocker(int index, Rectangle r, Color c)
+        void DrawHighlight(int index, Rectangle r, Color c)
         {
-            colors[index].SetData(new[] { c });
-            spriteBatch.Draw(colors[index], r, c);
+            highlights[index].SetData(new[] { c });
+            spriteBatch.Draw(highlights[index], r, c);
         }
 
         /// <summary>
         /// Replaces a component already in the list at its own index, otherwise appends it. In both
         /// cases the pile starts as null and is filled in later.
         /// </summary>
-        internal void AddThingsToGDCMethod(GameDealComponent gdc, Player player)
+        internal void AddHolder(GameDealComponent gdc, Player player)
         {
             int i;
             if((i = gameDealComponents.IndexOf(gdc)) == -1)
@@ -522,48 +522,48 @@ namespace AlsaNor
             }
         }
 
-        internal void GameDealComponentAttacher(Player p, GameDealComponent temp, CardPile c)
+        internal void AttachPile(Player p, GameDealComponent holder, CardPile c)
         {
-            // Lists are indexed by seat here, unlike AddThingsToGDCMethod, which uses each
-            // component's position in its list. Seats below image not in the lists yet are held
-            // by empty entries, so p lands at index image.
-            image = p.GetSeat();
+            // Lists are indexed by seat here, unlike AddHolder, which uses each
+            // component's position in its list. Seats below this one not in the lists yet are
+            // held by empty entries, so p lands at index seat.
+            seat = p.GetSeat();
 
-            if (players.Count <= image)
+            if (players.Count <= seat)
             {
-                while (players.Count < image)
+                while (players.Count < seat)
                 {
                     players.Add(null);
                     gameDealComponents.Add(null);
                     cardPiles.Add(null);
                 }
                 players.Add(p);
-                gameDealComponents.Add(temp);
+                gameDealComponents.Add(holder);
                 cardPiles.Add(c);
             }
             else
             {
-                gameDealComponents[image] = temp;
-                cardPiles[image] = c;
-                players[image] = p;
+                gameDealComponents[seat] = holder;
+                cardPiles[seat] = c;
+                players[seat] = p;
             }
 
             // Setting dealing turns on drawing even when no sound plays.
             dealing = true;
-            if (!focused || AlsaNor.soundsMuted) return;
-            // r.Next(1, 5) returns 1 to 4, so one of "wood1" to "wood4" is played.
-            AudioManager.PlaySound("wood" + r.Next(1, 5));
+            if (!dealSoundsOn || AlsaNor.soundsMuted) return;
+            // random.Next(1, 5) returns 1 to 4, so one of "wood1" to "wood4" is played.
+            AudioManager.PlaySound("wood" + random.Next(1, 5));
         }
 
-        internal void NextGameDealComponents(Player p, ref GameDealComponent temp, ref PlayerPile piles, int x, int maxPlayers)
+        internal void PlaceNextCards(Player p, ref GameDealComponent holder, ref PlayerPile piles, int x, int maxPlayers)
         {
             Rectangle r = new Rectangle();
             Rectangle area = new Rectangle();
             float sizing = 0f;
             int id = p.GetSeat();
 
-            r.X = temp.BufferX;
-            r.Y = temp.BufferY;
+            r.X = holder.BufferX;
+            r.Y = holder.BufferY;
 
             int remaining = maxPlayers;
             int index = remaining - 1;
@@ -573,7 +573,7 @@ namespace AlsaNor
             {
                 area.X = r.Left;
                 area.Y = r.Top;
-                Convert(id, index, ref area.X, ref area.Y, ref sizing);
+                PlaceCard(id, index, ref area.X, ref area.Y, ref sizing);
                 index--;
                 remaining--;
             }
@@ -583,7 +583,7 @@ namespace AlsaNor
         /// Only the pile of the first matching player is cleared. The seat stays in players and
         /// gameDealComponents.
         /// </summary>
-        internal void DetachPile(Player p, GameDealComponent temp, CardPile c)
+        internal void DetachPile(Player p, GameDealComponent holder, CardPile c)
         {
             for (int i = 0; i < players.Count; i++)
             {
@@ -597,34 +597,33 @@ namespace AlsaNor
 
         /// <summary>
         /// Ends a card transfer through the dealer: the dealer's pile is shown again with its
-        /// holder temp.
+        /// holder.
         /// </summary>
-        internal void FinishTransfer(GameDealComponent temp, Player dealer)
+        internal void FinishTransfer(GameDealComponent holder, Player dealer)
         {
-            GameDealComponentAttacher(dealer, temp, dealer.cards);
+            AttachPile(dealer, holder, dealer.cards);
         }
 
-        internal static string ConvertToString(int s, int r)
+        internal static string CardTextureKey(int suit, int rank)
         {
             // The key of a card face in the texture table, e.g. "Ace of Clubs".
-            string Final = String.Format("{1} of {0}", onesPlace[s - 1], tensPlace[r - 1]);
-            return Final;
+            return String.Format("{1} of {0}", suitNames[suit - 1], rankNames[rank - 1]);
         }
 
         /// <summary>
-        /// Reads the deal-sound rule once here. GameDealComponentAttacher plays a sound only when
+        /// Reads the deal-sound rule once here. AttachPile plays a sound only when
         /// this was true and AlsaNor.soundsMuted is false.
         /// </summary>
         internal void ShiftFocus(int Player)
         {
-            focused = AlsaNor.gameManager.IsRuleEnabled(RULES.DEAL_SOUNDS);
+            dealSoundsOn = AlsaNor.gameManager.IsRuleEnabled(RULES.DEAL_SOUNDS);
             startPos = Player;
         }
 
         /// <summary>
         /// Clears all three parallel lists together so their indices stay aligned.
         /// </summary>
-        internal void TransferPiles()
+        internal void ClearLists()
         {
             gameDealComponents.Clear();
             cardPiles.Clear();

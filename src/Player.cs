@@ -196,7 +196,7 @@ namespace AlsaNor
             userComponent = source.userComponent;
             // Redraws the shared card and bet views right away, because the components were set up
             // by the source player.
-            dealComponent.AddThingsToGDCMethod(dealDisplay, source);
+            dealComponent.AddHolder(dealDisplay, source);
             betComponent.SetText(betDisplay);
         }
 
@@ -832,11 +832,11 @@ namespace AlsaNor
         }
 
         internal virtual void DealCards() {
-            dealComponent.NextGameDealComponents(this, ref dealDisplay, ref cards, 1, 2);
+            dealComponent.PlaceNextCards(this, ref dealDisplay, ref cards, 1, 2);
         }
 
         internal virtual void ShowCards() {
-            dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
+            dealComponent.AttachPile(this, dealDisplay, (CardPile)cards);
         }
 
         internal virtual void ShowAction(int action, int amount) {
@@ -919,18 +919,18 @@ namespace AlsaNor
 
         internal virtual void RemoveCard(Card card) {
             cards.AddBack(card);
-            dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
+            dealComponent.AttachPile(this, dealDisplay, (CardPile)cards);
             AlsaNor.unseenCards--;
         }
 
         internal virtual void AddCard(Card card, bool visible) {
             cards.Add(card, visible);
-            dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
+            dealComponent.AttachPile(this, dealDisplay, (CardPile)cards);
         }
 
         internal virtual void AddCard(Card card) {
             cards.Add(card);
-            dealComponent.GameDealComponentAttacher(this, dealDisplay, (CardPile)cards);
+            dealComponent.AttachPile(this, dealDisplay, (CardPile)cards);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace AlsaNor.Tests
         {
             var player = new TexasHoldPlayer("", null, 3);
             AlsaNor.gameManager.io(0);
-            AlsaNor.gameDealComponent.GameDealComponentAttacher(player, AlsaNor.gameDealComponent, player.cards);
+            AlsaNor.gameDealComponent.AttachPile(player, AlsaNor.gameDealComponent, player.cards);
         }
 
         private static bool Playing(params string[] names)
