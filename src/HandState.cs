@@ -12,15 +12,15 @@ namespace AlsaNor
     /// <summary>
     /// Starts false for every new state.
     /// </summary>
-    internal bool iPressedAButton = false;
+    internal bool waitingForInput = false;
 
-    protected PokerManager klPOKERMAN;
+    protected PokerManager pokerManager;
     protected Player player;
     protected int currentCard;
 
     internal HandState( PokerManager pm, Player p  )
     {
-      klPOKERMAN = pm;
+      pokerManager = pm;
       player = p;
       // Card counting starts at 1, not 0.
       currentCard = 1;

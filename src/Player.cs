@@ -1267,7 +1267,7 @@ namespace AlsaNor
         internal virtual int ContinueTurn() {
             int result = 0;
             state = state.AfterPlayerAction(ref result);
-            if (!state.iPressedAButton) {
+            if (!state.waitingForInput) {
                 ShowAction(9, 0);
                 turnDone = true;
                 isTurnActive = false;

@@ -16,7 +16,7 @@ namespace AlsaNor
         {
             raiseCount = 0;
             // The bet standing when this state was created.
-            initialBet = klPOKERMAN.GetCurrentBet();
+            initialBet = pokerManager.GetCurrentBet();
             betRound = round;
         }
 
@@ -46,7 +46,7 @@ namespace AlsaNor
             DecideBet(ref action);
             player.DescribeHand();
             AlsaNor.dialogType = DialogType.PlayerAction;
-            iPressedAButton = true;
+            waitingForInput = true;
             // Nonzero means a bet is owed, so the user is offered call rather than check.
             bool mustCall = (toCall != 0);
             if (mustCall)
@@ -65,15 +65,15 @@ namespace AlsaNor
             if (player.GetSeat() == AlsaNor.humanSeat)
             {
                 if (toCall != 0)
-                    iPressedAButton = (lastBet = GetUserCallResponse(ref action)) < 0;
+                    waitingForInput = (lastBet = GetUserCallResponse(ref action)) < 0;
                 else
-                    iPressedAButton = (lastBet = GetUserCheckResponse(ref action)) < 0;
+                    waitingForInput = (lastBet = GetUserCheckResponse(ref action)) < 0;
             }
-            else if (!iPressedAButton)
+            else if (!waitingForInput)
             {
                 lastBet = DecideBet(ref action);
             }
-            if (iPressedAButton)
+            if (waitingForInput)
                 return this;
             // A raise code whose amount only matches what is owed is treated as a plain call. For
             // example, with 20 owed and lastBet of 20, action 27 becomes 4.
@@ -88,15 +88,15 @@ namespace AlsaNor
             {
                 case 1:
                     {
-                        klPOKERMAN.Fold(player.GetSeat());
-                        // Clearing iPressedAButton keeps the new state from blocking on input that
+                        pokerManager.Fold(player.GetSeat());
+                        // Clearing waitingForInput keeps the new state from blocking on input that
                         // belongs to this one.
-                        TexasHoldFold fold = new TexasHoldFold(ref klPOKERMAN, ref player) { iPressedAButton = false };
+                        TexasHoldFold fold = new TexasHoldFold(ref pokerManager, ref player) { waitingForInput = false };
                         return fold;
                     }
                 case 3:
                     {
-                        klPOKERMAN.Check(player.GetSeat());
+                        pokerManager.Check(player.GetSeat());
                         // A check stays in this state, so the next player is handled by the same
                         // blind-bet logic.
                         return this;
@@ -105,8 +105,8 @@ namespace AlsaNor
                     {
                         // A call or raise moves play into the regular betting state, carrying the
                         // current round count.
-                        klPOKERMAN.Call(player.GetSeat(), lastBet);
-                        TexasHoldBet bet = new TexasHoldBet(ref klPOKERMAN, ref player, betRound) { iPressedAButton = false };
+                        pokerManager.Call(player.GetSeat(), lastBet);
+                        TexasHoldBet bet = new TexasHoldBet(ref pokerManager, ref player, betRound) { waitingForInput = false };
                         return bet;
                     }
                 case 2:
@@ -115,8 +115,8 @@ namespace AlsaNor
                 case 27:
                 case 28:
                     {
-                        klPOKERMAN.Raise(player.GetSeat(), lastBet);
-                        TexasHoldBet bet = new TexasHoldBet(ref klPOKERMAN, ref player, betRound) { iPressedAButton = false };
+                        pokerManager.Raise(player.GetSeat(), lastBet);
+                        TexasHoldBet bet = new TexasHoldBet(ref pokerManager, ref player, betRound) { waitingForInput = false };
                         return bet;
                     }
                 default:
@@ -140,7 +140,7 @@ namespace AlsaNor
             }
             // With nothing owed, a player who cannot afford the minimum bet checks instead of
             // opening.
-            if (klPOKERMAN.GetSmallBet() > player.GetChips())
+            if (pokerManager.GetSmallBet() > player.GetChips())
             {
                 player.SetAction(3, 0);
                 action = 3;
@@ -158,9 +158,9 @@ namespace AlsaNor
         internal virtual int DecideOpening(ref int action)
         {
             int seat = player.GetSeat();
-            int smallRaise = klPOKERMAN.GetSmallRaise(seat, betRound);
-            int mediumRaise = klPOKERMAN.GetDoubleRaise(seat, betRound);
-            int largeRaise = klPOKERMAN.GetBigRaise(seat, betRound);
+            int smallRaise = pokerManager.GetSmallRaise(seat, betRound);
+            int mediumRaise = pokerManager.GetDoubleRaise(seat, betRound);
+            int largeRaise = pokerManager.GetBigRaise(seat, betRound);
             int strength = 0;
             int rankCount = 0;
             int amount = 0;
@@ -272,8 +272,8 @@ namespace AlsaNor
         internal virtual int DecideFacingBet(ref int action)
         {
             int seat = player.GetSeat();
-            int smallRaise = klPOKERMAN.GetSmallRaise(seat, betRound);
-            int largeRaise = klPOKERMAN.GetBigRaise(seat, betRound);
+            int smallRaise = pokerManager.GetSmallRaise(seat, betRound);
+            int largeRaise = pokerManager.GetBigRaise(seat, betRound);
             int strength = 0;
             int rankCount = 0;
             int amount = 0;
@@ -412,7 +412,7 @@ namespace AlsaNor
         internal override HandState Continue()
         {
             // The open-cards state continues with the same round count.
-            TexasHoldOpen th = new TexasHoldOpen(ref klPOKERMAN, ref player, betRound);
+            TexasHoldOpen th = new TexasHoldOpen(ref pokerManager, ref player, betRound);
             return th;
         }
     }

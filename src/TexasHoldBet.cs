@@ -12,7 +12,7 @@ namespace AlsaNor
         internal TexasHoldBet(ref PokerManager po, ref Player pp, int num_turns) : base(po, pp)
         {
             this.raiseCount = 0;
-            this.maxRaises = klPOKERMAN.GetTableLimit();
+            this.maxRaises = pokerManager.GetTableLimit();
             this.numTurns = num_turns;
         }
 
@@ -24,7 +24,7 @@ namespace AlsaNor
         internal override void AfterPause(ref int ld)
         {
             // Only the player equal to AlsaNor.humanSeat chooses a bet here; any other player returns
-            // without changing the dialog or iPressedAButton.
+            // without changing the dialog or waitingForInput.
             if (player.GetSeat() != AlsaNor.humanSeat)
             {
                 return;
@@ -49,9 +49,9 @@ namespace AlsaNor
                 AlsaNor.dialogType = DialogType.PLAYER_RESPONSE_NO_RAISE;
             }
 
-            // Setting iPressedAButton makes the next handling of this state return itself until the bet has
+            // Setting waitingForInput makes the next handling of this state return itself until the bet has
             // been resolved.
-            iPressedAButton = true;
+            waitingForInput = true;
             ShowCallDialog(numTurns);
         }
 
@@ -64,18 +64,18 @@ namespace AlsaNor
             if (seat == AlsaNor.humanSeat)
             {
                 // When the acting player is AlsaNor.humanSeat the amount comes from that player's input;
-                // a negative result leaves iPressedAButton set and the state returns itself so it waits for
+                // a negative result leaves waitingForInput set and the state returns itself so it waits for
                 // input again.
-                iPressedAButton = (lastBet = GetUserCallResponse(ref ld)) < 0;
+                waitingForInput = (lastBet = GetUserCallResponse(ref ld)) < 0;
             }
-            else if (!iPressedAButton)
+            else if (!waitingForInput)
             {
                 lastBet = ChooseBet(ref ld);
             }
 
-            // While iPressedAButton is set nothing is applied to the pot and the same state is returned, so a
+            // While waitingForInput is set nothing is applied to the pot and the same state is returned, so a
             // pending bet is never counted twice.
-            if (iPressedAButton)
+            if (waitingForInput)
             {
                 return this;
             }
@@ -94,7 +94,7 @@ namespace AlsaNor
             switch (ld)
             {
                 case 4:
-                    klPOKERMAN.Call(seat, lastBet);
+                    pokerManager.Call(seat, lastBet);
                     t = this;
                     break;
                 case 5:
@@ -104,14 +104,14 @@ namespace AlsaNor
                     // Only raise codes 5, 26, 27 and 28 increase raiseCount, which every raise
                     // branch compares against maxRaises.
                     raiseCount++;
-                    klPOKERMAN.Raise(seat, lastBet);
+                    pokerManager.Raise(seat, lastBet);
                     t = this;
                     break;
                 case 1:
-                    klPOKERMAN.Fold(seat);
-                    // A fold ends this betting round, so a fold state replaces this one with iPressedAButton
+                    pokerManager.Fold(seat);
+                    // A fold ends this betting round, so a fold state replaces this one with waitingForInput
                     // cleared.
-                    t = new TexasHoldFold(ref klPOKERMAN, ref player) { iPressedAButton = false };
+                    t = new TexasHoldFold(ref pokerManager, ref player) { waitingForInput = false };
                     break;
                 default:
                     t = this;
@@ -191,9 +191,9 @@ namespace AlsaNor
         internal virtual int BetPreFlop(ref int ld)
         {
             int seat = player.GetSeat();
-            int small_raise = klPOKERMAN.GetSmallRaise(seat, numTurns);
-            int mid_raise = klPOKERMAN.GetDoubleRaise(seat, numTurns);
-            int big_raise = klPOKERMAN.GetBigRaise(seat, numTurns);
+            int small_raise = pokerManager.GetSmallRaise(seat, numTurns);
+            int mid_raise = pokerManager.GetDoubleRaise(seat, numTurns);
+            int big_raise = pokerManager.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
             int seq_len = 0;
             int bet = 0;
@@ -317,9 +317,9 @@ namespace AlsaNor
             int seat = player.GetSeat();
             // Only the middle raise size is used on these streets; the small and big size lookups
             // are still made but their results are discarded.
-            klPOKERMAN.GetSmallRaise(seat, numTurns);
-            int mid_raise = klPOKERMAN.GetDoubleRaise(seat, numTurns);
-            klPOKERMAN.GetBigRaise(seat, numTurns);
+            pokerManager.GetSmallRaise(seat, numTurns);
+            int mid_raise = pokerManager.GetDoubleRaise(seat, numTurns);
+            pokerManager.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
             int seq_len = 0;
             int bet = 0;
@@ -409,9 +409,9 @@ namespace AlsaNor
         internal virtual int BetRiver(ref int ld)
         {
             int seat = player.GetSeat();
-            int small_raise = klPOKERMAN.GetSmallRaise(seat, numTurns);
-            int mid_raise = klPOKERMAN.GetDoubleRaise(seat, numTurns);
-            int big_raise = klPOKERMAN.GetBigRaise(seat, numTurns);
+            int small_raise = pokerManager.GetSmallRaise(seat, numTurns);
+            int mid_raise = pokerManager.GetDoubleRaise(seat, numTurns);
+            int big_raise = pokerManager.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
             int seq_len = 0;
             int bet = 0;
@@ -664,9 +664,9 @@ namespace AlsaNor
             // round opens the next one with the same numTurns.
             if (street == 7 || (AlsaNor.CurrentGame == Games.SevenCardStud && numTurns == 8))
             {
-                return new TexasHoldShowDown(ref klPOKERMAN, ref player);
+                return new TexasHoldShowDown(ref pokerManager, ref player);
             }
-            return new TexasHoldOpen(ref klPOKERMAN, ref player, numTurns);
+            return new TexasHoldOpen(ref pokerManager, ref player, numTurns);
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace AlsaNor
                     if ((player.GetStage() == 1 && AlsaNor.PlayerCount - 1 > 2)
                         || (player.GetStage() == 0 && AlsaNor.PlayerCount - 1 == 2))
                     {
-                        xTexasBlindBet = new TexasBlindBet(ref klPOKERMAN, ref player, HandCount);
+                        xTexasBlindBet = new TexasBlindBet(ref pokerManager, ref player, HandCount);
                         // AfterDeal runs after the next state is built and before it is returned.
                         // This happens on every transition.
                         AfterDeal();
@@ -49,14 +49,14 @@ namespace AlsaNor
                     }
                     else
                     {
-                        xTexasHoldBet = new TexasHoldBet(ref klPOKERMAN, ref player, HandCount);
+                        xTexasHoldBet = new TexasHoldBet(ref pokerManager, ref player, HandCount);
                         AfterDeal();
                         Result = xTexasHoldBet;
                     }
                 }
                 else
                 {
-                    xTexasHoldOpen = new TexasHoldOpen(ref klPOKERMAN, ref player, HandCount);
+                    xTexasHoldOpen = new TexasHoldOpen(ref pokerManager, ref player, HandCount);
                     AfterDeal();
                     Result = xTexasHoldOpen;
                 }

@@ -31,7 +31,7 @@ namespace AlsaNor
             {
                 DecideAction(ref action);
                 player.DescribeHand();
-                iPressedAButton = true;
+                waitingForInput = true;
                 ShowCheckDialog(round);
             }
         }
@@ -46,12 +46,12 @@ namespace AlsaNor
         {
             if (player.GetSeat() == AlsaNor.humanSeat)
             {
-                // A negative result keeps iPressedAButton set, so the method returns this state and waits
+                // A negative result keeps waitingForInput set, so the method returns this state and waits
                 // instead of switching.
                 playerDecision = GetUserCheckResponse(ref action);
-                iPressedAButton = playerDecision < 0;
+                waitingForInput = playerDecision < 0;
             }
-            else if (iPressedAButton == false)
+            else if (waitingForInput == false)
             {
                 playerDecision = DecideAction(ref action);
                 // Sets player.flagged when action 3 comes with a zero decision and RU_DOUBLE_BONUS is off,
@@ -63,8 +63,8 @@ namespace AlsaNor
                 }
             }
 
-            // While iPressedAButton is true the state never changes, whatever the action code.
-            if (iPressedAButton == true)
+            // While waitingForInput is true the state never changes, whatever the action code.
+            if (waitingForInput == true)
             {
                 return this;
             }
@@ -74,22 +74,22 @@ namespace AlsaNor
             switch (action)
             {
                 case 1:
-                    klPOKERMAN.Fold(player.GetSeat());
-                    return new TexasHoldFold(ref klPOKERMAN, ref player)
+                    pokerManager.Fold(player.GetSeat());
+                    return new TexasHoldFold(ref pokerManager, ref player)
                     {
-                        iPressedAButton = false
+                        waitingForInput = false
                     };
                 case 2:
                 case 26:
                 case 27:
                 case 28:
-                    klPOKERMAN.Bet(player.GetSeat(), playerDecision);
-                    return new TexasHoldBet(ref klPOKERMAN, ref player, round)
+                    pokerManager.Bet(player.GetSeat(), playerDecision);
+                    return new TexasHoldBet(ref pokerManager, ref player, round)
                     {
-                        iPressedAButton = false
+                        waitingForInput = false
                     };
                 case 3:
-                    klPOKERMAN.Check(player.GetSeat());
+                    pokerManager.Check(player.GetSeat());
                     return this;
                 default:
                     return this;
@@ -106,7 +106,7 @@ namespace AlsaNor
 
         internal override HandState Bet(int action, int amount)
         {
-            return new TexasHoldBet(ref klPOKERMAN, ref player, round);
+            return new TexasHoldBet(ref pokerManager, ref player, round);
         }
 
         /// <summary>
@@ -117,9 +117,9 @@ namespace AlsaNor
         {
             int street = 0;
 
-            // When klPOKERMAN.GetSmallBet() exceeds player.GetChips(), no hand is rated. The result
+            // When pokerManager.GetSmallBet() exceeds player.GetChips(), no hand is rated. The result
             // is action 3 with a zero stake.
-            if (klPOKERMAN.GetSmallBet() > player.GetChips())
+            if (pokerManager.GetSmallBet() > player.GetChips())
             {
                 player.SetAction(3, 0);
                 action = 3;
@@ -187,9 +187,9 @@ namespace AlsaNor
         internal virtual int PreFlopAction(ref int action)
         {
             int seat = player.GetSeat();
-            int smallBet = klPOKERMAN.GetSmallRaise(seat, round);
-            int mediumBet = klPOKERMAN.GetDoubleRaise(seat, round);
-            int largeBet = klPOKERMAN.GetBigRaise(seat, round);
+            int smallBet = pokerManager.GetSmallRaise(seat, round);
+            int mediumBet = pokerManager.GetDoubleRaise(seat, round);
+            int largeBet = pokerManager.GetBigRaise(seat, round);
             int handRank = 0;
             int handInfo = 0;
             int amount = 0;
@@ -341,9 +341,9 @@ namespace AlsaNor
         internal virtual int FlopAction(ref int action)
         {
             int seat = player.GetSeat();
-            int smallBet = klPOKERMAN.GetSmallRaise(seat, round);
-            int mediumBet = klPOKERMAN.GetDoubleRaise(seat, round);
-            int largeBet = klPOKERMAN.GetBigRaise(seat, round);
+            int smallBet = pokerManager.GetSmallRaise(seat, round);
+            int mediumBet = pokerManager.GetDoubleRaise(seat, round);
+            int largeBet = pokerManager.GetBigRaise(seat, round);
             int handRank = 0;
             int handInfo = 0;
             int amount = 0;
@@ -411,9 +411,9 @@ namespace AlsaNor
         internal virtual int TurnAction(ref int action)
         {
             int seat = player.GetSeat();
-            int smallBet = klPOKERMAN.GetSmallRaise(seat, round);
-            int mediumBet = klPOKERMAN.GetDoubleRaise(seat, round);
-            int largeBet = klPOKERMAN.GetBigRaise(seat, round);
+            int smallBet = pokerManager.GetSmallRaise(seat, round);
+            int mediumBet = pokerManager.GetDoubleRaise(seat, round);
+            int largeBet = pokerManager.GetBigRaise(seat, round);
             int handRank = 0;
             int handInfo = 0;
             int amount = 0;
@@ -478,9 +478,9 @@ namespace AlsaNor
         internal virtual int RiverAction(ref int action)
         {
             int seat = player.GetSeat();
-            int smallBet = klPOKERMAN.GetSmallRaise(seat, round);
-            int mediumBet = klPOKERMAN.GetDoubleRaise(seat, round);
-            int largeBet = klPOKERMAN.GetBigRaise(seat, round);
+            int smallBet = pokerManager.GetSmallRaise(seat, round);
+            int mediumBet = pokerManager.GetDoubleRaise(seat, round);
+            int largeBet = pokerManager.GetBigRaise(seat, round);
             int handRank = 0;
             int handInfo = 0;
             int amount = 0;

@@ -23,7 +23,7 @@ namespace AlsaNor
             TexasHoldDeal xTexasHoldDeal;
             HandState Result;
             // When a round ends, play always goes back into dealing through a new TexasHoldDeal.
-            xTexasHoldDeal = new TexasHoldDeal(ref klPOKERMAN, ref player);
+            xTexasHoldDeal = new TexasHoldDeal(ref pokerManager, ref player);
             Result = xTexasHoldDeal;
             return Result;
         }
@@ -33,14 +33,14 @@ namespace AlsaNor
             // Setting xCallStop to zero and marking the state paused keeps the same state object
             // in place.
             xCallStop = 0;
-            iPressedAButton = true;
+            waitingForInput = true;
         }
 
         internal override HandState AfterPlayerAction(ref int xInterval)
         {
             HandState Result;
             // A player action clears the pause and returns this same state with a zero interval.
-            iPressedAButton = false;
+            waitingForInput = false;
             xInterval = 0;
             Result = this;
             return Result;
