@@ -28,21 +28,21 @@ namespace AlsaNor
     
     internal abstract HandState AfterEndRound();
     /// <summary>
-    /// presscode is passed by ref so a state can change the code seen by later handling.
+    /// action is passed by ref so a state can change the code seen by later handling.
     /// </summary>
-    internal abstract void AfterPause( ref int presscode );
-    internal abstract HandState AfterPlayerAction(ref int presscode);
-    internal abstract HandState Bet(int pnum, int betamount);
+    internal abstract void BeginTurn(ref int action);
+    internal abstract HandState AfterPlayerAction(ref int action);
+    internal abstract HandState Bet(int seat, int amount);
     
     internal abstract HandState Continue();
-    internal abstract HandState Fold(int pnum, int betamount);
-    internal abstract HandState ShowHelp(int pnum);
-    internal abstract HandState Call(int pnum, int betamount);
-    internal abstract HandState Raise(int pnum, int betamount);
-    internal abstract HandState Check(int pnum, int betamount);
-    internal abstract HandState Rebuy(int pnum);
-    internal abstract HandState BetAdd(int pnum, int betamount);
-    internal abstract HandState Reveal( int pnum, int betamount );
+    internal abstract HandState Fold(int seat, int amount);
+    internal abstract HandState Check(int seat);
+    internal abstract HandState Call(int seat, int amount);
+    internal abstract HandState Raise(int seat, int amount);
+    internal abstract HandState CardDealt(int rank, int suit);
+    internal abstract HandState Fold(int seat);
+    internal abstract HandState BetAdd(int seat, int amount);
+    internal abstract HandState Reveal( int seat, int amount );
     
     /// <summary>
     /// Does nothing unless a subclass overrides it.
@@ -51,57 +51,53 @@ namespace AlsaNor
     { }
 
     /// <summary>
-    /// The User and Player methods below hand the call straight to the player; subclasses may
+    /// The dialog methods below hand the call straight to the player; subclasses may
     /// override any of them.
     /// </summary>
-    internal virtual void ShowCheckDialog( int ogCost )
+    internal virtual void ShowCheckDialog( int round )
     {
-      player.UpdateBetRange( ogCost );
+      player.UpdateBetRange(round);
     }
 
-    internal virtual int GetUserCheckResponse(ref int presscode )
+    internal virtual int GetUserCheckResponse(ref int action )
     {
-      // Returns the player's value unchanged; presscode may be rewritten by the player.
-      int result = player.ReadBet( ref presscode);
-      return result;
+      // Returns the player's value unchanged; action may be rewritten by the player.
+      return player.ReadBet(ref action);
     }
 
-    internal virtual void UserGetPlayerCash()
+    internal virtual void ShowCheckDialog()
     {
       player.UpdateBetRange();
     }
 
-    internal virtual int UserGetPlayerData(ref int presscode)
+    internal virtual int GetUserCurrentBetResponse(ref int action)
     {
-      int result = player.ReadCurrentBet(ref presscode);
-      return result;
+      return player.ReadCurrentBet(ref action);
     }
 
-    internal virtual void UserCoerceHelpText(int presscode)
+    internal virtual void ShowRaiseDialog(int round)
     {
-      player.UpdateRaiseRange(presscode);
+      player.UpdateRaiseRange(round);
     }
 
-    internal virtual int UserGetHelpText(ref int presscode)
+    internal virtual int GetUserRaiseResponse(ref int action)
     {
-      int result = player.ReadRaise(ref presscode);
-      return result;
+      return player.ReadRaise(ref action);
     }
 
-    internal virtual void PlayerUserLeavesTable()
+    internal virtual void ShowRaiseDialog()
     {
       player.UpdateRaiseRange();
     }
 
-    internal virtual int GetUserCallResponse(ref int presscode)
+    internal virtual int GetUserCallResponse(ref int action)
     {
-      int result = player.ReadCall( ref presscode);
-      return result; 
+      return player.ReadCall(ref action);
     }
 
-    internal virtual void ShowCallDialog(int presscode)
+    internal virtual void ShowCallDialog(int round)
     {
-      player.UpdateCallRange(presscode);
+      player.UpdateCallRange(round);
     }
 
   }

@@ -963,7 +963,7 @@ namespace AlsaNor
                 }
                 break;
             }
-            state = state.Check(rank, suit);
+            state = state.CardDealt(rank, suit);
             switch (AlsaNor.CurrentGame) {
             case Games.TexasHoldem:
             case (Games)10:
@@ -1059,7 +1059,7 @@ namespace AlsaNor
             }
             // Game 35 does not feed hole cards into the state object.
             if (AlsaNor.CurrentGame != (Games)35) {
-                state = state.Check(rank, suit);
+                state = state.CardDealt(rank, suit);
             }
             switch (AlsaNor.CurrentGame) {
             case (Games)6:
@@ -1261,7 +1261,7 @@ namespace AlsaNor
             isTurnActive = true;
             turnDone = false;
             ShowAction(9, 0);
-            state.AfterPause(ref result);
+            state.BeginTurn(ref result);
         }
 
         internal virtual int ContinueTurn() {
@@ -1322,7 +1322,7 @@ namespace AlsaNor
 
         internal virtual void OnCheck(int seatIndex) {
             if (seatIndex != seat) {
-                state = state.ShowHelp(seatIndex);
+                state = state.Check(seatIndex);
             }
         }
 
@@ -1350,7 +1350,7 @@ namespace AlsaNor
         /// </summary>
         internal virtual void OnFold(int seatIndex) {
             if (seatIndex != seat) {
-                state = state.Rebuy(seatIndex);
+                state = state.Fold(seatIndex);
                 return;
             }
             folded = true;

@@ -26,17 +26,16 @@ namespace AlsaNor
             base.AfterDeal();
         }
 
-        internal override HandState Check(int tick, int total)
+        internal override HandState CardDealt(int rank, int suit)
         {
-            HandState ret = this;
-            // Each Check call advances the round counter, so the raise sizes asked of the manager
-            // depend on how many updates have passed.
+            // Each dealt card advances the round counter, so the raise sizes asked of the manager
+            // depend on how many cards have been dealt.
             betRound++;
-            return ret;
+            return this;
         }
 
 
-        internal override void AfterPause(ref int action)
+        internal override void BeginTurn(ref int action)
         {
             int toCall = player.GetAmountToCall();
             // Only the human seat gets a dialog. Computer seats decide later in AfterPlayerAction.

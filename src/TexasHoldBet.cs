@@ -21,7 +21,7 @@ namespace AlsaNor
             base.AfterDeal();
         }
 
-        internal override void AfterPause(ref int ld)
+        internal override void BeginTurn(ref int ld)
         {
             // Only the player equal to AlsaNor.humanSeat chooses a bet here; any other player returns
             // without changing the dialog or waitingForInput.

@@ -16,17 +16,17 @@ namespace AlsaNor
             base.AfterDeal();
         }
 
-        internal override HandState Check(int worldX, int worldY)
+        internal override HandState CardDealt(int rank, int suit)
         {
             HandState Result;
             TexasBlindBet xTexasBlindBet;
             TexasHoldBet xTexasHoldBet;
             TexasHoldOpen xTexasHoldOpen;
-            // Each check adds one to the count. The state only moves on once the count reaches the
+            // Each dealt card adds one to the count. The state only moves on once the count reaches the
             // number needed for the current game: 2 for Texas Hold'em, 3 for 5-card draw, and 4 for
             // Omaha, whose four hole cards are all dealt before its betting starts, and the stud games.
             HandCount++;
-            // In any other game the count never reaches a threshold, so Check keeps returning
+            // In any other game the count never reaches a threshold, so CardDealt keeps returning
             // this.
             if ((HandCount >= 2 && AlsaNor.CurrentGame == Games.TexasHoldem)
                 || (HandCount >= 3 && AlsaNor.CurrentGame == Games.FiveCardDraw)

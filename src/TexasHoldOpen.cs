@@ -23,7 +23,7 @@ namespace AlsaNor
             return;
         }
 
-        internal override void AfterPause(ref int action)
+        internal override void BeginTurn(ref int action)
         {
             bool isCurrent = (player.GetSeat() == AlsaNor.humanSeat);
 
@@ -96,7 +96,7 @@ namespace AlsaNor
             }
         }
 
-        internal override HandState Check(int action, int amount)
+        internal override HandState CardDealt(int rank, int suit)
         {
             // Only the round counter moves on. The state object is reused, so DecideAction sees
             // the next street on the next call.

@@ -20,64 +20,58 @@ namespace AlsaNor
 
         internal override HandState AfterEndRound()
         {
-            TexasHoldDeal xTexasHoldDeal;
-            HandState Result;
             // When a round ends, play always goes back into dealing through a new TexasHoldDeal.
-            xTexasHoldDeal = new TexasHoldDeal(ref pokerManager, ref player);
-            Result = xTexasHoldDeal;
-            return Result;
+            return new TexasHoldDeal(ref pokerManager, ref player);
         }
 
-        internal override void AfterPause(ref int xCallStop)
+        internal override void BeginTurn(ref int action)
         {
-            // Setting xCallStop to zero and marking the state paused keeps the same state object
+            // Setting action to zero and marking the state as waiting keeps the same state object
             // in place.
-            xCallStop = 0;
+            action = 0;
             waitingForInput = true;
         }
 
-        internal override HandState AfterPlayerAction(ref int xInterval)
+        internal override HandState AfterPlayerAction(ref int action)
         {
-            HandState Result;
-            // A player action clears the pause and returns this same state with a zero interval.
+            // A player action clears the wait and returns this same state with a zero action.
             waitingForInput = false;
-            xInterval = 0;
-            Result = this;
-            return Result;
+            action = 0;
+            return this;
         }
 
         /// <summary>
         /// In this base state the input handlers do nothing and return this, so the hand stays
         /// where it is until a subclass overrides them.
         /// </summary>
-        internal override HandState Bet(int worldX, int worldY)
+        internal override HandState Bet(int seat, int amount)
         { return this; }
 
-        internal override HandState BetAdd(int worldX, int worldY)
+        internal override HandState BetAdd(int seat, int amount)
         { return this; }
 
-        internal override HandState Call(int worldX, int worldY)
+        internal override HandState Call(int seat, int amount)
         { return this; }
 
-        internal override HandState Check(int worldX, int worldY)
+        internal override HandState CardDealt(int rank, int suit)
         { return this; }
 
         internal override HandState Continue()
         { return this; }
 
-        internal override HandState Fold(int worldX, int worldY)
+        internal override HandState Fold(int seat, int amount)
         { return this; }
 
-        internal override HandState Raise(int worldX, int worldY)
+        internal override HandState Raise(int seat, int amount)
         { return this; }
 
-        internal override HandState Rebuy(int worldX)
+        internal override HandState Fold(int seat)
         { return this; }
 
-        internal override HandState Reveal(int worldX, int worldY)
+        internal override HandState Reveal(int seat, int amount)
         { return this; }
 
-        internal override HandState ShowHelp(int worldX)
+        internal override HandState Check(int seat)
         { return this; }
 
     }

@@ -188,10 +188,10 @@ namespace AlsaNor.Tests
             PokerManager poker = AlsaNor.gameManager.Poker;
             Player player = poker.GetPlayers()[4];
             AlsaNor.gameManager.SetOptions(RULES.BurnCards, false);
-            Assert.IsType<TexasHoldBet>(new TexasHoldDeal(ref poker, ref player).Check(2, 1).Check(3, 2));
+            Assert.IsType<TexasHoldBet>(new TexasHoldDeal(ref poker, ref player).CardDealt(2, 1).CardDealt(3, 2));
             AlsaNor.gameManager.SetOptions(RULES.BurnCards, true);
             AlsaNor.gameManager.SetOptions(RULES.Blinds, false);
-            Assert.IsType<TexasHoldOpen>(new TexasHoldDeal(ref poker, ref player).Check(2, 1).Check(3, 2));
+            Assert.IsType<TexasHoldOpen>(new TexasHoldDeal(ref poker, ref player).CardDealt(2, 1).CardDealt(3, 2));
         }
 
         /// <summary>Without blinds each seat in the hand (1 to 5) antes 5 before the deal.</summary>
