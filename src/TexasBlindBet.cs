@@ -281,11 +281,11 @@ namespace AlsaNor
             HandValue hand = player.GetBestHand(ref rankInfo, ref strength, ref rankCount);
             double winChance = hand.WinProbability(player.GetStage());
             player.SetWinChance(winChance);
-            double oddsFactor = AlsaNor.gameManager.Poker.GetPot();
+            double pot = AlsaNor.gameManager.Poker.GetPot();
             // Integer toCall divided by a double gives a double threshold. For example, with 20 to
-            // call and an odds factor of 100 the threshold is 0.2, so a 0.25 win chance counts as
+            // call and a pot of 100 the threshold is 0.2, so a 0.25 win chance counts as
             // good odds.
-            bool goodOdds = winChance > toCall / oddsFactor;
+            bool goodOdds = winChance > toCall / pot;
 
             if (strength <= 83)
             {

@@ -9,11 +9,11 @@ namespace AlsaNor
         protected int maxRaises;
         protected int numTurns;
 
-        internal TexasHoldBet(ref PokerManager po, ref Player pp, int num_turns) : base(po, pp)
+        internal TexasHoldBet(ref PokerManager manager, ref Player currentPlayer, int turns) : base(manager, currentPlayer)
         {
             this.raiseCount = 0;
             this.maxRaises = pokerManager.GetTableLimit();
-            this.numTurns = num_turns;
+            this.numTurns = turns;
         }
 
         internal override void AfterDeal()
@@ -21,7 +21,7 @@ namespace AlsaNor
             base.AfterDeal();
         }
 
-        internal override void BeginTurn(ref int ld)
+        internal override void BeginTurn(ref int action)
         {
             // Only the player equal to AlsaNor.humanSeat chooses a bet here; any other player returns
             // without changing the dialog or waitingForInput.
@@ -30,7 +30,7 @@ namespace AlsaNor
                 return;
             }
 
-            ChooseBet(ref ld);
+            ChooseBet(ref action);
             player.DescribeHand();
 
             // If the amount to call exceeds what the player has, the dialog offers only the fold
@@ -55,7 +55,7 @@ namespace AlsaNor
             ShowCallDialog(numTurns);
         }
 
-        internal override HandState AfterPlayerAction(ref int ld)
+        internal override HandState AfterPlayerAction(ref int action)
         {
             HandState t;
             int to_call = player.GetAmountToCall();
@@ -66,11 +66,11 @@ namespace AlsaNor
                 // When the acting player is AlsaNor.humanSeat the amount comes from that player's input;
                 // a negative result leaves waitingForInput set and the state returns itself so it waits for
                 // input again.
-                waitingForInput = (lastBet = GetUserCallResponse(ref ld)) < 0;
+                waitingForInput = (lastBet = GetUserCallResponse(ref action)) < 0;
             }
             else if (!waitingForInput)
             {
-                lastBet = ChooseBet(ref ld);
+                lastBet = ChooseBet(ref action);
             }
 
             // While waitingForInput is set nothing is applied to the pot and the same state is returned, so a
@@ -81,17 +81,17 @@ namespace AlsaNor
             }
 
             // a raise of nothing is just a call
-            if ((ld == 5 || ld == 26 || ld == 27 || ld == 28) && (lastBet == to_call || player.flagged))
+            if ((action == 5 || action == 26 || action == 27 || action == 28) && (lastBet == to_call || player.flagged))
             {
                 // Any raise code whose amount equals to_call is rewritten to 4 so it is applied as
                 // a call and does not use up one of the maxRaises raises; player.flagged forces the same
                 // conversion of a raise once, to a call of the amount owed, and is then cleared.
-                ld = 4;
+                action = 4;
                 lastBet = to_call;
                 player.flagged = false;
             }
 
-            switch (ld)
+            switch (action)
             {
                 case 4:
                     pokerManager.Call(seat, lastBet);
@@ -120,7 +120,7 @@ namespace AlsaNor
             return t;
         }
 
-        internal virtual int ChooseBet(ref int ld)
+        internal virtual int ChooseBet(ref int action)
         {
             int bet = 0;
             int street = 0;
@@ -130,7 +130,7 @@ namespace AlsaNor
             if (player.GetAmountToCall() > player.GetChips())
             {
                 player.SetAction(1, 0);
-                ld = 1;
+                action = 1;
                 return 0;
             }
 
@@ -152,18 +152,18 @@ namespace AlsaNor
                     street = numTurns - 1;
                     break;
                 // Seven card stud picks a table directly from numTurns; any value outside 4 to 8
-                // bets 0 without setting ld.
+                // bets 0 without setting action.
                 case Games.SevenCardStud:
                     switch (numTurns)
                     {
                         case 4:
                         case 5:
-                            return BetPreFlop(ref ld);
+                            return BetPreFlop(ref action);
                         case 6:
                         case 7:
-                            return BetFlopTurn(ref ld);
+                            return BetFlopTurn(ref action);
                         case 8:
-                            return BetRiver(ref ld);
+                            return BetRiver(ref action);
                         default:
                             return 0;
                     }
@@ -172,14 +172,14 @@ namespace AlsaNor
             switch (street)
             {
                 case 2:
-                    bet = BetPreFlop(ref ld);
+                    bet = BetPreFlop(ref action);
                     break;
                 case 5:
                 case 6:
-                    bet = BetFlopTurn(ref ld);
+                    bet = BetFlopTurn(ref action);
                     break;
                 case 7:
-                    bet = BetRiver(ref ld);
+                    bet = BetRiver(ref action);
                     break;
                 default:
                     bet = 0;
@@ -188,7 +188,7 @@ namespace AlsaNor
             return bet;
         }
 
-        internal virtual int BetPreFlop(ref int ld)
+        internal virtual int BetPreFlop(ref int action)
         {
             int seat = player.GetSeat();
             int small_raise = pokerManager.GetSmallRaise(seat, numTurns);
@@ -202,12 +202,12 @@ namespace AlsaNor
             HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
             double win_chance = handV.WinProbability(player.GetStage());
             player.SetWinChance(win_chance);
-            double rnd = AlsaNor.gameManager.Poker.GetPot();
-            // The random factor scales the threshold: with to_call 20 and rnd 0.5 a raise needs
-            // win_chance above 40, and with to_call 0 any positive win_chance counts as
-            // aggressive. The division is in double, so an rnd of 0 gives infinity or NaN instead
+            double pot = AlsaNor.gameManager.Poker.GetPot();
+            // The pot scales the threshold: with to_call 20 and a pot of 40 a raise needs
+            // win_chance above 0.5, and with to_call 0 any positive win_chance counts as
+            // aggressive. The division is in double, so a pot of 0 gives infinity or NaN instead
             // of throwing.
-            bool aggressive = win_chance > to_call / rnd;
+            bool aggressive = win_chance > to_call / pot;
 
             // The hand_strength tests run in order and the first match wins, so each later band
             // covers only values above the earlier ones.
@@ -220,29 +220,29 @@ namespace AlsaNor
                     bet = big_raise + to_call;
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[28], big_raise.ToString());
                     player.SetAction(5, big_raise);
-                    ld = 28;
+                    action = 28;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 27);
+                return CallWithNote(ref action, to_call, 27);
             }
 
-            // This band is checked before the strength bands at 85 and 87, so a hand where bwd
+            // This band is checked before the strength bands at 85 and 87, so a hand where HasRank
             // reports both 14 and 13 takes it whatever its strength above 83.
             if (handV.HasRank(14) != 0u && handV.HasRank(13) != 0u)
             {
                 if (player.GetSeat() == 1)
                 {
-                    return Call(ref ld, to_call);
+                    return Call(ref action, to_call);
                 }
                 if (raiseCount < maxRaises && aggressive)
                 {
                     bet = small_raise + to_call;
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[3], small_raise.ToString());
                     player.SetAction(5, small_raise);
-                    ld = 26;
+                    action = 26;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 4);
+                return CallWithNote(ref action, to_call, 4);
             }
 
             if (hand_strength <= 85)
@@ -252,10 +252,10 @@ namespace AlsaNor
                     bet = mid_raise + to_call;
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[7], mid_raise.ToString());
                     player.SetAction(5, bet - to_call);
-                    ld = 27;
+                    action = 27;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 8);
+                return CallWithNote(ref action, to_call, 8);
             }
 
             if (handV.RankAt(2) > 9)
@@ -265,10 +265,10 @@ namespace AlsaNor
                     bet = mid_raise + to_call;
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[10], mid_raise.ToString());
                     player.SetAction(5, bet - to_call);
-                    ld = 27;
+                    action = 27;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 11);
+                return CallWithNote(ref action, to_call, 11);
             }
 
             if (hand_strength <= 87)
@@ -278,33 +278,33 @@ namespace AlsaNor
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[14], small_raise.ToString());
                     if (player.GetSeat() == 5)
                     {
-                        return Call(ref ld, to_call);
+                        return Call(ref action, to_call);
                     }
                     bet = small_raise + to_call;
                     player.SetAction(5, small_raise);
-                    ld = 26;
+                    action = 26;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 15);
+                return CallWithNote(ref action, to_call, 15);
             }
 
             // A weak hand still calls when player.GetPlayStyle() is non-zero instead of folding.
             if (player.GetPlayStyle() != 0)
             {
-                return Call(ref ld, to_call);
+                return Call(ref action, to_call);
             }
 
             AlsaNor.adviceText = AlsaNorStrategy.Hints[30];
             if (player.GetSeat() == 5)
             {
-                bet = Call(ref ld, to_call);
+                bet = Call(ref action, to_call);
             }
             else
             {
                 // bet is still 0 here, so the fold is recorded with an amount of 0 and the method
                 // returns 0.
                 player.SetAction(1, bet);
-                ld = 1;
+                action = 1;
             }
             // player.flagged is cleared on both the fold and the call path so it cannot force the next
             // decision into a call.
@@ -312,7 +312,7 @@ namespace AlsaNor
             return bet;
         }
 
-        internal virtual int BetFlopTurn(ref int ld)
+        internal virtual int BetFlopTurn(ref int action)
         {
             int seat = player.GetSeat();
             // Only the middle raise size is used on these streets; the small and big size lookups
@@ -325,11 +325,11 @@ namespace AlsaNor
             int bet = 0;
             RANK_INFO ri = new RANK_INFO();
             int to_call = player.GetAmountToCall();
-            double rnd = AlsaNor.gameManager.Poker.GetPot();
+            double pot = AlsaNor.gameManager.Poker.GetPot();
             HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
             double win_chance = handV.WinProbability(player.GetStage());
             player.SetWinChance(win_chance);
-            bool aggressive = win_chance > to_call / rnd;
+            bool aggressive = win_chance > to_call / pot;
 
             // The 68 to 79 band is tested before the 84 bound, so it takes priority over the lower
             // band that would also match.
@@ -337,17 +337,17 @@ namespace AlsaNor
             {
                 if (player.GetSeat() == 1)
                 {
-                    return Call(ref ld, to_call);
+                    return Call(ref action, to_call);
                 }
                 if (raiseCount < maxRaises && aggressive)
                 {
                     bet = mid_raise + to_call;
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[22], mid_raise.ToString());
                     player.SetAction(5, bet - to_call);
-                    ld = 27;
+                    action = 27;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 23);
+                return CallWithNote(ref action, to_call, 23);
             }
 
             if (hand_strength <= 84)
@@ -356,10 +356,10 @@ namespace AlsaNor
                 {
                     bet = mid_raise + to_call;
                     player.SetAction(5, mid_raise);
-                    ld = 27;
+                    action = 27;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 18);
+                return CallWithNote(ref action, to_call, 18);
             }
 
             if (ri.flushDraw > 3)
@@ -369,10 +369,10 @@ namespace AlsaNor
                     bet = mid_raise + to_call;
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[31], mid_raise.ToString());
                     player.SetAction(5, bet - to_call);
-                    ld = 27;
+                    action = 27;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 32);
+                return CallWithNote(ref action, to_call, 32);
             }
 
             if (ri.openStraightDraw > 3)
@@ -382,31 +382,31 @@ namespace AlsaNor
                     AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[33], mid_raise.ToString());
                     if (player.GetSeat() == 5)
                     {
-                        return Call(ref ld, to_call);
+                        return Call(ref action, to_call);
                     }
                     bet = mid_raise + to_call;
                     player.SetAction(5, bet - to_call);
-                    ld = 27;
+                    action = 27;
                     return bet;
                 }
-                return CallWithNote(ref ld, to_call, 34);
+                return CallWithNote(ref action, to_call, 34);
             }
 
             AlsaNor.adviceText = AlsaNorStrategy.Hints[35];
             if (player.GetSeat() == 5)
             {
-                bet = Call(ref ld, to_call);
+                bet = Call(ref action, to_call);
             }
             else
             {
                 player.SetAction(1, bet);
-                ld = 1;
+                action = 1;
             }
             player.flagged = false;
             return bet;
         }
 
-        internal virtual int BetRiver(ref int ld)
+        internal virtual int BetRiver(ref int action)
         {
             int seat = player.GetSeat();
             int small_raise = pokerManager.GetSmallRaise(seat, numTurns);
@@ -420,11 +420,11 @@ namespace AlsaNor
             {
                 RANK_INFO ri = new RANK_INFO();
                 int to_call = player.GetAmountToCall();
-                double rnd = AlsaNor.gameManager.Poker.GetPot();
+                double pot = AlsaNor.gameManager.Poker.GetPot();
                 HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
                 double win_chance = handV.WinProbability(player.GetStage());
                 player.SetWinChance(win_chance);
-                bool aggressive = win_chance > to_call / rnd;
+                bool aggressive = win_chance > to_call / pot;
                 // The hand is evaluated a second time; the branches below use the strength and ri
                 // from this second call.
                 handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
@@ -438,7 +438,7 @@ namespace AlsaNor
                         bet = big_raise + to_call;
                         AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[48], big_raise.ToString());
                         player.SetAction(5, big_raise);
-                        ld = 28;
+                        action = 28;
                     }
                     else
                     {
@@ -451,20 +451,20 @@ namespace AlsaNor
                             {
                                 bet = small_raise + to_call;
                                 player.SetAction(5, small_raise);
-                                ld = 26;
+                                action = 26;
                             }
                             else
                             {
                                 AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[49], to_call.ToString());
                                 player.SetAction(4, bet);
-                                ld = 4;
+                                action = 4;
                             }
                         }
                         else
                         {
                             AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[0], to_call.ToString());
                             player.SetAction(4, bet);
-                            ld = 4;
+                            action = 4;
                         }
                     }
                 }
@@ -475,7 +475,7 @@ namespace AlsaNor
                         bet = big_raise + to_call;
                         AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[37], big_raise.ToString());
                         player.SetAction(5, big_raise);
-                        ld = 28;
+                        action = 28;
                     }
                     else
                     {
@@ -486,19 +486,19 @@ namespace AlsaNor
                             {
                                 bet = small_raise + to_call;
                                 player.SetAction(5, small_raise);
-                                ld = 26;
+                                action = 26;
                             }
                             else
                             {
                                 AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[38], bet.ToString());
                                 player.SetAction(4, bet);
-                                ld = 4;
+                                action = 4;
                             }
                         }
                         else
                         {
                             player.SetAction(4, bet);
-                            ld = 4;
+                            action = 4;
                             AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[0], bet.ToString());
                         }
                     }
@@ -510,11 +510,11 @@ namespace AlsaNor
                         bet = mid_raise + to_call;
                         AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[40], mid_raise.ToString());
                         player.SetAction(5, bet - to_call);
-                        ld = 27;
+                        action = 27;
                     }
                     else
                     {
-                        bet = CallWithNote(ref ld, to_call, 41);
+                        bet = CallWithNote(ref action, to_call, 41);
                     }
                 }
                 else if (hand_strength >= 45 && hand_strength <= 49)
@@ -524,71 +524,71 @@ namespace AlsaNor
                         bet = mid_raise + to_call;
                         AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[43], mid_raise.ToString());
                         player.SetAction(5, bet - to_call);
-                        ld = 27;
+                        action = 27;
                     }
                     else
                     {
-                        bet = CallWithNote(ref ld, to_call, 44);
+                        bet = CallWithNote(ref action, to_call, 44);
                     }
                 }
                 else if (hand_strength >= 68 && hand_strength < 72)
                 {
                     if (player.GetSeat() == 5)
                     {
-                        bet = Call(ref ld, to_call);
+                        bet = Call(ref action, to_call);
                     }
                     else if (raiseCount < maxRaises && aggressive)
                     {
                         AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[20], mid_raise.ToString());
                         bet = mid_raise + to_call;
                         player.SetAction(5, bet - to_call);
-                        ld = 27;
+                        action = 27;
                     }
                     else
                     {
-                        bet = CallWithNote(ref ld, to_call, 21);
+                        bet = CallWithNote(ref action, to_call, 21);
                     }
                 }
                 else if (hand_strength >= 55 && hand_strength < 68)
                 {
                     if (player.GetSeat() == 5)
                     {
-                        bet = Call(ref ld, to_call);
+                        bet = Call(ref action, to_call);
                     }
                     else if (player.GetSeat() == 4)
                     {
                         bet = small_raise + to_call;
                         player.SetAction(5, small_raise);
-                        ld = 26;
+                        action = 26;
                     }
                     else if (raiseCount < maxRaises && aggressive)
                     {
                         bet = mid_raise + to_call;
                         AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[46], bet.ToString());
                         player.SetAction(5, bet - to_call);
-                        ld = 27;
+                        action = 27;
                     }
                     else
                     {
-                        bet = CallWithNote(ref ld, to_call, 47);
+                        bet = CallWithNote(ref action, to_call, 47);
                     }
                 }
                 else if (hand_strength >= 50 && hand_strength <= 54)
                 {
                     if (player.GetSeat() == 5 || player.GetSeat() == 1)
                     {
-                        bet = Call(ref ld, to_call);
+                        bet = Call(ref action, to_call);
                     }
                     else if (raiseCount < maxRaises)
                     {
                         AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[52], small_raise.ToString());
                         bet = small_raise + to_call;
                         player.SetAction(5, small_raise);
-                        ld = 26;
+                        action = 26;
                     }
                     else
                     {
-                        bet = CallWithNote(ref ld, to_call, 53);
+                        bet = CallWithNote(ref action, to_call, 53);
                     }
                 }
                 else
@@ -597,13 +597,13 @@ namespace AlsaNor
                     // 5; every other case folds with a bet of 0.
                     if (hand_strength < 101 && player.GetSeat() == 5)
                     {
-                        bet = Call(ref ld, to_call);
+                        bet = Call(ref action, to_call);
                     }
                     else
                     {
                         AlsaNor.adviceText = AlsaNorStrategy.Hints[54];
                         player.SetAction(1, bet);
-                        ld = 1;
+                        action = 1;
                     }
                 }
             }
@@ -616,16 +616,16 @@ namespace AlsaNor
             return bet;
         }
 
-        private int Call(ref int ld, int to_call)
+        private int Call(ref int action, int to_call)
         {
-            // Records code 4 with the call amount, sets ld to 4 and returns the amount, so callers
+            // Records code 4 with the call amount, sets action to 4 and returns the amount, so callers
             // get the call as their bet.
             player.SetAction(4, to_call);
-            ld = 4;
+            action = 4;
             return to_call;
         }
 
-        private int CallWithNote(ref int ld, int to_call, int note)
+        private int CallWithNote(ref int action, int to_call, int note)
         {
             // Once the raise cap is reached the shared note at index 0 replaces the branch note,
             // and the amount shown is the call amount.
@@ -637,7 +637,7 @@ namespace AlsaNor
             {
                 AlsaNor.adviceText = string.Concat(AlsaNorStrategy.Hints[0], to_call.ToString());
             }
-            return Call(ref ld, to_call);
+            return Call(ref action, to_call);
         }
 
         internal override HandState Continue()
