@@ -12,9 +12,8 @@ namespace AlsaNor
         /// </summary>
         private EVRanks EvRank()
         {
-            // a and b hold card numbers, c and d hold suits. The suit values are only compared
-            // with each other.
-            int a = 0, b = 0, c = 0, d = 0;
+            // The suit values are only compared with each other.
+            int firstRank = 0, secondRank = 0, firstSuit = 0, secondSuit = 0;
             bool pocketPair = false;
             // EV0 is the fallback result. It is returned for any hand that is not exactly two
             // cards and for any number pair the table does not list.
@@ -25,67 +24,67 @@ namespace AlsaNor
             if (cardsPlaced != 2)
                 return evrank;
 
-            a = firstCard.GetRank();
-            c = firstCard.GetSuit();
-            b = secondCard.GetRank();
-            d = secondCard.GetSuit();
+            firstRank = firstCard.GetRank();
+            firstSuit = firstCard.GetSuit();
+            secondRank = secondCard.GetRank();
+            secondSuit = secondCard.GetSuit();
 
-            // Pairs are handled first because the table below has no case where a equals b. Suits
-            // are ignored for a pair.
-            pocketPair = a == b;
-            // The pair rank is the integer 14 - a, cast straight to EVRanks. For example, a = 14
-            // gives 0 and a = 2 gives 12; an ace stored as 1 also gives 0. This depends on the
-            // numeric values of the EVRanks members, not on their names.
+            // Pairs are handled first because the table below has no case where the two ranks are
+            // equal. Suits are ignored for a pair.
+            pocketPair = firstRank == secondRank;
+            // The pair rank is the integer 14 - firstRank, cast straight to EVRanks. For example,
+            // firstRank = 14 gives 0 and firstRank = 2 gives 12; an ace stored as 1 also gives 0.
+            // This depends on the numeric values of the EVRanks members, not on their names.
             if (pocketPair)
-                return (EVRanks)(a == 1 ? 0 : 13 - (a - 1));
+                return (EVRanks)(firstRank == 1 ? 0 : 13 - (firstRank - 1));
 
             // The outer switch is on the first card's number and the inner switch is on the second
             // card's. Each inner case picks a suited or offsuit rank. The suited name is always
             // one above the offsuit name, for example EV36 against EV35.
-            switch (a)
+            switch (firstRank)
             {
                 // For a deuce, the ranks fall as the other card falls. 2-A gives EV36/EV35 and 2-3
                 // gives EV168/EV167, the largest names in the table.
                 case 2:
-                    switch (b)
+                    switch (secondRank)
                     {
                         // An ace as the second card is matched as either 14 or 1, so both
                         // encodings reach the same rank.
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV36 : EVRanks.EV35;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV36 : EVRanks.EV35;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV58 : EVRanks.EV57;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV58 : EVRanks.EV57;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV78 : EVRanks.EV77;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV78 : EVRanks.EV77;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV96 : EVRanks.EV95;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV96 : EVRanks.EV95;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV112 : EVRanks.EV111;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV112 : EVRanks.EV111;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV126 : EVRanks.EV125;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV126 : EVRanks.EV125;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV138 : EVRanks.EV137;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV138 : EVRanks.EV137;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV148 : EVRanks.EV147;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV148 : EVRanks.EV147;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV156 : EVRanks.EV155;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV156 : EVRanks.EV155;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV162 : EVRanks.EV161;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV162 : EVRanks.EV161;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV166 : EVRanks.EV165;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV166 : EVRanks.EV165;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV168 : EVRanks.EV167;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV168 : EVRanks.EV167;
                             break;
                     }
                     break;
@@ -93,464 +92,464 @@ namespace AlsaNor
                 // EV168/EV167, the same as 2-3 above. A change to one entry must be made in both
                 // places.
                 case 3:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV34 : EVRanks.EV33;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV34 : EVRanks.EV33;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV56 : EVRanks.EV55;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV56 : EVRanks.EV55;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV76 : EVRanks.EV75;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV76 : EVRanks.EV75;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV94 : EVRanks.EV93;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV94 : EVRanks.EV93;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV110 : EVRanks.EV109;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV110 : EVRanks.EV109;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV124 : EVRanks.EV123;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV124 : EVRanks.EV123;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV136 : EVRanks.EV135;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV136 : EVRanks.EV135;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV146 : EVRanks.EV145;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV146 : EVRanks.EV145;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV154 : EVRanks.EV153;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV154 : EVRanks.EV153;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV160 : EVRanks.EV159;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV160 : EVRanks.EV159;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV164 : EVRanks.EV163;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV164 : EVRanks.EV163;
                             break;
                         // This is the mirror of case 2 -> case 3 in the deuce block.
                         case 2:
-                            evrank = c == d ? EVRanks.EV168 : EVRanks.EV167;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV168 : EVRanks.EV167;
                             break;
                     }
                     break;
                 // Each row is missing the case equal to its own number, because pairs have already
                 // returned.
                 case 4:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV32 : EVRanks.EV31;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV32 : EVRanks.EV31;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV54 : EVRanks.EV53;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV54 : EVRanks.EV53;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV74 : EVRanks.EV73;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV74 : EVRanks.EV73;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV92 : EVRanks.EV91;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV92 : EVRanks.EV91;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV108 : EVRanks.EV107;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV108 : EVRanks.EV107;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV122 : EVRanks.EV121;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV122 : EVRanks.EV121;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV134 : EVRanks.EV133;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV134 : EVRanks.EV133;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV144 : EVRanks.EV143;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV144 : EVRanks.EV143;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV152 : EVRanks.EV151;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV152 : EVRanks.EV151;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV158 : EVRanks.EV157;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV158 : EVRanks.EV157;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV164 : EVRanks.EV163;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV164 : EVRanks.EV163;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV166 : EVRanks.EV165;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV166 : EVRanks.EV165;
                             break;
                     }
                     break;
                 case 5:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV30 : EVRanks.EV29;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV30 : EVRanks.EV29;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV52 : EVRanks.EV51;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV52 : EVRanks.EV51;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV72 : EVRanks.EV71;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV72 : EVRanks.EV71;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV90 : EVRanks.EV89;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV90 : EVRanks.EV89;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV106 : EVRanks.EV105;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV106 : EVRanks.EV105;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV120 : EVRanks.EV119;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV120 : EVRanks.EV119;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV132 : EVRanks.EV131;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV132 : EVRanks.EV131;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV142 : EVRanks.EV141;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV142 : EVRanks.EV141;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV150 : EVRanks.EV149;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV150 : EVRanks.EV149;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV158 : EVRanks.EV157;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV158 : EVRanks.EV157;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV160 : EVRanks.EV159;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV160 : EVRanks.EV159;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV162 : EVRanks.EV161;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV162 : EVRanks.EV161;
                             break;
                     }
                     break;
                 // In the middle rows, the entries below the row's own number climb again. For
                 // example, 6-5 gives EV150/EV149, and 6-2 gives EV156/EV155, the same as 2-6.
                 case 6:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV28 : EVRanks.EV27;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV28 : EVRanks.EV27;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV50 : EVRanks.EV49;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV50 : EVRanks.EV49;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV70 : EVRanks.EV69;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV70 : EVRanks.EV69;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV88 : EVRanks.EV87;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV88 : EVRanks.EV87;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV104 : EVRanks.EV103;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV104 : EVRanks.EV103;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV118 : EVRanks.EV117;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV118 : EVRanks.EV117;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV130 : EVRanks.EV129;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV130 : EVRanks.EV129;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV140 : EVRanks.EV139;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV140 : EVRanks.EV139;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV150 : EVRanks.EV149;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV150 : EVRanks.EV149;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV152 : EVRanks.EV151;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV152 : EVRanks.EV151;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV154 : EVRanks.EV153;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV154 : EVRanks.EV153;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV156 : EVRanks.EV155;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV156 : EVRanks.EV155;
                             break;
                     }
                     break;
                 case 7:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV26 : EVRanks.EV25;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV26 : EVRanks.EV25;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV48 : EVRanks.EV47;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV48 : EVRanks.EV47;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV68 : EVRanks.EV67;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV68 : EVRanks.EV67;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV86 : EVRanks.EV85;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV86 : EVRanks.EV85;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV102 : EVRanks.EV101;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV102 : EVRanks.EV101;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV116 : EVRanks.EV115;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV116 : EVRanks.EV115;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV128 : EVRanks.EV127;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV128 : EVRanks.EV127;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV140 : EVRanks.EV139;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV140 : EVRanks.EV139;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV142 : EVRanks.EV141;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV142 : EVRanks.EV141;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV144 : EVRanks.EV143;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV144 : EVRanks.EV143;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV146 : EVRanks.EV145;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV146 : EVRanks.EV145;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV148 : EVRanks.EV147;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV148 : EVRanks.EV147;
                             break;
                     }
                     break;
                 case 8:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV24 : EVRanks.EV23;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV24 : EVRanks.EV23;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV46 : EVRanks.EV45;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV46 : EVRanks.EV45;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV66 : EVRanks.EV65;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV66 : EVRanks.EV65;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV84 : EVRanks.EV83;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV84 : EVRanks.EV83;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV100 : EVRanks.EV99;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV100 : EVRanks.EV99;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV114 : EVRanks.EV113;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV114 : EVRanks.EV113;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV128 : EVRanks.EV127;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV128 : EVRanks.EV127;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV130 : EVRanks.EV129;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV130 : EVRanks.EV129;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV132 : EVRanks.EV131;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV132 : EVRanks.EV131;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV134 : EVRanks.EV133;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV134 : EVRanks.EV133;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV136 : EVRanks.EV135;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV136 : EVRanks.EV135;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV138 : EVRanks.EV137;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV138 : EVRanks.EV137;
                             break;
                     }
                     break;
                 case 9:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV22 : EVRanks.EV21;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV22 : EVRanks.EV21;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV44 : EVRanks.EV43;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV44 : EVRanks.EV43;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV64 : EVRanks.EV63;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV64 : EVRanks.EV63;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV82 : EVRanks.EV81;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV82 : EVRanks.EV81;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV98 : EVRanks.EV97;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV98 : EVRanks.EV97;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV114 : EVRanks.EV113;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV114 : EVRanks.EV113;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV116 : EVRanks.EV115;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV116 : EVRanks.EV115;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV118 : EVRanks.EV117;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV118 : EVRanks.EV117;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV120 : EVRanks.EV119;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV120 : EVRanks.EV119;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV122 : EVRanks.EV121;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV122 : EVRanks.EV121;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV124 : EVRanks.EV123;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV124 : EVRanks.EV123;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV126 : EVRanks.EV125;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV126 : EVRanks.EV125;
                             break;
                     }
                     break;
                 // From here the rows hold higher cards. 10-A gives EV20/EV19 and 10-2 gives
                 // EV112/EV111.
                 case 10:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV20 : EVRanks.EV19;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV20 : EVRanks.EV19;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV42 : EVRanks.EV41;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV42 : EVRanks.EV41;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV62 : EVRanks.EV61;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV62 : EVRanks.EV61;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV80 : EVRanks.EV79;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV80 : EVRanks.EV79;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV98 : EVRanks.EV97;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV98 : EVRanks.EV97;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV100 : EVRanks.EV99;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV100 : EVRanks.EV99;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV102 : EVRanks.EV101;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV102 : EVRanks.EV101;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV104 : EVRanks.EV103;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV104 : EVRanks.EV103;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV106 : EVRanks.EV105;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV106 : EVRanks.EV105;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV108 : EVRanks.EV107;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV108 : EVRanks.EV107;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV110 : EVRanks.EV109;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV110 : EVRanks.EV109;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV112 : EVRanks.EV111;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV112 : EVRanks.EV111;
                             break;
                     }
                     break;
                 case 11:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV18 : EVRanks.EV17;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV18 : EVRanks.EV17;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV40 : EVRanks.EV39;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV40 : EVRanks.EV39;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV60 : EVRanks.EV59;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV60 : EVRanks.EV59;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV80 : EVRanks.EV79;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV80 : EVRanks.EV79;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV82 : EVRanks.EV81;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV82 : EVRanks.EV81;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV84 : EVRanks.EV83;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV84 : EVRanks.EV83;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV86 : EVRanks.EV85;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV86 : EVRanks.EV85;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV88 : EVRanks.EV87;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV88 : EVRanks.EV87;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV90 : EVRanks.EV89;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV90 : EVRanks.EV89;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV92 : EVRanks.EV91;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV92 : EVRanks.EV91;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV94 : EVRanks.EV93;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV94 : EVRanks.EV93;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV96 : EVRanks.EV95;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV96 : EVRanks.EV95;
                             break;
                     }
                     break;
                 // For a queen, 12-A gives EV16/EV15, and 12-K gives EV38/EV37, the same as the
                 // king row's 13-Q.
                 case 12:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV16 : EVRanks.EV15;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV16 : EVRanks.EV15;
                             break;
                         case 13:
-                            evrank = c == d ? EVRanks.EV38 : EVRanks.EV37;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV38 : EVRanks.EV37;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV60 : EVRanks.EV59;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV60 : EVRanks.EV59;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV62 : EVRanks.EV61;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV62 : EVRanks.EV61;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV64 : EVRanks.EV63;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV64 : EVRanks.EV63;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV66 : EVRanks.EV65;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV66 : EVRanks.EV65;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV68 : EVRanks.EV67;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV68 : EVRanks.EV67;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV70 : EVRanks.EV69;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV70 : EVRanks.EV69;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV72 : EVRanks.EV71;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV72 : EVRanks.EV71;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV74 : EVRanks.EV73;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV74 : EVRanks.EV73;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV76 : EVRanks.EV75;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV76 : EVRanks.EV75;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV78 : EVRanks.EV77;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV78 : EVRanks.EV77;
                             break;
                     }
                     break;
                 // For a king, 13-A gives EV14/EV13, which are the smallest names used for unpaired
                 // hands.
                 case 13:
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 14: case 1:
-                            evrank = c == d ? EVRanks.EV14 : EVRanks.EV13;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV14 : EVRanks.EV13;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV38 : EVRanks.EV37;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV38 : EVRanks.EV37;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV40 : EVRanks.EV39;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV40 : EVRanks.EV39;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV42 : EVRanks.EV41;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV42 : EVRanks.EV41;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV44 : EVRanks.EV43;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV44 : EVRanks.EV43;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV46 : EVRanks.EV45;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV46 : EVRanks.EV45;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV48 : EVRanks.EV47;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV48 : EVRanks.EV47;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV50 : EVRanks.EV49;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV50 : EVRanks.EV49;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV52 : EVRanks.EV51;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV52 : EVRanks.EV51;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV54 : EVRanks.EV53;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV54 : EVRanks.EV53;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV56 : EVRanks.EV55;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV56 : EVRanks.EV55;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV58 : EVRanks.EV57;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV58 : EVRanks.EV57;
                             break;
                     }
                     break;
@@ -560,43 +559,43 @@ namespace AlsaNor
                 case 14:
                     // These entries mirror the "case 14: case 1" line in every row above. For
                     // example, A-2 gives EV36/EV35, the same as 2-A.
-                    switch (b)
+                    switch (secondRank)
                     {
                         case 13:
-                            evrank = c == d ? EVRanks.EV14 : EVRanks.EV13;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV14 : EVRanks.EV13;
                             break;
                         case 12:
-                            evrank = c == d ? EVRanks.EV16 : EVRanks.EV15;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV16 : EVRanks.EV15;
                             break;
                         case 11:
-                            evrank = c == d ? EVRanks.EV18 : EVRanks.EV17;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV18 : EVRanks.EV17;
                             break;
                         case 10:
-                            evrank = c == d ? EVRanks.EV20 : EVRanks.EV19;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV20 : EVRanks.EV19;
                             break;
                         case 9:
-                            evrank = c == d ? EVRanks.EV22 : EVRanks.EV21;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV22 : EVRanks.EV21;
                             break;
                         case 8:
-                            evrank = c == d ? EVRanks.EV24 : EVRanks.EV23;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV24 : EVRanks.EV23;
                             break;
                         case 7:
-                            evrank = c == d ? EVRanks.EV26 : EVRanks.EV25;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV26 : EVRanks.EV25;
                             break;
                         case 6:
-                            evrank = c == d ? EVRanks.EV28 : EVRanks.EV27;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV28 : EVRanks.EV27;
                             break;
                         case 5:
-                            evrank = c == d ? EVRanks.EV30 : EVRanks.EV29;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV30 : EVRanks.EV29;
                             break;
                         case 4:
-                            evrank = c == d ? EVRanks.EV32 : EVRanks.EV31;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV32 : EVRanks.EV31;
                             break;
                         case 3:
-                            evrank = c == d ? EVRanks.EV34 : EVRanks.EV33;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV34 : EVRanks.EV33;
                             break;
                         case 2:
-                            evrank = c == d ? EVRanks.EV36 : EVRanks.EV35;
+                            evrank = firstSuit == secondSuit ? EVRanks.EV36 : EVRanks.EV35;
                             break;
                     }
                     break;
