@@ -36,7 +36,7 @@ namespace AlsaNor
             cards.Add(c);
         }
 
-        internal virtual void Add(Card c, bool startup)
+        internal virtual void Add(Card c, bool isSort)
         {
             if ( cards.Count >= maxCards )
             {
@@ -46,7 +46,7 @@ namespace AlsaNor
             cards.Add(c);
             if ( cards.Count > 1 )
             {
-                if ( startup == true )
+                if ( isSort == true )
                 {
                     cards.Sort(CompareNum);
                 }
