@@ -17,25 +17,25 @@ namespace AlsaNor
 
 		#region Initiate Variable
 
-		int alpha;
+		int captionFrame;
 
 		int lastSoundPlayer;
 
 		internal static int mindOfPosition = 13;
-		int oldPlayer;
+		int actingSeat;
 
 		int player;
-		int playerToShow;
-		int ycoorHuman;
+		int textX;
+		int textY;
 		string sayWhat;
-		List<Vector2> textPosList;
-		List<string> textToSay;
-		List<string> textmanual;
-		List<int> textTypes;
+		List<Vector2> captionPositions;
+		List<string> quotes;
+		List<string> captions;
+		List<int> actionCodes;
 		Vector2 textVector;
-		Random textrand;
-		SpriteBatch textshow;
-		bool textsayed;
+		Random voiceRandom;
+		SpriteBatch spriteBatch;
+		bool captionShowing;
 		bool voicesOn;
 		int selectedPlayer;
 
@@ -43,22 +43,22 @@ namespace AlsaNor
 
 		#region Advanced Getter Setter Methods
 
-		internal int XcoorHuman
+		internal int TextX
 		{
-			get { return playerToShow; }
-			set { playerToShow = value; }
+			get { return textX; }
+			set { textX = value; }
 		}
 
-		internal int YcoorHuman
+		internal int TextY
 		{
-			get { return ycoorHuman; }
-			set { ycoorHuman = value; }
+			get { return textY; }
+			set { textY = value; }
 		}
 
 		internal void SetCoors(int x, int y)
 		{
-			playerToShow = x;
-			ycoorHuman = y;
+			textX = x;
+			textY = y;
 
 		}
 
@@ -67,11 +67,11 @@ namespace AlsaNor
 		internal GameBetComponent(Game game) : base(game)
 		{
 			this.game = game;
-			textPosList = new List<Vector2>();
-			textToSay = new List<string>();
-			textmanual = new List<string>();
-			textTypes = new List<int>();
-			textshow = (SpriteBatch)game.Services.GetService(typeof(SpriteBatch));
+			captionPositions = new List<Vector2>();
+			quotes = new List<string>();
+			captions = new List<string>();
+			actionCodes = new List<int>();
+			spriteBatch = (SpriteBatch)game.Services.GetService(typeof(SpriteBatch));
 		}
 
 		#region Dispose
@@ -86,58 +86,57 @@ namespace AlsaNor
 		#region Important methods
 
 		/// <summary>
-		/// Empties all per-seat lists. SetText must rebuild one entry per seat before a caption or
+		/// Empties all per-seat lists. AddHolder must rebuild one entry per seat before a caption or
 		/// Draw indexes them again.
 		/// </summary>
-		internal void DrawResume()
+		internal void ClearTexts()
 		{
-			textPosList.Clear();
-			textmanual.Clear();
-			textToSay.Clear();
-			textTypes.Clear();
-			textsayed = false;
+			captionPositions.Clear();
+			captions.Clear();
+			quotes.Clear();
+			actionCodes.Clear();
+			captionShowing = false;
 		}
 
 		/// <summary>
 		/// Stores the quote for the parent's seat. A null quote keeps the previous one, and the
-		/// seat index must already exist in textToSay.
+		/// seat index must already exist in quotes.
 		/// </summary>
-		internal void ClassSetup(Player parent, GameBetComponent game, string say)
+		internal void SetQuote(Player parent, GameBetComponent holder, string say)
 		{
 			if (say == null) return;
-			textToSay[parent.GetSeat()] = say;
+			quotes[parent.GetSeat()] = say;
 		}
 
 		public override void Draw(GameTime gameTime)
 		{
 			if (!AlsaNor.isGameRunning || AlsaNor.isPauseScreenActive) return;
-			if (AlsaNor.isPauseScreenActive) return;
 			try
 			{
-				// Captions draw while textsayed is set, or while alpha is still inside the fade
+				// Captions draw while captionShowing is set, or while captionFrame is still inside the fade
 				// window. The window is textDuration/4 in fast mode and textDuration*2 otherwise.
 				// For example, textDuration 100 gives a window of 25 or 200 frames.
-				if (textsayed || (alpha > 0 && alpha < (AlsaNor.fastMode ? AlsaNor.textDuration >> 2 : AlsaNor.textDuration << 1)))
+				if (captionShowing || (captionFrame > 0 && captionFrame < (AlsaNor.fastMode ? AlsaNor.textDuration >> 2 : AlsaNor.textDuration << 1)))
 				{
-					if (textPosList[player].Y > 0f)
+					if (captionPositions[player].Y > 0f)
 					{
-						// alpha counts drawn frames and is incremented after the compare, so a
+						// captionFrame counts drawn frames and is incremented after the compare, so a
 						// caption lives textDuration*2 frames. Once it passes that, the else
-						// branch clears alpha and textsayed.
-						if (alpha++ < AlsaNor.textDuration << 1)
+						// branch clears captionFrame and captionShowing.
+						if (captionFrame++ < AlsaNor.textDuration << 1)
 						{
-							textVector.X = textPosList[player].X;
-							textVector.Y = textPosList[player].Y;
-							textshow.DrawString(AlsaNor.gameManager.regularFont, textmanual[player], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
+							textVector.X = captionPositions[player].X;
+							textVector.Y = captionPositions[player].Y;
+							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, captions[player], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
 							// Each string is drawn twice: first black at a slightly larger scale,
 							// then yellow one pixel higher. The result is an outlined caption.
 							textVector.Y--;
-							textshow.DrawString(AlsaNor.gameManager.regularFont, textmanual[player], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
-							if (AlsaNor.CurrentGameMode == GameModes.ignition && AlsaNor.showQuotes && textToSay[player].Length > 0)
+							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, captions[player], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
+							if (AlsaNor.CurrentGameMode == GameModes.ignition && AlsaNor.showQuotes && quotes[player].Length > 0)
 							{
 								textVector.X++;
 								textVector.Y = textVector.Y + 18f * AlsaNor.screenScaleFactorY + 2f;
-								Vector2 offset = AlsaNor.gameManager.regularFont.MeasureString(textToSay[player]);
+								Vector2 offset = AlsaNor.gameManager.regularFont.MeasureString(quotes[player]);
 								// Keeps the quote's right edge 10 pixels inside the viewport by
 								// shifting it left by the overflow. For example, X 700 with a
 								// width of 150 on an 800-wide screen moves to X 640.
@@ -146,23 +145,23 @@ namespace AlsaNor
 									textVector.X -= textVector.X + offset.X - (game.GraphicsDevice.Viewport.Width - 10);
 								}
 
-								textshow.DrawString(AlsaNor.gameManager.regularFont, "\"" + textToSay[player] + "\"", textVector, Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
+								spriteBatch.DrawString(AlsaNor.gameManager.regularFont, "\"" + quotes[player] + "\"", textVector, Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
 								textVector.Y--;
 
-								textshow.DrawString(AlsaNor.gameManager.regularFont, "\"" + textToSay[player] + "\"", textVector, Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
+								spriteBatch.DrawString(AlsaNor.gameManager.regularFont, "\"" + quotes[player] + "\"", textVector, Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
 							}
-							// Voice plays only on the first frame of a caption (alpha == 1 after
+							// Voice plays only on the first frame of a caption (captionFrame == 1 after
 							// the increment). It is skipped when the same seat spoke last, in
 							// DoubleBoard, in fast mode, or when the media player is stopped.
-							if (alpha == 1 && voicesOn && AlsaNor.CurrentGame != Games.DoubleBoard && !AlsaNor.fastMode && MediaPlayer.State != MediaState.Stopped && lastSoundPlayer != player)
+							if (captionFrame == 1 && voicesOn && AlsaNor.CurrentGame != Games.DoubleBoard && !AlsaNor.fastMode && MediaPlayer.State != MediaState.Stopped && lastSoundPlayer != player)
 							{
 								// Seeded from the current millisecond, so two captions within the
 								// same millisecond pick the same clip.
-								textrand = new Random(DateTime.Now.Millisecond);
+								voiceRandom = new Random(DateTime.Now.Millisecond);
 								switch (player)
 								{
 									case 4:
-										switch (textTypes[player])
+										switch (actionCodes[player])
 										{
 											case 20:
 												AudioManager.PlaySecondarySound(Sounds.f3);
@@ -192,7 +191,7 @@ namespace AlsaNor
 										break;
 
 									case 1:
-										switch (textTypes[player])
+										switch (actionCodes[player])
 										{
 											case 20:
 												AudioManager.PlaySecondarySound(Sounds.j11);
@@ -201,7 +200,7 @@ namespace AlsaNor
 											case 1:
 												// Next(0, 4) yields 0 to 3, and every case plays a
 												// clip.
-												switch (textrand.Next(0, 4))
+												switch (voiceRandom.Next(0, 4))
 												{
 													case 0:
 													case 1:
@@ -245,14 +244,14 @@ namespace AlsaNor
 										break;
 
 									case 2:
-										switch (textTypes[player])
+										switch (actionCodes[player])
 										{
 											case 20:
 												AudioManager.PlaySecondarySound(Sounds.j30);
 												break;
 
 											case 1:
-												switch (textrand.Next(0, 4))
+												switch (voiceRandom.Next(0, 4))
 												{
 													case 0:
 														AudioManager.PlaySecondarySound(Sounds.j5);
@@ -291,7 +290,7 @@ namespace AlsaNor
 										break;
 
 									case 5:
-										switch (textTypes[player])
+										switch (actionCodes[player])
 										{
 											case 20:
 												AudioManager.PlaySecondarySound(Sounds.f4);
@@ -327,13 +326,13 @@ namespace AlsaNor
 										break;
 
 									case 3:
-										switch (textTypes[player])
+										switch (actionCodes[player])
 										{
 											case 1:
 												// Next(0, 15) yields 0 to 14, but only 0 to 6 play
 												// anything. This seat therefore stays silent on most
 												// checks.
-												switch (textrand.Next(0, 15))
+												switch (voiceRandom.Next(0, 15))
 												{
 													case 0:
 														AudioManager.PlaySecondarySound(Sounds.g8);
@@ -367,7 +366,7 @@ namespace AlsaNor
 
 											case 4:
 												// Only 9 of the 20 outcomes play a clip.
-												switch (textrand.Next(0, 20))
+												switch (voiceRandom.Next(0, 20))
 												{
 													case 0:
 														AudioManager.PlaySecondarySound(Sounds.g5);
@@ -410,7 +409,7 @@ namespace AlsaNor
 											case 5:
 												// This branch starts music tracks rather than sound
 												// effects. Only 5 of the 15 outcomes do so.
-												switch (textrand.Next(0, 15))
+												switch (voiceRandom.Next(0, 15))
 												{
 													case 0:
 														AudioManager.PlaySong(Musics.g20);
@@ -447,8 +446,8 @@ namespace AlsaNor
 						}
 						else
 						{
-							alpha = 0;
-							textsayed = false;
+							captionFrame = 0;
+							captionShowing = false;
 						}
 					}
 				}
@@ -488,24 +487,24 @@ namespace AlsaNor
 							if (i == AlsaNor.offsetPlayer || i == AlsaNor.offsetPlayer2)
 							{
 								sayWhat = CSStrings.marker;
-								textshow.DrawString(AlsaNor.gameManager.regularFont, sayWhat, textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
+								spriteBatch.DrawString(AlsaNor.gameManager.regularFont, sayWhat, textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
 								textVector.Y--;
-								textshow.DrawString(AlsaNor.gameManager.regularFont, sayWhat, textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
+								spriteBatch.DrawString(AlsaNor.gameManager.regularFont, sayWhat, textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
 
 							}
-							if (AlsaNor.CurrentGame != Games.DoubleBoard && textToSay[i].Length > 0)
+							if (AlsaNor.CurrentGame != Games.DoubleBoard && quotes[i].Length > 0)
 							{
 								textVector.X++;
 								textVector.Y += 20f * AlsaNor.screenScaleFactorY + 2f;
-								Vector2 offset = AlsaNor.gameManager.regularFont.MeasureString(textToSay[i]);
+								Vector2 offset = AlsaNor.gameManager.regularFont.MeasureString(quotes[i]);
 								float right = textVector.X + offset.X;
 								if (right > game.GraphicsDevice.Viewport.Width - 10)
 								{
 									textVector.X -= right - (game.GraphicsDevice.Viewport.Width - 10);
 								}
-								textshow.DrawString(AlsaNor.gameManager.regularFont, textToSay[i], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
+								spriteBatch.DrawString(AlsaNor.gameManager.regularFont, quotes[i], textVector, Microsoft.Xna.Framework.Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
 								textVector.Y--;
-								textshow.DrawString(AlsaNor.gameManager.regularFont, textToSay[i], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
+								spriteBatch.DrawString(AlsaNor.gameManager.regularFont, quotes[i], textVector, Microsoft.Xna.Framework.Color.Yellow, 0, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0);
 							}
 						}
 					}
@@ -525,30 +524,27 @@ namespace AlsaNor
 		#region Shadow methods
 
 		/// <summary>
-		/// Adds a blank entry to all four parallel lists when the socket's position is not already
+		/// Adds a blank entry to all four parallel lists when the holder's position is not already
 		/// present, which keeps the lists the same length. When the position is found, it is
 		/// rewritten with the same coordinates.
 		/// </summary>
-		internal void SetText(GameBetComponent betSocket)
+		internal void AddHolder(GameBetComponent holder)
 		{
 			int place = 0;
-			float placeFloatA, placeFloatB;
-			placeFloatA = betSocket.XcoorHuman;
-			placeFloatB = betSocket.YcoorHuman;
-			Vector2 nextNumber = new Vector2(placeFloatA, placeFloatB);
-			if ((place = textPosList.IndexOf(nextNumber)) == -1)
+			Vector2 position = new Vector2(holder.TextX, holder.TextY);
+			if ((place = captionPositions.IndexOf(position)) == -1)
 			{
-				textPosList.Add(Vector2.Zero);
-				textTypes.Add(0);
-				textToSay.Add(string.Empty);
-				textmanual.Add(string.Empty);
+				captionPositions.Add(Vector2.Zero);
+				actionCodes.Add(0);
+				quotes.Add(string.Empty);
+				captions.Add(string.Empty);
 			}
 			else
 			{
-				Vector2 value = textPosList[place];
-				value.X = betSocket.XcoorHuman;
-				value.Y = betSocket.YcoorHuman;
-				textPosList[place] = value;
+				Vector2 value = captionPositions[place];
+				value.X = holder.TextX;
+				value.Y = holder.TextY;
+				captionPositions[place] = value;
 			}
 		}
 
@@ -566,104 +562,104 @@ namespace AlsaNor
 		/// Turns an action code into caption text for a non-human seat and marks it for display.
 		/// Codes 7, 9, 10 and 11 show nothing. Unknown codes are formatted through storedText.
 		/// </summary>
-		internal void staticTextVari(Player parent, GameBetComponent bet_STATE, int textToSet, int betValue)
+		internal void ShowActionText(Player parent, GameBetComponent holder, int action, int betValue)
 		{
-			// Resetting alpha before the human check makes even an ignored human action cut off
+			// Resetting captionFrame before the human check makes even an ignored human action cut off
 			// the current caption's fade.
-			alpha = 0;
-			oldPlayer = parent.GetSeat();
-			if (oldPlayer == AlsaNor.humanSeat) return;
+			captionFrame = 0;
+			actingSeat = parent.GetSeat();
+			if (actingSeat == AlsaNor.humanSeat) return;
 			// Negative amounts are shown as 0. For codes 2 and 4, that selects the no-amount
 			// wording.
 			if (betValue < 0)
 			{
 				betValue = 0;
 			}
-			string textValue;
+			string text;
 
-			switch (textToSet)
+			switch (action)
 			{
 				case 13:
-					textValue = CSStrings.check;
+					text = CSStrings.check;
 					break;
 
 				case 14:
-					textValue = CSStrings.no;
+					text = CSStrings.no;
 					break;
 
 				case 18:
-					textValue = CSStrings.small;
+					text = CSStrings.small;
 					break;
 
 				case 22:
-					textValue = CSStrings.start;
+					text = CSStrings.start;
 					break;
 
 				case 15:
-					textValue = CSStrings.bet;
+					text = CSStrings.bet;
 					break;
 
 				case 16:
-					textValue = CSStrings.up;
+					text = CSStrings.up;
 					break;
 
 				case 17:
-					textValue = CSStrings.all_in;
+					text = CSStrings.all_in;
 					break;
 
 				case 19:
-					textValue = CSStrings.towPair;
+					text = CSStrings.towPair;
 					break;
 
 				case 20:
-					textValue = CSStrings.fold;
+					text = CSStrings.fold;
 					break;
 
 				case 23:
-					textValue = string.Format(CSStrings.oldCallValue, betValue);
+					text = string.Format(CSStrings.oldCallValue, betValue);
 					break;
 
 				case 1:
-					textValue = CSStrings.ante;
+					text = CSStrings.ante;
 					break;
 
 				case 2:
 					if (betValue != 0)
 					{
-						textValue = string.Format(CSStrings.oldCallValue, betValue);
+						text = string.Format(CSStrings.oldCallValue, betValue);
 					}
 					else
 					{
-						textValue = CSStrings.briag;
+						text = CSStrings.briag;
 					}
 
 					break;
 
 				case 3:
-					textValue = CSStrings.call;
+					text = CSStrings.call;
 					break;
 
 				case 4:
 					if (betValue != 0)
 					{
-						textValue = string.Format(CSStrings.bigAmount, betValue);
+						text = string.Format(CSStrings.bigAmount, betValue);
 					}
 					else
 					{
-						textValue = CSStrings.pic;
+						text = CSStrings.pic;
 					}
 
 					break;
 
 				case 5:
-					textValue = string.Format(CSStrings.overBet, betValue);
+					text = string.Format(CSStrings.overBet, betValue);
 					break;
 
 				case 9:
 					return;
 
 				case 8:
-					textValue = string.Format(CSStrings.poorDislay, betValue);
+					text = string.Format(CSStrings.poorDislay, betValue);
 					break;
 
 				case 7:
@@ -676,19 +672,19 @@ namespace AlsaNor
 					return;
 
 				default:
-					textValue = string.Format(CSStrings.storedText, textToSet);
+					text = string.Format(CSStrings.storedText, action);
 					break;
 			}
 
-			// oldPlayer must be a valid index into the lists built by SetText.
-			Vector2 nextNumber2 = textPosList[oldPlayer];
-			nextNumber2.X = bet_STATE.XcoorHuman;
-			nextNumber2.Y = bet_STATE.YcoorHuman;
-			textPosList[oldPlayer] = nextNumber2;
-			textmanual[oldPlayer] = textValue;
-			textTypes[oldPlayer] = textToSet;
-			player = oldPlayer;
-			textsayed = true;
+			// actingSeat must be a valid index into the lists built by AddHolder.
+			Vector2 position = captionPositions[actingSeat];
+			position.X = holder.TextX;
+			position.Y = holder.TextY;
+			captionPositions[actingSeat] = position;
+			captions[actingSeat] = text;
+			actionCodes[actingSeat] = action;
+			player = actingSeat;
+			captionShowing = true;
 		}
 
 		#endregion Shadow methods

@@ -1703,7 +1703,7 @@ namespace AlsaNor
             AlsaNor.gameChipComponent.ClearPot();
             AlsaNor.gamePlayerComponent.Hide();
             AlsaNor.gameDealComponent.ClearDeal();
-            AlsaNor.gameBetComponent.DrawResume();
+            AlsaNor.gameBetComponent.ClearTexts();
             AlsaNor.gameUserComponent.HidePanels();
             this.jf();
             // The screen list is taken as an array before the loop, so removing screens does not

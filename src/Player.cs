@@ -197,7 +197,7 @@ namespace AlsaNor
             // Redraws the shared card and bet views right away, because the components were set up
             // by the source player.
             dealComponent.AddHolder(dealDisplay, source);
-            betComponent.SetText(betDisplay);
+            betComponent.AddHolder(betDisplay);
         }
 
         internal virtual void Reset() {
@@ -370,7 +370,7 @@ namespace AlsaNor
             // Outside the game against the AI, or before any card is held, the bet view gets a null
             // label and no hints are produced.
             if (AlsaNor.CurrentGameMode != GameModes.GAME_AI || GetCardCount() <= 0) {
-                betComponent.ClassSetup(this, betDisplay, handText);
+                betComponent.SetQuote(this, betDisplay, handText);
                 return;
             }
             int outs = 0;
@@ -642,7 +642,7 @@ namespace AlsaNor
                     }
                 }
             }
-            betComponent.ClassSetup(this, betDisplay, handText);
+            betComponent.SetQuote(this, betDisplay, handText);
             // Hint lines go only to the seat in AlsaNor.humanSeat. Other seats stop after their bet-view
             // label.
             if (seat != AlsaNor.humanSeat) {
@@ -843,7 +843,7 @@ namespace AlsaNor
             if (seat > 5) {
                 return;
             }
-            betComponent.staticTextVari(this, betDisplay, action, amount);
+            betComponent.ShowActionText(this, betDisplay, action, amount);
             chipComponent.ShowCount(this, chipDisplay, chips);
         }
 

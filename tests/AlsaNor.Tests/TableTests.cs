@@ -132,13 +132,13 @@ namespace AlsaNor.Tests
             Player[] players = AlsaNor.gameManager.Poker.GetPlayers();
             int other = Enumerable.Range(0, 6).First(seat => seat != AlsaNor.humanSeat && AlsaNor.ActivePlayers[seat] && AlsaNor.playerActive[seat]);
             AlsaNor.gameBetComponent.SetPlayer(AlsaNor.humanSeat);
-            AlsaNor.gameBetComponent.ClassSetup(players[AlsaNor.humanSeat], AlsaNor.gameBetComponent, "");
+            AlsaNor.gameBetComponent.SetQuote(players[AlsaNor.humanSeat], AlsaNor.gameBetComponent, "");
             try
             {
                 AlsaNor.showPlayerTexts = true;
-                AlsaNor.gameBetComponent.ClassSetup(players[other], AlsaNor.gameBetComponent, "");
+                AlsaNor.gameBetComponent.SetQuote(players[other], AlsaNor.gameBetComponent, "");
                 long without = SpritesDrawnBy(game, AlsaNor.gameBetComponent);
-                AlsaNor.gameBetComponent.ClassSetup(players[other], AlsaNor.gameBetComponent, "s1");
+                AlsaNor.gameBetComponent.SetQuote(players[other], AlsaNor.gameBetComponent, "s1");
                 Assert.True(SpritesDrawnBy(game, AlsaNor.gameBetComponent) > without);
             }
             finally
