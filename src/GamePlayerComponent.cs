@@ -11,11 +11,11 @@ namespace AlsaNor
 		private int statusTimer;
 		private SpriteBatch spriteBatch;
 		private string statusText;
-		private string allInText;
+		private string amountText;
 		private bool display;
 		private Game game;
-		private int targetX;
-		private int targetY;
+		private int textX;
+		private int textY;
 
 		internal GamePlayerComponent(Game game)
 			: base(game)
@@ -38,11 +38,11 @@ namespace AlsaNor
 		{
 			get
 			{
-				return targetX;
+				return textX;
 			}
 			set
 			{
-				targetX = value;
+				textX = value;
 			}
 		}
 
@@ -50,18 +50,18 @@ namespace AlsaNor
 		{
 			get
 			{
-				return targetY;
+				return textY;
 			}
 			set
 			{
-				targetY = value;
+				textY = value;
 			}
 		}
 
 		internal void Setup(int x, int y)
 		{
-			targetX = x;
-			targetY = y;
+			textX = x;
+			textY = y;
 		}
 
 		protected override void Dispose(bool disposing)
@@ -76,11 +76,11 @@ namespace AlsaNor
 
 		protected override void LoadContent()
 		{
-			Execute();
+			PlacePanel();
 			base.LoadContent();
 		}
 
-		internal void Execute()
+		internal void PlacePanel()
 		{
 			if (AlsaNor.CurrentGame == Games.Rummy500)
 			{
@@ -90,7 +90,7 @@ namespace AlsaNor
 			{
 				rect.X = (int)(345f * AlsaNor.screenScaleFactorX);
 			}
-			// Draw uses rect, so Execute must run first or the panel has zero size.
+			// Draw uses rect, so PlacePanel must run first or the panel has zero size.
 			rect.Y = (int)(8f * AlsaNor.screenScaleFactorY);
 			rect.Width = (int)(120f * AlsaNor.screenScaleFactorX);
 			rect.Height = (int)(81f * AlsaNor.screenScaleFactorY);
@@ -142,14 +142,14 @@ namespace AlsaNor
 						break;
 					case 1:
 						statusText = CSStrings.ng;
-						allInText = null;
+						amountText = null;
 						break;
 					case 0:
 						if (Owner.GetSeat() == AlsaNor.currentPlayerIndex)
 						{
 							if (AlsaNor.gameManager.IsRuleEnabled(RULES.GroupPlay))
 							{
-								Owner.GetActionText(ref statusText, ref allInText);
+								Owner.GetActionText(ref statusText, ref amountText);
 							}
 						}
 						break;
@@ -172,7 +172,7 @@ namespace AlsaNor
 						// With playFortune on, these texts replace whatever an event set, on every
 						// frame.
 						statusText = v.bpr(10934);
-						allInText = v.bpr(10929);
+						amountText = v.bpr(10929);
 					}
 					if (Owner.GetSeat() == AlsaNor.currentPlayerIndex)
 					{
@@ -195,9 +195,9 @@ namespace AlsaNor
 							}
 							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, statusText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						}
-						if (allInText != null)
+						if (amountText != null)
 						{
-							Vector2 stringSize = AlsaNor.gameManager.regularFont.MeasureString(allInText);
+							Vector2 stringSize = AlsaNor.gameManager.regularFont.MeasureString(amountText);
 							if (AlsaNor.CurrentGame == Games.Rummy500)
 							{
 								strPos.X = 558f * AlsaNor.screenScaleFactorX - stringSize.X * AlsaNor.screenScaleFactorX / 2f;
@@ -210,7 +210,7 @@ namespace AlsaNor
 								strPos.X = 406f * AlsaNor.screenScaleFactorX - stringSize.X * AlsaNor.screenScaleFactorX / 2f;
 								strPos.Y = 47f * AlsaNor.screenScaleFactorY - stringSize.Y * AlsaNor.screenScaleFactorY / 2f + 17f * AlsaNor.screenScaleFactorY;
 							}
-							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, allInText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
+							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, amountText, strPos, Color.Black, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						}
 					}
 				}
@@ -218,22 +218,22 @@ namespace AlsaNor
 			base.Draw(gameTime);
 		}
 
-		internal void Init(Player aplayer, GamePlayerComponent agpc, int aeventID)
+		internal void Init(Player player, GamePlayerComponent partner, int eventId)
 		{
-			EventId = aeventID;
-			Owner = aplayer;
-			Partner = agpc;
+			EventId = eventId;
+			Owner = player;
+			Partner = partner;
 			display = true;
 		}
 
 		/// <summary>
 		/// Like Init, but the labels show only for the timed window that statusTimer starts.
 		/// </summary>
-		internal void Prepare(Player aplayer, GamePlayerComponent agpc, int aeventID)
+		internal void Prepare(Player player, GamePlayerComponent partner, int eventId)
 		{
-			EventId = aeventID;
-			Owner = aplayer;
-			Partner = agpc;
+			EventId = eventId;
+			Owner = player;
+			Partner = partner;
 			statusTimer = 1;
 		}
 	}
