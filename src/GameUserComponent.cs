@@ -19,11 +19,11 @@ namespace AlsaNor
         InputHelper input;
         bool soundOn;
 
-        int actionX0;
-        int actionX1;
-        int actionX2;
-        int actionX3;
-        int actionX4;
+        int cardX0;
+        int cardX1;
+        int cardX2;
+        int cardX3;
+        int cardX4;
 
         int value1;
         int value2;
@@ -53,18 +53,18 @@ namespace AlsaNor
         int amount3 = 0;
         int baseAmount = 0;
 
-        static string KeyChoice1 { get { return v.bpr(4006); } }
-        static string KeyChoice3 { get { return v.bpr(4012); } }
-        static string KeyChoice4 { get { return v.bpr(5493); } }
+        static string KeyFold { get { return v.bpr(4006); } }
+        static string KeyCheck { get { return v.bpr(4012); } }
+        static string KeyCall { get { return v.bpr(5493); } }
         static string KeyChoice5 { get { return v.bpr(4022); } }
         static string KeyAmount1 { get { return v.bpr(11535); } }
         static string KeyAmount2 { get { return v.bpr(11558); } }
         static string KeyAmount3 { get { return v.bpr(11536); } }
-        static string KeyAction0 { get { return v.bpr(11542); } }
-        static string KeyAction1 { get { return v.bpr(11547); } }
-        static string KeyAction2 { get { return v.bpr(11553); } }
-        static string KeyAction3 { get { return v.bpr(11525); } }
-        static string KeyAction4 { get { return v.bpr(11520); } }
+        static string KeyCard0 { get { return v.bpr(11542); } }
+        static string KeyCard1 { get { return v.bpr(11547); } }
+        static string KeyCard2 { get { return v.bpr(11553); } }
+        static string KeyCard3 { get { return v.bpr(11525); } }
+        static string KeyCard4 { get { return v.bpr(11520); } }
         static string KeyConfirm { get { return v.bpr(11541); } }
 
         internal int Value3
@@ -123,10 +123,10 @@ namespace AlsaNor
         /// </summary>
         internal void HidePanels()
         {
-            panels[KeyChoice3].Visible = false;
-            panels[KeyChoice3].Enabled = false;
-            panels[KeyChoice4].Visible = false;
-            panels[KeyChoice4].Enabled = false;
+            panels[KeyCheck].Visible = false;
+            panels[KeyCheck].Enabled = false;
+            panels[KeyCall].Visible = false;
+            panels[KeyCall].Enabled = false;
             panels[KeyAmount1].Visible = false;
             panels[KeyAmount1].Enabled = false;
             panels[KeyAmount2].Visible = false;
@@ -135,19 +135,19 @@ namespace AlsaNor
             panels[KeyAmount3].Enabled = false;
             panels[KeyChoice5].Visible = false;
             panels[KeyChoice5].Enabled = false;
-            panels[KeyChoice1].Visible = false;
-            panels[KeyChoice1].Enabled = false;
+            panels[KeyFold].Visible = false;
+            panels[KeyFold].Enabled = false;
 
-            panels[KeyAction0].Visible = false;
-            panels[KeyAction0].Enabled = false;
-            panels[KeyAction1].Visible = false;
-            panels[KeyAction1].Enabled = false;
-            panels[KeyAction2].Visible = false;
-            panels[KeyAction2].Enabled = false;
-            panels[KeyAction3].Visible = false;
-            panels[KeyAction3].Enabled = false;
-            panels[KeyAction4].Visible = false;
-            panels[KeyAction4].Enabled = false;
+            panels[KeyCard0].Visible = false;
+            panels[KeyCard0].Enabled = false;
+            panels[KeyCard1].Visible = false;
+            panels[KeyCard1].Enabled = false;
+            panels[KeyCard2].Visible = false;
+            panels[KeyCard2].Enabled = false;
+            panels[KeyCard3].Visible = false;
+            panels[KeyCard3].Enabled = false;
+            panels[KeyCard4].Visible = false;
+            panels[KeyCard4].Enabled = false;
             panels[KeyConfirm].Enabled = false;
             panels[KeyConfirm].Visible = false;
 
@@ -208,7 +208,7 @@ namespace AlsaNor
             // keys and names must keep the same length and order, because each name is paired with
             // its key by index. Every key has to be distinct, since Dictionary.Add throws on a
             // duplicate.
-            string[] keys = { KeyChoice3, KeyChoice4, KeyAmount1, KeyAmount2, KeyAmount3, KeyChoice5, KeyChoice1 };
+            string[] keys = { KeyCheck, KeyCall, KeyAmount1, KeyAmount2, KeyAmount3, KeyChoice5, KeyFold };
             string[] names = { v.bpr(11564), v.bpr(11564), v.bpr(11582), v.bpr(11588), v.bpr(11595), v.bpr(11615), v.bpr(11616) };
 
             int offwidth = (int)(112f * AlsaNor.screenScaleFactorX);
@@ -243,17 +243,17 @@ namespace AlsaNor
                 Game.Components.Add(offB);
             }
 
-            panels[KeyChoice3].MouseClick += new EventHandler(Choice3_MouseClick);
-            panels[KeyChoice4].MouseClick += new EventHandler(Choice4_MouseClick);
+            panels[KeyCheck].MouseClick += new EventHandler(Check_MouseClick);
+            panels[KeyCall].MouseClick += new EventHandler(Call_MouseClick);
             panels[KeyAmount1].MouseClick += new EventHandler(Amount1_MouseClick);
             panels[KeyAmount2].MouseClick += new EventHandler(Amount2_MouseClick);
             panels[KeyAmount3].MouseClick += new EventHandler(Amount3_MouseClick);
             panels[KeyChoice5].MouseClick += new EventHandler(Choice5_MouseClick);
-            panels[KeyChoice1].MouseClick += new EventHandler(Choice1_MouseClick);
+            panels[KeyFold].MouseClick += new EventHandler(Fold_MouseClick);
 
-            AlsaNor.FoldButton = panels[KeyChoice1];
-            AlsaNor.CheckButton = panels[KeyChoice3];
-            AlsaNor.CallButton = panels[KeyChoice4];
+            AlsaNor.FoldButton = panels[KeyFold];
+            AlsaNor.CheckButton = panels[KeyCheck];
+            AlsaNor.CallButton = panels[KeyCall];
             AlsaNor.RaiseButton = panels[KeyAmount1];
 
             b_leave = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
@@ -304,15 +304,15 @@ namespace AlsaNor
 
             Game.Components.Add(b_stats);
 
-            // From here the width and height are rescaled for the action buttons. offwidth2 keeps
+            // From here the width and height are rescaled for the card buttons. offwidth2 keeps
             // its earlier value and is reused as the confirm button's width.
             offwidth = (int)(AlsaNor.actionwidth * AlsaNor.screenScaleFactorX);
             offheight = (int)(AlsaNor.actionheight * AlsaNor.screenScaleFactorY);
 
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
-                off.Text = KeyAction0;
-                // The five action buttons sit in one row with a 4-pixel gap, starting one button
+                off.Text = KeyCard0;
+                // The five card buttons sit in one row with a 4-pixel gap, starting one button
                 // width plus 4 left of layoutPositions[3,0]. Button n sits at layoutPositions[3,0] plus (n − 1) × (width +
                 // 4).
                 off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] - (offwidth + 4), AlsaNor.layoutPositions[3, 1], offwidth, offheight);
@@ -320,84 +320,84 @@ namespace AlsaNor
                 off.Visible = false;
                 off.Enabled = false;
 
-                // The X values saved at creation are the base that ArrangeActionButtons shifts, so
+                // The X values saved at creation are the base that ArrangeCardButtons shifts, so
                 // the row can be moved again without the shifts piling up.
-                actionX0 = off.Position.X;
+                cardX0 = off.Position.X;
 
                 off.DrawOrder = -1000;
-                panels.Add(KeyAction0, off);
+                panels.Add(KeyCard0, off);
                 Game.Components.Add(off);
             }
 
-            panels[KeyAction0].MouseClick += new EventHandler(Action0_MouseClick);
+            panels[KeyCard0].MouseClick += new EventHandler(Card0_MouseClick);
 
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
-                off.Text = KeyAction1;
+                off.Text = KeyCard1;
                 off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0], AlsaNor.layoutPositions[3, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
-                actionX1 = off.Position.X;
+                cardX1 = off.Position.X;
 
                 off.DrawOrder = -1000;
-                panels.Add(KeyAction1, off);
+                panels.Add(KeyCard1, off);
                 Game.Components.Add(off);
             }
 
-            panels[KeyAction1].MouseClick += new EventHandler(Action1_MouseClick);
+            panels[KeyCard1].MouseClick += new EventHandler(Card1_MouseClick);
 
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
-                off.Text = KeyAction2;
+                off.Text = KeyCard2;
                 off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth + 4, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
-                actionX2 = off.Position.X;
+                cardX2 = off.Position.X;
 
                 off.DrawOrder = -1000;
-                panels.Add(KeyAction2, off);
+                panels.Add(KeyCard2, off);
                 Game.Components.Add(off);
             }
 
-            panels[KeyAction2].MouseClick += new EventHandler(Action2_MouseClick);
+            panels[KeyCard2].MouseClick += new EventHandler(Card2_MouseClick);
 
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
-                off.Text = KeyAction3;
+                off.Text = KeyCard3;
                 off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth * 2 + 8, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
-                actionX3 = off.Position.X;
+                cardX3 = off.Position.X;
 
                 off.DrawOrder = -1000;
-                panels.Add(KeyAction3, off);
+                panels.Add(KeyCard3, off);
                 Game.Components.Add(off);
             }
 
-            panels[KeyAction3].MouseClick += new EventHandler(Action3_MouseClick);
+            panels[KeyCard3].MouseClick += new EventHandler(Card3_MouseClick);
 
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
-                off.Text = KeyAction4;
+                off.Text = KeyCard4;
                 off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth * 3 + 12, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
 
-                actionX4 = off.Position.X;
+                cardX4 = off.Position.X;
 
                 off.DrawOrder = -1000;
-                panels.Add(KeyAction4, off);
+                panels.Add(KeyCard4, off);
                 Game.Components.Add(off);
             }
 
-            panels[KeyAction4].MouseClick += new EventHandler(Action4_MouseClick);
+            panels[KeyCard4].MouseClick += new EventHandler(Card4_MouseClick);
 
             {
                 int confirmheight = (int)(45f * AlsaNor.screenScaleFactorY);
@@ -438,34 +438,34 @@ namespace AlsaNor
             dialogButton.Enabled = false;
         }
 
-        internal void ArrangeActionButtons()
+        internal void ArrangeCardButtons()
         {
             int shift = 0;
             int width = (int)(AlsaNor.actionwidth * AlsaNor.screenScaleFactorX);
             int height = (int)(AlsaNor.actionheight * AlsaNor.screenScaleFactorY);
             Games current = AlsaNor.CurrentGame;
 
-            // The shift is measured from KeyAction0's X saved in Prepare and applied to the X values
+            // The shift is measured from KeyCard0's X saved in Prepare and applied to the X values
             // saved there, so a second call leaves the row where the first put it. For games outside
             // these ranges the method returns, leaving the buttons wherever they were placed last.
             if (current >= Games.Omaha && current <= Games.LAZY_PINEAPPLE)
             {
-                shift = AlsaNor.layoutPositions[3, 0] - (width + 4) - actionX0;
+                shift = AlsaNor.layoutPositions[3, 0] - (width + 4) - cardX0;
             }
             else if (current == Games.Game15 || current == Games.Game34)
             {
                 // For Game15 and Game34 the row starts 2 × width minus 44 scaled units left of the
-                // anchor. With width 100 and screenScaleFactorX 1, that puts KeyAction0 at layoutPositions[3,0] minus 56.
-                shift = AlsaNor.layoutPositions[3, 0] - (width * 2 - (int)(44f * AlsaNor.screenScaleFactorX)) - actionX0;
+                // anchor. With width 100 and screenScaleFactorX 1, that puts KeyCard0 at layoutPositions[3,0] minus 56.
+                shift = AlsaNor.layoutPositions[3, 0] - (width * 2 - (int)(44f * AlsaNor.screenScaleFactorX)) - cardX0;
             }
             else
                 return;
 
-            panels[KeyAction0].Position = new Rectangle(actionX0 + shift, AlsaNor.layoutPositions[3, 1], width, height);
-            panels[KeyAction1].Position = new Rectangle(actionX1 + shift, AlsaNor.layoutPositions[3, 1], width, height);
-            panels[KeyAction2].Position = new Rectangle(actionX2 + shift, AlsaNor.layoutPositions[3, 1], width, height);
-            panels[KeyAction3].Position = new Rectangle(actionX3 + shift, AlsaNor.layoutPositions[3, 1], width, height);
-            panels[KeyAction4].Position = new Rectangle(actionX4 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyCard0].Position = new Rectangle(cardX0 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyCard1].Position = new Rectangle(cardX1 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyCard2].Position = new Rectangle(cardX2 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyCard3].Position = new Rectangle(cardX3 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyCard4].Position = new Rectangle(cardX4 + shift, AlsaNor.layoutPositions[3, 1], width, height);
         }
 
         public override void Update(GameTime gameTime)
@@ -506,15 +506,15 @@ namespace AlsaNor
                 if (AlsaNor.DialogShowing())
                     AlsaNor.CloseDialog(false);
 
-                panels[KeyAction0].Enabled = true;
-                panels[KeyAction1].Enabled = true;
-                panels[KeyAction2].Enabled = true;
+                panels[KeyCard0].Enabled = true;
+                panels[KeyCard1].Enabled = true;
+                panels[KeyCard2].Enabled = true;
 
                 // The inner check for Game13 can never be true inside this branch, because the
                 // outer condition admits only Omaha and Game15.
                 if (AlsaNor.CurrentGame == Games.Omaha || AlsaNor.CurrentGame == Games.Game15)
                 {
-                    panels[KeyAction3].Enabled = true;
+                    panels[KeyCard3].Enabled = true;
 
                     if (AlsaNor.CurrentGame == Games.Omaha)
                     {
@@ -526,7 +526,7 @@ namespace AlsaNor
                     }
                     else if (AlsaNor.CurrentGame == Games.Game15)
                     {
-                        panels[KeyAction4].Enabled = true;
+                        panels[KeyCard4].Enabled = true;
                         panels[KeyConfirm].Text = v.bpr(11713);
                     }
                 }
@@ -565,23 +565,23 @@ namespace AlsaNor
 
                         if (AlsaNor.CurrentGame != Games.Game35)
                         {
-                            panels[KeyChoice1].Text = KeyChoice1;
-                            panels[KeyChoice1].Visible = true;
-                            panels[KeyChoice1].Enabled = true;
+                            panels[KeyFold].Text = KeyFold;
+                            panels[KeyFold].Visible = true;
+                            panels[KeyFold].Enabled = true;
                         }
 
                         if (AlsaNor.dialogType != DialogType.Type6)
                         {
                             if (AlsaNor.dialogType == DialogType.Type4)
                             {
-                                // With a base amount, the Choice4 panel shows it and the amount
+                                // With a base amount, the Call panel shows it and the amount
                                 // labels use format 11021. Without one, they use format 7861.
                                 // Amount panels with a value of 0 or less are never shown.
                                 if (baseAmount > 0)
                                 {
-                                    panels[KeyChoice4].Text = string.Format(v.bpr(11015), baseAmount);
-                                    panels[KeyChoice4].Enabled = true;
-                                    panels[KeyChoice4].Visible = true;
+                                    panels[KeyCall].Text = string.Format(v.bpr(11015), baseAmount);
+                                    panels[KeyCall].Enabled = true;
+                                    panels[KeyCall].Visible = true;
 
                                     panels[KeyAmount1].Text = string.Format(v.bpr(11021), amount1);
                                     panels[KeyAmount2].Text = string.Format(v.bpr(11021), amount2);
@@ -614,15 +614,15 @@ namespace AlsaNor
                             {
                                 if (baseAmount > 0)
                                 {
-                                    panels[KeyChoice4].Text = string.Format(v.bpr(11015), baseAmount);
-                                    panels[KeyChoice4].Enabled = true;
-                                    panels[KeyChoice4].Visible = true;
+                                    panels[KeyCall].Text = string.Format(v.bpr(11015), baseAmount);
+                                    panels[KeyCall].Enabled = true;
+                                    panels[KeyCall].Visible = true;
                                 }
                                 else
                                 {
-                                    panels[KeyChoice3].Text = KeyChoice3;
-                                    panels[KeyChoice3].Enabled = true;
-                                    panels[KeyChoice3].Visible = true;
+                                    panels[KeyCheck].Text = KeyCheck;
+                                    panels[KeyCheck].Enabled = true;
+                                    panels[KeyCheck].Visible = true;
                                 }
                             }
                         }
@@ -638,9 +638,9 @@ namespace AlsaNor
                         // uses 11021 and a nonzero base uses 7861.
                         if (baseAmount == 0)
                         {
-                            panels[KeyChoice3].Text = KeyChoice3;
-                            panels[KeyChoice3].Enabled = true;
-                            panels[KeyChoice3].Visible = true;
+                            panels[KeyCheck].Text = KeyCheck;
+                            panels[KeyCheck].Enabled = true;
+                            panels[KeyCheck].Visible = true;
 
                             panels[KeyAmount1].Text = string.Format(v.bpr(11021), amount1);
                             panels[KeyAmount2].Text = string.Format(v.bpr(11021), amount2);
@@ -648,9 +648,9 @@ namespace AlsaNor
                         }
                         else
                         {
-                            panels[KeyChoice4].Text = KeyChoice4;
-                            panels[KeyChoice4].Enabled = true;
-                            panels[KeyChoice4].Visible = true;
+                            panels[KeyCall].Text = KeyCall;
+                            panels[KeyCall].Enabled = true;
+                            panels[KeyCall].Visible = true;
 
                             panels[KeyAmount1].Text = string.Format(v.bpr(7861), amount1);
                             panels[KeyAmount2].Text = string.Format(v.bpr(7861), amount2);
@@ -673,9 +673,9 @@ namespace AlsaNor
                             panels[KeyAmount3].Visible = true;
                         }
 
-                        panels[KeyChoice1].Text = KeyChoice1;
-                        panels[KeyChoice1].Visible = true;
-                        panels[KeyChoice1].Enabled = true;
+                        panels[KeyFold].Text = KeyFold;
+                        panels[KeyFold].Visible = true;
+                        panels[KeyFold].Enabled = true;
                     }
                     break;
                 case 5:
@@ -684,21 +684,21 @@ namespace AlsaNor
                         if (AlsaNor.DialogShowing())
                             AlsaNor.CloseDialog(false);
 
-                        panels[KeyChoice1].Text = KeyChoice1;
-                        panels[KeyChoice1].Visible = true;
-                        panels[KeyChoice1].Enabled = true;
+                        panels[KeyFold].Text = KeyFold;
+                        panels[KeyFold].Visible = true;
+                        panels[KeyFold].Enabled = true;
 
                         if (AlsaNor.dialogType != DialogType.Type6)
                         {
                             if (!dialogAFixed)
                             {
-                                panels[KeyChoice3].Text = KeyChoice3;
-                                panels[KeyChoice3].Enabled = true;
-                                panels[KeyChoice3].Visible = true;
+                                panels[KeyCheck].Text = KeyCheck;
+                                panels[KeyCheck].Enabled = true;
+                                panels[KeyCheck].Visible = true;
 
-                                panels[KeyChoice1].Text = KeyChoice1;
-                                panels[KeyChoice1].Visible = true;
-                                panels[KeyChoice1].Enabled = true;
+                                panels[KeyFold].Text = KeyFold;
+                                panels[KeyFold].Visible = true;
+                                panels[KeyFold].Enabled = true;
 
                                 if (amount3 > 0)
                                 {
@@ -759,32 +759,32 @@ namespace AlsaNor
                 pointerDown = true;
         }
 
-        private void Action0_MouseClick(object sender, EventArgs e)
+        private void Card0_MouseClick(object sender, EventArgs e)
         {
-            ToggleAction(0);
+            ToggleCard(0);
         }
 
-        private void Action1_MouseClick(object sender, EventArgs e)
+        private void Card1_MouseClick(object sender, EventArgs e)
         {
-            ToggleAction(1);
+            ToggleCard(1);
         }
 
-        private void Action2_MouseClick(object sender, EventArgs e)
+        private void Card2_MouseClick(object sender, EventArgs e)
         {
-            ToggleAction(2);
+            ToggleCard(2);
         }
 
-        private void Action3_MouseClick(object sender, EventArgs e)
+        private void Card3_MouseClick(object sender, EventArgs e)
         {
-            ToggleAction(3);
+            ToggleCard(3);
         }
 
-        private void Action4_MouseClick(object sender, EventArgs e)
+        private void Card4_MouseClick(object sender, EventArgs e)
         {
-            ToggleAction(4);
+            ToggleCard(4);
         }
 
-        private void ToggleAction(int index)
+        private void ToggleCard(int index)
         {
             int flags = 0;
             int limit = 0;
@@ -804,7 +804,7 @@ namespace AlsaNor
                     break;
             }
 
-            // When the engine is busy the click is refused with the error sound and the action
+            // When the engine is busy the click is refused with the error sound and the card
             // flags stay unchanged.
             if (AlsaNor.busy)
             {
@@ -815,8 +815,8 @@ namespace AlsaNor
 
             flags = AlsaNor.gameManager.Poker.GetCardFlags(AlsaNor.humanSeat, index);
 
-            // Once the number of selected actions equals the game's limit, only a click on an
-            // already selected action (bit 8 set) is allowed through, so the player can deselect
+            // Once the number of selected cards equals the game's limit, only a click on an
+            // already selected card (bit 8 set) is allowed through, so the player can deselect
             // but never select past the limit. A limit of 0, for games not listed, means no cap.
             if (limit > 0 && AlsaNor.gameManager.Poker.CountFlaggedCards(AlsaNor.humanSeat) == limit && (flags & 8) == 0)
             {
@@ -828,9 +828,9 @@ namespace AlsaNor
             if (soundOn)
                 AudioManager.PlaySound(v.bpr(5225));
 
-            // Bit 8 marks an action as selected. Subtracting 8 clears it only because the branch
+            // Bit 8 marks a card as selected. Subtracting 8 clears it only because the branch
             // has already checked that the bit is set, and the OR sets it otherwise, so a second
-            // click on the same action undoes the first.
+            // click on the same card undoes the first.
             flags = (flags & 8) > 0 ? flags - 8 : flags | 8;
 
             AlsaNor.gameManager.Poker.SetCardState(AlsaNor.humanSeat, index, flags);
@@ -871,7 +871,7 @@ namespace AlsaNor
             AlsaNor.GameResponseByPlayer = Responses.Allow;
 
             // Confirm is refused with the error sound until at least the game's required number of
-            // actions is selected. For games not listed, required stays 0 and any count passes.
+            // cards is selected. For games not listed, required stays 0 and any count passes.
             if (AlsaNor.gameManager.Poker.CountFlaggedCards(AlsaNor.humanSeat) < required)
             {
                 if (soundOn)
@@ -884,11 +884,11 @@ namespace AlsaNor
             if (AlsaNor.DialogShowing())
                 AlsaNor.CloseDialog(true);
 
-            panels[KeyAction0].Enabled = false;
-            panels[KeyAction1].Enabled = false;
-            panels[KeyAction2].Enabled = false;
-            panels[KeyAction3].Enabled = false;
-            panels[KeyAction4].Enabled = false;
+            panels[KeyCard0].Enabled = false;
+            panels[KeyCard1].Enabled = false;
+            panels[KeyCard2].Enabled = false;
+            panels[KeyCard3].Enabled = false;
+            panels[KeyCard4].Enabled = false;
             panels[KeyConfirm].Enabled = false;
             panels[KeyConfirm].Visible = false;
 
@@ -897,8 +897,8 @@ namespace AlsaNor
             AlsaNor.awaitingaction = false;
             AlsaNor.actionchosen = true;
 
-            // Only the first count action slots are scanned, and count is 0 for every game except
-            // Omaha (4) and Pineapple (3), so for other games no selected action button is hidden
+            // Only the first count card slots are scanned, and count is 0 for every game except
+            // Omaha (4) and Pineapple (3), so for other games no selected card button is hidden
             // here. Slot 4 has no case in the switch below, so it is never hidden by this loop.
             for (int i = 0; i < count; i++)
             {
@@ -909,16 +909,16 @@ namespace AlsaNor
                     switch (i)
                     {
                         case 0:
-                            panels[KeyAction0].Visible = false;
+                            panels[KeyCard0].Visible = false;
                             break;
                         case 1:
-                            panels[KeyAction1].Visible = false;
+                            panels[KeyCard1].Visible = false;
                             break;
                         case 2:
-                            panels[KeyAction2].Visible = false;
+                            panels[KeyCard2].Visible = false;
                             break;
                         case 3:
-                            panels[KeyAction3].Visible = false;
+                            panels[KeyCard3].Visible = false;
                             break;
                     }
                 }
@@ -997,11 +997,11 @@ namespace AlsaNor
             b_stats.Enabled = false;
             b_stats.Visible = false;
 
-            panels[KeyAction0].Enabled = false;
-            panels[KeyAction1].Enabled = false;
-            panels[KeyAction2].Enabled = false;
-            panels[KeyAction3].Enabled = false;
-            panels[KeyAction4].Enabled = false;
+            panels[KeyCard0].Enabled = false;
+            panels[KeyCard1].Enabled = false;
+            panels[KeyCard2].Enabled = false;
+            panels[KeyCard3].Enabled = false;
+            panels[KeyCard4].Enabled = false;
             panels[KeyConfirm].Enabled = false;
 
             AlsaNor.quietmode = AlsaNor.passed = false;
@@ -1139,7 +1139,7 @@ namespace AlsaNor
                 dialogAAnswered = true;
         }
 
-        private void Choice3_MouseClick(object sender, EventArgs e)
+        private void Check_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
             if (dialogBOpen)
@@ -1155,7 +1155,7 @@ namespace AlsaNor
                 AudioManager.PlaySound(v.bpr(5225));
         }
 
-        private void Choice4_MouseClick(object sender, EventArgs e)
+        private void Call_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
             if (dialogBOpen)
@@ -1231,7 +1231,7 @@ namespace AlsaNor
             choice = AlsaNor.CurrentGame == Games.Game35 ? 25 : 5;
         }
 
-        private void Choice1_MouseClick(object sender, EventArgs e)
+        private void Fold_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
             if (dialogBOpen)
@@ -1242,7 +1242,7 @@ namespace AlsaNor
             if (AlsaNor.CurrentGame != Games.Game35 && soundOn && OneInFive())
                 AudioManager.PlaySound(v.bpr(5225));
 
-            // Choosing Choice1 also sets the global passed flag. Leave_MouseClick resets it.
+            // Choosing Fold also sets the global passed flag. Leave_MouseClick resets it.
             AlsaNor.passed = true;
 
             choice = AlsaNor.CurrentGame == Games.Game35 ? 24 : 1;
@@ -1267,7 +1267,7 @@ namespace AlsaNor
             }
 
             // In these two game and round combinations the amounts are forced to 1 and 5 and the
-            // dialog is marked fixed, which makes Draw skip Choice3 and Amount3. The third amount
+            // dialog is marked fixed, which makes Draw skip Check and Amount3. The third amount
             // passed in is still stored, but it is never shown.
             if ((AlsaNor.CurrentGame == Games.Game34 && PokerManager.dealCounts[3] == 3) || (AlsaNor.CurrentGame == Games.Game33 && PokerManager.dealCounts[3] == 2))
             {
@@ -1310,18 +1310,18 @@ namespace AlsaNor
             }
             else
             {
-                panels[KeyChoice4].Enabled = false;
-                panels[KeyChoice4].Visible = false;
+                panels[KeyCall].Enabled = false;
+                panels[KeyCall].Visible = false;
                 panels[KeyAmount1].Enabled = false;
                 panels[KeyAmount1].Visible = false;
                 panels[KeyAmount2].Enabled = false;
                 panels[KeyAmount2].Visible = false;
                 panels[KeyAmount3].Enabled = false;
                 panels[KeyAmount3].Visible = false;
-                panels[KeyChoice1].Visible = false;
-                panels[KeyChoice1].Enabled = false;
-                panels[KeyChoice3].Enabled = false;
-                panels[KeyChoice3].Visible = false;
+                panels[KeyFold].Visible = false;
+                panels[KeyFold].Enabled = false;
+                panels[KeyCheck].Enabled = false;
+                panels[KeyCheck].Visible = false;
             }
 
             dialogAOpen = false;
@@ -1384,18 +1384,18 @@ namespace AlsaNor
             if (AlsaNor.DialogShowing())
                 AlsaNor.CloseDialog(true);
 
-            panels[KeyChoice4].Enabled = false;
-            panels[KeyChoice4].Visible = false;
-            panels[KeyChoice3].Enabled = false;
-            panels[KeyChoice3].Visible = false;
+            panels[KeyCall].Enabled = false;
+            panels[KeyCall].Visible = false;
+            panels[KeyCheck].Enabled = false;
+            panels[KeyCheck].Visible = false;
             panels[KeyAmount1].Enabled = false;
             panels[KeyAmount1].Visible = false;
             panels[KeyAmount2].Enabled = false;
             panels[KeyAmount2].Visible = false;
             panels[KeyAmount3].Enabled = false;
             panels[KeyAmount3].Visible = false;
-            panels[KeyChoice1].Visible = false;
-            panels[KeyChoice1].Enabled = false;
+            panels[KeyFold].Visible = false;
+            panels[KeyFold].Enabled = false;
 
             dialogBOpen = false;
             dialogBAnswered = false;
@@ -1460,18 +1460,18 @@ namespace AlsaNor
             if (AlsaNor.DialogShowing())
                 AlsaNor.CloseDialog(true);
 
-            panels[KeyChoice4].Enabled = false;
-            panels[KeyChoice4].Visible = false;
-            panels[KeyChoice3].Enabled = false;
-            panels[KeyChoice3].Visible = false;
+            panels[KeyCall].Enabled = false;
+            panels[KeyCall].Visible = false;
+            panels[KeyCheck].Enabled = false;
+            panels[KeyCheck].Visible = false;
             panels[KeyAmount1].Enabled = false;
             panels[KeyAmount1].Visible = false;
             panels[KeyAmount2].Enabled = false;
             panels[KeyAmount2].Visible = false;
             panels[KeyAmount3].Enabled = false;
             panels[KeyAmount3].Visible = false;
-            panels[KeyChoice1].Visible = false;
-            panels[KeyChoice1].Enabled = false;
+            panels[KeyFold].Visible = false;
+            panels[KeyFold].Enabled = false;
 
             dialogCOpen = false;
             dialogCAnswered = false;

@@ -184,9 +184,9 @@ namespace AlsaNor.Tests
             AlsaNor.actionwidth += 20;
             Button first = game.Components.OfType<Button>().Single(button => button.Text == v.bpr(11542));
             int made = first.Position.X;
-            AlsaNor.gameUserComponent.ArrangeActionButtons();
+            AlsaNor.gameUserComponent.ArrangeCardButtons();
             int arranged = first.Position.X;
-            AlsaNor.gameUserComponent.ArrangeActionButtons();
+            AlsaNor.gameUserComponent.ArrangeCardButtons();
             Assert.NotEqual(made, arranged);
             Assert.Equal(arranged, first.Position.X);
         }
