@@ -51,9 +51,9 @@ namespace AlsaNor
             if (AlsaNor.IsFree())
                 AlsaNor.ShowAds(false);
 
-            aboutScreen = AlsaNor.gameManager.hy["AboutScreen"];
-            scrollUpTexture = AlsaNor.gameManager.hy["sndButton"];
-            scrollDownTexture = AlsaNor.gameManager.hy["soundButton"];
+            aboutScreen = AlsaNor.gameManager.screenTextures["AboutScreen"];
+            scrollUpTexture = AlsaNor.gameManager.screenTextures["sndButton"];
+            scrollDownTexture = AlsaNor.gameManager.screenTextures["soundButton"];
             float ratio;
             if (AlsaNor.FullScreen)
             {

@@ -380,7 +380,7 @@ namespace AlsaNor
             gameManager.iu(3);
             gameManager.iw(1000);
             NewGame();
-            gameManager.Poker.SetPotComponents(gameChipComponent, gameManager.ga[12]);
+            gameManager.Poker.SetPotComponents(gameChipComponent, gameManager.chipComponents[12]);
             gameManager.jg();
             isGameRunning = true;
         }

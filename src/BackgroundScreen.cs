@@ -45,7 +45,7 @@ namespace AlsaNor
             try{
               // Looked up by key from the shared collection rather than loaded here; a missing key
               // throws and is traced instead of ending loading.
-              backgroundTexture = AlsaNor.gameManager.hy["backgroundTexture"];
+              backgroundTexture = AlsaNor.gameManager.screenTextures["backgroundTexture"];
             }
             catch(Exception ex)
             {

@@ -61,10 +61,10 @@ namespace AlsaNor
                 AlsaNor.ShowAds(false);
             }
 
-            background = AlsaNor.gameManager.hy[image.top];
-            toggleOn = AlsaNor.gameManager.hy[image.onbrn];
-            toggleOff = AlsaNor.gameManager.hy[image.offbrn];
-            knob = AlsaNor.gameManager.hy[image.bottom];
+            background = AlsaNor.gameManager.screenTextures[image.top];
+            toggleOn = AlsaNor.gameManager.screenTextures[image.onbrn];
+            toggleOff = AlsaNor.gameManager.screenTextures[image.offbrn];
+            knob = AlsaNor.gameManager.screenTextures[image.bottom];
 
             // Entries are inserted at fixed indices. The layout code and Draw address them
             // by index, so reordering needs all three kept in step.

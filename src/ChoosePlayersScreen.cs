@@ -40,7 +40,7 @@ namespace AlsaNor
             doneEntry.Selected += new EventHandler<PlayerIndexEventArgs>(OnCancel);
             base.MenuEntries.Insert(0, doneEntry);
 
-            background = AlsaNor.gameManager.hy[v.bpr(5240)];
+            background = AlsaNor.gameManager.screenTextures[v.bpr(5240)];
 
             MenuEntry player1Entry = new MenuEntry(v.bpr(6260));
             player1Entry.Selected += new EventHandler<PlayerIndexEventArgs>(Player1Selected);

@@ -40,8 +40,8 @@ namespace AlsaNor
 			{
 				AlsaNor.ShowAds(false);
 			}
-			backgroundTexture = AlsaNor.gameManager.hy["control"];
-			logoTexture = AlsaNor.gameManager.hy["logowhite"];
+			backgroundTexture = AlsaNor.gameManager.screenTextures["control"];
+			logoTexture = AlsaNor.gameManager.screenTextures["logowhite"];
 			MenuEntry item = new MenuEntry(CSStrings.ox);
 			item.Selected += OnCancel;
 			// Entries are inserted at fixed indices 0 to 5 and then addressed by those indices, so

@@ -204,7 +204,7 @@ namespace AlsaNor
 												{
 													case 0:
 													case 1:
-														if (AlsaNor.gameManager.gj > 100)
+														if (AlsaNor.gameManager.handsPlayed > 100)
 														{
 															AudioManager.PlaySecondarySound(Sounds.j2);
 														}
@@ -297,7 +297,7 @@ namespace AlsaNor
 												break;
 
 											case 1:
-												if (AlsaNor.gameManager.gj > 100)
+												if (AlsaNor.gameManager.handsPlayed > 100)
 												{
 													AudioManager.PlaySecondarySound(Sounds.j3);
 												}

@@ -6,7 +6,7 @@ namespace AlsaNor
 {
     /// <summary>
     /// Draws the chip amounts of all seats and the pot. Like its siblings, one shared drawer
-    /// (AlsaNor.gameChipComponent) does the drawing, and the per-seat holders (GameManager.ga) only store a
+    /// (AlsaNor.gameChipComponent) does the drawing, and the per-seat holders (GameManager.chipComponents) only store a
     /// position: the drawer is told which holder shows which amount.
     /// </summary>
     internal class GameChipComponent : DrawableGameComponent
@@ -130,9 +130,9 @@ namespace AlsaNor
                 Vector2 at = Vector2.Lerp(start, end, (float)moveFrame++ / MoveFrames);
                 spriteBatch.DrawString(font, moveAmount.ToString(), at, Color.Yellow, 0f, Vector2.Zero, scale, SpriteEffects.None, 0f);
             }
-            if (dealer >= 0 && AlsaNor.gameManager.ga[dealer] != null && marker != null)
+            if (dealer >= 0 && AlsaNor.gameManager.chipComponents[dealer] != null && marker != null)
             {
-                GameChipComponent seat = AlsaNor.gameManager.ga[dealer];
+                GameChipComponent seat = AlsaNor.gameManager.chipComponents[dealer];
                 spriteBatch.Draw(marker, new Rectangle(seat.BufferX - (int)(14f * scale), seat.BufferY, (int)(10f * scale), (int)(10f * scale)), Color.White);
             }
             base.Draw(gameTime);

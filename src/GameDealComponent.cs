@@ -378,9 +378,9 @@ namespace AlsaNor
                                 if (AlsaNor.CurrentGame == Games.TOURNAMENT
                                     || (AlsaNor.CurrentGame == Games.TOURNAMENT2 && handCardCount >= 5)
                                     || (AlsaNor.CurrentGame == Games.CASINO && handCardCount >= 5))
-                                    spriteBatch.Draw(AlsaNor.gameManager.hw["78"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
+                                    spriteBatch.Draw(AlsaNor.gameManager.cardTextures["78"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
                                 else
-                                    spriteBatch.Draw(AlsaNor.gameManager.hw["77"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
+                                    spriteBatch.Draw(AlsaNor.gameManager.cardTextures["77"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, 0.1f);
                             }
                         }
 
@@ -408,7 +408,7 @@ namespace AlsaNor
                                         // The layer depth (j + 1) * 0.1 puts later cards above
                                         // earlier ones. SpriteBatch depth must stay within 0 to 1,
                                         // so the overlay at (j + 2) * 0.1 fits only up to j = 8.
-                                        spriteBatch.Draw(AlsaNor.gameManager.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                        spriteBatch.Draw(AlsaNor.gameManager.cardTextures["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                     }
                                     else
                                     {
@@ -419,8 +419,8 @@ namespace AlsaNor
                                             // width and height.
                                             rect.X = (int)displayPos.X - 2;
                                             rect.Y = (int)displayPos.Y - 2;
-                                            rect.Width = (int)(AlsaNor.gameManager.hw["73"].Width * newScale + 4f);
-                                            rect.Height = (int)(AlsaNor.gameManager.hw["73"].Height * newScale + 4f);
+                                            rect.Width = (int)(AlsaNor.gameManager.cardTextures["73"].Width * newScale + 4f);
+                                            rect.Height = (int)(AlsaNor.gameManager.cardTextures["73"].Height * newScale + 4f);
 
                                             if ((flags & 8) > 0)
                                             {
@@ -434,14 +434,14 @@ namespace AlsaNor
                                             }
                                         }
 
-                                        spriteBatch.Draw(AlsaNor.gameManager.hw[CardTextureKey(suit, rank)], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                        spriteBatch.Draw(AlsaNor.gameManager.cardTextures[CardTextureKey(suit, rank)], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                     }
 
                                     // Texture "79" is laid over the card: for other seats on bit
                                     // 4, for seat AlsaNor.humanSeat on bit 8.
                                     if (((flags & 4) > 0 && seat != AlsaNor.humanSeat) || ((flags & 8) > 0 && seat == AlsaNor.humanSeat))
                                     {
-                                        spriteBatch.Draw(AlsaNor.gameManager.hw["79"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 2) * 0.1f);
+                                        spriteBatch.Draw(AlsaNor.gameManager.cardTextures["79"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 2) * 0.1f);
                                     }
 
                                     if (AlsaNor.CurrentGame != Games.RANDOM_DEAL)
@@ -457,7 +457,7 @@ namespace AlsaNor
                                         // stack. The label position moves the same way.
                                         while (pos-- > 0)
                                         {
-                                            spriteBatch.Draw(AlsaNor.gameManager.hw["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
+                                            spriteBatch.Draw(AlsaNor.gameManager.cardTextures["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                             displayPos.X += 1;
                                             stackLabelPos.X += 1;
                                             displayPos.Y += 1;

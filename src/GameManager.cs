@@ -10,11 +10,11 @@ namespace AlsaNor
 {
     internal class GameManager
     {
-        protected int ge;
-        protected int gf;
-        protected int gh;
+        protected int dealerSeat;
+        protected int tablePosition;
+        protected int lastPlayerCount;
         internal PokerManager Poker;
-        internal int gj;
+        internal int handsPlayed;
         // The table phase that GameUserComponent's leave button tests; nothing sets it yet.
         internal int phase;
         private int playerCount;
@@ -60,16 +60,16 @@ namespace AlsaNor
             RULES.SOUNDON, RULES.MSC, RULES.SoundEffects, RULES.SoundWarnings, RULES.DEAL_SOUNDS, RULES.Rule22,
             RULES.DealerVoice, RULES.PlayerVoices, RULES.Blinds, RULES.BurnCards, RULES.GroupPlay
         };
-        protected internal Dictionary<string, Texture2D> hw;
-        protected internal Dictionary<string, Texture2D> hx;
-        protected internal Dictionary<string, Texture2D> hy;
+        protected internal Dictionary<string, Texture2D> cardTextures;
+        protected internal Dictionary<string, Texture2D> layoutTextures;
+        protected internal Dictionary<string, Texture2D> screenTextures;
         private static Random random;
 
-        public Vector2 bsb { get; protected set; }
+        public Vector2 TableCenter { get; protected set; }
 
         public string bsc { get; protected set; }
 
-        public GameTable bsd { get; protected set; }
+        public GameTable Table { get; protected set; }
 
         internal SpriteFont bse { get; set; }
 
@@ -79,37 +79,37 @@ namespace AlsaNor
 
         internal Game Game { get; set; }
 
-        internal GameChipComponent[] ga = new GameChipComponent[15];
-        internal GameDealComponent[] gb = new GameDealComponent[15];
-        internal GameBetComponent[] gc = new GameBetComponent[15];
-        internal GamePlayerComponent[] gd = new GamePlayerComponent[15];
-        internal int[] gg = new int[6];
+        internal GameChipComponent[] chipComponents = new GameChipComponent[15];
+        internal GameDealComponent[] dealComponents = new GameDealComponent[15];
+        internal GameBetComponent[] betComponents = new GameBetComponent[15];
+        internal GamePlayerComponent[] playerComponents = new GamePlayerComponent[15];
+        internal int[] savedStacks = new int[6];
         private int[] seatSelection = new int[12];
 
         /// <summary>
-        /// gh and playerCount start equal. The texture tables are empty until ip() runs.
+        /// lastPlayerCount and playerCount start equal. The texture tables are empty until ip() runs.
         /// </summary>
         internal GameManager(int numPlayers, Game _game)
         {
             this.Game = _game;
-            this.gh = (this.playerCount = numPlayers);
+            this.lastPlayerCount = (this.playerCount = numPlayers);
             this.Poker = null;
-            this.ge = 0;
-            this.gf = 0;
-            this.hw = new Dictionary<string, Texture2D>();
-            this.hx = new Dictionary<string, Texture2D>();
-            this.hy = new Dictionary<string, Texture2D>();
+            this.dealerSeat = 0;
+            this.tablePosition = 0;
+            this.cardTextures = new Dictionary<string, Texture2D>();
+            this.layoutTextures = new Dictionary<string, Texture2D>();
+            this.screenTextures = new Dictionary<string, Texture2D>();
         }
 
         /// <summary>
         /// A failed load, or a key that is already present, is logged rather than thrown. That
-        /// entry is then absent from hw. The asset path is prefixed here, unlike in ip and iq.
+        /// entry is then absent from cardTextures. The asset path is prefixed here, unlike in ip and iq.
         /// </summary>
         internal void io(string str, string key)
         {
             try
             {
-                this.hw.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), v.bpr(6303) + str, key)));
+                this.cardTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), v.bpr(6303) + str, key)));
             }
             catch (Exception)
             {
@@ -118,13 +118,13 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Same as io, but fills hx and takes the path without a prefix.
+        /// Same as io, but fills layoutTextures and takes the path without a prefix.
         /// </summary>
         internal void ip(string str, string key)
         {
             try
             {
-                this.hx.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
+                this.layoutTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
             }
             catch (Exception)
             {
@@ -133,13 +133,13 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Same as ip, but fills hy. The log line includes the folder as well as the key.
+        /// Same as ip, but fills screenTextures. The log line includes the folder as well as the key.
         /// </summary>
         internal void iq(string str, string key)
         {
             try
             {
-                this.hy.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
+                this.screenTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
             }
             catch (Exception)
             {
@@ -157,27 +157,27 @@ namespace AlsaNor
             if (flag)
             {
                 Viewport viewport = AlsaNor.screenManager.GraphicsDevice.Viewport;
-                this.bsd = new GameTable(viewport.Bounds, this.bsb, this.playerCount, v.bpr(6923), AlsaNor.screenManager.Game);
+                this.Table = new GameTable(viewport.Bounds, this.TableCenter, this.playerCount, v.bpr(6923), AlsaNor.screenManager.Game);
             }
             else
             {
-                this.bsd = new GameTable(AlsaNor.ScreenBounds, this.bsb, this.playerCount, v.bpr(6923), AlsaNor.screenManager.Game);
+                this.Table = new GameTable(AlsaNor.ScreenBounds, this.TableCenter, this.playerCount, v.bpr(6923), AlsaNor.screenManager.Game);
             }
             // A large negative DrawOrder draws the table before every other component, so it sits
             // underneath them.
-            this.bsd.DrawOrder = -10000;
+            this.Table.DrawOrder = -10000;
             // Fills slots 0 to 13. Slot 14 of each 15-entry array is never created here.
             for (int i = 0; i <= 13; i++)
             {
-                this.gd[i] = new GamePlayerComponent(this.Game);
-                this.gb[i] = new GameDealComponent(this.Game);
-                this.ga[i] = new GameChipComponent(this.Game);
-                this.gc[i] = new GameBetComponent(this.Game);
+                this.playerComponents[i] = new GamePlayerComponent(this.Game);
+                this.dealComponents[i] = new GameDealComponent(this.Game);
+                this.chipComponents[i] = new GameChipComponent(this.Game);
+                this.betComponents[i] = new GameBetComponent(this.Game);
             }
             this.ip();
             // Added after ip(): once the game is initialized, adding the table runs its
             // LoadContent at once, and that reads the textures ip() loads.
-            this.Game.Components.Add(this.bsd);
+            this.Game.Components.Add(this.Table);
         }
 
         /// <summary>
@@ -202,10 +202,10 @@ namespace AlsaNor
                 this.iq(v.bpr(7013), Path.GetFileNameWithoutExtension(path3));
             }
             // A key that failed to load throws KeyNotFoundException here.
-            AlsaNor.cardWidth = this.hw[v.bpr(7008)].Width;
-            AlsaNor.cardHeight = this.hw[v.bpr(7008)].Height;
-            AlsaNor.dg = this.hx[v.bpr(7043)].Width;
-            AlsaNor.dh = this.hx[v.bpr(7043)].Height;
+            AlsaNor.cardWidth = this.cardTextures[v.bpr(7008)].Width;
+            AlsaNor.cardHeight = this.cardTextures[v.bpr(7008)].Height;
+            AlsaNor.dg = this.layoutTextures[v.bpr(7043)].Width;
+            AlsaNor.dh = this.layoutTextures[v.bpr(7043)].Height;
             this.regularFont = this.Game.Content.Load<SpriteFont>(string.Format(v.bpr(7053)));
             this.bse = this.Game.Content.Load<SpriteFont>(string.Format(v.bpr(7016)));
             this.bsg = this.Game.Content.Load<SpriteFont>(string.Format(v.bpr(7076)));
@@ -291,7 +291,7 @@ namespace AlsaNor
             }
             this.Poker = texasHold;
             // seatSelection holds 12 entries, so this loop indexes up to playerCount*2-1, which is
-            // at most 11. playerCount must therefore stay at 6 or below. gg, which also has 6
+            // at most 11. playerCount must therefore stay at 6 or below. savedStacks, which also has 6
             // entries, sets the same limit.
             for (int j = 0; j < this.playerCount * 2; j++)
             {
@@ -300,10 +300,10 @@ namespace AlsaNor
             AlsaNor.GeneralTips.Clear();
             AlsaNor.er = false;
             AlsaNor.es = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
-            // The variant, the state sequence, the dealer seat ge and the current gf are passed
-            // in, and the returned value becomes the new gf.
-            this.gf = this.Poker.Decide(Games.TexasHoldem, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            // The variant, the state sequence, dealerSeat and the current tablePosition are passed
+            // in, and the returned value becomes the new tablePosition.
+            this.tablePosition = this.Poker.Decide(Games.TexasHoldem, array, this.dealerSeat, this.tablePosition);
         }
 
         /// <summary>
@@ -381,8 +381,8 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
-            this.gf = this.Poker.Decide(Games.TexasHoldem, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            this.tablePosition = this.Poker.Decide(Games.TexasHoldem, array, this.dealerSeat, this.tablePosition);
         }
 
         /// <summary>
@@ -465,8 +465,8 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
-            this.gf = this.Poker.Decide(Games.Omaha, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            this.tablePosition = this.Poker.Decide(Games.Omaha, array, this.dealerSeat, this.tablePosition);
         }
 
         /// <summary>
@@ -558,8 +558,8 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
-            this.gf = this.Poker.Decide(Games.FiveCardDraw, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            this.tablePosition = this.Poker.Decide(Games.FiveCardDraw, array, this.dealerSeat, this.tablePosition);
         }
 
         /// <summary>
@@ -640,8 +640,8 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
-            this.gf = this.Poker.Decide(Games.OmahaHiLo, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            this.tablePosition = this.Poker.Decide(Games.OmahaHiLo, array, this.dealerSeat, this.tablePosition);
         }
 
         /// <summary>
@@ -722,8 +722,8 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
-            this.gf = this.Poker.Decide(Games.Pineapple, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            this.tablePosition = this.Poker.Decide(Games.Pineapple, array, this.dealerSeat, this.tablePosition);
         }
 
         /// <summary>
@@ -804,8 +804,8 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
-            this.gf = this.Poker.Decide(Games.CrazyPineapple, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            this.tablePosition = this.Poker.Decide(Games.CrazyPineapple, array, this.dealerSeat, this.tablePosition);
         }
 
         /// <summary>
@@ -884,28 +884,28 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.gb[12]);
-            this.gf = this.Poker.Decide(Games.SevenCardStud, array, this.ge, this.gf);
+            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            this.tablePosition = this.Poker.Decide(Games.SevenCardStud, array, this.dealerSeat, this.tablePosition);
         }
 
         /// <summary>
-        /// Moves the dealer seat ge to the next eligible seat. Seat 0 is skipped on wrap-around, so
-        /// ge cycles through 1 .. playerCount-1. A seat is eligible when its stack is at least
+        /// Moves dealerSeat to the next eligible seat. Seat 0 is skipped on wrap-around, so
+        /// dealerSeat cycles through 1 .. playerCount-1. A seat is eligible when its stack is at least
         /// ante and AlsaNor.ActivePlayers marks it. TexasHold calls it between hands, so the next
         /// hand is dealt from the next seat.
         /// </summary>
         internal int ResetTable()
         {
-            // The loop makes at most playerCount-1 steps. If no seat qualifies, ge stays on the
+            // The loop makes at most playerCount-1 steps. If no seat qualifies, dealerSeat stays on the
             // last seat it tried. The return value is always 0.
             for (int i = 1; i < this.playerCount; i++)
             {
-                this.ge++;
-                if (this.ge >= this.playerCount)
+                this.dealerSeat++;
+                if (this.dealerSeat >= this.playerCount)
                 {
-                    this.ge = 1;
+                    this.dealerSeat = 1;
                 }
-                if (this.Poker.GetChips(this.ge) >= this.ante && AlsaNor.ActivePlayers[this.ge])
+                if (this.Poker.GetChips(this.dealerSeat) >= this.ante && AlsaNor.ActivePlayers[this.dealerSeat])
                 {
                     break;
                 }
@@ -915,7 +915,7 @@ namespace AlsaNor
 
         internal int bvc()
         {
-            return this.ge;
+            return this.dealerSeat;
         }
 
         /// <summary>
@@ -924,10 +924,10 @@ namespace AlsaNor
         /// </summary>
         internal void io(int playerIndex)
         {
-            this.ge = playerIndex;
-            AlsaNor.gameBetComponent.SetPlayer(this.ge);
-            AlsaNor.gameChipComponent.SetDealer(this.ge);
-            AlsaNor.gameDealComponent.ShiftFocus(this.ge);
+            this.dealerSeat = playerIndex;
+            AlsaNor.gameBetComponent.SetPlayer(this.dealerSeat);
+            AlsaNor.gameChipComponent.SetDealer(this.dealerSeat);
+            AlsaNor.gameDealComponent.ShiftFocus(this.dealerSeat);
         }
 
         internal void io(int chipStack, string name)
@@ -1220,23 +1220,23 @@ namespace AlsaNor
 
         internal int bvi()
         {
-            return this.gf;
+            return this.tablePosition;
         }
 
         /// <summary>
-        /// This writes gf, the same value that is passed to and returned from each variant starter.
+        /// This writes tablePosition, the same value that is passed to and returned from each variant starter.
         /// </summary>
         internal void iv(int volume)
         {
-            this.gf = volume;
+            this.tablePosition = volume;
         }
 
         /// <summary>
-        /// Besides returning startingStack, this call resets gh to the current playerCount.
+        /// Besides returning startingStack, this call resets lastPlayerCount to the current playerCount.
         /// </summary>
         internal int GetStartingStack()
         {
-            this.gh = this.playerCount;
+            this.lastPlayerCount = this.playerCount;
             return this.startingStack;
         }
 
@@ -1250,9 +1250,9 @@ namespace AlsaNor
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
             {
-                this.gg[i] = this.startingStack;
+                this.savedStacks[i] = this.startingStack;
             }
-            // If no manager exists yet, only gg is reset.
+            // If no manager exists yet, only savedStacks is reset.
             bool flag = this.Poker != null;
             if (!flag)
             {
@@ -1309,26 +1309,26 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Restores the live stacks from the copies saved in gg by SaveGame().
+        /// Restores the live stacks from the copies saved in savedStacks by SaveGame().
         /// </summary>
         internal void jb()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
             {
-                this.Poker.SetChips(i, this.gg[i]);
+                this.Poker.SetChips(i, this.savedStacks[i]);
             }
         }
 
         /// <summary>
-        /// Saves each live stack into gg so that jb() can put it back later.
+        /// Saves each live stack into savedStacks so that jb() can put it back later.
         /// </summary>
         internal void SaveGame()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
             {
-                this.gg[i] = this.Poker.GetChips(i);
+                this.savedStacks[i] = this.Poker.GetChips(i);
             }
         }
 
@@ -1367,7 +1367,7 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Starts a fresh session: AlsaNor.playerMoney and gg are both set to startingStack. Seat 0 gets the
+        /// Starts a fresh session: AlsaNor.playerMoney and savedStacks are both set to startingStack. Seat 0 gets the
         /// blind-based stack, the same as in ja(). players is read from Poker before the null check,
         /// so Poker must already be set when this runs.
         /// </summary>
@@ -1377,7 +1377,7 @@ namespace AlsaNor
             Player[] players = this.Poker.GetPlayers();
             for (int j = 0; j < num; j++)
             {
-                AlsaNor.playerMoney[j] = this.gg[j] = this.startingStack;
+                AlsaNor.playerMoney[j] = this.savedStacks[j] = this.startingStack;
             }
             bool flag = this.Poker != null;
             if (!flag)
@@ -1402,14 +1402,14 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Copies AlsaNor.playerMoney into gg and, when a manager exists, into the live stacks.
+        /// Copies AlsaNor.playerMoney into savedStacks and, when a manager exists, into the live stacks.
         /// </summary>
         internal void jf()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
             {
-                this.gg[i] = AlsaNor.playerMoney[i];
+                this.savedStacks[i] = AlsaNor.playerMoney[i];
             }
             bool flag = this.Poker != null;
             if (!flag)
@@ -1635,10 +1635,10 @@ namespace AlsaNor
         /// </summary>
         internal void jb(int playerIndex)
         {
-            this.Poker.AttachComponents(playerIndex, AlsaNor.gamePlayerComponent, this.gd[playerIndex]);
-            this.Poker.AttachComponents(playerIndex, AlsaNor.gameChipComponent, this.ga[playerIndex]);
-            this.Poker.AttachComponents(playerIndex, AlsaNor.gameDealComponent, this.gb[playerIndex]);
-            this.Poker.AttachComponents(playerIndex, AlsaNor.gameBetComponent, this.gc[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.gamePlayerComponent, this.playerComponents[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.gameChipComponent, this.chipComponents[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.gameDealComponent, this.dealComponents[playerIndex]);
+            this.Poker.AttachComponents(playerIndex, AlsaNor.gameBetComponent, this.betComponents[playerIndex]);
         }
 
         /// <summary>
@@ -1658,30 +1658,30 @@ namespace AlsaNor
                         // For the multi-card variants, the deal and chip markers of seat da are
                         // moved left by one scaled card width plus 4 pixels. Example: with cardWidth 100
                         // and fl 0.5, the shift is 54 pixels.
-                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 1]);
-                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 3]);
+                        this.dealComponents[i].SetPlace(AlsaNor.layoutPositions[i, 0] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 1]);
+                        this.chipComponents[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 3]);
                     }
                     else if (game == Games.Razz)
                     {
                         // For Razz, the deal marker shifts by two scaled card widths less 44
                         // scaled pixels. The chip marker shifts by one scaled width less 10 and
                         // moves 20 pixels down.
-                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0] - ((int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX * 2f) - (int)(44f * AlsaNor.screenScaleFactorX)), AlsaNor.layoutPositions[i, 1]);
-                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX - 10f), AlsaNor.layoutPositions[i, 3] + 20);
+                        this.dealComponents[i].SetPlace(AlsaNor.layoutPositions[i, 0] - ((int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX * 2f) - (int)(44f * AlsaNor.screenScaleFactorX)), AlsaNor.layoutPositions[i, 1]);
+                        this.chipComponents[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX - 10f), AlsaNor.layoutPositions[i, 3] + 20);
                     }
                     else
                     {
-                        this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0], AlsaNor.layoutPositions[i, 1]);
-                        this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2], AlsaNor.layoutPositions[i, 3]);
+                        this.dealComponents[i].SetPlace(AlsaNor.layoutPositions[i, 0], AlsaNor.layoutPositions[i, 1]);
+                        this.chipComponents[i].SetPlace(AlsaNor.layoutPositions[i, 2], AlsaNor.layoutPositions[i, 3]);
                     }
                 }
                 else
                 {
-                    this.gb[i].SetPlace(AlsaNor.layoutPositions[i, 0], AlsaNor.layoutPositions[i, 1]);
-                    this.ga[i].SetPlace(AlsaNor.layoutPositions[i, 2], AlsaNor.layoutPositions[i, 3]);
+                    this.dealComponents[i].SetPlace(AlsaNor.layoutPositions[i, 0], AlsaNor.layoutPositions[i, 1]);
+                    this.chipComponents[i].SetPlace(AlsaNor.layoutPositions[i, 2], AlsaNor.layoutPositions[i, 3]);
                 }
-                this.gc[i].SetCoors(AlsaNor.layoutPositions[i, 4], AlsaNor.layoutPositions[i, 5]);
-                this.gd[i].Setup(AlsaNor.layoutPositions[i, 6], AlsaNor.layoutPositions[i, 7]);
+                this.betComponents[i].SetCoors(AlsaNor.layoutPositions[i, 4], AlsaNor.layoutPositions[i, 5]);
+                this.playerComponents[i].Setup(AlsaNor.layoutPositions[i, 6], AlsaNor.layoutPositions[i, 7]);
             }
         }
 

@@ -164,7 +164,7 @@ namespace AlsaNor
 			// depends on display.
 			if (AlsaNor.gameManager.IsRuleEnabled(RULES.GroupPlay) && !AlsaNor.isPauseScreenActive && AlsaNor.CurrentGame > 0)
 			{
-				spriteBatch.Draw(AlsaNor.gameManager.hw[v.bpr(10925)], rect, Color.White);
+				spriteBatch.Draw(AlsaNor.gameManager.cardTextures[v.bpr(10925)], rect, Color.White);
 				if (display)
 				{
 					if (AlsaNor.playFortune)

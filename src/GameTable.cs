@@ -69,7 +69,7 @@ namespace AlsaNor
 
         internal void Load()
         {
-            this.Corners = AlsaNor.gameManager.hw["card_holder"];
+            this.Corners = AlsaNor.gameManager.cardTextures["card_holder"];
         }
 
 

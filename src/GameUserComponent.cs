@@ -941,7 +941,7 @@ namespace AlsaNor
             AlsaNor.gameManager.StopGame();
             AlsaNor.previousgame = AlsaNor.CurrentGame;
             AlsaNor.screenstate = 5;
-            AlsaNor.gameManager.bsd.Reset();
+            AlsaNor.gameManager.Table.Reset();
             AlsaNor.gameDealComponent.ClearDeal();
 
             // This assumes the player array covers indexes from initialPlayerIndex up to PlayerCount minus 1.

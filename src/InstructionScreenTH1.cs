@@ -68,18 +68,18 @@ namespace AlsaNor {
             // A missing texture is swallowed here, but pageTexture is dereferenced below, so the
             // lookup still has to succeed.
             try {
-                pageTexture = AlsaNor.gameManager.hy[v.bpr(5709)];
+                pageTexture = AlsaNor.gameManager.screenTextures[v.bpr(5709)];
             }
 
             catch (Exception) {
             }
 
 
-            scrollUpButton = AlsaNor.gameManager.hy[v.bpr(5515)];
+            scrollUpButton = AlsaNor.gameManager.screenTextures[v.bpr(5515)];
 
-            adButton = AlsaNor.gameManager.hy[v.bpr(5734)];
+            adButton = AlsaNor.gameManager.screenTextures[v.bpr(5734)];
 
-            scrollDownButton = AlsaNor.gameManager.hy[v.bpr(5523)];
+            scrollDownButton = AlsaNor.gameManager.screenTextures[v.bpr(5523)];
 
             adButtonPosition = new Rectangle((int)(550 * AlsaNor.screenScaleFactorX),
                                             (int)(380 * AlsaNor.screenScaleFactorY),

@@ -57,13 +57,13 @@ namespace AlsaNor
             // and height, so it still fails later.
             try
             {
-                instructionsTexture = AlsaNor.gameManager.hy[v.bpr(5741)]; // Texture2D
+                instructionsTexture = AlsaNor.gameManager.screenTextures[v.bpr(5741)]; // Texture2D
             }
             catch (Exception)
             {
             }
-            scrollUpTexture = AlsaNor.gameManager.hy[v.bpr(5515)]; // Texture2D
-            scrollDownTexture = AlsaNor.gameManager.hy[v.bpr(5523)]; // Texture2D
+            scrollUpTexture = AlsaNor.gameManager.screenTextures[v.bpr(5515)]; // Texture2D
+            scrollDownTexture = AlsaNor.gameManager.screenTextures[v.bpr(5523)]; // Texture2D
 
             #endregion
 

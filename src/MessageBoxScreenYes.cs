@@ -56,12 +56,12 @@ namespace AlsaNor
                 AlsaNor.ShowAds(false);
             }
 
-            popmsg = AlsaNor.gameManager.hy[v.bpr(2340)];
-            yesButton = AlsaNor.gameManager.hy[v.bpr(2373)];
-            noButton = AlsaNor.gameManager.hy[v.bpr(2377)];
-            jsmOwnerButton = AlsaNor.gameManager.hy[v.bpr(2364)];
-            jsmVisitorButton = AlsaNor.gameManager.hy[v.bpr(2399)];
-            yesDisable = AlsaNor.gameManager.hy[v.bpr(2357)];
+            popmsg = AlsaNor.gameManager.screenTextures[v.bpr(2340)];
+            yesButton = AlsaNor.gameManager.screenTextures[v.bpr(2373)];
+            noButton = AlsaNor.gameManager.screenTextures[v.bpr(2377)];
+            jsmOwnerButton = AlsaNor.gameManager.screenTextures[v.bpr(2364)];
+            jsmVisitorButton = AlsaNor.gameManager.screenTextures[v.bpr(2399)];
+            yesDisable = AlsaNor.gameManager.screenTextures[v.bpr(2357)];
 
             // A Message box gets one full-viewport entry, so a tap anywhere closes it; other
             // dialog types get three fixed 84x84 touch areas.

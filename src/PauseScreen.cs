@@ -39,7 +39,7 @@ namespace AlsaNor
             AlsaNor.isPauseScreenActive = true;
 
             buttonBounds = ScreenManager.OptionsButtonTexture.Bounds;
-            background = AlsaNor.gameManager.hy[v.bpr(2426)];
+            background = AlsaNor.gameManager.screenTextures[v.bpr(2426)];
 
             MenuEntry optionsMenuEntry = new MenuEntry(v.bpr(5825));
             MenuEntry instructionsMenuEntry = new MenuEntry(v.bpr(5762));

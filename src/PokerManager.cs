@@ -153,7 +153,7 @@ namespace AlsaNor {
          playerVoice = AlsaNor.gameManager.IsRuleEnabled( RULES.PlayerVoices ) ;
          currentGame = game ;
          handsPlayed++ ;
-         AlsaNor.gameManager.gj++ ;
+         AlsaNor.gameManager.handsPlayed++ ;
          Trace.WriteLine( EventLevel.Informational, v.bpr( 6674 ) + handsPlayed ) ;
          AlsaNor.dx = AlsaNor.dy = -1 ;
 

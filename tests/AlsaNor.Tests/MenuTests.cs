@@ -210,7 +210,7 @@ namespace AlsaNor.Tests
         public void TappingAConfirmDialogsYesImageAnswersYes()
         {
             var game = GameRun.Start();
-            AlsaNor.gameManager.hy[v.bpr(2373)] = Solid(game, 84, 84, Color.Red);
+            AlsaNor.gameManager.screenTextures[v.bpr(2373)] = Solid(game, 84, 84, Color.Red);
             AlsaNor.ShowDialog(DialogType.Confirm);
 
             int at = Array.IndexOf(Render(game, 800, 480), Color.Red);
@@ -227,8 +227,8 @@ namespace AlsaNor.Tests
             AlsaNor.ScreenBounds = new Rectangle(0, 0, 800, 960);
             AlsaNor.bottomPanel = new Rectangle(0, 800, 800, 160);
             AlsaNor.screenScaleFactorY = 2f;
-            AlsaNor.gameManager.hy["AboutScreen"] = Solid(game, 100, 1000, Color.White);
-            AlsaNor.gameManager.hy["soundButton"] = Solid(game, 40, 40, Color.Red);
+            AlsaNor.gameManager.screenTextures["AboutScreen"] = Solid(game, 100, 1000, Color.White);
+            AlsaNor.gameManager.screenTextures["soundButton"] = Solid(game, 40, 40, Color.Red);
             AlsaNor.screenManager.AddScreen(new AboutScreenCS1(), null);
 
             // 75 steps of 8 down the picture: rows 600 to 936 show, 64 more lie below.

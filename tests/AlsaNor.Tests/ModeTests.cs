@@ -81,12 +81,12 @@ namespace AlsaNor.Tests
             var centres = new Vector2[4];
             for (int card = 0; card < 4; card++)
             {
-                int x = AlsaNor.gameManager.gb[AlsaNor.humanSeat].BufferX, y = AlsaNor.gameManager.gb[AlsaNor.humanSeat].BufferY;
+                int x = AlsaNor.gameManager.dealComponents[AlsaNor.humanSeat].BufferX, y = AlsaNor.gameManager.dealComponents[AlsaNor.humanSeat].BufferY;
                 float rotation = 0f;
                 GameDealComponent.PlaceCard(AlsaNor.humanSeat, card, ref x, ref y, ref rotation);
                 int rank = 0, suit = 0, flags = 0;
                 poker.GetCard(AlsaNor.humanSeat, card).GetCardProperties(ref rank, ref suit, ref flags);
-                var face = AlsaNor.gameManager.hw[GameDealComponent.CardTextureKey(suit, rank)];
+                var face = AlsaNor.gameManager.cardTextures[GameDealComponent.CardTextureKey(suit, rank)];
                 centres[card] = new Vector2(x + face.Width * scale / 2, y + face.Height * scale / 2);
 
                 Tap(game, centres[card]);

@@ -90,7 +90,7 @@ namespace AlsaNor.Tests
                 {
                     int rank = 0, suit = 0, flags = 0;
                     AlsaNor.gameManager.Poker.GetCard(AlsaNor.humanSeat, index).GetCardProperties(ref rank, ref suit, ref flags);
-                    Assert.True(AlsaNor.gameManager.hw.ContainsKey(GameDealComponent.CardTextureKey(suit, rank)));
+                    Assert.True(AlsaNor.gameManager.cardTextures.ContainsKey(GameDealComponent.CardTextureKey(suit, rank)));
                 }
                 DrawableGameComponent[] drawers = { AlsaNor.gameChipComponent, AlsaNor.gameDealComponent, AlsaNor.gamePlayerComponent };
                 Assert.All(drawers, drawer => Assert.True(SpritesDrawnBy(game, drawer) > 0));
