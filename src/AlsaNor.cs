@@ -135,7 +135,7 @@ namespace AlsaNor
             Components.Add(gamePlayerComponent);
             // The table, the seat holders, the art, fonts and sounds; the user's buttons need the
             // fonts, and all of these components are then set up by base.Initialize.
-            gameManager.io();
+            gameManager.SetupTable();
             gameManager.jg();
             // The card-select buttons lie over the user's cards, one card in size.
             actionwidth = cardWidth;
@@ -321,7 +321,7 @@ namespace AlsaNor
         internal static void StartOmaha()
         {
             StartTable(Games.Omaha, 1, 2, 3, 4, 5);
-            gameManager.iu();
+            gameManager.StartOmahaHand();
         }
 
         internal static void StartChallenge()

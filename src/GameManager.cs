@@ -87,7 +87,7 @@ namespace AlsaNor
         private int[] seatSelection = new int[12];
 
         /// <summary>
-        /// lastPlayerCount and playerCount start equal. The texture tables are empty until ip() runs.
+        /// lastPlayerCount and playerCount start equal. The texture tables are empty until LoadAssets() runs.
         /// </summary>
         internal GameManager(int numPlayers, Game _game)
         {
@@ -103,13 +103,14 @@ namespace AlsaNor
 
         /// <summary>
         /// A failed load, or a key that is already present, is logged rather than thrown. That
-        /// entry is then absent from cardTextures. The asset path is prefixed here, unlike in ip and iq.
+        /// entry is then absent from cardTextures. The asset path is prefixed here, unlike in
+        /// LoadLayoutTexture and LoadScreenTexture.
         /// </summary>
-        internal void io(string str, string key)
+        internal void LoadCardTexture(string folder, string key)
         {
             try
             {
-                this.cardTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), v.bpr(6303) + str, key)));
+                this.cardTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), v.bpr(6303) + folder, key)));
             }
             catch (Exception)
             {
@@ -118,13 +119,13 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Same as io, but fills layoutTextures and takes the path without a prefix.
+        /// Same as LoadCardTexture, but fills layoutTextures and takes the path without a prefix.
         /// </summary>
-        internal void ip(string str, string key)
+        internal void LoadLayoutTexture(string folder, string key)
         {
             try
             {
-                this.layoutTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
+                this.layoutTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), folder, key)));
             }
             catch (Exception)
             {
@@ -133,17 +134,17 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Same as ip, but fills screenTextures. The log line includes the folder as well as the key.
+        /// Same as LoadLayoutTexture, but fills screenTextures. The log line includes the folder as well as the key.
         /// </summary>
-        internal void iq(string str, string key)
+        internal void LoadScreenTexture(string folder, string key)
         {
             try
             {
-                this.screenTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), str, key)));
+                this.screenTextures.Add(key, this.Game.Content.Load<Texture2D>(string.Format(v.bpr(6284), folder, key)));
             }
             catch (Exception)
             {
-                Trace.WriteLine(EventLevel.Error, v.bpr(6370) + str + v.bpr(6925) + key);
+                Trace.WriteLine(EventLevel.Error, v.bpr(6370) + folder + v.bpr(6925) + key);
             }
         }
 
@@ -151,7 +152,7 @@ namespace AlsaNor
         /// Builds the table from the whole viewport when AlsaNor.FullScreen is set, otherwise from
         /// AlsaNor.ScreenBounds. It then creates the seat components and loads the art.
         /// </summary>
-        internal void io()
+        internal void SetupTable()
         {
             bool flag = AlsaNor.FullScreen;
             if (flag)
@@ -174,9 +175,9 @@ namespace AlsaNor
                 this.chipComponents[i] = new GameChipComponent(this.Game);
                 this.betComponents[i] = new GameBetComponent(this.Game);
             }
-            this.ip();
-            // Added after ip(): once the game is initialized, adding the table runs its
-            // LoadContent at once, and that reads the textures ip() loads.
+            this.LoadAssets();
+            // Added after LoadAssets(): once the game is initialized, adding the table runs its
+            // LoadContent at once, and that reads the textures LoadAssets() loads.
             this.Game.Components.Add(this.Table);
         }
 
@@ -184,22 +185,22 @@ namespace AlsaNor
         /// Loads every matching asset from three folders into the three texture tables, then the
         /// fonts and audio. The size lookups that follow need their keys to have loaded already.
         /// </summary>
-        internal void ip()
+        internal void LoadAssets()
         {
             string[] array = Game.Activity.Assets.List(v.bpr(6935));
             foreach (string path in array.Where(f => Path.GetExtension(f).Contains(v.bpr(6644))))
             {
-                this.io(v.bpr(6952), Path.GetFileNameWithoutExtension(path));
+                this.LoadCardTexture(v.bpr(6952), Path.GetFileNameWithoutExtension(path));
             }
             string[] array2 = Game.Activity.Assets.List(v.bpr(6960));
             foreach (string path2 in array2.Where(f => Path.GetExtension(f).Contains(v.bpr(6644))))
             {
-                this.ip(v.bpr(6989), Path.GetFileNameWithoutExtension(path2));
+                this.LoadLayoutTexture(v.bpr(6989), Path.GetFileNameWithoutExtension(path2));
             }
             string[] array3 = Game.Activity.Assets.List(v.bpr(6999));
             foreach (string path3 in array3.Where(f => Path.GetExtension(f).Contains(v.bpr(6644))))
             {
-                this.iq(v.bpr(7013), Path.GetFileNameWithoutExtension(path3));
+                this.LoadScreenTexture(v.bpr(7013), Path.GetFileNameWithoutExtension(path3));
             }
             // A key that failed to load throws KeyNotFoundException here.
             AlsaNor.cardWidth = this.cardTextures[v.bpr(7008)].Width;
@@ -310,7 +311,7 @@ namespace AlsaNor
         /// Starts a second Texas Hold'em sequence. It differs from StartNewHand() in its GS list and does not
         /// clear AlsaNor.GeneralTips.
         /// </summary>
-        internal void it()
+        internal void StartHandWithoutBlinds()
         {
             GS[] array = new GS[]
             {
@@ -389,7 +390,7 @@ namespace AlsaNor
         /// Starts Omaha. The setup is the same as the other starters; only the GS sequence and the
         /// Games value passed at the end differ.
         /// </summary>
-        internal void iu()
+        internal void StartOmahaHand()
         {
             GS[] array = new GS[]
             {
@@ -472,7 +473,7 @@ namespace AlsaNor
         /// <summary>
         /// Starts Five Card Draw with its longer sequence of draw and rank states.
         /// </summary>
-        internal void iv()
+        internal void StartFiveCardDrawHand()
         {
             GS[] array = new GS[]
             {
@@ -565,7 +566,7 @@ namespace AlsaNor
         /// <summary>
         /// Starts Omaha Hi-Lo.
         /// </summary>
-        internal void iw()
+        internal void StartOmahaHiLoHand()
         {
             GS[] array = new GS[]
             {
@@ -647,7 +648,7 @@ namespace AlsaNor
         /// <summary>
         /// Starts Pineapple.
         /// </summary>
-        internal void ix()
+        internal void StartPineappleHand()
         {
             GS[] array = new GS[]
             {
@@ -729,7 +730,7 @@ namespace AlsaNor
         /// <summary>
         /// Starts Crazy Pineapple.
         /// </summary>
-        internal void iy()
+        internal void StartCrazyPineappleHand()
         {
             GS[] array = new GS[]
             {
@@ -811,7 +812,7 @@ namespace AlsaNor
         /// <summary>
         /// Starts Seven Card Stud.
         /// </summary>
-        internal void iz()
+        internal void StartSevenCardStudHand()
         {
             GS[] array = new GS[]
             {

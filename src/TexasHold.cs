@@ -417,7 +417,7 @@ namespace AlsaNor
                                 AlsaNor.gameManager.SaveGame();
                                 AlsaNor.gameManager.ResetTable();
                                 // The next hand is dealt by the starter of the game being played.
-                                if (rule == Games.Omaha) AlsaNor.gameManager.iu();
+                                if (rule == Games.Omaha) AlsaNor.gameManager.StartOmahaHand();
                                 else AlsaNor.gameManager.StartNewHand();
                             }
                             break;
