@@ -374,11 +374,11 @@ namespace AlsaNor
                 ActivePlayers[seat] = true;
                 PlayerCount++;
             }
-            gameManager.ip(5);
-            gameManager.it(10);
-            gameManager.iq(20);
-            gameManager.iu(3);
-            gameManager.iw(1000);
+            gameManager.SetAnte(5);
+            gameManager.SetSmallBet(10);
+            gameManager.SetBigBet(20);
+            gameManager.SetTableLimit(3);
+            gameManager.SetStartingStack(1000);
             NewGame();
             gameManager.Poker.SetPotComponents(gameChipComponent, gameManager.chipComponents[12]);
             gameManager.jg();

@@ -914,7 +914,7 @@ namespace AlsaNor
             return 0;
         }
 
-        internal int bvc()
+        internal int GetDealerSeat()
         {
             return this.dealerSeat;
         }
@@ -923,7 +923,7 @@ namespace AlsaNor
         /// Sets the dealer seat and passes it to the bet, chip and deal components, so the markers
         /// follow the new seat.
         /// </summary>
-        internal void io(int playerIndex)
+        internal void SetDealerSeat(int playerIndex)
         {
             this.dealerSeat = playerIndex;
             AlsaNor.gameBetComponent.SetPlayer(this.dealerSeat);
@@ -931,14 +931,14 @@ namespace AlsaNor
             AlsaNor.gameDealComponent.ShiftFocus(this.dealerSeat);
         }
 
-        internal void io(int chipStack, string name)
+        internal void SetPlayerName(int seat, string name)
         {
-            this.Poker.SetPlayerName(chipStack, name);
+            this.Poker.SetPlayerName(seat, name);
         }
 
-        internal int io(int chipStack, string name, string key)
+        internal int GetDisplayedAction(int seat, string action, string amount)
         {
-            return this.Poker.RenamePlayer(chipStack, name, key);
+            return this.Poker.RenamePlayer(seat, action, amount);
         }
 
         internal int GetAnte()
@@ -949,7 +949,7 @@ namespace AlsaNor
         /// <summary>
         /// Seats below this stack are skipped by ResetTable() when the dealer moves.
         /// </summary>
-        internal void ip(int ante)
+        internal void SetAnte(int ante)
         {
             this.ante = ante;
         }
@@ -1109,8 +1109,8 @@ namespace AlsaNor
                     return;
                 case RULES.DW200:
                     this.dw200 = value;
-                    // Example: io(DW200, false) leaves dw200 false and deucesWild true. io(DW200,
-                    // true) leaves only dw200 set in the deuces group.
+                    // Example: SetOptions(DW200, false) leaves dw200 false and deucesWild true.
+                    // SetOptions(DW200, true) leaves only dw200 set in the deuces group.
                     this.deucesWild = true;
                     if (this.dw200)
                     {
@@ -1184,19 +1184,19 @@ namespace AlsaNor
             return this.bigBet;
         }
 
-        internal void iq(int bigBet)
+        internal void SetBigBet(int bigBet)
         {
             this.bigBet = bigBet;
         }
 
-        internal int bvf()
+        internal int GetBigBlind()
         {
             return this.bigBlind;
         }
 
-        internal void ir(int bigValue)
+        internal void SetBigBlind(int bigBlind)
         {
-            this.bigBlind = bigValue;
+            this.bigBlind = bigBlind;
         }
 
         internal int GetSmallBet()
@@ -1204,7 +1204,7 @@ namespace AlsaNor
             return this.smallBet;
         }
 
-        internal void it(int smallBet)
+        internal void SetSmallBet(int smallBet)
         {
             this.smallBet = smallBet;
         }
@@ -1214,12 +1214,12 @@ namespace AlsaNor
             return this.tableLimit;
         }
 
-        internal void iu(int tableLimit)
+        internal void SetTableLimit(int tableLimit)
         {
             this.tableLimit = tableLimit;
         }
 
-        internal int bvi()
+        internal int GetTablePosition()
         {
             return this.tablePosition;
         }
@@ -1227,9 +1227,9 @@ namespace AlsaNor
         /// <summary>
         /// This writes tablePosition, the same value that is passed to and returned from each variant starter.
         /// </summary>
-        internal void iv(int volume)
+        internal void SetTablePosition(int position)
         {
-            this.tablePosition = volume;
+            this.tablePosition = position;
         }
 
         /// <summary>
@@ -1289,7 +1289,7 @@ namespace AlsaNor
         /// <summary>
         /// The value becomes startingStack, which ResetPlayers() and je() give to each seat.
         /// </summary>
-        internal void iw(int startingStack)
+        internal void SetStartingStack(int startingStack)
         {
             this.startingStack = startingStack;
         }
@@ -1299,12 +1299,12 @@ namespace AlsaNor
             return this.playerCount;
         }
 
-        internal void ix(int numPlayers)
+        internal void SetNumberOfPlayers(int numPlayers)
         {
             this.playerCount = numPlayers;
         }
 
-        internal int bvm(int playerIndex)
+        internal int GetProfit(int playerIndex)
         {
             return this.Poker.GetPlayerOrder(playerIndex);
         }
@@ -1344,12 +1344,12 @@ namespace AlsaNor
         /// <summary>
         /// The value is stored as difficulty.
         /// </summary>
-        internal void iy(int backgroundVolume)
+        internal void SetDifficulty(int difficulty)
         {
-            this.difficulty = backgroundVolume;
+            this.difficulty = difficulty;
         }
 
-        internal void iz(int roundCount)
+        internal void SetRoundCount(int roundCount)
         {
             this.roundCount = roundCount;
         }
@@ -1357,9 +1357,9 @@ namespace AlsaNor
         /// <summary>
         /// The value is stored as tableTheme.
         /// </summary>
-        internal void ja(int ctrlTypeCount)
+        internal void SetTableTheme(int tableTheme)
         {
-            this.tableTheme = ctrlTypeCount;
+            this.tableTheme = tableTheme;
         }
 
         internal void jd()

@@ -469,7 +469,7 @@ namespace AlsaNor {
             // at seat 0.
             AlsaNor.playerActive[0] = inHand[0] = AlsaNor.ActivePlayers[0] = false ;
             AlsaNor.initialPlayerIndex = 0 ;
-            gameManager.io( smallBlindSeat ) ;
+            gameManager.SetDealerSeat( smallBlindSeat ) ;
          }
 
          players[AlsaNor.humanSeat].ShowActive() ;

@@ -93,7 +93,7 @@ namespace AlsaNor.Tests
                 Assert.Equal(pot, winners.Sum(seat => after[seat] - before[seat]));
                 Assert.All(winners, winner => Assert.All(ranks, rank => Assert.NotEqual(2, AlsaNor.gameManager.io(ranks[Array.IndexOf(seats, winner)], rank, true))));
 
-                dealers[hand - 1] = AlsaNor.gameManager.bvc();
+                dealers[hand - 1] = AlsaNor.gameManager.GetDealerSeat();
                 // Play again.
                 AlsaNor.DealButton.PressAction();
             }

@@ -21,7 +21,7 @@ namespace AlsaNor.Tests
         private static void Deal()
         {
             var player = new TexasHoldPlayer("", null, 3);
-            AlsaNor.gameManager.io(0);
+            AlsaNor.gameManager.SetDealerSeat(0);
             AlsaNor.gameDealComponent.AttachPile(player, AlsaNor.gameDealComponent, player.cards);
         }
 
