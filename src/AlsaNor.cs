@@ -136,7 +136,7 @@ namespace AlsaNor
             // The table, the seat holders, the art, fonts and sounds; the user's buttons need the
             // fonts, and all of these components are then set up by base.Initialize.
             gameManager.SetupTable();
-            gameManager.jg();
+            gameManager.PlaceSeatComponents();
             // The card-select buttons lie over the user's cards, one card in size.
             actionwidth = cardWidth;
             actionheight = cardHeight;
@@ -295,7 +295,7 @@ namespace AlsaNor
         /// </summary>
         internal static void NewGame()
         {
-            gameManager.je();
+            gameManager.NewGame();
             for (int seat = 0; seat < gameManager.numberOfPlayers(); seat++)
             {
                 startingMoney[seat] = playerMoney[seat];
@@ -381,7 +381,7 @@ namespace AlsaNor
             gameManager.SetStartingStack(1000);
             NewGame();
             gameManager.Poker.SetPotComponents(gameChipComponent, gameManager.chipComponents[12]);
-            gameManager.jg();
+            gameManager.PlaceSeatComponents();
             isGameRunning = true;
         }
 

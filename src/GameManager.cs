@@ -15,7 +15,7 @@ namespace AlsaNor
         protected int lastPlayerCount;
         internal PokerManager Poker;
         internal int handsPlayed;
-        // The table phase that GameUserComponent's leave button tests; nothing sets it yet.
+        // The table phase that GameUserComponent's leave button tests; nothing sets it.
         internal int phase;
         private int playerCount;
         private int bigBet;
@@ -280,7 +280,7 @@ namespace AlsaNor
         GS.SHOW_RESULTS,
         GS.PROMPT_WINNER
             };
-            this.io(6, 2);
+            this.DrawLooseSeats(6, 2);
             // The new manager is built with a reference to the current one before the old instance
             // is called and replaced. Keep this order: build first, then call the old instance,
             // then assign Poker.
@@ -368,7 +368,7 @@ namespace AlsaNor
         GS.SHOW_RESULTS,
         GS.PROMPT_WINNER
             };
-            this.io(6, 2);
+            this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
             bool flag = this.Poker != null;
             if (flag)
@@ -452,7 +452,7 @@ namespace AlsaNor
         GS.SHOW_RESULTS,
         GS.PROMPT_WINNER
             };
-            this.io(6, 2);
+            this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
             bool flag = this.Poker != null;
             if (flag)
@@ -545,7 +545,7 @@ namespace AlsaNor
         GS.SHOW_RESULTS,
         GS.PROMPT_WINNER
             };
-            this.io(6, 2);
+            this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
             bool flag = this.Poker != null;
             if (flag)
@@ -627,7 +627,7 @@ namespace AlsaNor
         GS.SHOW_RESULTS,
         GS.PROMPT_WINNER
             };
-            this.io(6, 2);
+            this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
             bool flag = this.Poker != null;
             if (flag)
@@ -709,7 +709,7 @@ namespace AlsaNor
         GS.SHOW_RESULTS,
         GS.PROMPT_WINNER
             };
-            this.io(6, 2);
+            this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
             bool flag = this.Poker != null;
             if (flag)
@@ -791,7 +791,7 @@ namespace AlsaNor
         GS.SHOW_RESULTS,
         GS.PROMPT_WINNER
             };
-            this.io(6, 2);
+            this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
             bool flag = this.Poker != null;
             if (flag)
@@ -871,7 +871,7 @@ namespace AlsaNor
         GS.SHOW_RESULTS,
         GS.PROMPT_WINNER
             };
-            this.io(6, 2);
+            this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
             bool flag = this.Poker != null;
             if (flag)
@@ -1287,7 +1287,7 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// The value becomes startingStack, which ResetPlayers() and je() give to each seat.
+        /// The value becomes startingStack, which ResetPlayers() and NewGame() give to each seat.
         /// </summary>
         internal void SetStartingStack(int startingStack)
         {
@@ -1312,7 +1312,7 @@ namespace AlsaNor
         /// <summary>
         /// Restores the live stacks from the copies saved in savedStacks by SaveGame().
         /// </summary>
-        internal void jb()
+        internal void RestoreGame()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
@@ -1322,7 +1322,7 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Saves each live stack into savedStacks so that jb() can put it back later.
+        /// Saves each live stack into savedStacks so that RestoreGame() can put it back later.
         /// </summary>
         internal void SaveGame()
         {
@@ -1362,17 +1362,17 @@ namespace AlsaNor
             this.tableTheme = tableTheme;
         }
 
-        internal void jd()
+        internal void RefreshPlayers()
         {
             this.Poker.ResetPlayers();
         }
 
         /// <summary>
         /// Starts a fresh session: AlsaNor.playerMoney and savedStacks are both set to startingStack. Seat 0 gets the
-        /// blind-based stack, the same as in ja(). players is read from Poker before the null check,
+        /// blind-based stack, the same as in ResetPlayers(). players is read from Poker before the null check,
         /// so Poker must already be set when this runs.
         /// </summary>
-        internal void je()
+        internal void NewGame()
         {
             int num = this.playerCount;
             Player[] players = this.Poker.GetPlayers();
@@ -1395,7 +1395,7 @@ namespace AlsaNor
                 }
                 else
                 {
-                    // Seats other than 0 get startingStack and are then passed to bvu one by one.
+                    // Seats other than 0 get startingStack and are then passed to ClearPlayerStats one by one.
                     this.Poker.SetChips(j, this.startingStack);
                     this.Poker.ClearPlayerStats(j);
                 }
@@ -1405,7 +1405,7 @@ namespace AlsaNor
         /// <summary>
         /// Copies AlsaNor.playerMoney into savedStacks and, when a manager exists, into the live stacks.
         /// </summary>
-        internal void jf()
+        internal void RestorePlayerMoney()
         {
             int num = this.playerCount;
             for (int i = 0; i < num; i++)
@@ -1428,7 +1428,7 @@ namespace AlsaNor
         /// never marked. Nothing is marked when fewer than two seats in AlsaNor.playerActive are active.
         /// Entries below seatCount are reset to 0 first.
         /// </summary>
-        internal void io(int seatCount, int maxPicks)
+        internal void DrawLooseSeats(int seatCount, int maxPicks)
         {
             int activeCount = 0;
             int eligibleCount = 0;
@@ -1499,7 +1499,7 @@ namespace AlsaNor
         /// and 0 for a tie. A lower handValue is the stronger class, so a hand with handValue 12 beats one with
         /// handValue 20 before any tie-break runs.
         /// </summary>
-        internal int io(RANK_INFO first, RANK_INFO second, bool resolveTie)
+        internal int CompareHands(RANK_INFO first, RANK_INFO second, bool resolveTie)
         {
             if (first.handValue < second.handValue)
             {
@@ -1634,7 +1634,7 @@ namespace AlsaNor
         /// Attaches the four display components of one seat (player, chip, deal and bet) to the
         /// manager. The index must be below 14, because only slots 0 to 13 are created.
         /// </summary>
-        internal void jb(int playerIndex)
+        internal void AttachSeatComponents(int playerIndex)
         {
             this.Poker.AttachComponents(playerIndex, AlsaNor.gamePlayerComponent, this.playerComponents[playerIndex]);
             this.Poker.AttachComponents(playerIndex, AlsaNor.gameChipComponent, this.chipComponents[playerIndex]);
@@ -1646,7 +1646,7 @@ namespace AlsaNor
         /// Places every seat's components from the columns of AlsaNor.layoutPositions: 0-1 deal, 2-3 chip, 4-5
         /// bet, 6-7 player. Only the seat AlsaNor.humanSeat gets variant-specific offsets.
         /// </summary>
-        internal void jg()
+        internal void PlaceSeatComponents()
         {
             for (int i = 0; i <= 13; i++)
             {
@@ -1656,9 +1656,9 @@ namespace AlsaNor
                     Games game = AlsaNor.CurrentGame;
                     if (game == Games.Omaha || game == Games.OmahaHiLo || game == Games.Pineapple || game == Games.CrazyPineapple)
                     {
-                        // For the multi-card variants, the deal and chip markers of seat da are
-                        // moved left by one scaled card width plus 4 pixels. Example: with cardWidth 100
-                        // and fl 0.5, the shift is 54 pixels.
+                        // For the multi-card variants, the deal and chip markers of the user's seat
+                        // are moved left by one scaled card width plus 4 pixels. Example: with
+                        // cardWidth 100 and screenScaleFactorX 0.5, the shift is 54 pixels.
                         this.dealComponents[i].SetPlace(AlsaNor.layoutPositions[i, 0] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 1]);
                         this.chipComponents[i].SetPlace(AlsaNor.layoutPositions[i, 2] - (int)(AlsaNor.cardWidth * AlsaNor.screenScaleFactorX + 4f), AlsaNor.layoutPositions[i, 3]);
                     }
@@ -1688,7 +1688,7 @@ namespace AlsaNor
 
         /// <summary>
         /// Stops the running game: the poker manager is dropped, so the gameplay screen stops
-        /// updating it and jf leaves the live stacks alone (both test for a null Poker).
+        /// updating it and RestorePlayerMoney leaves the live stacks alone (both test for a null Poker).
         /// </summary>
         internal void StopGame()
         {
@@ -1706,7 +1706,7 @@ namespace AlsaNor
             AlsaNor.gameDealComponent.ClearDeal();
             AlsaNor.gameBetComponent.ClearTexts();
             AlsaNor.gameUserComponent.HidePanels();
-            this.jf();
+            this.RestorePlayerMoney();
             // The screen list is taken as an array before the loop, so removing screens does not
             // disturb the loop.
             GameScreen[] screens = AlsaNor.screenManager.GetScreens();

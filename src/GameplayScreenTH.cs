@@ -164,7 +164,7 @@ namespace AlsaNor
             // components: the next hand's manager copies them all.
             for (int i = 0; i < AlsaNor.gameManager.numberOfPlayers() * 2; i++)
             {
-                AlsaNor.gameManager.jb(i);
+                AlsaNor.gameManager.AttachSeatComponents(i);
             }
             AlsaNor.gameManager.Poker.SetUserInput(AlsaNor.gameUserComponent);
             AlsaNor.DealButton.Visible = true;

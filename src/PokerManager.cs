@@ -680,10 +680,10 @@ namespace AlsaNor {
 
          int best       = 0 ;
          int challenger = 1 ;
-         // Knockout pass: best holds the leader and challenger the next seat. io results 0 and 1
+         // Knockout pass: best holds the leader and challenger the next seat. CompareHands results 0 and 1
          // keep the leader and 2 replaces it. The last pass moves challenger past the seats.
          for( int i = AlsaNor.initialPlayerIndex ; i < seatCount - 1 ; i++ ) {
-            int result = gameManager.io( ranks[best], ranks[challenger], true ) ;
+            int result = gameManager.CompareHands( ranks[best], ranks[challenger], true ) ;
             if( result == 0 || result == 1 ) {
                challenger = i + 2 ;
             } else if( result == 2 ) {
@@ -693,10 +693,10 @@ namespace AlsaNor {
          }
 
          for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
-            // Second pass only over seats whose hand rank equals the leader's; io 0 records a tie
+            // Second pass only over seats whose hand rank equals the leader's; CompareHands 0 records a tie
             // and 2 moves the lead.
             if( handRanks[best] != handRanks[seat] || seat == best || handRanks[best] == 999 ) continue ;
-            switch( gameManager.io( ranks[best], ranks[seat], true ) ) {
+            switch( gameManager.CompareHands( ranks[best], ranks[seat], true ) ) {
                case 0:
                   tie   = seat ;
                   split = true ;
@@ -1279,7 +1279,7 @@ namespace AlsaNor {
          int best       = 0 ;
          int challenger = 1 ;
          for( int i = AlsaNor.initialPlayerIndex ; i < seatCount - 1 ; i++ ) {
-            switch( gameManager.io( ranks[best], ranks[challenger], false ) ) {
+            switch( gameManager.CompareHands( ranks[best], ranks[challenger], false ) ) {
                case 0:
                case 1:
                   challenger = i + 2 ;
@@ -1293,7 +1293,7 @@ namespace AlsaNor {
 
          for( int seat = AlsaNor.initialPlayerIndex ; seat < seatCount ; seat++ ) {
             if( handRanks[best] == handRanks[seat] && seat != best && handRanks[best] != 999 ) {
-               if( gameManager.io( ranks[best], ranks[seat], true ) == 2 ) best = seat ;
+               if( gameManager.CompareHands( ranks[best], ranks[seat], true ) == 2 ) best = seat ;
             }
          }
 

@@ -106,7 +106,7 @@ namespace AlsaNor.Tests
                 Assert.Equal(value, info.handValue);
                 if (previous != null)
                 {
-                    Assert.Equal(1, manager.io(previous, info, true));
+                    Assert.Equal(1, manager.CompareHands(previous, info, true));
                 }
                 previous = info;
             }
@@ -126,8 +126,8 @@ namespace AlsaNor.Tests
             var manager = new GameManager(6, null);
             RANK_INFO a = Rank(first, board), b = Rank(second, board);
             Assert.Equal(a.handValue, b.handValue);
-            Assert.Equal(result, manager.io(a, b, true));
-            Assert.Equal(result == 0 ? 0 : 3 - result, manager.io(b, a, true));
+            Assert.Equal(result, manager.CompareHands(a, b, true));
+            Assert.Equal(result == 0 ? 0 : 3 - result, manager.CompareHands(b, a, true));
         }
 
         [Fact]

@@ -91,7 +91,7 @@ namespace AlsaNor.Tests
                 int[] after = Stacks();
                 int[] winners = seats.Where(seat => after[seat] > before[seat]).ToArray();
                 Assert.Equal(pot, winners.Sum(seat => after[seat] - before[seat]));
-                Assert.All(winners, winner => Assert.All(ranks, rank => Assert.NotEqual(2, AlsaNor.gameManager.io(ranks[Array.IndexOf(seats, winner)], rank, true))));
+                Assert.All(winners, winner => Assert.All(ranks, rank => Assert.NotEqual(2, AlsaNor.gameManager.CompareHands(ranks[Array.IndexOf(seats, winner)], rank, true))));
 
                 dealers[hand - 1] = AlsaNor.gameManager.GetDealerSeat();
                 // Play again.
@@ -220,7 +220,7 @@ namespace AlsaNor.Tests
             }
             var draws = Task.Run(() =>
             {
-                for (DateTime end = DateTime.Now.AddSeconds(3.5); DateTime.Now < end;) AlsaNor.gameManager.io(6, 2);
+                for (DateTime end = DateTime.Now.AddSeconds(3.5); DateTime.Now < end;) AlsaNor.gameManager.DrawLooseSeats(6, 2);
             });
             Assert.True(SpinWait.SpinUntil(() => draws.IsCompleted, TimeSpan.FromSeconds(10)));
         }
