@@ -21,7 +21,7 @@ namespace AlsaNor
         internal Rectangle Ditch { get; private set; }
 
 
-        internal int Dealer { get; private set; }
+        internal int PlayerCount { get; private set; }
 
 
         [System.Runtime.CompilerServices.IndexerName("Seat")]
@@ -31,26 +31,26 @@ namespace AlsaNor
             {
                 // A seat's place is where its cards are dealt (columns 0-1 of its row in
                 // AlsaNor.layoutPositions), taken from the top-left corner of Ditch.
-                return new Vector2((float)(this.Ditch.Left + AlsaNor.layoutPositions[index, 0]), (float)(this.Ditch.Top + AlsaNor.layoutPositions[index, 1]));
+                return new Vector2(this.Ditch.Left + AlsaNor.layoutPositions[index, 0], this.Ditch.Top + AlsaNor.layoutPositions[index, 1]);
             }
         }
 
 
-        internal GameTable(Rectangle D, Vector2 P, int d, string g, Game G) : base(G)
+        internal GameTable(Rectangle ditch, Vector2 center, int playerCount, string graphic, Game game) : base(game)
         {
-            this.Graphic = g;
-            this.Ditch = D;
-            this.Dealer = d;
-            // P is relative to Ditch, so a P of (10, 20) inside a Ditch at (100, 50) gives a
-            // Center of (110, 70).
-            this.Center = P + new Vector2((float)D.Left, (float)D.Top);
+            this.Graphic = graphic;
+            this.Ditch = ditch;
+            this.PlayerCount = playerCount;
+            // center is relative to Ditch, so a center of (10, 20) inside a Ditch at (100, 50)
+            // gives a Center of (110, 70).
+            this.Center = center + new Vector2(ditch.Left, ditch.Top);
         }
 
 
-        internal GameTable(Rectangle D, string g, Game G) : base(G)
+        internal GameTable(Rectangle ditch, string graphic, Game game) : base(game)
         {
-            this.Ditch = D;
-            this.Graphic = g;
+            this.Ditch = ditch;
+            this.Graphic = graphic;
         }
 
 
