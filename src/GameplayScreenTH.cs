@@ -15,7 +15,7 @@ namespace AlsaNor
 		#region Fields
 		
 		InputHelper input;
-	    int speed = 0;
+	    int touchFrames = 0;
 	    internal static GameplayScreenTH Instance;
 		#endregion
 
@@ -108,10 +108,10 @@ namespace AlsaNor
 		/// </summary>
 		internal override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
 		{
-		    PokerManager gManager_ = AlsaNor.gameManager.Poker;
+		    PokerManager poker = AlsaNor.gameManager.Poker;
 			// Play is frozen while another screen, such as the pause screen, covers this one. The
 			// base update still runs so screen transitions continue.
-			if (gManager_ != null && !coveredByOtherScreen)
+			if (poker != null && !coveredByOtherScreen)
 			{
 			   AlsaNor.gameManager.Poker.Update(gameTime);
 			}
@@ -136,8 +136,8 @@ namespace AlsaNor
 			{
 				// Counts processed frames that have a touch while this player can still act. The
 				// menu flag is set from the second such frame onward.
-				speed++;
-				if (speed > 1)
+				touchFrames++;
+				if (touchFrames > 1)
 				{
 			        AlsaNor.isMenu = true;
 				}
