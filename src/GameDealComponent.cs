@@ -555,25 +555,25 @@ namespace AlsaNor
             AudioManager.PlaySound("wood" + random.Next(1, 5));
         }
 
-        internal void PlaceNextCards(Player p, ref GameDealComponent holder, ref PlayerPile piles, int x, int maxPlayers)
+        internal void PlaceNextCards(Player p, ref GameDealComponent holder, ref PlayerPile piles, int count, int cardCount)
         {
             Rectangle r = new Rectangle();
             Rectangle area = new Rectangle();
-            float sizing = 0f;
+            float rotation = 0f;
             int id = p.GetSeat();
 
             r.X = holder.BufferX;
             r.Y = holder.BufferY;
 
-            int remaining = maxPlayers;
+            int remaining = cardCount;
             int index = remaining - 1;
-            x = maxPlayers - x;
+            count = cardCount - count;
 
-            while (remaining > x)
+            while (remaining > count)
             {
                 area.X = r.Left;
                 area.Y = r.Top;
-                PlaceCard(id, index, ref area.X, ref area.Y, ref sizing);
+                PlaceCard(id, index, ref area.X, ref area.Y, ref rotation);
                 index--;
                 remaining--;
             }
@@ -614,10 +614,10 @@ namespace AlsaNor
         /// Reads the deal-sound rule once here. AttachPile plays a sound only when
         /// this was true and AlsaNor.soundsMuted is false.
         /// </summary>
-        internal void ShiftFocus(int Player)
+        internal void ShiftFocus(int startSeat)
         {
             dealSoundsOn = AlsaNor.gameManager.IsRuleEnabled(RULES.DEAL_SOUNDS);
-            startPos = Player;
+            startPos = startSeat;
         }
 
         /// <summary>
