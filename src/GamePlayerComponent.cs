@@ -125,8 +125,8 @@ namespace AlsaNor
 						spriteBatch.DrawString(AlsaNor.gameManager.regularFont, CSStrings.ni, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						if (AlsaNor.focusX != 3 && AlsaNor.focusX != -1 && AlsaNor.focusY != 3 && AlsaNor.focusY != -1 && !Owner.isAllIn)
 						{
-							pos.X = AlsaNor.layoutPositions[3, 6];
-							pos.Y = AlsaNor.layoutPositions[3, 7];
+							pos.X = AlsaNor.layoutPositions[AlsaNor.humanSeat, 6];
+							pos.Y = AlsaNor.layoutPositions[AlsaNor.humanSeat, 7];
 							spriteBatch.DrawString(AlsaNor.gameManager.regularFont, CSStrings.nj, pos, Color.Yellow, 0f, Vector2.Zero, AlsaNor.screenScaleFactorX, SpriteEffects.None, 0f);
 						}
 						break;

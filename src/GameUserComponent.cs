@@ -313,9 +313,9 @@ namespace AlsaNor
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyCard0;
                 // The five card buttons sit in one row with a 4-pixel gap, starting one button
-                // width plus 4 left of layoutPositions[3,0]. Button n sits at layoutPositions[3,0] plus (n − 1) × (width +
-                // 4).
-                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] - (offwidth + 4), AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                // width plus 4 left of layoutPositions[humanSeat,0]. Button n sits at
+                // layoutPositions[humanSeat,0] plus (n − 1) × (width + 4).
+                off.Position = new Rectangle(AlsaNor.layoutPositions[AlsaNor.humanSeat, 0] - (offwidth + 4), AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
@@ -334,7 +334,7 @@ namespace AlsaNor
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyCard1;
-                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0], AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Position = new Rectangle(AlsaNor.layoutPositions[AlsaNor.humanSeat, 0], AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
@@ -351,7 +351,7 @@ namespace AlsaNor
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyCard2;
-                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth + 4, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Position = new Rectangle(AlsaNor.layoutPositions[AlsaNor.humanSeat, 0] + offwidth + 4, AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
@@ -368,7 +368,7 @@ namespace AlsaNor
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyCard3;
-                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth * 2 + 8, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Position = new Rectangle(AlsaNor.layoutPositions[AlsaNor.humanSeat, 0] + offwidth * 2 + 8, AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
@@ -385,7 +385,7 @@ namespace AlsaNor
             {
                 Button off = new Button(buttonName, frame, AlsaNor.gameManager.regularFont, game);
                 off.Text = KeyCard4;
-                off.Position = new Rectangle(AlsaNor.layoutPositions[3, 0] + offwidth * 3 + 12, AlsaNor.layoutPositions[3, 1], offwidth, offheight);
+                off.Position = new Rectangle(AlsaNor.layoutPositions[AlsaNor.humanSeat, 0] + offwidth * 3 + 12, AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], offwidth, offheight);
                 off.Skin = AlsaNor.actionskin;
                 off.Visible = false;
                 off.Enabled = false;
@@ -450,22 +450,22 @@ namespace AlsaNor
             // these ranges the method returns, leaving the buttons wherever they were placed last.
             if (current >= Games.Omaha && current <= Games.LAZY_PINEAPPLE)
             {
-                shift = AlsaNor.layoutPositions[3, 0] - (width + 4) - cardX0;
+                shift = AlsaNor.layoutPositions[AlsaNor.humanSeat, 0] - (width + 4) - cardX0;
             }
             else if (current == Games.Game15 || current == Games.Game34)
             {
                 // For Game15 and Game34 the row starts 2 × width minus 44 scaled units left of the
-                // anchor. With width 100 and screenScaleFactorX 1, that puts KeyCard0 at layoutPositions[3,0] minus 56.
-                shift = AlsaNor.layoutPositions[3, 0] - (width * 2 - (int)(44f * AlsaNor.screenScaleFactorX)) - cardX0;
+                // anchor. With width 100 and screenScaleFactorX 1, that puts KeyCard0 at layoutPositions[humanSeat,0] minus 56.
+                shift = AlsaNor.layoutPositions[AlsaNor.humanSeat, 0] - (width * 2 - (int)(44f * AlsaNor.screenScaleFactorX)) - cardX0;
             }
             else
                 return;
 
-            panels[KeyCard0].Position = new Rectangle(cardX0 + shift, AlsaNor.layoutPositions[3, 1], width, height);
-            panels[KeyCard1].Position = new Rectangle(cardX1 + shift, AlsaNor.layoutPositions[3, 1], width, height);
-            panels[KeyCard2].Position = new Rectangle(cardX2 + shift, AlsaNor.layoutPositions[3, 1], width, height);
-            panels[KeyCard3].Position = new Rectangle(cardX3 + shift, AlsaNor.layoutPositions[3, 1], width, height);
-            panels[KeyCard4].Position = new Rectangle(cardX4 + shift, AlsaNor.layoutPositions[3, 1], width, height);
+            panels[KeyCard0].Position = new Rectangle(cardX0 + shift, AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], width, height);
+            panels[KeyCard1].Position = new Rectangle(cardX1 + shift, AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], width, height);
+            panels[KeyCard2].Position = new Rectangle(cardX2 + shift, AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], width, height);
+            panels[KeyCard3].Position = new Rectangle(cardX3 + shift, AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], width, height);
+            panels[KeyCard4].Position = new Rectangle(cardX4 + shift, AlsaNor.layoutPositions[AlsaNor.humanSeat, 1], width, height);
         }
 
         public override void Update(GameTime gameTime)
