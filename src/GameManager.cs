@@ -296,7 +296,7 @@ namespace AlsaNor
             // entries, sets the same limit.
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
+                this.Poker.SetPlayStyle(j, this.seatSelection[j]);
             }
             AlsaNor.GeneralTips.Clear();
             AlsaNor.er = false;
@@ -378,7 +378,7 @@ namespace AlsaNor
             this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
+                this.Poker.SetPlayStyle(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
@@ -462,7 +462,7 @@ namespace AlsaNor
             this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
+                this.Poker.SetPlayStyle(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
@@ -555,7 +555,7 @@ namespace AlsaNor
             this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
+                this.Poker.SetPlayStyle(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
@@ -637,7 +637,7 @@ namespace AlsaNor
             this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
+                this.Poker.SetPlayStyle(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
@@ -719,7 +719,7 @@ namespace AlsaNor
             this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
+                this.Poker.SetPlayStyle(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
@@ -801,7 +801,7 @@ namespace AlsaNor
             this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
+                this.Poker.SetPlayStyle(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
@@ -881,7 +881,7 @@ namespace AlsaNor
             this.Poker = texasHold;
             for (int j = 0; j < this.playerCount * 2; j++)
             {
-                this.Poker.SetPlayerValue(j, this.seatSelection[j]);
+                this.Poker.SetPlayStyle(j, this.seatSelection[j]);
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
@@ -938,7 +938,7 @@ namespace AlsaNor
 
         internal int GetDisplayedAction(int seat, string action, string amount)
         {
-            return this.Poker.RenamePlayer(seat, action, amount);
+            return this.Poker.GetDisplayedAction(seat, action, amount);
         }
 
         internal int GetAnte()
@@ -1306,7 +1306,7 @@ namespace AlsaNor
 
         internal int GetProfit(int playerIndex)
         {
-            return this.Poker.GetPlayerOrder(playerIndex);
+            return this.Poker.GetProfit(playerIndex);
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace AlsaNor
 
         internal string name;
 
-        internal abstract void SetAction(int mode);
+        internal abstract void SetPlayStyle(int style);
 
         /// <summary>
         /// Fresh player. Display components start null and must be attached through SetComponents

@@ -828,19 +828,19 @@ namespace AlsaNor {
       internal void ResetBets() {
       }
 
-      internal virtual void SetPlayerValue( int seat, int value ) {
-         players[seat].SetAction( value ) ;
+      internal virtual void SetPlayStyle( int seat, int value ) {
+         players[seat].SetPlayStyle( value ) ;
       }
 
       internal virtual void SetPlayerName( int seat, string name ) {
          players[seat].SetName( name ) ;
       }
 
-      internal virtual int RenamePlayer( int seat, string oldName, string newName ) {
-         return players[seat].GetDisplayedAction( oldName, newName ) ;
+      internal virtual int GetDisplayedAction( int seat, string action, string amount ) {
+         return players[seat].GetDisplayedAction( action, amount ) ;
       }
 
-      internal int GetPlayerOrder( int seat ) {
+      internal int GetProfit( int seat ) {
          return players[seat].GetProfit() ;
       }
 

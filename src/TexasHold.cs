@@ -53,7 +53,7 @@ namespace AlsaNor
             for (int i = 0; i < seatCount; i++)
             {
                 players[i] = new TexasHoldPlayer(str, this, i);
-                players[i].SetAction(0);
+                players[i].SetPlayStyle(0);
                 deck[i] = AlsaNor.cards[i];
             }
             for (int i = seatCount; i < seatCount * 2; i++)
@@ -62,7 +62,7 @@ namespace AlsaNor
             }
 
             //Create and init the dealer here
-            dealer = new TexasHoldPlayer("DEALER", this, 12); dealer.SetAction(0);
+            dealer = new TexasHoldPlayer("DEALER", this, 12); dealer.SetPlayStyle(0);
         }
         /// <summary>
         /// This Constructor happens to be for de-serialization purposes only.
@@ -83,7 +83,7 @@ namespace AlsaNor
             GameplayScreenTH.Instance.Refresh();
 
             //Create and init the dealer here
-            dealer = new TexasHoldPlayer("DEALER", this, 12); dealer.SetAction(0);
+            dealer = new TexasHoldPlayer("DEALER", this, 12); dealer.SetPlayStyle(0);
           
         }
         /// <summary>

@@ -50,7 +50,7 @@ namespace AlsaNor
             }
         }
 
-        internal override void SetAction(int value)
+        internal override void SetPlayStyle(int value)
         {
             // The state that is being replaced gets its AfterDeal step before the new state takes
             // over. On the first call there is no state yet, so this is skipped.
