@@ -154,8 +154,7 @@ namespace AlsaNor
         /// </summary>
         internal void SetupTable()
         {
-            bool flag = AlsaNor.FullScreen;
-            if (flag)
+            if (AlsaNor.FullScreen)
             {
                 Viewport viewport = AlsaNor.screenManager.GraphicsDevice.Viewport;
                 this.Table = new GameTable(viewport.Bounds, this.TableCenter, this.playerCount, v.bpr(6923), AlsaNor.screenManager.Game);
@@ -285,8 +284,7 @@ namespace AlsaNor
             // is called and replaced. Keep this order: build first, then call the old instance,
             // then assign Poker.
             PokerManager texasHold = new TexasHold(ref this.Poker);
-            bool flag = this.Poker != null;
-            if (flag)
+            if (this.Poker != null)
             {
                 this.Poker.Release();
             }
@@ -370,8 +368,7 @@ namespace AlsaNor
             };
             this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
-            bool flag = this.Poker != null;
-            if (flag)
+            if (this.Poker != null)
             {
                 this.Poker.Release();
             }
@@ -454,8 +451,7 @@ namespace AlsaNor
             };
             this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
-            bool flag = this.Poker != null;
-            if (flag)
+            if (this.Poker != null)
             {
                 this.Poker.Release();
             }
@@ -547,8 +543,7 @@ namespace AlsaNor
             };
             this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
-            bool flag = this.Poker != null;
-            if (flag)
+            if (this.Poker != null)
             {
                 this.Poker.Release();
             }
@@ -629,8 +624,7 @@ namespace AlsaNor
             };
             this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
-            bool flag = this.Poker != null;
-            if (flag)
+            if (this.Poker != null)
             {
                 this.Poker.Release();
             }
@@ -711,8 +705,7 @@ namespace AlsaNor
             };
             this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
-            bool flag = this.Poker != null;
-            if (flag)
+            if (this.Poker != null)
             {
                 this.Poker.Release();
             }
@@ -793,8 +786,7 @@ namespace AlsaNor
             };
             this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
-            bool flag = this.Poker != null;
-            if (flag)
+            if (this.Poker != null)
             {
                 this.Poker.Release();
             }
@@ -873,8 +865,7 @@ namespace AlsaNor
             };
             this.DrawLooseSeats(6, 2);
             PokerManager texasHold = new TexasHold(ref this.Poker);
-            bool flag = this.Poker != null;
-            if (flag)
+            if (this.Poker != null)
             {
                 this.Poker.Release();
             }
@@ -1248,23 +1239,20 @@ namespace AlsaNor
         /// </summary>
         internal void ResetPlayers()
         {
-            int num = this.playerCount;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < this.playerCount; i++)
             {
                 this.savedStacks[i] = this.startingStack;
             }
             // If no manager exists yet, only savedStacks is reset.
-            bool flag = this.Poker != null;
-            if (!flag)
+            if (this.Poker == null)
             {
                 return;
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < this.playerCount; i++)
             {
                 if (i == 0)
                 {
-                    int blind = this.GetBigBet();
-                    this.Poker.SetChips(i, blind * 2 * num * 10);
+                    this.Poker.SetChips(i, this.GetBigBet() * 2 * this.playerCount * 10);
                 }
                 else
                 {
@@ -1314,8 +1302,7 @@ namespace AlsaNor
         /// </summary>
         internal void RestoreGame()
         {
-            int num = this.playerCount;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < this.playerCount; i++)
             {
                 this.Poker.SetChips(i, this.savedStacks[i]);
             }
@@ -1326,8 +1313,7 @@ namespace AlsaNor
         /// </summary>
         internal void SaveGame()
         {
-            int num = this.playerCount;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < this.playerCount; i++)
             {
                 this.savedStacks[i] = this.Poker.GetChips(i);
             }
@@ -1374,23 +1360,20 @@ namespace AlsaNor
         /// </summary>
         internal void NewGame()
         {
-            int num = this.playerCount;
             Player[] players = this.Poker.GetPlayers();
-            for (int j = 0; j < num; j++)
+            for (int j = 0; j < this.playerCount; j++)
             {
                 AlsaNor.playerMoney[j] = this.savedStacks[j] = this.startingStack;
             }
-            bool flag = this.Poker != null;
-            if (!flag)
+            if (this.Poker == null)
             {
                 return;
             }
-            for (int j = 0; j < num; j++)
+            for (int j = 0; j < this.playerCount; j++)
             {
                 if (j == 0)
                 {
-                    int blind = this.GetBigBet();
-                    this.Poker.SetChips(j, blind * 2 * num * 10);
+                    this.Poker.SetChips(j, this.GetBigBet() * 2 * this.playerCount * 10);
                     players[0].ShowChips();
                 }
                 else
@@ -1407,17 +1390,15 @@ namespace AlsaNor
         /// </summary>
         internal void RestorePlayerMoney()
         {
-            int num = this.playerCount;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < this.playerCount; i++)
             {
                 this.savedStacks[i] = AlsaNor.playerMoney[i];
             }
-            bool flag = this.Poker != null;
-            if (!flag)
+            if (this.Poker == null)
             {
                 return;
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < this.playerCount; i++)
             {
                 this.Poker.SetChips(i, AlsaNor.playerMoney[i]);
             }
@@ -1432,10 +1413,9 @@ namespace AlsaNor
         {
             int activeCount = 0;
             int eligibleCount = 0;
-            DateTime now = DateTime.Now;
             // The generator is seeded from the current second alone. Two calls made in the same
             // clock second therefore choose the same seats.
-            random = new Random(now.Second);
+            random = new Random(DateTime.Now.Second);
             for (int i = 0; i < seatCount; i++)
             {
                 this.seatSelection[i] = 0;
@@ -1650,8 +1630,7 @@ namespace AlsaNor
         {
             for (int i = 0; i <= 13; i++)
             {
-                bool flag = i == AlsaNor.humanSeat;
-                if (flag)
+                if (i == AlsaNor.humanSeat)
                 {
                     Games game = AlsaNor.CurrentGame;
                     if (game == Games.Omaha || game == Games.OmahaHiLo || game == Games.Pineapple || game == Games.CrazyPineapple)
