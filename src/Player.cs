@@ -232,7 +232,7 @@ namespace AlsaNor
         internal void SetAction(int action, int amount) {
             lastAction = action;
             actionAmount = amount;
-            if (AlsaNor.CurrentGame == (Games)35) {
+            if (AlsaNor.CurrentGame == Games.Game35) {
                 DescribeHand();
                 return;
             }
@@ -245,7 +245,7 @@ namespace AlsaNor
             }
             // Fraction of the pot after calling that this player would have put in. Example:
             // to-call 20 into a pot of 80 gives 20 / 100 = 0.2.
-            potOdds = (double)toCall / (double)(toCall + pot);
+            potOdds = (double)toCall / (toCall + pot);
             // A bet or raise (5) with no positive amount is stored as a call (4) for the current
             // amount to call, so the displayed text never shows a zero raise.
             if (action == 5 && amount <= 0) {
@@ -364,7 +364,7 @@ namespace AlsaNor
                 AlsaNor.GeneralTips.Clear();
             }
             playerComponent.Init(this, playerDisplay, 0);
-            if (AlsaNor.CurrentGame == (Games)35) {
+            if (AlsaNor.CurrentGame == Games.Game35) {
                 return;
             }
             // Outside the game against the AI, or before any card is held, the bet view gets a null
@@ -379,24 +379,24 @@ namespace AlsaNor
             RANK_INFO bestInfo = new RANK_INFO();
             switch (AlsaNor.CurrentGame) {
             case Games.TexasHoldem:
-            case (Games)10:
-            case (Games)13:
-            case (Games)15:
+            case Games.Game10:
+            case Games.Game13:
+            case Games.Game15:
                 handCount = 0;
                 break;
-            case (Games)6:
+            case Games.Omaha:
                 handCount = 6;
                 break;
-            case (Games)7:
-            case (Games)8:
-            case (Games)9:
+            case Games.Pineapple:
+            case Games.CrazyPineapple:
+            case Games.LAZY_PINEAPPLE:
                 handCount = 3;
                 break;
             }
             // Single-evaluator games read slot 0 directly. Games 33 and 34 pass evaluation mode 5
             // and the rest pass 33.
             if (handCount == 0) {
-                if (AlsaNor.CurrentGame == (Games)33 || AlsaNor.CurrentGame == (Games)34) {
+                if (AlsaNor.CurrentGame == Games.Game33 || AlsaNor.CurrentGame == Games.Game34) {
                     bestRank = handValues[0].RankHand(ref bestInfo, stage, 5u);
                 } else {
                     bestRank = handValues[0].RankHand(ref bestInfo, stage, 33u);
@@ -458,19 +458,19 @@ namespace AlsaNor
             case Games.TexasHoldem:
                 cardsSeen = PokerManager.dealCounts[seat];
                 break;
-            case (Games)15:
-            case (Games)33:
+            case Games.Game15:
+            case Games.Game33:
                 cardsSeen = PokerManager.dealCounts[seat];
                 fullHand = 5;
                 break;
-            case (Games)7:
-            case (Games)8:
-            case (Games)9:
-            case (Games)10:
+            case Games.Pineapple:
+            case Games.CrazyPineapple:
+            case Games.LAZY_PINEAPPLE:
+            case Games.Game10:
                 cardsSeen = PokerManager.dealCounts[seat] - 1;
                 break;
-            case (Games)6:
-            case (Games)13:
+            case Games.Omaha:
+            case Games.Game13:
                 cardsSeen = PokerManager.dealCounts[seat] - 2;
                 break;
             }
@@ -649,7 +649,7 @@ namespace AlsaNor
                 return;
             }
             System.Text.StringBuilder text = new System.Text.StringBuilder(160);
-            if (AlsaNor.CurrentGame == (Games)6 || AlsaNor.CurrentGame == (Games)7 || AlsaNor.CurrentGame == (Games)8 || AlsaNor.CurrentGame == (Games)9 || AlsaNor.CurrentGame == (Games)10 || AlsaNor.CurrentGame == (Games)13) {
+            if (AlsaNor.CurrentGame == Games.Omaha || AlsaNor.CurrentGame == Games.Pineapple || AlsaNor.CurrentGame == Games.CrazyPineapple || AlsaNor.CurrentGame == Games.LAZY_PINEAPPLE || AlsaNor.CurrentGame == Games.Game10 || AlsaNor.CurrentGame == Games.Game13) {
                 text.Append(v.bpr(278) + handText);
             } else {
                 text.Append(v.bpr(295) + handText);
@@ -659,13 +659,13 @@ namespace AlsaNor
             // band from bestInfo.expectedValue, and the odds text.
             if (cardsSeen < 5) {
                 if (firstSuit == nextSuit) {
-                    if (AlsaNor.CurrentGame != (Games)10 && AlsaNor.CurrentGame != (Games)15 && AlsaNor.CurrentGame != (Games)33 && AlsaNor.CurrentGame != (Games)34 && AlsaNor.CurrentGame != (Games)13) {
+                    if (AlsaNor.CurrentGame != Games.Game10 && AlsaNor.CurrentGame != Games.Game15 && AlsaNor.CurrentGame != Games.Game33 && AlsaNor.CurrentGame != Games.Game34 && AlsaNor.CurrentGame != Games.Game13) {
                         text.Append(v.bpr(299));
                     }
                 }
                 AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, text.ToString());
                 text.Clear();
-                if (AlsaNor.CurrentGame != (Games)10 && AlsaNor.CurrentGame != (Games)13 && AlsaNor.CurrentGame != (Games)33 && AlsaNor.CurrentGame != (Games)34) {
+                if (AlsaNor.CurrentGame != Games.Game10 && AlsaNor.CurrentGame != Games.Game13 && AlsaNor.CurrentGame != Games.Game33 && AlsaNor.CurrentGame != Games.Game34) {
                     text.Append(v.bpr(305));
                     // The expectedValue bands are tested from most extreme to least. Values between 0 and 1
                     // fall into the last band, and exactly 0 has a band of its own.
@@ -702,14 +702,14 @@ namespace AlsaNor
             case Games.TexasHoldem:
                 column = PokerManager.dealCounts[AlsaNor.hintSeat] - 5;
                 break;
-            case (Games)7:
-            case (Games)8:
-            case (Games)9:
-            case (Games)10:
+            case Games.Pineapple:
+            case Games.CrazyPineapple:
+            case Games.LAZY_PINEAPPLE:
+            case Games.Game10:
                 column = PokerManager.dealCounts[AlsaNor.hintSeat] - 6;
                 break;
-            case (Games)6:
-            case (Games)13:
+            case Games.Omaha:
+            case Games.Game13:
                 column = PokerManager.dealCounts[AlsaNor.hintSeat] - 7;
                 break;
             }
@@ -737,7 +737,7 @@ namespace AlsaNor
                 text.Clear();
             }
             // In game 15 these last two lines are left out when AlsaNor.er is set.
-            if (AlsaNor.CurrentGame != (Games)15 || !AlsaNor.er) {
+            if (AlsaNor.CurrentGame != Games.Game15 || !AlsaNor.er) {
                 AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, text.ToString());
                 AlsaNor.GeneralTips.Insert(AlsaNor.GeneralTips.Count, oddsText);
             }
@@ -862,7 +862,7 @@ namespace AlsaNor
             handsPlayed++;
             chipComponent.ShowCount(this, chipDisplay, chips);
             cards.Shuffle();
-            if (AlsaNor.CurrentGame == Games.TexasHoldem || AlsaNor.CurrentGame == (Games)10 || AlsaNor.CurrentGame == (Games)13) {
+            if (AlsaNor.CurrentGame == Games.TexasHoldem || AlsaNor.CurrentGame == Games.Game10 || AlsaNor.CurrentGame == Games.Game13) {
                 handValues[0].Clear();
             } else {
                 for (int i = 0; i < 6; i++) {
@@ -945,18 +945,18 @@ namespace AlsaNor
             card.GetCardProperties(ref rank, ref suit, ref extra);
             switch (AlsaNor.CurrentGame) {
             case Games.TexasHoldem:
-            case (Games)10:
-            case (Games)13:
+            case Games.Game10:
+            case Games.Game13:
                 handValues[0].AddBoardCard(rank, suit);
                 break;
-            case (Games)6:
-            case (Games)7:
-            case (Games)8:
-            case (Games)9:
+            case Games.Omaha:
+            case Games.Pineapple:
+            case Games.CrazyPineapple:
+            case Games.LAZY_PINEAPPLE:
                 handValues[0].AddBoardCard(rank, suit);
                 handValues[1].AddBoardCard(rank, suit);
                 handValues[2].AddBoardCard(rank, suit);
-                if (AlsaNor.CurrentGame == (Games)6) {
+                if (AlsaNor.CurrentGame == Games.Omaha) {
                     handValues[3].AddBoardCard(rank, suit);
                     handValues[4].AddBoardCard(rank, suit);
                     handValues[5].AddBoardCard(rank, suit);
@@ -966,18 +966,18 @@ namespace AlsaNor
             state = state.CardDealt(rank, suit);
             switch (AlsaNor.CurrentGame) {
             case Games.TexasHoldem:
-            case (Games)10:
-            case (Games)13:
+            case Games.Game10:
+            case Games.Game13:
                 handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
                 break;
-            case (Games)6:
-            case (Games)7:
-            case (Games)8:
-            case (Games)9:
+            case Games.Omaha:
+            case Games.Pineapple:
+            case Games.CrazyPineapple:
+            case Games.LAZY_PINEAPPLE:
                 handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
                 handValues[1].ReleaseCard(rank, suit, card.GetPiqueFlag());
                 handValues[2].ReleaseCard(rank, suit, card.GetPiqueFlag());
-                if (AlsaNor.CurrentGame == (Games)6) {
+                if (AlsaNor.CurrentGame == Games.Omaha) {
                     handValues[3].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     handValues[4].ReleaseCard(rank, suit, card.GetPiqueFlag());
                     handValues[5].ReleaseCard(rank, suit, card.GetPiqueFlag());
@@ -998,7 +998,7 @@ namespace AlsaNor
             int extra = 0;
             card.GetCardProperties(ref rank, ref suit, ref extra);
             switch (AlsaNor.CurrentGame) {
-            case (Games)6:
+            case Games.Omaha:
                 switch (GetCardCount()) {
                 case 1:
                     handValues[0].PlaceCard(rank, suit);
@@ -1030,9 +1030,9 @@ namespace AlsaNor
                     break;
                 }
                 break;
-            case (Games)7:
-            case (Games)8:
-            case (Games)9:
+            case Games.Pineapple:
+            case Games.CrazyPineapple:
+            case Games.LAZY_PINEAPPLE:
                 switch (GetCardCount()) {
                 case 1:
                     handValues[0].PlaceCard(rank, suit);
@@ -1058,11 +1058,11 @@ namespace AlsaNor
                 break;
             }
             // Game 35 does not feed hole cards into the state object.
-            if (AlsaNor.CurrentGame != (Games)35) {
+            if (AlsaNor.CurrentGame != Games.Game35) {
                 state = state.CardDealt(rank, suit);
             }
             switch (AlsaNor.CurrentGame) {
-            case (Games)6:
+            case Games.Omaha:
                 switch (GetCardCount()) {
                 case 1:
                     handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
@@ -1094,9 +1094,9 @@ namespace AlsaNor
                     break;
                 }
                 break;
-            case (Games)7:
-            case (Games)8:
-            case (Games)9:
+            case Games.Pineapple:
+            case Games.CrazyPineapple:
+            case Games.LAZY_PINEAPPLE:
                 switch (GetCardCount()) {
                 case 1:
                     handValues[0].ReleaseCard(rank, suit, card.GetPiqueFlag());
@@ -1127,7 +1127,7 @@ namespace AlsaNor
         /// Only game 35 uses extra cards. Every other game ignores them.
         /// </summary>
         internal virtual void AddExtraCard(Card card) {
-            if (AlsaNor.CurrentGame != (Games)35) {
+            if (AlsaNor.CurrentGame != Games.Game35) {
                 return;
             }
             int rank = 0;
@@ -1145,23 +1145,23 @@ namespace AlsaNor
         internal virtual void UpdateCommunityCard(int rank, int suit) {
             switch (AlsaNor.CurrentGame) {
             case Games.TexasHoldem:
-            case (Games)10:
-            case (Games)13:
+            case Games.Game10:
+            case Games.Game13:
                 if (rank != 0) {
                     handValues[0].AddBoardCard(rank, suit);
                 } else {
                     handValues[0].End();
                 }
                 break;
-            case (Games)6:
-            case (Games)7:
-            case (Games)8:
-            case (Games)9:
+            case Games.Omaha:
+            case Games.Pineapple:
+            case Games.CrazyPineapple:
+            case Games.LAZY_PINEAPPLE:
                 if (rank != 0) {
                     handValues[0].AddBoardCard(rank, suit);
                     handValues[1].AddBoardCard(rank, suit);
                     handValues[2].AddBoardCard(rank, suit);
-                    if (AlsaNor.CurrentGame == (Games)6) {
+                    if (AlsaNor.CurrentGame == Games.Omaha) {
                         handValues[3].AddBoardCard(rank, suit);
                         handValues[4].AddBoardCard(rank, suit);
                         handValues[5].AddBoardCard(rank, suit);
@@ -1171,7 +1171,7 @@ namespace AlsaNor
                     handValues[0].End();
                     handValues[1].End();
                     handValues[2].End();
-                    if (AlsaNor.CurrentGame == (Games)6) {
+                    if (AlsaNor.CurrentGame == Games.Omaha) {
                         handValues[3].End();
                         handValues[4].End();
                         handValues[5].End();
@@ -1209,9 +1209,9 @@ namespace AlsaNor
             int handCount = 0;
             int lowRank = 0;
             Games game = AlsaNor.CurrentGame;
-            if (game == (Games)6) {
+            if (game == Games.Omaha) {
                 handCount = 6;
-            } else if (game >= (Games)7 && game <= (Games)9) {
+            } else if (game >= Games.Pineapple && game <= Games.LAZY_PINEAPPLE) {
                 handCount = 3;
             }
             int rank = 101;
@@ -1231,7 +1231,7 @@ namespace AlsaNor
             // combinations that use those cards. Clearing eu stops this from running again.
             if (AlsaNor.eu && seat == AlsaNor.humanSeat) {
                 game = AlsaNor.CurrentGame;
-                if (game >= (Games)6 && game <= (Games)9) {
+                if (game >= Games.Omaha && game <= Games.LAZY_PINEAPPLE) {
                     Card first = handValues[bestIndex].GetHoleCard(0);
                     Card second = handValues[bestIndex].GetHoleCard(1);
                     int firstRank = first.GetRank();
@@ -1382,7 +1382,7 @@ namespace AlsaNor
                 bestRank = rank;
             }
             ShowAction(11, amount);
-            if (AlsaNor.CurrentGame == (Games)35) {
+            if (AlsaNor.CurrentGame == Games.Game35) {
                 playerComponent.Init(this, playerDisplay, 2);
             }
             playerComponent.Init(this, playerDisplay, 10);
@@ -1421,18 +1421,18 @@ namespace AlsaNor
         internal HandValue GetBestHand(ref RANK_INFO info, ref int rank, ref int lowRank) {
             int bestIndex = 0;
             int handCount = 0;
-            if (AlsaNor.CurrentGame == (Games)35) {
+            if (AlsaNor.CurrentGame == Games.Game35) {
                 return handValues[bestIndex];
             }
             Games game = AlsaNor.CurrentGame;
-            if (game == (Games)6) {
+            if (game == Games.Omaha) {
                 handCount = 6;
-            } else if (game >= (Games)7 && game <= (Games)9) {
+            } else if (game >= Games.Pineapple && game <= Games.LAZY_PINEAPPLE) {
                 handCount = 3;
             }
             if (handCount == 0) {
                 lowRank = handValues[0].RankHand(ref info, stage, 4u);
-                if (AlsaNor.CurrentGame == (Games)33 || AlsaNor.CurrentGame == (Games)34) {
+                if (AlsaNor.CurrentGame == Games.Game33 || AlsaNor.CurrentGame == Games.Game34) {
                     rank = handValues[0].RankHand(ref info, stage, 5u);
                 } else {
                     rank = handValues[0].RankHand(ref info, stage, 33u);
