@@ -264,7 +264,7 @@ namespace AlsaNor
    }
    // Odds are outs over the unseen card count unseenCards. For example, 8 outs over 46 unseen cards is
    // about 0.174.
-   return (double)outs / (double)AlsaNor.unseenCards;
+   return (double)outs / AlsaNor.unseenCards;
   }
 
   /// <summary>
@@ -297,7 +297,7 @@ namespace AlsaNor
      break;
     }
    }
-   return (double)outs / (double)AlsaNor.unseenCards;
+   return (double)outs / AlsaNor.unseenCards;
   }
 
   /// <summary>
@@ -312,7 +312,7 @@ namespace AlsaNor
     outs = outs + (4 - (int)grid[info.outRank, 5]);
    if (info.secondOutRank != 0)
     outs = outs + (4 - (int)grid[info.secondOutRank, 5]);
-   return (double)outs / (double)AlsaNor.unseenCards;
+   return (double)outs / AlsaNor.unseenCards;
   }
  }
 }

@@ -18,7 +18,7 @@ namespace AlsaNor
                     break;
                 }
             }
-            return (double) outs / (double) AlsaNor.unseenCards;
+            return (double)outs / AlsaNor.unseenCards;
         }
 
         internal int RankHand(ref RANK_INFO rankInfo, int stage, uint mask)
