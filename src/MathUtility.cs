@@ -5,7 +5,7 @@ namespace AlsaNor
 {
     internal static class MathUtility
     {
-        internal static Vector2 VectorAroundPoint(Vector2 pointToAround, Vector2 aroundPoint, float degreesRadian)
+        internal static Vector2 VectorAroundPoint(Vector2 pointToAround, Vector2 aroundPoint, float radians)
         {
             Vector2 diff = pointToAround - aroundPoint;
 
@@ -14,7 +14,7 @@ namespace AlsaNor
             {
                 float radAngle = (float)Math.Atan2(diff.Y, diff.X);
 
-                radAngle += degreesRadian;
+                radAngle += radians;
 
                 diff = diff.Length() * new Vector2((float)Math.Cos(radAngle), (float)Math.Sin(radAngle));
 
