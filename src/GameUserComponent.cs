@@ -36,16 +36,16 @@ namespace AlsaNor
         int state = 0;
 
         bool pointerDown = false;
-        bool dialogCOpen = false;
-        bool dialogAOpen = false;
-        bool dialogAFixed = false;
-        bool dialogAltOpen = false;
-        bool dialogBOpen = false;
+        bool callDialogOpen = false;
+        bool betDialogOpen = false;
+        bool betDialogFixed = false;
+        bool altBetDialogOpen = false;
+        bool raiseDialogOpen = false;
 
-        internal bool dialogCAnswered = false;
-        internal bool dialogAAnswered = false;
-        internal bool dialogAltAnswered = false;
-        internal bool dialogBAnswered = false;
+        internal bool callDialogAnswered = false;
+        internal bool betDialogAnswered = false;
+        internal bool altBetDialogAnswered = false;
+        internal bool raiseDialogAnswered = false;
 
         int choice = 0;
         int amount1 = 0;
@@ -118,7 +118,7 @@ namespace AlsaNor
 
         /// <summary>
         /// This hides and disables every panel and side button, clears all open and answered flags,
-        /// and sets state to 0, so Draw shows no dialog panels until a ShowDialog method runs
+        /// and sets state to 0, so Draw shows no dialog panels until a Show…Dialog method runs
         /// again. b_menu is hidden too, but Draw shows it again on the next in-game frame.
         /// </summary>
         internal void HidePanels()
@@ -158,16 +158,16 @@ namespace AlsaNor
             b_hint.Visible = false;
             b_hint.Enabled = false;
 
-            dialogAltOpen = false;
-            dialogAOpen = false;
-            dialogCOpen = false;
-            dialogAFixed = false;
-            dialogBOpen = false;
+            altBetDialogOpen = false;
+            betDialogOpen = false;
+            callDialogOpen = false;
+            betDialogFixed = false;
+            raiseDialogOpen = false;
 
-            dialogAltAnswered = false;
-            dialogAAnswered = false;
-            dialogCAnswered = false;
-            dialogBAnswered = false;
+            altBetDialogAnswered = false;
+            betDialogAnswered = false;
+            callDialogAnswered = false;
+            raiseDialogAnswered = false;
 
             b_menu.Visible = false;
             b_menu.Enabled = false;
@@ -487,7 +487,7 @@ namespace AlsaNor
 
             // The hint button is hidden while any choice dialog is open. Otherwise it is shown
             // only in the game against the AI and only while the leave button is hidden.
-            if (!(dialogBOpen || dialogCOpen || dialogAOpen || dialogAltOpen))
+            if (!(raiseDialogOpen || callDialogOpen || betDialogOpen || altBetDialogOpen))
             {
                 if (AlsaNor.CurrentGameMode == GameModes.GAME_AI && !b_leave.Visible)
                 {
@@ -553,12 +553,12 @@ namespace AlsaNor
             }
 
             // Each case draws only while its dialog flag is set. State stays at its value after
-            // TakeResult clears the flag, so the case then does nothing until a ShowDialog method
-            // or HidePanels changes it.
+            // a Take…Result method clears the flag, so the case then does nothing until a
+            // Show…Dialog method or HidePanels changes it.
             switch (state)
             {
                 case 1:
-                    if (dialogBOpen)
+                    if (raiseDialogOpen)
                     {
                         if (AlsaNor.DialogShowing())
                             AlsaNor.CloseDialog(false);
@@ -629,7 +629,7 @@ namespace AlsaNor
                     }
                     break;
                 case 3:
-                    if (dialogCOpen)
+                    if (callDialogOpen)
                     {
                         if (AlsaNor.DialogShowing())
                             AlsaNor.CloseDialog(false);
@@ -679,7 +679,7 @@ namespace AlsaNor
                     }
                     break;
                 case 5:
-                    if (dialogAOpen)
+                    if (betDialogOpen)
                     {
                         if (AlsaNor.DialogShowing())
                             AlsaNor.CloseDialog(false);
@@ -690,7 +690,7 @@ namespace AlsaNor
 
                         if (AlsaNor.dialogType != DialogType.Type6)
                         {
-                            if (!dialogAFixed)
+                            if (!betDialogFixed)
                             {
                                 panels[KeyCheck].Text = KeyCheck;
                                 panels[KeyCheck].Enabled = true;
@@ -1133,22 +1133,22 @@ namespace AlsaNor
 
         private void MarkAnswered()
         {
-            if (dialogCOpen)
-                dialogCAnswered = true;
-            if (dialogAOpen)
-                dialogAAnswered = true;
+            if (callDialogOpen)
+                callDialogAnswered = true;
+            if (betDialogOpen)
+                betDialogAnswered = true;
         }
 
         private void Check_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
-            if (dialogBOpen)
-                dialogBAnswered = true;
-            if (dialogAltOpen)
-                dialogAltAnswered = true;
+            if (raiseDialogOpen)
+                raiseDialogAnswered = true;
+            if (altBetDialogOpen)
+                altBetDialogAnswered = true;
 
             // Each choice handler stores a separate code for Game35, and that code is what the
-            // TakeResult methods later switch on.
+            // Take…Result methods later switch on.
             choice = AlsaNor.CurrentGame == Games.Game35 ? 14 : 3;
 
             if (soundOn && OneInFive())
@@ -1158,10 +1158,10 @@ namespace AlsaNor
         private void Call_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
-            if (dialogBOpen)
-                dialogBAnswered = true;
-            if (dialogAltOpen)
-                dialogAltAnswered = true;
+            if (raiseDialogOpen)
+                raiseDialogAnswered = true;
+            if (altBetDialogOpen)
+                altBetDialogAnswered = true;
 
             choice = AlsaNor.CurrentGame == Games.Game35 ? 13 : 4;
 
@@ -1172,14 +1172,14 @@ namespace AlsaNor
         private void Amount1_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
-            // In a fixed dialog A, only Amount1 and Amount2 are offered, so only these two
-            // handlers mark it answered on dialogAFixed alone.
-            if (dialogAFixed)
-                dialogAAnswered = true;
-            if (dialogBOpen)
-                dialogBAnswered = true;
-            if (dialogAltOpen)
-                dialogAltAnswered = true;
+            // In a fixed bet dialog, only Amount1 and Amount2 are offered, so only these two
+            // handlers mark it answered on betDialogFixed alone.
+            if (betDialogFixed)
+                betDialogAnswered = true;
+            if (raiseDialogOpen)
+                raiseDialogAnswered = true;
+            if (altBetDialogOpen)
+                altBetDialogAnswered = true;
 
             choice = AlsaNor.CurrentGame == Games.Game35 ? 15 : 26;
 
@@ -1190,12 +1190,12 @@ namespace AlsaNor
         private void Amount2_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
-            if (dialogAFixed)
-                dialogAAnswered = true;
-            if (dialogBOpen)
-                dialogBAnswered = true;
-            if (dialogAltOpen)
-                dialogAltAnswered = true;
+            if (betDialogFixed)
+                betDialogAnswered = true;
+            if (raiseDialogOpen)
+                raiseDialogAnswered = true;
+            if (altBetDialogOpen)
+                altBetDialogAnswered = true;
 
             choice = AlsaNor.CurrentGame == Games.Game35 ? 17 : 27;
 
@@ -1206,10 +1206,10 @@ namespace AlsaNor
         private void Amount3_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
-            if (dialogBOpen)
-                dialogBAnswered = true;
-            if (dialogAltOpen)
-                dialogAltAnswered = true;
+            if (raiseDialogOpen)
+                raiseDialogAnswered = true;
+            if (altBetDialogOpen)
+                altBetDialogAnswered = true;
 
             choice = AlsaNor.CurrentGame == Games.Game35 ? 16 : 28;
 
@@ -1220,10 +1220,10 @@ namespace AlsaNor
         private void Choice5_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
-            if (dialogBOpen)
-                dialogBAnswered = true;
-            if (dialogAltOpen)
-                dialogAltAnswered = true;
+            if (raiseDialogOpen)
+                raiseDialogAnswered = true;
+            if (altBetDialogOpen)
+                altBetDialogAnswered = true;
 
             if (AlsaNor.CurrentGame != Games.Game35 && soundOn && OneInFive())
                 AudioManager.PlaySound(v.bpr(5225));
@@ -1234,10 +1234,10 @@ namespace AlsaNor
         private void Fold_MouseClick(object sender, EventArgs e)
         {
             MarkAnswered();
-            if (dialogBOpen)
-                dialogBAnswered = true;
-            if (dialogAltOpen)
-                dialogAltAnswered = true;
+            if (raiseDialogOpen)
+                raiseDialogAnswered = true;
+            if (altBetDialogOpen)
+                altBetDialogAnswered = true;
 
             if (AlsaNor.CurrentGame != Games.Game35 && soundOn && OneInFive())
                 AudioManager.PlaySound(v.bpr(5225));
@@ -1248,7 +1248,7 @@ namespace AlsaNor
             choice = AlsaNor.CurrentGame == Games.Game35 ? 24 : 1;
         }
 
-        internal void ShowDialogA(int first, int second, int third)
+        internal void ShowBetDialog(int first, int second, int third)
         {
             // Panels left showing (the betting buttons the gameplay screen shows at its start)
             // are hidden, so Draw shows only this dialog's set.
@@ -1261,7 +1261,7 @@ namespace AlsaNor
             // here in that game.
             if (AlsaNor.CurrentGame == Games.Game35)
             {
-                dialogAltOpen = true;
+                altBetDialogOpen = true;
                 state = 7;
                 return;
             }
@@ -1271,15 +1271,15 @@ namespace AlsaNor
             // passed in is still stored, but it is never shown.
             if ((AlsaNor.CurrentGame == Games.Game34 && PokerManager.dealCounts[3] == 3) || (AlsaNor.CurrentGame == Games.Game33 && PokerManager.dealCounts[3] == 2))
             {
-                dialogAFixed = true;
+                betDialogFixed = true;
                 amount1 = 1;
                 amount2 = 5;
-                dialogAOpen = true;
+                betDialogOpen = true;
                 state = 5;
                 return;
             }
 
-            dialogAOpen = true;
+            betDialogOpen = true;
             state = 5;
 
             // quietmode suppresses the random prompt sound. The fixed-amount and Game35 paths
@@ -1288,7 +1288,7 @@ namespace AlsaNor
                 AudioManager.PlaySound(v.bpr(5235));
         }
 
-        internal int TakeResultA(ref int kind)
+        internal int TakeBetResult(ref int kind)
         {
             if (AlsaNor.DialogShowing())
                 AlsaNor.CloseDialog(true);
@@ -1324,11 +1324,11 @@ namespace AlsaNor
                 panels[KeyCheck].Visible = false;
             }
 
-            dialogAOpen = false;
-            dialogAAnswered = false;
-            dialogAltOpen = false;
-            dialogAltAnswered = false;
-            dialogAFixed = false;
+            betDialogOpen = false;
+            betDialogAnswered = false;
+            altBetDialogOpen = false;
+            altBetDialogAnswered = false;
+            betDialogFixed = false;
 
             // The choice codes the panel clicks set are mapped here to a kind and an amount: 1
             // gives kind 1 with 0, 26, 27 and 28 give kind 2 with amount1, amount2 or amount3, 13
@@ -1361,15 +1361,15 @@ namespace AlsaNor
             }
         }
 
-        internal void ShowDialogB(int baseValue, int first, int second, int third)
+        internal void ShowRaiseDialog(int baseValue, int first, int second, int third)
         {
             HidePanels();
             amount1 = first;
             amount2 = second;
             amount3 = third;
-            // The base amount is kept for TakeResultB, which adds it to any chosen amount.
+            // The base amount is kept for TakeRaiseResult, which adds it to any chosen amount.
             baseAmount = baseValue;
-            dialogBOpen = true;
+            raiseDialogOpen = true;
             state = 1;
 
             if (AlsaNor.CurrentGame == Games.Game35)
@@ -1379,7 +1379,7 @@ namespace AlsaNor
                 AudioManager.PlaySound(v.bpr(5235));
         }
 
-        internal int TakeResultB(ref int kind)
+        internal int TakeRaiseResult(ref int kind)
         {
             if (AlsaNor.DialogShowing())
                 AlsaNor.CloseDialog(true);
@@ -1397,10 +1397,10 @@ namespace AlsaNor
             panels[KeyFold].Visible = false;
             panels[KeyFold].Enabled = false;
 
-            dialogBOpen = false;
-            dialogBAnswered = false;
+            raiseDialogOpen = false;
+            raiseDialogAnswered = false;
 
-            // The same choice codes map differently here than in TakeResultA: an amount pick
+            // The same choice codes map differently here than in TakeBetResult: an amount pick
             // returns baseAmount plus that amount as kind 5, so with baseAmount 20 and amount2 40
             // a choice of 27 returns 60. Choice codes 15 to 17 come back as kinds 26, 28 and 27,
             // and note that 16 maps to amount3 and 17 to amount2.
@@ -1436,7 +1436,7 @@ namespace AlsaNor
             }
         }
 
-        internal void ShowDialogC(int first, int second, int third, int baseValue)
+        internal void ShowCallDialog(int first, int second, int third, int baseValue)
         {
             // A first amount of 0 leaves the dialog closed and keeps all earlier amounts and state
             // unchanged.
@@ -1448,14 +1448,14 @@ namespace AlsaNor
             amount2 = second;
             amount3 = third;
             baseAmount = baseValue;
-            dialogCOpen = true;
+            callDialogOpen = true;
             state = 3;
 
             if (soundOn && !AlsaNor.quietmode && OneInFive())
                 AudioManager.PlaySound(v.bpr(5235));
         }
 
-        internal int TakeResultC(ref int kind)
+        internal int TakeCallResult(ref int kind)
         {
             if (AlsaNor.DialogShowing())
                 AlsaNor.CloseDialog(true);
@@ -1473,10 +1473,10 @@ namespace AlsaNor
             panels[KeyFold].Visible = false;
             panels[KeyFold].Enabled = false;
 
-            dialogCOpen = false;
-            dialogCAnswered = false;
+            callDialogOpen = false;
+            callDialogAnswered = false;
 
-            // An amount pick returns, as in TakeResultB, the amount owed (baseAmount) plus the
+            // An amount pick returns, as in TakeRaiseResult, the amount owed (baseAmount) plus the
             // raise as kind 5: the whole stake, as the computer players' raises are. An unmatched
             // choice, including 3, falls to kind 3 with 0.
             switch (choice)

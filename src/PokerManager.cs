@@ -1302,33 +1302,33 @@ namespace AlsaNor {
       }
 
       internal virtual void ShowAmountInput( int first, int second, int third ) {
-         userInput.ShowDialogA( first, second, third ) ;
+         userInput.ShowBetDialog( first, second, third ) ;
       }
 
       internal virtual int ReadAmountInput( ref int value ) {
          // Reads only when one of the four input flags is set; otherwise -1 means no input yet.
-         if( userInput.dialogAAnswered || userInput.dialogBAnswered || userInput.dialogCAnswered || userInput.dialogAltAnswered )
-            return userInput.TakeResultA( ref value ) ;
+         if( userInput.betDialogAnswered || userInput.raiseDialogAnswered || userInput.callDialogAnswered || userInput.altBetDialogAnswered )
+            return userInput.TakeBetResult( ref value ) ;
          return -1 ;
       }
 
       internal virtual void ShowActionInput( int first, int second, int third, int fourth ) {
-         userInput.ShowDialogB( first, second, third, fourth ) ;
+         userInput.ShowRaiseDialog( first, second, third, fourth ) ;
       }
 
       internal virtual int ReadActionInput( ref int value ) {
-         if( userInput.dialogAAnswered || userInput.dialogBAnswered || userInput.dialogCAnswered || userInput.dialogAltAnswered )
-            return userInput.TakeResultB( ref value ) ;
+         if( userInput.betDialogAnswered || userInput.raiseDialogAnswered || userInput.callDialogAnswered || userInput.altBetDialogAnswered )
+            return userInput.TakeRaiseResult( ref value ) ;
          return -1 ;
       }
 
       internal virtual void ShowChoiceInput( int first, int second, int third, int fourth ) {
-         userInput.ShowDialogC( first, second, third, fourth ) ;
+         userInput.ShowCallDialog( first, second, third, fourth ) ;
       }
 
       internal virtual int ReadChoiceInput( ref int value ) {
-         if( userInput.dialogAAnswered || userInput.dialogBAnswered || userInput.dialogCAnswered || userInput.dialogAltAnswered )
-            return userInput.TakeResultC( ref value ) ;
+         if( userInput.betDialogAnswered || userInput.raiseDialogAnswered || userInput.callDialogAnswered || userInput.altBetDialogAnswered )
+            return userInput.TakeCallResult( ref value ) ;
          return -1 ;
       }
    }
