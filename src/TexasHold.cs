@@ -22,19 +22,19 @@ namespace AlsaNor
     {
 
         private Player dealer;
-        private GS[] aiSetup;
-        private Games rule;
-        private int tablePosition;
+        private GS[] steps;
+        private Games game;
+        private int potCarriedIn;
         private int firstPlayer;
         private int playerDecision;
         private bool fastDeal;
         private bool fastBetting;
         private bool fastGame;
-        private int funcSwitch = 0;
-        private int highestComb = 0;
-        private int numberOfCombs = 0;
-        private int handStage = 0;
-        private int timer = 5;
+        private int stepIndex = 0;
+        private int winnerSeat = 0;
+        private int tieSeat = 0;
+        private int wonPot = 0;
+        private int otherSeat = 5;
         private int counter = 0;
         private int turnPlayer = 0;
         private Card dealtCard = null;
@@ -42,23 +42,23 @@ namespace AlsaNor
         private int raiseCount = 0;
         private Card[] deck = new Card[52];
         private bool repeatLastRound = false;
-        private int setWaitingTimeInSeconds = 0;
+        private int waitCount = 0;
 
         //Constructors
-        internal TexasHold(GameManager c, ScreenManager s) : base(c)
+        internal TexasHold(GameManager manager, ScreenManager screenManager) : base(manager)
         {
-            string str = "Player #";
+            string name = "Player #";
             // Only the first seatCount entries get an AI setting and a deck card. The second
             // half of players is created with no AI setting.
             for (int i = 0; i < seatCount; i++)
             {
-                players[i] = new TexasHoldPlayer(str, this, i);
+                players[i] = new TexasHoldPlayer(name, this, i);
                 players[i].SetPlayStyle(0);
                 deck[i] = AlsaNor.cards[i];
             }
             for (int i = seatCount; i < seatCount * 2; i++)
             {
-                players[i] = new TexasHoldPlayer(str, this, i);
+                players[i] = new TexasHoldPlayer(name, this, i);
             }
 
             //Create and init the dealer here
@@ -67,10 +67,10 @@ namespace AlsaNor
         /// <summary>
         /// This Constructor happens to be for de-serialization purposes only.
         /// </summary>
-        internal TexasHold(ref PokerManager d) : base(d)
+        internal TexasHold(ref PokerManager source) : base(source)
         {
             // This cast throws InvalidCastException unless the source manager is a TexasHold.
-            TexasHold texasHold = (TexasHold)d;
+            TexasHold texasHold = (TexasHold)source;
 
             for (int i = 0; i < seatCount; i++)
             {
@@ -101,20 +101,20 @@ namespace AlsaNor
             base.ResetPlayers();
         }
         /// <summary>
-        /// Prepares a new hand: stores the game rule and the list of game steps, and sets the starting player and the dealer.
+        /// Prepares a new hand: stores the game and the list of game steps, and sets the starting player and the dealer.
         /// </summary>
-        internal override int Decide(Games g, GS[] c, int n, int d)
+        internal override int Decide(Games game, GS[] steps, int firstSeat, int carriedPot)
         {
-            aiSetup = c;
+            this.steps = steps;
             currentBet = 0;
             raiseCount = 0;
-            firstActSeat = turnPlayer = n;
+            firstActSeat = turnPlayer = firstSeat;
             // A starting player outside the seated range falls back to AlsaNor.initialPlayerIndex.
             // turnPlayer keeps the value that was passed in.
             if (firstActSeat >= seatCount) firstActSeat = AlsaNor.initialPlayerIndex;
             AlsaNor.currentPlayerIndex = firstActSeat;
-            rule = g;
-            tablePosition = d;
+            this.game = game;
+            potCarriedIn = carriedPot;
             firstPlayer = firstActSeat;
             AlsaNor.handInProgress = true;
             SetDealerPosition(firstActSeat);
@@ -148,42 +148,42 @@ namespace AlsaNor
             {
                 // Each call either runs one game step or only advances the wait counter, so a step
                 // runs at most once every stepDelay + 1 calls while the game is not paused.
-                if (setWaitingTimeInSeconds >= AlsaNor.stepDelay)
+                if (waitCount >= AlsaNor.stepDelay)
                 {
-                    setWaitingTimeInSeconds = 0;
-                    // funcSwitch indexes the step list passed to OnGameStart. Each handler
+                    waitCount = 0;
+                    // stepIndex indexes the step list passed to Decide. Each handler
                     // advances it by the count of steps it finished, so a handler that returns 0
                     // repeats on a later call.
-                    switch (aiSetup[funcSwitch])
+                    switch (steps[stepIndex])
                     {
-                        case GS.SELECT_TABLE_POSITIONS: funcSwitch += SetCarriedPot(tablePosition); break;
-                        case GS.SHUFFLE_CARDS: funcSwitch += AcknowledgeGameOver(); break;
-                        case GS.CONTROL_BETTING: funcSwitch += StartGame(rule, ref currentBet); break;
+                        case GS.SELECT_TABLE_POSITIONS: stepIndex += SetCarriedPot(potCarriedIn); break;
+                        case GS.SHUFFLE_CARDS: stepIndex += AcknowledgeGameOver(); break;
+                        case GS.CONTROL_BETTING: stepIndex += StartGame(game, ref currentBet); break;
                         case GS.TRANSFER_ALL_CARDS_IN1:
-                            funcSwitch += ResolveGameOver(rule);
+                            stepIndex += ResolveGameOver(game);
                             // Running past the end of the step list after the first card transfer
                             // ends the hand at once.
-                            if (funcSwitch >= aiSetup.Length) AlsaNor.gameManager.ReturnToMainMenu(null, null);
+                            if (stepIndex >= steps.Length) AlsaNor.gameManager.ReturnToMainMenu(null, null);
                             break;
-                        case GS.BET_ACTIONS: funcSwitch += MoveBlinds(rule); break;
+                        case GS.BET_ACTIONS: stepIndex += MoveBlinds(game); break;
                         case GS.TRANSFER_ALL_CARDS_IN2:
-                            funcSwitch += ResolveBankrupt(rule);
-                            // A transfer can push funcSwitch past the step list.
+                            stepIndex += ResolveBankrupt(game);
+                            // A transfer can push stepIndex past the step list.
                             // CheckRoundOverflow then either ends the hand or moves it to the last
                             // steps.
                             CheckRoundOverflow();
                             break;
-                        case GS.CONTROL_BETTING_AMOUNT: funcSwitch += SeatPlayers(rule, currentBet); break;
+                        case GS.CONTROL_BETTING_AMOUNT: stepIndex += SeatPlayers(game, currentBet); break;
                         case GS.TRANSFER_ALL_CARDS_IN3:
-                            funcSwitch += Restart(rule);
+                            stepIndex += Restart(game);
                             CheckRoundOverflow();
                             break;
-                        case GS.CONTROL_BETTING_NO_RAISE: funcSwitch += StartHand(rule, false); break;
+                        case GS.CONTROL_BETTING_NO_RAISE: stepIndex += StartHand(game, false); break;
                         case GS.RESET_BETS:
                             ResetBets();
                             counter = 0;
                             turnPlayer = firstActSeat;
-                            funcSwitch++;
+                            stepIndex++;
                             break;
                         case GS.SET_BLIND_COUNTERS:
                             // With no blinds in use, this step changes no counter or pot and only
@@ -191,23 +191,23 @@ namespace AlsaNor
                             if (useBlinds)
                             {
                                 // With two active players the small blind seat takes the turn, and
-                                // timer keeps the current player. Otherwise timer keeps the small
+                                // otherSeat keeps the current player. Otherwise otherSeat keeps the small
                                 // blind seat and the seat after the big blind takes the turn.
                                 if (activeCount == 2)
                                 {
                                     AlsaNor.currentPlayerIndex = smallBlindSeat;
-                                    timer = firstActSeat;
+                                    otherSeat = firstActSeat;
                                 }
                                 else
                                 {
-                                    timer = smallBlindSeat;
+                                    otherSeat = smallBlindSeat;
                                     AlsaNor.currentPlayerIndex = firstActSeat;
                                 }
                                 // The pot starts at two blind amounts. With a blind amount of 10
                                 // it opens at 20.
                                 currentBet = blindAmount * 2;
                             }
-                            funcSwitch++;
+                            stepIndex++;
                             break;
                         case GS.POST_BLINDS:
                             if (useBlinds)
@@ -215,9 +215,9 @@ namespace AlsaNor
                                 // Fewer than two active players leaves nothing to bet on, so the
                                 // hand jumps to the closing steps.
                                 if (activeCount < 2) SkipToEnd();
-                                else funcSwitch += PlayBlindTurn(ref AlsaNor.currentPlayerIndex, ref counter, ref pendingBlinds);
+                                else stepIndex += PlayBlindTurn(ref AlsaNor.currentPlayerIndex, ref counter, ref pendingBlinds);
                             }
-                            else funcSwitch++;
+                            else stepIndex++;
                             break;
                         case GS.BLIND_DECISIONS:
                             if (useBlinds)
@@ -235,16 +235,16 @@ namespace AlsaNor
                                         playerDecision = player.ContinueTurn();
                                         if (player.turnDone)
                                         {
-                                            funcSwitch++;
+                                            stepIndex++;
                                             // The next seat wraps to index 1, not 0, after the
                                             // last player.
                                             AlsaNor.currentPlayerIndex = AlsaNor.currentPlayerIndex + 1 < seatCount ? AlsaNor.currentPlayerIndex + 1 : 1;
                                         }
                                     }
                                 }
-                                else funcSwitch++;
+                                else stepIndex++;
                             }
-                            else funcSwitch++;
+                            else stepIndex++;
                             break;
                         case GS.DEAL_SECOND_CARD:
                             if (activeCount < 2) SkipToEnd();
@@ -258,7 +258,7 @@ namespace AlsaNor
                                 {
                                     counter = 0;
                                     turnPlayer = firstActSeat;
-                                    funcSwitch++;
+                                    stepIndex++;
                                 }
                             }
                             break;
@@ -271,7 +271,7 @@ namespace AlsaNor
                                 {
                                     counter = 0;
                                     turnPlayer = firstActSeat;
-                                    funcSwitch++;
+                                    stepIndex++;
                                 }
                             }
                             break;
@@ -285,8 +285,8 @@ namespace AlsaNor
                             }
                             // Setting the wait to the full delay makes the next call run the next
                             // step without pausing.
-                            setWaitingTimeInSeconds = AlsaNor.stepDelay;
-                            funcSwitch++;
+                            waitCount = AlsaNor.stepDelay;
+                            stepIndex++;
                             break;
                         case GS.DEALER_DRAW_TABLE_CARD:
                             if (activeCount < 2) SkipToEnd();
@@ -298,17 +298,17 @@ namespace AlsaNor
                                 // counter cleared, so SHOW_TABLE_CARD walks every seat once.
                                 AlsaNor.currentPlayerIndex = firstActSeat;
                                 counter = 0;
-                                setWaitingTimeInSeconds = AlsaNor.stepDelay;
-                                funcSwitch++;
+                                waitCount = AlsaNor.stepDelay;
+                                stepIndex++;
                             }
                             break;
                         case GS.SHOW_TABLE_CARD:
-                            setWaitingTimeInSeconds = AlsaNor.stepDelay;
+                            waitCount = AlsaNor.stepDelay;
                             if (activeCount < 2)
                             {
                                 // This jumps to the seventh-from-last step, the same target
                                 // SkipToEnd uses, but it keeps the wait already set above.
-                                funcSwitch = aiSetup.Length - 7;
+                                stepIndex = steps.Length - 7;
                             }
                             else if (counter < seatCount)
                             {
@@ -325,27 +325,27 @@ namespace AlsaNor
                             else
                             {
                                 counter = 0;
-                                funcSwitch++;
+                                stepIndex++;
                             }
                             break;
                         case GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT:
                             // The seat is left on the table's first seat, where RevealNext starts, so that
                             // every seat's state moves on to the next street.
                             if (activeCount < 2) SkipToEnd();
-                            else funcSwitch += CollectBets(1, ref AlsaNor.currentPlayerIndex, ref counter, AlsaNor.initialPlayerIndex);
+                            else stepIndex += CollectBets(1, ref AlsaNor.currentPlayerIndex, ref counter, AlsaNor.initialPlayerIndex);
                             break;
                         case GS.DRAW_3_BLIND_VALUE_TEXT_INSIDE_POT:
                             if (activeCount < 2) SkipToEnd();
-                            else funcSwitch += PlayBettingTurn(1, ref AlsaNor.currentPlayerIndex, ref counter, 0, ref firstPlayer);
+                            else stepIndex += PlayBettingTurn(1, ref AlsaNor.currentPlayerIndex, ref counter, 0, ref firstPlayer);
                             break;
                         case GS.DEALER_GIVE_DEFAULT_BLIND_VALUES:
                             if (activeCount < 2) SkipToEnd();
-                            else funcSwitch += PlayCallTurn(ref AlsaNor.currentPlayerIndex, ref firstPlayer);
+                            else stepIndex += PlayCallTurn(ref AlsaNor.currentPlayerIndex, ref firstPlayer);
                             break;
-                        case GS.HIDE_BASIC_GRAPHICS_COMPONENT: funcSwitch += RevealNext(ref AlsaNor.currentPlayerIndex); break;
+                        case GS.HIDE_BASIC_GRAPHICS_COMPONENT: stepIndex += RevealNext(ref AlsaNor.currentPlayerIndex); break;
                         // This jumps over the next three steps in the list, so it depends on their
                         // order.
-                        case GS.SKIP_BLIND_ANIMATIONS: funcSwitch += 3; break;
+                        case GS.SKIP_BLIND_ANIMATIONS: stepIndex += 3; break;
                         case GS.WAIT_FOR_USER_SETUP:
                             // The game only waits when the user is still in the hand and someone
                             // else is too. Otherwise WAIT_FOR_USER passes straight through.
@@ -353,47 +353,47 @@ namespace AlsaNor
                             {
                                 AlsaNor.awaitingaction = true;
                             }
-                            setWaitingTimeInSeconds = AlsaNor.stepDelay;
-                            funcSwitch++;
+                            waitCount = AlsaNor.stepDelay;
+                            stepIndex++;
                             break;
                         case GS.WAIT_FOR_USER:
                             // The step stays here until the user's Confirm clears awaitingaction. Any
                             // wait time spent here has already been used up.
                             if (AlsaNor.awaitingaction) break;
-                            funcSwitch++;
+                            stepIndex++;
                             break;
                         case GS.RESET_TURN:
-                            setWaitingTimeInSeconds = AlsaNor.stepDelay;
+                            waitCount = AlsaNor.stepDelay;
                             AlsaNor.currentPlayerIndex = firstPlayer;
                             counter = 0;
-                            funcSwitch++;
+                            stepIndex++;
                             break;
                         case GS.ARM_BLIND_VALUE_TEXT_INSIDE_POT:
-                            setWaitingTimeInSeconds = AlsaNor.stepDelay;
-                            funcSwitch += ShowdownNext(ref AlsaNor.currentPlayerIndex, ref counter);
+                            waitCount = AlsaNor.stepDelay;
+                            stepIndex += ShowdownNext(ref AlsaNor.currentPlayerIndex, ref counter);
                             break;
                         case GS.STATE_GAME_WINNING:
-                            SettleHand(ref highestComb, ref numberOfCombs, ref handStage);
+                            SettleHand(ref winnerSeat, ref tieSeat, ref wonPot);
                             // When repeatLastRound is set, the third card transfer runs again
                             // instead of moving on.
                             if (repeatLastRound)
                             {
-                                funcSwitch += Restart(rule);
+                                stepIndex += Restart(game);
                                 CheckRoundOverflow();
                             }
-                            else funcSwitch++;
+                            else stepIndex++;
                             break;
-                        case GS.STATE_GAME_TIE: funcSwitch++; break;
-                        case GS.STATE_GAME_END: funcSwitch++; break;
+                        case GS.STATE_GAME_TIE: stepIndex++; break;
+                        case GS.STATE_GAME_END: stepIndex++; break;
                         case GS.SHOW_RESULTS:
                             // Player money is copied into AlsaNor.playerMoney before the results
                             // are shown.
                             players[AlsaNor.humanSeat].ShowCards();
                             AlsaNor.handInProgress = false;
                             AlsaNor.gameUserComponent.b_leave.Visible = true;
-                            ((GameComponent)AlsaNor.gameUserComponent.b_leave).Enabled = true;
+                            AlsaNor.gameUserComponent.b_leave.Enabled = true;
                             AlsaNor.DealButton.Visible = true;
-                            ((GameComponent)AlsaNor.DealButton).Enabled = true;
+                            AlsaNor.DealButton.Enabled = true;
                             // The response is cleared so that PROMPT_WINNER only reacts to a
                             // choice made after the buttons appear.
                             AlsaNor.GameResponseByPlayer = Responses.None;
@@ -403,21 +403,21 @@ namespace AlsaNor
                                 AlsaNor.playerMoney[i] = players[i].GetChips();
                             }
                             AlsaNor.SetBettingControls(false);
-                            AlsaNor.gameManager.ShowResults(handStage);
-                            funcSwitch++;
+                            AlsaNor.gameManager.ShowResults(wonPot);
+                            stepIndex++;
                             break;
                         case GS.PROMPT_WINNER:
                             AlsaNor.resultsShown = true;
-                            AlsaNor.highestCombination = highestComb;
-                            AlsaNor.numberOfCombinations = numberOfCombs;
-                            // Without an Allow response funcSwitch stays put, so this step repeats
+                            AlsaNor.highestCombination = winnerSeat;
+                            AlsaNor.numberOfCombinations = tieSeat;
+                            // Without an Allow response stepIndex stays put, so this step repeats
                             // on every step tick until the user picks play again.
                             if (AlsaNor.GameResponseByPlayer == Responses.Allow)
                             {
                                 AlsaNor.gameManager.SaveGame();
                                 AlsaNor.gameManager.ResetTable();
                                 // The next hand is dealt by the starter of the game being played.
-                                if (rule == Games.Omaha) AlsaNor.gameManager.StartOmahaHand();
+                                if (game == Games.Omaha) AlsaNor.gameManager.StartOmahaHand();
                                 else AlsaNor.gameManager.StartNewHand();
                             }
                             break;
@@ -426,11 +426,11 @@ namespace AlsaNor
                 else
                 {
                     // The wait counter counts calls, not seconds.
-                    setWaitingTimeInSeconds++;
+                    waitCount++;
                     if (AlsaNor.skipWaiting)
                     {
                         // skipWaiting fills the wait at once, so the next call runs a step.
-                        setWaitingTimeInSeconds = AlsaNor.stepDelay;
+                        waitCount = AlsaNor.stepDelay;
                     }
                     else
                     {
@@ -438,16 +438,16 @@ namespace AlsaNor
                         // adds 3 instead of 1. With a stepDelay of 9, a step runs after about 3
                         // waiting calls instead of 9.
                         if (!AudioManager.IsMuted() && (fastBetting || AlsaNor.gameManager.IsRuleEnabled(RULES.FAST_GAME)))
-                        { setWaitingTimeInSeconds += 2; }
+                        { waitCount += 2; }
                         // At step index 38 each waiting call after the first adds nothing, so this
                         // step takes longer than the others.
-                        if ((funcSwitch == 38) && (setWaitingTimeInSeconds > 1)) { setWaitingTimeInSeconds--; }
+                        if ((stepIndex == 38) && (waitCount > 1)) { waitCount--; }
                     }
                 }
             }
             catch (Exception e)
             {
-                // Any exception inside a step is logged and swallowed. funcSwitch stays as it was,
+                // Any exception inside a step is logged and swallowed. stepIndex stays as it was,
                 // so the same step is tried again on the next run.
                 Trace.WriteLine(EventLevel.Error, "Unmanaged Resource:\n\n" + e.ToString());
             }
@@ -459,18 +459,18 @@ namespace AlsaNor
         /// </summary>
         private void SkipToEnd()
         {
-            setWaitingTimeInSeconds = AlsaNor.stepDelay;
-            funcSwitch = aiSetup.Length - 7;
+            waitCount = AlsaNor.stepDelay;
+            stepIndex = steps.Length - 7;
         }
 
         private void CheckRoundOverflow()
         {
             // The hand ends with fewer than two active players. Otherwise it jumps to the
             // second-to-last step.
-            if (funcSwitch >= aiSetup.Length)
+            if (stepIndex >= steps.Length)
             {
                 if (activeCount < 2) AlsaNor.gameManager.ReturnToMainMenu(null, null);
-                else funcSwitch = aiSetup.Length - 2;
+                else stepIndex = steps.Length - 2;
             }
         }
 

@@ -29,8 +29,8 @@ namespace AlsaNor.Tests
         internal static GS Step()
         {
             PokerManager poker = AlsaNor.gameManager.Poker;
-            var steps = (GS[])typeof(TexasHold).GetField("aiSetup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(poker);
-            return steps[(int)typeof(TexasHold).GetField("funcSwitch", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(poker)];
+            var steps = (GS[])typeof(TexasHold).GetField("steps", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(poker);
+            return steps[(int)typeof(TexasHold).GetField("stepIndex", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(poker)];
         }
 
         private static AlsaNor StartAiTable()
