@@ -161,10 +161,10 @@ namespace AlsaNor
             int mediumRaise = pokerManager.GetDoubleRaise(seat, betRound);
             int largeRaise = pokerManager.GetBigRaise(seat, betRound);
             int strength = 0;
-            int rankCount = 0;
+            int lowRank = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
-            HandValue hand = player.GetBestHand(ref rankInfo, ref strength, ref rankCount);
+            HandValue hand = player.GetBestHand(ref rankInfo, ref strength, ref lowRank);
             double winChance = hand.WinProbability(player.GetStage());
             player.SetWinChance(winChance);
 
@@ -274,11 +274,11 @@ namespace AlsaNor
             int smallRaise = pokerManager.GetSmallRaise(seat, betRound);
             int largeRaise = pokerManager.GetBigRaise(seat, betRound);
             int strength = 0;
-            int rankCount = 0;
+            int lowRank = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
             int toCall = player.GetAmountToCall();
-            HandValue hand = player.GetBestHand(ref rankInfo, ref strength, ref rankCount);
+            HandValue hand = player.GetBestHand(ref rankInfo, ref strength, ref lowRank);
             double winChance = hand.WinProbability(player.GetStage());
             player.SetWinChance(winChance);
             double pot = AlsaNor.gameManager.Poker.GetPot();

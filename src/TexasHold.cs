@@ -312,7 +312,7 @@ namespace AlsaNor
                             }
                             else if (counter < seatCount)
                             {
-                                // cardsSeen counts up for every seat, active or not. Only active
+                                // dealCounts counts up for every seat, active or not. Only active
                                 // players get the card shown.
                                 PokerManager.dealCounts[AlsaNor.currentPlayerIndex]++;
                                 if (AlsaNor.playerActive[AlsaNor.currentPlayerIndex]) players[AlsaNor.currentPlayerIndex].AddCommunityCard(dealtCard);

@@ -195,11 +195,11 @@ namespace AlsaNor
             int mid_raise = pokerManager.GetDoubleRaise(seat, numTurns);
             int big_raise = pokerManager.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
-            int seq_len = 0;
+            int low_rank = 0;
             int bet = 0;
             RANK_INFO ri = new RANK_INFO();
             int to_call = player.GetAmountToCall();
-            HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
+            HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref low_rank);
             double win_chance = handV.WinProbability(player.GetStage());
             player.SetWinChance(win_chance);
             double pot = AlsaNor.gameManager.Poker.GetPot();
@@ -321,12 +321,12 @@ namespace AlsaNor
             int mid_raise = pokerManager.GetDoubleRaise(seat, numTurns);
             pokerManager.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
-            int seq_len = 0;
+            int low_rank = 0;
             int bet = 0;
             RANK_INFO ri = new RANK_INFO();
             int to_call = player.GetAmountToCall();
             double pot = AlsaNor.gameManager.Poker.GetPot();
-            HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
+            HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref low_rank);
             double win_chance = handV.WinProbability(player.GetStage());
             player.SetWinChance(win_chance);
             bool aggressive = win_chance > to_call / pot;
@@ -413,7 +413,7 @@ namespace AlsaNor
             int mid_raise = pokerManager.GetDoubleRaise(seat, numTurns);
             int big_raise = pokerManager.GetBigRaise(seat, numTurns);
             int hand_strength = 0;
-            int seq_len = 0;
+            int low_rank = 0;
             int bet = 0;
 
             try
@@ -421,13 +421,13 @@ namespace AlsaNor
                 RANK_INFO ri = new RANK_INFO();
                 int to_call = player.GetAmountToCall();
                 double pot = AlsaNor.gameManager.Poker.GetPot();
-                HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
+                HandValue handV = player.GetBestHand(ref ri, ref hand_strength, ref low_rank);
                 double win_chance = handV.WinProbability(player.GetStage());
                 player.SetWinChance(win_chance);
                 bool aggressive = win_chance > to_call / pot;
                 // The hand is evaluated a second time; the branches below use the strength and ri
                 // from this second call.
-                handV = player.GetBestHand(ref ri, ref hand_strength, ref seq_len);
+                handV = player.GetBestHand(ref ri, ref hand_strength, ref low_rank);
 
                 // This 55 to 59 band comes first, so the later 55 to 67 branch only sees values
                 // from 60 to 67.

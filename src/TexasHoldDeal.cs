@@ -4,11 +4,11 @@ namespace AlsaNor
 {
     class TexasHoldDeal : TexasHoldState
     {
-        protected int HandCount;
+        protected int cardsDealt;
 
-        internal TexasHoldDeal(ref PokerManager xManager, ref Player xPlayer) : base(xManager, xPlayer)
+        internal TexasHoldDeal(ref PokerManager manager, ref Player currentPlayer) : base(manager, currentPlayer)
         { 
-            HandCount = 0; 
+            cardsDealt = 0; 
         }
 
         internal override void AfterDeal()
@@ -18,19 +18,16 @@ namespace AlsaNor
 
         internal override HandState CardDealt(int rank, int suit)
         {
-            HandState Result;
-            TexasBlindBet xTexasBlindBet;
-            TexasHoldBet xTexasHoldBet;
-            TexasHoldOpen xTexasHoldOpen;
+            HandState next;
             // Each dealt card adds one to the count. The state only moves on once the count reaches the
             // number needed for the current game: 2 for Texas Hold'em, 3 for 5-card draw, and 4 for
             // Omaha, whose four hole cards are all dealt before its betting starts, and the stud games.
-            HandCount++;
+            cardsDealt++;
             // In any other game the count never reaches a threshold, so CardDealt keeps returning
             // this.
-            if ((HandCount >= 2 && AlsaNor.CurrentGame == Games.TexasHoldem)
-                || (HandCount >= 3 && AlsaNor.CurrentGame == Games.FiveCardDraw)
-                || (HandCount >= 4 && (AlsaNor.CurrentGame == Games.SevenCardStud
+            if ((cardsDealt >= 2 && AlsaNor.CurrentGame == Games.TexasHoldem)
+                || (cardsDealt >= 3 && AlsaNor.CurrentGame == Games.FiveCardDraw)
+                || (cardsDealt >= 4 && (AlsaNor.CurrentGame == Games.SevenCardStud
                     || AlsaNor.CurrentGame == Games.NL_5CardStud || AlsaNor.CurrentGame == Games.Omaha)))
             {
                 if (AlsaNor.gameManager.IsRuleEnabled(RULES.Blinds))
@@ -41,31 +38,28 @@ namespace AlsaNor
                     if ((player.GetStage() == 1 && AlsaNor.PlayerCount - 1 > 2)
                         || (player.GetStage() == 0 && AlsaNor.PlayerCount - 1 == 2))
                     {
-                        xTexasBlindBet = new TexasBlindBet(ref pokerManager, ref player, HandCount);
+                        next = new TexasBlindBet(ref pokerManager, ref player, cardsDealt);
                         // AfterDeal runs after the next state is built and before it is returned.
                         // This happens on every transition.
                         AfterDeal();
-                        Result = xTexasBlindBet;
                     }
                     else
                     {
-                        xTexasHoldBet = new TexasHoldBet(ref pokerManager, ref player, HandCount);
+                        next = new TexasHoldBet(ref pokerManager, ref player, cardsDealt);
                         AfterDeal();
-                        Result = xTexasHoldBet;
                     }
                 }
                 else
                 {
-                    xTexasHoldOpen = new TexasHoldOpen(ref pokerManager, ref player, HandCount);
+                    next = new TexasHoldOpen(ref pokerManager, ref player, cardsDealt);
                     AfterDeal();
-                    Result = xTexasHoldOpen;
                 }
             }
             else
             {
-                Result = this;
+                next = this;
             }
-            return Result;
+            return next;
         }
     }
 }

@@ -12,17 +12,17 @@ namespace AlsaNor
 {
     class TexasHoldFold : TexasHoldState
     {
-        public TexasHoldFold(ref PokerManager parent,ref Player play) : base(parent, play) { }
+        public TexasHoldFold(ref PokerManager manager, ref Player currentPlayer) : base(manager, currentPlayer) { }
 
         internal override void AfterDeal()
         {
             base.AfterDeal();
         }
         /// <summary>
-        /// Every action returns this same state and betpot is unused, so a folded hand cannot move
+        /// Every action returns this same state and amount is unused, so a folded hand cannot move
         /// on through Reveal.
         /// </summary>
-        internal override HandState Reveal(int action, int betpot = 0)
+        internal override HandState Reveal(int seat, int amount = 0)
         {
             return this;
         }

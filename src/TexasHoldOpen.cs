@@ -191,10 +191,10 @@ namespace AlsaNor
             int mediumBet = pokerManager.GetDoubleRaise(seat, round);
             int largeBet = pokerManager.GetBigRaise(seat, round);
             int handRank = 0;
-            int handInfo = 0;
+            int lowRank = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
-            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref handInfo);
+            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref lowRank);
             double strength = hand.WinProbability(player.GetStage());
             player.SetWinChance(strength);
             // Rank 83 or below takes the top branch before any card checks, even for hands that
@@ -345,10 +345,10 @@ namespace AlsaNor
             int mediumBet = pokerManager.GetDoubleRaise(seat, round);
             int largeBet = pokerManager.GetBigRaise(seat, round);
             int handRank = 0;
-            int handInfo = 0;
+            int lowRank = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
-            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref handInfo);
+            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref lowRank);
             double strength = hand.WinProbability(player.GetStage());
             player.SetWinChance(strength);
 
@@ -415,10 +415,10 @@ namespace AlsaNor
             int mediumBet = pokerManager.GetDoubleRaise(seat, round);
             int largeBet = pokerManager.GetBigRaise(seat, round);
             int handRank = 0;
-            int handInfo = 0;
+            int lowRank = 0;
             int amount = 0;
             RANK_INFO rankInfo = new RANK_INFO();
-            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref handInfo);
+            HandValue hand = player.GetBestHand(ref rankInfo, ref handRank, ref lowRank);
             double strength = hand.WinProbability(player.GetStage());
             player.SetWinChance(strength);
 
@@ -482,7 +482,7 @@ namespace AlsaNor
             int mediumBet = pokerManager.GetDoubleRaise(seat, round);
             int largeBet = pokerManager.GetBigRaise(seat, round);
             int handRank = 0;
-            int handInfo = 0;
+            int lowRank = 0;
             int amount = 0;
 
             // If anything in here throws, the error is traced and whatever amount was set so far
@@ -490,7 +490,7 @@ namespace AlsaNor
             try
             {
                 RANK_INFO rankInfo = new RANK_INFO();
-                player.GetBestHand(ref rankInfo, ref handRank, ref handInfo);
+                player.GetBestHand(ref rankInfo, ref handRank, ref lowRank);
                 player.SetWinChance(0d);
 
                 // This range is tested first, so ranks 55 to 59 always bet large with hint 48. The

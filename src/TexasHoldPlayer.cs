@@ -4,10 +4,10 @@ namespace AlsaNor
 {
     class TexasHoldPlayer : Player
     {
-        internal TexasHoldPlayer(string xName, PokerManager xManager, int xBankroll) : base(xName, xManager, xBankroll)
+        internal TexasHoldPlayer(string playerName, PokerManager pokerManager, int seatIndex) : base(playerName, pokerManager, seatIndex)
         { }
 
-        internal TexasHoldPlayer(PokerManager xManager, ref Player xOldPlayer) : base(xManager, ref xOldPlayer)
+        internal TexasHoldPlayer(PokerManager pokerManager, ref Player source) : base(pokerManager, ref source)
         { }
 
         internal void Deal()
@@ -17,35 +17,35 @@ namespace AlsaNor
         /// Clears both outputs first, so a caller always gets null for any action code without a
         /// case here, including 0.
         /// </summary>
-        internal override void GetActionText(ref string xAction, ref string xBetAdd)
+        internal override void GetActionText(ref string action, ref string amount)
         {
-            xAction = null;
-            xBetAdd = null;
+            action = null;
+            amount = null;
             if (lastAction == 0) return;
             switch (lastAction)
             {
                 case 1:
-                    xAction = manager.Guide[41];
+                    action = manager.Guide[41];
                     break;
                 case 2:
-                    xAction = manager.Guide[42];
+                    action = manager.Guide[42];
                     // Only bet-type actions (codes 2, 4 and 5) fill the amount text, formatting
-                    // BetAdd through the same template entry.
-                    xBetAdd = string.Format(manager.Guide[56], actionAmount);
+                    // the amount through the same template entry.
+                    amount = string.Format(manager.Guide[56], actionAmount);
                     break;
                 case 3:
-                    xAction = manager.Guide[43];
+                    action = manager.Guide[43];
                     break;
                 case 4:
-                    xAction = manager.Guide[44];
-                    xBetAdd = string.Format(manager.Guide[56], actionAmount);
+                    action = manager.Guide[44];
+                    amount = string.Format(manager.Guide[56], actionAmount);
                     break;
                 case 5:
-                    xAction = manager.Guide[45];
-                    xBetAdd = string.Format(manager.Guide[56], actionAmount);
+                    action = manager.Guide[45];
+                    amount = string.Format(manager.Guide[56], actionAmount);
                     break;
                 case 12:
-                    xAction = manager.Guide[46];
+                    action = manager.Guide[46];
                     break;
             }
         }

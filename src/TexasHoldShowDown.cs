@@ -17,17 +17,17 @@ namespace AlsaNor
         /// Showdown adds nothing on entry beyond the base state; all of its behavior comes from
         /// Reveal returning itself.
         /// </summary>
-        public TexasHoldShowDown(ref PokerManager parent,ref Player play) : base(parent, play) { }
+        public TexasHoldShowDown(ref PokerManager manager, ref Player currentPlayer) : base(manager, currentPlayer) { }
 
         internal override void AfterDeal()
         {
             base.AfterDeal();
         }
         /// <summary>
-        /// Returns itself for every action, and betpot is ignored, so this state never leads to
+        /// Returns itself for every action, and amount is ignored, so this state never leads to
         /// another one.
         /// </summary>
-        internal override HandState Reveal(int action, int betpot = 0)
+        internal override HandState Reveal(int seat, int amount = 0)
         {
             return this;
         }

@@ -3,7 +3,7 @@ namespace AlsaNor
     class TexasHoldState : HandState
     {
 
-        internal TexasHoldState(PokerManager xManager, Player xPlayer) : base(xManager, xPlayer)
+        internal TexasHoldState(PokerManager manager, Player currentPlayer) : base(manager, currentPlayer)
         {
             // BurnCards is static, so every new state overwrites one shared value with the current
             // rule setting.
