@@ -299,7 +299,7 @@ namespace AlsaNor
             AlsaNor.GeneralTips.Clear();
             AlsaNor.er = false;
             AlsaNor.es = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            ((TexasHold)this.Poker).AttachDealComponents(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
             // The variant, the state sequence, dealerSeat and the current tablePosition are passed
             // in, and the returned value becomes the new tablePosition.
             this.tablePosition = this.Poker.Decide(Games.TexasHoldem, array, this.dealerSeat, this.tablePosition);
@@ -379,7 +379,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            ((TexasHold)this.Poker).AttachDealComponents(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
             this.tablePosition = this.Poker.Decide(Games.TexasHoldem, array, this.dealerSeat, this.tablePosition);
         }
 
@@ -462,7 +462,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            ((TexasHold)this.Poker).AttachDealComponents(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
             this.tablePosition = this.Poker.Decide(Games.Omaha, array, this.dealerSeat, this.tablePosition);
         }
 
@@ -554,7 +554,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            ((TexasHold)this.Poker).AttachDealComponents(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
             this.tablePosition = this.Poker.Decide(Games.FiveCardDraw, array, this.dealerSeat, this.tablePosition);
         }
 
@@ -635,7 +635,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            ((TexasHold)this.Poker).AttachDealComponents(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
             this.tablePosition = this.Poker.Decide(Games.OmahaHiLo, array, this.dealerSeat, this.tablePosition);
         }
 
@@ -716,7 +716,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            ((TexasHold)this.Poker).AttachDealComponents(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
             this.tablePosition = this.Poker.Decide(Games.Pineapple, array, this.dealerSeat, this.tablePosition);
         }
 
@@ -797,7 +797,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            ((TexasHold)this.Poker).AttachDealComponents(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
             this.tablePosition = this.Poker.Decide(Games.CrazyPineapple, array, this.dealerSeat, this.tablePosition);
         }
 
@@ -876,7 +876,7 @@ namespace AlsaNor
             }
             AlsaNor.es = false;
             AlsaNor.er = false;
-            ((TexasHold)this.Poker).OnGameStateCheckDealerTransfer(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
+            ((TexasHold)this.Poker).AttachDealComponents(100, AlsaNor.gameDealComponent, this.dealComponents[12]);
             this.tablePosition = this.Poker.Decide(Games.SevenCardStud, array, this.dealerSeat, this.tablePosition);
         }
 

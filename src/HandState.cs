@@ -18,10 +18,10 @@ namespace AlsaNor
     protected Player player;
     protected int currentCard;
 
-    internal HandState( PokerManager pm, Player p  )
+    internal HandState( PokerManager manager, Player currentPlayer  )
     {
-      pokerManager = pm;
-      player = p;
+      pokerManager = manager;
+      player = currentPlayer;
       // Card counting starts at 1, not 0.
       currentCard = 1;
     }

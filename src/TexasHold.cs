@@ -87,12 +87,12 @@ namespace AlsaNor
           
         }
         /// <summary>
-        /// Method that goes through the dealer and all players in order to call PackageRound Methods.
+        /// Method that goes through the dealer and all players in order to call their Refresh methods.
         /// </summary>
         internal void DealerRound()
         {
             if (dealer != null) dealer.Refresh();
-            // Seats in the second half of players also get the package round call when they are
+            // Seats in the second half of players also get the Refresh call when they are
             // not null.
             for (int i = 0; i < seatCount * 2; i++)
             {
@@ -474,20 +474,20 @@ namespace AlsaNor
             }
         }
 
-        internal void OnGameStateCheckDealerTransfer(int round, GameDealComponent a, GameDealComponent b)
+        internal void AttachDealComponents(int seat, GameDealComponent component, GameDealComponent display)
         {
-            // Rounds above 99 move a player card through the dealer. Lower values go to
-            // TransferTableCard as a table card round.
-            if (round > 99)
+            // Seats above 99 stand for the dealer, who takes the components itself. Lower values
+            // are a player's seat and go to AttachComponents.
+            if (seat > 99)
             {
-                dealer.SetComponents(ref a, ref b);
+                dealer.SetComponents(ref component, ref display);
             }
             else
             {
-                AttachComponents(round, a, b);
+                AttachComponents(seat, component, display);
             }
-            // FinishTransfer runs after both kinds of transfer.
-            a.FinishTransfer(b, dealer);
+            // FinishTransfer runs after both kinds of attachment.
+            component.FinishTransfer(display, dealer);
         }
 
     }
