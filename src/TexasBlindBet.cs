@@ -90,8 +90,7 @@ namespace AlsaNor
                         pokerManager.Fold(player.GetSeat());
                         // Clearing waitingForInput keeps the new state from blocking on input that
                         // belongs to this one.
-                        TexasHoldFold fold = new TexasHoldFold(ref pokerManager, ref player) { waitingForInput = false };
-                        return fold;
+                        return new TexasHoldFold(ref pokerManager, ref player) { waitingForInput = false };
                     }
                 case 3:
                     {
@@ -105,8 +104,7 @@ namespace AlsaNor
                         // A call or raise moves play into the regular betting state, carrying the
                         // current round count.
                         pokerManager.Call(player.GetSeat(), lastBet);
-                        TexasHoldBet bet = new TexasHoldBet(ref pokerManager, ref player, betRound) { waitingForInput = false };
-                        return bet;
+                        return new TexasHoldBet(ref pokerManager, ref player, betRound) { waitingForInput = false };
                     }
                 case 2:
                 case 5:
@@ -115,8 +113,7 @@ namespace AlsaNor
                 case 28:
                     {
                         pokerManager.Raise(player.GetSeat(), lastBet);
-                        TexasHoldBet bet = new TexasHoldBet(ref pokerManager, ref player, betRound) { waitingForInput = false };
-                        return bet;
+                        return new TexasHoldBet(ref pokerManager, ref player, betRound) { waitingForInput = false };
                     }
                 default:
                     return this;
@@ -411,8 +408,7 @@ namespace AlsaNor
         internal override HandState Continue()
         {
             // The open-cards state continues with the same round count.
-            TexasHoldOpen th = new TexasHoldOpen(ref pokerManager, ref player, betRound);
-            return th;
+            return new TexasHoldOpen(ref pokerManager, ref player, betRound);
         }
     }
 }

@@ -25,9 +25,9 @@ namespace AlsaNor
 
         internal override void BeginTurn(ref int action)
         {
-            bool isCurrent = (player.GetSeat() == AlsaNor.humanSeat);
+            bool isHuman = (player.GetSeat() == AlsaNor.humanSeat);
 
-            if (isCurrent)
+            if (isHuman)
             {
                 DecideAction(ref action);
                 player.DescribeHand();
