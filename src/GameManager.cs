@@ -886,7 +886,7 @@ namespace AlsaNor
         /// ante and AlsaNor.ActivePlayers marks it. TexasHold calls it between hands, so the next
         /// hand is dealt from the next seat.
         /// </summary>
-        internal int ResetTable()
+        internal int MoveDealerSeat()
         {
             // The loop makes at most playerCount-1 steps. If no seat qualifies, dealerSeat stays on the
             // last seat it tried. The return value is always 0.
@@ -938,7 +938,7 @@ namespace AlsaNor
         }
 
         /// <summary>
-        /// Seats below this stack are skipped by ResetTable() when the dealer moves.
+        /// Seats below this stack are skipped by MoveDealerSeat() when the dealer moves.
         /// </summary>
         internal void SetAnte(int ante)
         {

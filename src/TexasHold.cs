@@ -415,7 +415,7 @@ namespace AlsaNor
                             if (AlsaNor.GameResponseByPlayer == Responses.Allow)
                             {
                                 AlsaNor.gameManager.SaveGame();
-                                AlsaNor.gameManager.ResetTable();
+                                AlsaNor.gameManager.MoveDealerSeat();
                                 // The next hand is dealt by the starter of the game being played.
                                 if (game == Games.Omaha) AlsaNor.gameManager.StartOmahaHand();
                                 else AlsaNor.gameManager.StartNewHand();
