@@ -445,7 +445,7 @@ namespace AlsaNor
                         bet = to_call;
                         if (raiseCount < maxRaises)
                         {
-                            // When player reports 4 the player makes a small raise even without the
+                            // At seat 4 the player makes a small raise even without the
                             // aggressive test.
                             if (player.GetSeat() == 4)
                             {
@@ -593,8 +593,8 @@ namespace AlsaNor
                 }
                 else
                 {
-                    // Strengths that fall in no band, such as 85 to 100, call only when player reports
-                    // 5; every other case folds with a bet of 0.
+                    // Strengths that fall in no band, such as 85 to 100, call only at
+                    // seat 5; every other case folds with a bet of 0.
                     if (hand_strength < 101 && player.GetSeat() == 5)
                     {
                         bet = Call(ref action, to_call);

@@ -203,7 +203,7 @@ namespace AlsaNor
 
             if (topHand)
             {
-                // In every betting branch, the player value 5 gets one size smaller than the
+                // In every betting branch, seat 5 gets one size smaller than the
                 // others. Here that is medium instead of large.
                 if (player.GetSeat() == 5)
                 {
@@ -289,8 +289,8 @@ namespace AlsaNor
                 return amount;
             }
 
-            // For ranks 86 and 87, player value 5 takes action 3 with amount still 0. Other player
-            // values bet small.
+            // For ranks 86 and 87, seat 5 takes action 3 with amount still 0. Other seats bet
+            // small.
             if (!(handRank > 87))
             {
                 if (player.GetSeat() == 5)
@@ -308,7 +308,7 @@ namespace AlsaNor
                 return amount;
             }
 
-            // Only under RU_DOUBLE_BONUS can player value 4 still bet small with a rank up to 92.
+            // Only under RU_DOUBLE_BONUS can seat 4 still bet small with a rank up to 92.
             // Everyone else takes action 3 with a zero stake.
             if (AlsaNor.gameManager.IsRuleEnabled(RULES.RU_DOUBLE_BONUS))
             {
@@ -381,8 +381,8 @@ namespace AlsaNor
 
             // The hint is set before the branch, so all three fallback actions share hint 26.
             AlsaNor.adviceText = AlsaNorStrategy.Hints[26];
-            // Player value 2 folds, player value 4 bets medium with action 2, and any other player
-            // takes action 3 with the amount from player.
+            // Seat 2 folds, seat 4 bets medium with action 2, and any other seat takes action 3
+            // with the amount to call.
             if (player.GetSeat() == 2)
             {
                 player.SetAction(1, 0);
@@ -553,8 +553,8 @@ namespace AlsaNor
                 }
                 else
                 {
-                    // Any rank above 72 lands here. The fallback per player value
-                    // is the same as on the flop and turn.
+                    // Any rank above 72 lands here. The fallback per seat is the same
+                    // as on the flop and turn.
                     AlsaNor.adviceText = AlsaNorStrategy.Hints[51];
                     if (player.GetSeat() == 2)
                     {
