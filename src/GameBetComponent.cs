@@ -136,13 +136,13 @@ namespace AlsaNor
 							{
 								textVector.X++;
 								textVector.Y = textVector.Y + 18f * AlsaNor.screenScaleFactorY + 2f;
-								Vector2 offset = AlsaNor.gameManager.regularFont.MeasureString(quotes[player]);
+								Vector2 size = AlsaNor.gameManager.regularFont.MeasureString(quotes[player]);
 								// Keeps the quote's right edge 10 pixels inside the viewport by
 								// shifting it left by the overflow. For example, X 700 with a
 								// width of 150 on an 800-wide screen moves to X 640.
-								if (textVector.X + offset.X > game.GraphicsDevice.Viewport.Width - 10)
+								if (textVector.X + size.X > game.GraphicsDevice.Viewport.Width - 10)
 								{
-									textVector.X -= textVector.X + offset.X - (game.GraphicsDevice.Viewport.Width - 10);
+									textVector.X -= textVector.X + size.X - (game.GraphicsDevice.Viewport.Width - 10);
 								}
 
 								spriteBatch.DrawString(AlsaNor.gameManager.regularFont, "\"" + quotes[player] + "\"", textVector, Color.Black, 0, Vector2.Zero, AlsaNor.screenScaleFactorX * 1.015f, SpriteEffects.None, 0);
@@ -496,8 +496,8 @@ namespace AlsaNor
 							{
 								textVector.X++;
 								textVector.Y += 20f * AlsaNor.screenScaleFactorY + 2f;
-								Vector2 offset = AlsaNor.gameManager.regularFont.MeasureString(quotes[i]);
-								float right = textVector.X + offset.X;
+								Vector2 size = AlsaNor.gameManager.regularFont.MeasureString(quotes[i]);
+								float right = textVector.X + size.X;
 								if (right > game.GraphicsDevice.Viewport.Width - 10)
 								{
 									textVector.X -= right - (game.GraphicsDevice.Viewport.Width - 10);

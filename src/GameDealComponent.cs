@@ -347,7 +347,7 @@ namespace AlsaNor
                 if (dealing)
                 {
                     int playersCalculated = 0;
-                    int pos = 0;
+                    int stacked = 0;
                     int flags = 0;
                     float angle = 0f;
                     int max = AlsaNor.gameManager.numberOfPlayers();
@@ -446,7 +446,7 @@ namespace AlsaNor
 
                                     if (AlsaNor.CurrentGame != Games.RANDOM_DEAL)
                                     {
-                                        pos = cardPiles[i].BuffStackCount();
+                                        stacked = cardPiles[i].BuffStackCount();
                                         displayPos.X = 210f * AlsaNor.screenScaleFactorX;
                                         stackLabelPos = displayPos;
                                         stackLabelPos.X += 13f * AlsaNor.screenScaleFactorX + 4;
@@ -455,7 +455,7 @@ namespace AlsaNor
                                         // Draws one card back per card in the pile, each shifted 1
                                         // pixel down and right, so the pile shows as a diagonal
                                         // stack. The label position moves the same way.
-                                        while (pos-- > 0)
+                                        while (stacked-- > 0)
                                         {
                                             spriteBatch.Draw(AlsaNor.gameManager.cardTextures["73"], displayPos, null, Color.White, 0f, Vector2.Zero, newScale, SpriteEffects.None, (j + 1) * 0.1f);
                                             displayPos.X += 1;
