@@ -792,13 +792,13 @@ namespace AlsaNor {
       }
 
       /// <summary>
-      /// One step of the blind round. When seatCount - 1 seats have acted, needsAction is 0 only if
+      /// One step of the blind round. When every seat has been visited once, needsAction is 0 only if
       /// currentBet is exactly twice smallBet, that is, still the big blind.
       /// </summary>
       internal int PlayBlindTurn( ref int seat, ref int count, ref int needsAction ) {
          if( seat >= seatCount ) seat = AlsaNor.initialPlayerIndex ;
 
-         if( count >= seatCount - 1 ) {
+         if( count >= seatCount ) {
             needsAction = ( currentBet == smallBet * 2 ) ? 0 : 1 ;
             count = 0 ;
             return 1 ;

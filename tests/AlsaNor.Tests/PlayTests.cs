@@ -134,6 +134,26 @@ namespace AlsaNor.Tests
             Assert.All(seats, seat => Assert.Equal(AlsaNor.gameManager.Poker.GetCurrentBet(), players[seat].GetRoundBet()));
         }
 
+        /// <summary>
+        /// Texas Hold'em and Omaha: the big blind at seat 2 lies after seat 0 in the walk from the
+        /// user at seat 3. The user calls, and the other seats hold 20 chips, so none can raise
+        /// (each calls all in or folds): the big blind is still asked before the flop.
+        /// </summary>
+        [Theory]
+        [InlineData(400, 60)]
+        [InlineData(28, 188)]
+        public void BeforeTheFlopTheBigBlindIsAskedWhenNoSeatRaised(int x, int y)
+        {
+            var game = StartFromMenu(x, y);
+            PokerManager poker = AlsaNor.gameManager.Poker;
+            Player[] players = poker.GetPlayers();
+            foreach (int seat in new[] { 1, 4, 5 }) poker.SetChips(seat, 20);
+            RunTo(game, () => players[AlsaNor.humanSeat].isTurnActive);
+            AlsaNor.CallButton.PressAction();
+            RunTo(game, () => players[2].isTurnActive || Step() == GS.DRAW_BLIND_VALUE_TEXT_INSIDE_POT);
+            Assert.True(players[2].isTurnActive);
+        }
+
         [Fact]
         public void BlindsCallsRaisesAndFoldsMoveTheChipsTheRulesSay()
         {
