@@ -866,6 +866,11 @@ namespace AlsaNor
                 return;
             }
 
+            // The open dialog is closed with true here, which the cancel paths elsewhere pass as
+            // false. Closing it answers Yes, so it comes before the play-again answer.
+            if (AlsaNor.DialogShowing())
+                AlsaNor.CloseDialog(true);
+
             // After a hand's results this is the play-again button: the next hand is dealt,
             // whatever cards are selected.
             AlsaNor.GameResponseByPlayer = Responses.Allow;
@@ -878,11 +883,6 @@ namespace AlsaNor
                     AudioManager.PlaySound(v.bpr(5235));
                 return;
             }
-
-            // The open dialog is closed with true here, which the cancel paths elsewhere pass as
-            // false.
-            if (AlsaNor.DialogShowing())
-                AlsaNor.CloseDialog(true);
 
             panels[KeyCard0].Enabled = false;
             panels[KeyCard1].Enabled = false;

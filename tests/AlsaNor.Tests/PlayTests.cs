@@ -154,6 +154,28 @@ namespace AlsaNor.Tests
             Assert.True(players[2].isTurnActive);
         }
 
+        /// <summary>
+        /// Texas Hold'em and Omaha: at the end of a hand the user folded, Deal with the hint box
+        /// open closes the box and deals the next hand.
+        /// </summary>
+        [Theory]
+        [InlineData(400, 60)]
+        [InlineData(28, 188)]
+        public void DealWithTheHintBoxOpenDealsTheNextHand(int x, int y)
+        {
+            var game = StartFromMenu(x, y);
+            PokerManager poker = AlsaNor.gameManager.Poker;
+            RunTo(game, () => poker.GetPlayers()[AlsaNor.humanSeat].isTurnActive);
+            AlsaNor.FoldButton.PressAction();
+            RunTo(game, () => Step() == GS.PROMPT_WINNER);
+            AlsaNor.gameUserComponent.b_hint.PressAction();
+            Assert.True(AlsaNor.DialogShowing());
+
+            AlsaNor.DealButton.PressAction();
+            RunTo(game, () => AlsaNor.gameManager.Poker != poker && AlsaNor.gameManager.Poker.GetPot() > 0);
+            Assert.False(AlsaNor.DialogShowing());
+        }
+
         [Fact]
         public void BlindsCallsRaisesAndFoldsMoveTheChipsTheRulesSay()
         {
